@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Zenlavio.Guild.View {
+  /// <summary>
+  /// Has no data to bind.
+  /// </summary>
+  public class GuildBattleRewardPreviewTemplate : MonoBehaviour {
+    public void SetData() {}
+  }
+}

@@ -1,0 +1,18 @@
+using Zenlavio.Game;
+using Zenlavio.Lib;
+using Zenlavio.Player.Model;
+using Zenlavio.Refine.View;
+namespace Zenlavio.Hero.View
+{
+	/// <summary>
+	/// The property is read and written, so any implementer has to accept setting it.
+	/// </summary>
+	public interface IHeroView
+	{
+		Zenlavio.Hero.Model.HeroInfo HeroInfo
+		{
+			get;
+			set;
+		}
+	}
+}

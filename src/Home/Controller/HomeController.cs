@@ -1,0 +1,48 @@
+using GameBase.Config;
+using GameBase.Debug;
+using GameBase.Event;
+using GameBase.Localization;
+using Logic.World.Entity;
+using Logic.World.Model;
+using Zenlavio.Battle.Soldier;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
+using Zenlavio.Guild.Model;
+using Zenlavio.Hero.Model;
+using Zenlavio.Home.Model;
+using Zenlavio.Movement.Model;
+using Zenlavio.UI;
+using Zenlavio.UI.Model;
+using Zenlavio.UI.Model.PlayerPopup;
+using Zenlavio.UI.Model.Popup;
+using Zenlavio.UI.View;
+using Zenlavio.UIVersusBegin;
+using Zenlavio.Util;
+using Zenlavio.VO;
+using Zenlavio.World.Model;
+using Zenlavio.World.View;
+using System;
+using UnityEngine;
+namespace Zenlavio.Home.Controller
+{
+	/// <summary>
+	/// Scene singleton; a second instance throws, and the reference is cleared on destroy so a
+	/// later scene can register again.
+	/// </summary>
+	public class HomeController : MonoBehaviour
+	{
+		public static HomeController instance;
+		private void Awake()
+		{
+			if (HomeController.instance != null)
+			{
+				throw new Exception("HomeController must be singleton");
+			}
+			HomeController.instance = this;
+		}
+		private void OnDestroy()
+		{
+			HomeController.instance = null;
+		}
+	}
+}

@@ -1,0 +1,31 @@
+namespace Zenlavio.Protocol
+{
+	using System;
+	using System.ComponentModel;
+	using ProtoBuf;
+	using Zenlavio.Protocol;
+
+	/// <summary>
+	/// Request with no payload. Sending it asks to leave the current guild.
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CLIENT2LOBBY_QuitGuild_Req")]
+	public class CLIENT2LOBBY_QuitGuild_Req : global::ProtoBuf.IExtensible
+	{
+		
+		/// <summary>
+		/// The initializer and DefaultValue must match, so the encoded message is normally empty.
+		/// </summary>
+		private PacketDef _cmdId = PacketDef.CLIENT2LOBBY_QUITGUILD_REQ;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"cmdId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(PacketDef.CLIENT2LOBBY_QUITGUILD_REQ)]
+		public PacketDef cmdId
+		{
+			get { return _cmdId; }
+			set { _cmdId = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Zenlavio.Util
+{
+    public class GalleryUtil
+    {
+        public static void CopyToGallery(Texture2D texture)
+        {
+        }
+    }
+}
