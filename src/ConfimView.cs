@@ -5,6 +5,7 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using System;
 using GameBase;
+using Language = GameBase.Language;
 
 public class ConfimView : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using Scm.Battle;
 using Zenlavio.Hero;
 using UnityEngine;
 

@@ -259,7 +259,7 @@ namespace Zenlavio
                 void RefreshCurrentRank()
                 {
                     this.goMaskCollider.SetActive(true);
-                    this.rankUpSuccessEffect.transform.SetParent(this.ranks[OfficialRankProxy.instance.GetCurrentRankData().rankIndex - 1].transform, false);
+                    this.rankUpSuccessEffect.transform.SetParent(this.ranks[(int)OfficialRankProxy.instance.GetCurrentRankData().rankIndex - 1].transform, false);
                     this.rankUpSuccessEffect.SetActive(true);
                     SoundMgr.PlayEff(this.gameObject, "/effect/strengthup");
                     StartCoroutine(this.RefreshCurrentRankDoneCoroutine());

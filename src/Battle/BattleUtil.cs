@@ -1,4 +1,3 @@
-using Zenlavio.Battle.Database;
 using Zenlavio.Battle.Model;
 using Zenlavio.Battle.Soldier;
 using Zenlavio.Game;
@@ -1546,7 +1545,7 @@ namespace Zenlavio.Battle
         /// then skipped. The enemy side is always parsed after the own side, so any shared field
         /// written by both ends up with the enemy's value.
         /// </summary>
-        public static void ParseClientBattlePlayer(ClientBattlePlayer myCbp, ClientBattlePlayer enemyCbp, ref BattleStartInfo bsi, EMapSubType eMapSubType, object paramsValue)
+        public static void ParseClientBattlePlayer(ClientBattlePlayer myCbp, ClientBattlePlayer enemyCbp, ref BattleStartInfo bsi, EMapSubType eMapSubType, object paramsValue = null)
         {
             if (myCbp != null)
             {

@@ -1,5 +1,4 @@
 using GameBase;
-using GameBase.Config;
 using Zenlavio.Battle.Bullet;
 using Zenlavio.Battle.Controller;
 using Zenlavio.Battle.Model;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Zenlavio.EquipNew.Model;
-using com.proto;
-using GameBase.Debug;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
@@ -365,7 +363,7 @@ namespace Zenlavio.EquipNew {
         }
 
         //获取所有可分解的装备
-        public static List<EquipNewInfo> GetCanRecycleAllEquip(EEquipNewType type) {
+        public static List<EquipNewInfo> GetCanRecycleAllEquip(EEquipNewType type = EEquipNewType.Null) {
             List<EquipNewInfo> allEquip = EquipNewProxy.instance.EquipList;
             List<EquipNewInfo> result = new List<EquipNewInfo>();
 

@@ -41,5 +41,6 @@ namespace Zenlavio.Game
         Classification,//阶段性分类
 		RechargeChoose,//充值自选礼包
 		RechargeChooseDouble,//充值自选礼包（双倍）
+		ActivityMilitaryService,//军令
     }
 }

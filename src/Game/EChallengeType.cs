@@ -9,5 +9,6 @@ namespace Zenlavio.Game
         maze,//爬塔
         Arena,//竞技
         Expedition,//远征
+        Guard,
     }
 }

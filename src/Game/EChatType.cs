@@ -9,5 +9,6 @@ namespace Zenlavio.Game
         Private = 2,
         Guild = 3,
         Team = 4,
+        Marquee = 5,//跑马灯
     }
 }

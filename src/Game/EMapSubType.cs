@@ -30,5 +30,8 @@ namespace Zenlavio.Game
 		ServerTeamWar = 99, //多服
         SearchDragonPlayer = 17,//龙吟集龙.闯关地图
         SearchDragonBoss = 18,//分配战功npc图
+        // Map types named by BattleComboController; no map of this client has them.
+        Novice, Tower, Explore, Tutorial, TowerTeamP1, TowerDoubleP1, TowerDoubleP2,
+        Pvp3, ArenaTeamP1, ArenaDoubleP1, ArenaDoubleP2, Match,
     }
 }

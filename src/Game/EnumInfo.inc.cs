@@ -142,7 +142,9 @@ namespace Zenlavio.Game
 		NewShare,
 		FunctionOpenReward,
 		TaskShortCut,
-		Task_Achivement
+		Task_Achivement,
+		// Rune functions named by AccessWayItem; no function of this client has them.
+		RuneFuse, RuneAflame, RuneEngrave, RuneExchange, RuneReplace, RuneCrack, RuneExcute, RuneCollect, RuneTag, RuneCast, RuneCarve
 	}
 	public enum eRecoverTime
 	{

@@ -11,6 +11,7 @@ using Zenlavio.Battle;
 using Zenlavio.Battle.Model;
 using Zenlavio.Battle.Soldier;
 using Zenlavio.EquipNew.Model;
+using Zenlavio.EquipNew;
 using Zenlavio.Game.Model;
 using Zenlavio.GetAward.Controller;
 using Zenlavio.Helper;
@@ -197,7 +198,7 @@ namespace Zenlavio.Game
             LOBBY2CLIENT_OpenBox_Ret lOBBY2CLIENT_OpenBox_Ret = note.Body as LOBBY2CLIENT_OpenBox_Ret;
 			switch ((emLobby2ClientErr)lOBBY2CLIENT_OpenBox_Ret.ret)
 			{
-			case emLobby2ClientErr.OpenBox_RetOk:
+			case emLobby2ClientErr.L2C_SUCCESS:
 			{
 				CLIENT2LOBBY_OpenBox_Req.BoxType openBoxType = (CLIENT2LOBBY_OpenBox_Req.BoxType)lOBBY2CLIENT_OpenBox_Ret.openBoxType;
 				switch (openBoxType)
@@ -1252,7 +1253,7 @@ namespace Zenlavio.Game
             {
             // On success stores the new count and lets the open UI refresh. Any other code is
             // shown as a localized error.
-            case emLobby2ClientErr.SET_PRICE_RET_OK:
+            case emLobby2ClientErr.L2C_SUCCESS:
                 Zenlavio.Game.Model.GameProxy.instance.SetBuyTimes((ERefershType)lOBBY2CLIENT_BuyPriceTimes_Ret.type, lOBBY2CLIENT_BuyPriceTimes_Ret.value);
                 if (Zenlavio.Game.Model.GameProxy.instance.refreshPurchaseTimesDelegate != null)
                 {
@@ -1291,7 +1292,7 @@ namespace Zenlavio.Game
 		/// <summary>
 		/// Does nothing if a home already exists, so repeated calls cannot load it twice.
 		/// </summary>
-		public void LoadHome(Action<object> loadedHomeAction, object obj)
+		public void LoadHome(Action<object> loadedHomeAction, object obj = null)
 		{
 			if (HomeProxy.instance != null)
 			{

@@ -1,19 +1,19 @@
 using System.Collections.Generic;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Protocol;
 using Zenlavio.UI;
 using Zenlavio.Util;
 using Zenlavio.EquipNew.Model;
+using Zenlavio.EquipNew;
 using Zenlavio.Hero.Model;
 using Zenlavio.Game.Model;
 using UnityEngine;
 using GameBase.ResMgr;
 using Zenlavio.UI.Component;
-using Zenlavio.EquipNew.Data;
 
 using GameBase.Language;
 using Zenlavio.Game;
-using Zenlavio.InstanceField.Data;
 
 namespace Zenlavio.Game 
 {
@@ -150,7 +150,7 @@ namespace Zenlavio.Game
 		/// </summary>
 		/// <param name="baseResId">EBaseResType</param>
 		/// <param name="isBig">true:图标名后带_1</param>
-		public static string GetBaseResIcon(uint baseResId, bool isBig)
+		public static string GetBaseResIcon(uint baseResId, bool isBig = true)
 		{
 			return GetBaseResIcon((EBaseResType)baseResId, isBig);
 		}
@@ -204,7 +204,7 @@ namespace Zenlavio.Game
 		/// <summary>
 		/// 获取基础资源的图标
 		/// </summary>
-		public static string GetBaseResIcon(EBaseResType baseResType, bool isBig)
+		public static string GetBaseResIcon(EBaseResType baseResType, bool isBig = true)
 		{
 			string strIcon = string.Empty;
 			switch (baseResType)
@@ -318,7 +318,7 @@ namespace Zenlavio.Game
 			return GetBaseResName((uint)baseResType);
 		}
 
-		public static UIAtlas GetGameResAtlas(GameResData gameResData, bool isBig)
+		public static UIAtlas GetGameResAtlas(GameResData gameResData, bool isBig = true)
 		{
 			string strAtlas = string.Empty;
 			switch (gameResData.eGameResType)
@@ -448,7 +448,7 @@ namespace Zenlavio.Game
 		/// <summary>
 		/// 获取游戏资源图标
 		/// </summary>
-		public static string GetGameResIcon(GameResData gameResData, bool isBig)
+		public static string GetGameResIcon(GameResData gameResData, bool isBig = true)
 		{
 			switch (gameResData.eGameResType)
 			{
@@ -601,7 +601,7 @@ namespace Zenlavio.Game
 		/// 获取 "基础资源图标_大" 的view
 		/// </summary>
 		/// <param name="isClear">是否要清除其他子节点</param>
-		public static GameResBigView GetBaseResBigView(Transform root, bool isClear = true)
+		public static GameResBigView GetBaseResBigView(this Transform root, bool isClear = true)
 		{
 			if (isClear) 
 			{

@@ -8,7 +8,6 @@ using Zenlavio.Item.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.EquipNew.Model;
 using GameBase.Language;
-using GameBase.Misc;
 using GameBase.ResMgr;
 
 namespace Zenlavio.Game

@@ -13,7 +13,7 @@ namespace Zenlavio.Helper
 		/// A delay of zero or less destroys at once; otherwise an existing DelayDestroy is reused
 		/// and its timer replaced.
 		/// </summary>
-		public static void Begin(float delayTime, GameObject host, bool ignoreTimeScale, bool usingBattleResMgr)
+		public static void Begin(float delayTime, GameObject host, bool ignoreTimeScale, bool usingBattleResMgr = false)
 		{
 			if (null == host)
 			{

@@ -18,6 +18,16 @@ namespace Zenlavio.Helper
 		public object param;
 		public int repeatCount;
 
+		public static DelayDoSomething Begin(float delayTime, GameObject go, Action<object> action, object param = null)
+		{
+			DelayDoSomething dds = go.AddComponent<DelayDoSomething>();
+			dds.delayTimeRaw = dds.delayTime = delayTime;
+			dds.action = action;
+			dds.param = param;
+			dds.repeatCount = 1;
+			return dds;
+		}
+
 		private void Update()
 		{
 			this.delayTime -= !this.ignoreTimeScale ? Time.deltaTime : Time.unscaledDeltaTime;

@@ -6,18 +6,17 @@ using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Hero.Model;
 using System;
-using Zenlavio.Battle.Com.Damage.Model;
 using Zenlavio.Util;
 using Zenlavio.Map;
 using Zenlavio.Equip.Model;
 using Zenlavio.EquipNew;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Guild.Model;
 using Zenlavio.Battle.Model;
 using Zenlavio.OfficialRank.Model;
 using Zenlavio.GodWeapon.Model;
-using Zenlavio.Common;
 
 namespace Zenlavio.Hero
 {
@@ -999,7 +998,7 @@ namespace Zenlavio.Hero
             // Outside a battle that ended by running away, the live bonus from the guild data is
             // used. In that case the values recorded at battle start are used instead, with the
             // enemy or own side chosen by isBattleEnemy.
-            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.runAway)
+            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.PlayerClick)
             {
                 GuildProxy.instance.ReadTotalBonusPropertyData(out pdAdd, out pdPercent);
             }
@@ -1025,7 +1024,7 @@ namespace Zenlavio.Hero
         {
             // Same source rule as the guild bonuses: live rank data normally, and the battle-start
             // record after a run-away battle end.
-            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.runAway)
+            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.PlayerClick)
             {
                 OfficialRankProxy.instance.ReadTotalBonusPropertyData(out pdAdd, out pdPercent);
             }
@@ -1051,7 +1050,7 @@ namespace Zenlavio.Hero
         {
             // Same source rule: live weapon totals normally, and the battle-start record after a
             // run-away battle end.
-            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.runAway)
+            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.PlayerClick)
             {
                 pdAdd = GodWeaponProxy.instance.TotalPropBaseValue;
                 pdPercent = GodWeaponProxy.instance.TotalPropBasePercent;
@@ -1128,7 +1127,7 @@ namespace Zenlavio.Hero
         {
             // This bonus is non-zero only for the player's own side after a run-away battle end,
             // when it is read from the battle-start record.
-            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.runAway)
+            if (BattleProxy.instance == null || BattleProxy.instance.EBattleEndType != EBattleEndType.PlayerClick)
             {
                 pdAdd = new PropertyData();
                 pdPercent = new PropertyData();

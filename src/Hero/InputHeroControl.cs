@@ -1,4 +1,3 @@
-using Scm.Battle;
 using UnityEngine;
 
 namespace Zenlavio.Hero {

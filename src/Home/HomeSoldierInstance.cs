@@ -1,6 +1,5 @@
 namespace Zenlavio.Home
 {
-    using GameBase.Event;
     using Zenlavio.Battle.Soldier;
     using Zenlavio.Game;
     using UnityEngine;

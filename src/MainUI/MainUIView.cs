@@ -6,10 +6,8 @@ using GameBase;
 using System.Linq;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
-using Zenlavio.Player.Model;
 using Zenlavio.Protocol;
 using System.Collections;
-using Zenlavio.Module;
 using Zenlavio.Map;
 using Zenlavio.Map.Model;
 using Zenlavio.Map.View;
@@ -20,23 +18,19 @@ using Zenlavio.Game.CommonComponents;
 using Zenlavio.Util;
 using Zenlavio.Task.Model;
 using Zenlavio.Mail.Model;
-using Zenlavio.Settings;
 using Zenlavio.Friend.Controller;
 using Zenlavio.Friend.Model;
-using Zenlavio.Bag.View;
-using Zenlavio.Bag.Model;
 using Zenlavio.Notice.Model;
 using Zenlavio.SignIn.Model;
 using Zenlavio.EquipNew;
 using Zenlavio.EquipNew.Model;
-using Zenlavio.EquipNew.Control;
 using Zenlavio.EquipNew.Controller;
 using Zenlavio.EquipNew.View;
 using Zenlavio.Equip.Model;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Hero.Model;
 using Zenlavio.Hero.View;
-using Zenlavio.Item.Define;
 using Zenlavio.GodWeapon.Controller;
 using Zenlavio.SignIn.Controller;
 using Zenlavio.Lottery;
@@ -44,7 +38,6 @@ using Zenlavio.Lottery.View;
 using Zenlavio.Lottery.Model;
 using Zenlavio.Hero;
 using GameBase.Language;
-using Zenlavio.MachineDian;
 using Zenlavio.Activity.Model;
 using Zenlavio.Activity.Controller;
 using Zenlavio.ChargeActivity.View;
@@ -56,8 +49,6 @@ using Observers;
 using Observers.Interfaces;
 using Zenlavio.OnLinePrize.Model;
 using Zenlavio.OnLinePrize.View;
-using Zenlavio.Server;
-using Zenlavio.SignIn.Define;
 using Zenlavio.ChargeShop.Model;
 using Zenlavio.OfficialRank.Controller;
 using Zenlavio.Setting.View;
@@ -67,10 +58,8 @@ using Zenlavio.SevendaysAward.View;
 using Zenlavio.PlayerInfoMsg.View;
 using Zenlavio.Guild.Model;
 using Zenlavio.Guild.Controller;
-using Zenlavio.WorldBoss.Ctrl;
 using Zenlavio.WorldBoss.Model;
 using Zenlavio.ServerTeamWar.Controller;
-using Zenlavio.AwakeGeneralUI;
 using Zenlavio.FirstRecharge.View;
 using Zenlavio.GodWeapon.Model;
 using Zenlavio.Shop.Model;
@@ -1291,7 +1280,7 @@ namespace Zenlavio.MainUI
             ShowHeroReminder();
             RecycleReminder();
 
-            if (ItemProxy.instance.HasHeroSoulCanCombine() || ItemProxy.instance.HasConsumeItem() || ItemProxy.instance.HasChipCanCombineByPage((int)EPageType.ROLE))
+            if (ItemProxy.instance.HasHeroSoulCanCombine() || ItemProxy.instance.HasConsumeItem() || ItemProxy.instance.HasChipCanCombineByPage((int)EItemPageType.Consume))
             {
                 btnBag.spriteReminder.SetActive(true);
                 ReminderShaker.Begin(btnBag.gameObject);
@@ -1301,7 +1290,7 @@ namespace Zenlavio.MainUI
                 btnBag.spriteReminder.SetActive(false);
                 ReminderShaker.End(btnBag.gameObject);
             }
-            if (ItemProxy.instance.HasChipCanCombineByPage((int)EPageType.EQUIP))
+            if (ItemProxy.instance.HasChipCanCombineByPage((int)EItemPageType.Equip))
             {
                 btnEquipBag.spriteReminder.SetActive(true);
                 ReminderShaker.Begin(btnEquipBag.spriteReminder);
@@ -1318,7 +1307,7 @@ namespace Zenlavio.MainUI
             ShowHeroReminder();
             RecycleReminder();
 
-            if (ItemProxy.instance.HasHeroSoulCanCombine() || ItemProxy.instance.HasConsumeItem() || ItemProxy.instance.HasChipCanCombineByPage((int)EPageType.ROLE))
+            if (ItemProxy.instance.HasHeroSoulCanCombine() || ItemProxy.instance.HasConsumeItem() || ItemProxy.instance.HasChipCanCombineByPage((int)EItemPageType.Consume))
             {
                 btnBag.spriteReminder.SetActive(true);
                 ReminderShaker.Begin(btnBag.gameObject);
@@ -1328,7 +1317,7 @@ namespace Zenlavio.MainUI
                 btnBag.spriteReminder.SetActive(false);
                 ReminderShaker.End(btnBag.gameObject);
             }
-            if (ItemProxy.instance.HasChipCanCombineByPage((int)EPageType.EQUIP))
+            if (ItemProxy.instance.HasChipCanCombineByPage((int)EItemPageType.Equip))
             {
                 btnEquipBag.spriteReminder.SetActive(true);
                 ReminderShaker.Begin(btnEquipBag.spriteReminder);
@@ -1964,7 +1953,7 @@ namespace Zenlavio.MainUI
             }
 
             HideAllSubMenus(null);
-            UIUtil.OpenSelectBattleTypeView();
+            UIUtil.OpenSelectBattleTypeView(null);
         }
 
         public void ClickChat()

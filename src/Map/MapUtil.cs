@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using GameBase.Debug;
-using GameBase.LifeCycle.Framework;
 using GameBase.ResMgr;
 
 using Zenlavio.Game;

@@ -6,7 +6,6 @@ using Zenlavio.Battle.Soldier;
 using Zenlavio.Helper;
 using Zenlavio.Setting.View;
 using Zenlavio.Sound.View;
-using Pomelo.GameProto;
 using UnityEngine;
 
 namespace Zenlavio.Mgr

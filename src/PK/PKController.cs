@@ -5,8 +5,6 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Map.Model;
 using Zenlavio.Util;
-using ZenlavioCommon;
-using ZenlavioCommon.Log;
 using Observers;
 using Observers.Interfaces;
 using UnityEngine;
@@ -33,7 +31,7 @@ namespace Zenlavio.PK
             // waiting.
             if( Facade.Instance != null )
             {
-                Facade.Instance.RemoveObserver( ( int )Protocol.eMSG.eMSG_LOBBY2CLIENT_GETPKBATTLEPLAYER_RET + "", LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler );
+                Facade.Instance.RemoveObserver( ( int )Protocol.PacketDef.LOBBY2CLIENT_GETPKBATTLEPLAYER_RET + "", LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler );
             }
         }
 
@@ -48,7 +46,7 @@ namespace Zenlavio.PK
             if( _isKilling ) return;
             _isKilling = true;
 
-            Facade.Instance.RegisterObserver( ( int )Protocol.eMSG.eMSG_LOBBY2CLIENT_GETPKBATTLEPLAYER_RET + "", LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler );
+            Facade.Instance.RegisterObserver( ( int )Protocol.PacketDef.LOBBY2CLIENT_GETPKBATTLEPLAYER_RET + "", LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler );
             var req = new Protocol.CLIENT2LOBBY_GetPKBattlePlayer_Req();
             req.charid = charId;
             GameBase.Protocol.ProtocolProxy.Instance.SendProtocol( req );
@@ -62,7 +60,7 @@ namespace Zenlavio.PK
         public bool LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler ( INotification note )
         {
             _isKilling = false;
-            Facade.Instance.RemoveObserver( ( int )Protocol.eMSG.eMSG_LOBBY2CLIENT_GETPKBATTLEPLAYER_RET + "", LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler );
+            Facade.Instance.RemoveObserver( ( int )Protocol.PacketDef.LOBBY2CLIENT_GETPKBATTLEPLAYER_RET + "", LOBBY2CLIENT_GETPKBATTLEPLAYER_RET_Handler );
             var data = note.Body as Protocol.LOBBY2CLIENT_GetPKBattlePlayer_Ret;
             if( data.ret != 0 )
             {

@@ -1,7 +1,5 @@
-using hoyowar;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using StreamLib;
 using UnityEngine;
 namespace Zenlavio.Protocol
 {

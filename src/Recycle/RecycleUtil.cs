@@ -1,11 +1,11 @@
 using UnityEngine;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Protocol;
 using System.Collections.Generic;
 using Zenlavio.Hero.Model;
 using Zenlavio.Equip.Model;
 using Zenlavio.Hero.View;
-using Zenlavio.RecruitToken.Model;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;
 

@@ -16,7 +16,7 @@ namespace Zenlavio.ResSystemTips
 	/// </summary>
 	public static class ResSystemTips
 	{
-		public static void ShowResTips(EGameResType eGameResType, uint resId, ResTipsType resTipsType, string alertContent = null)
+		public static void ShowResTips(EGameResType eGameResType, uint resId, ResTipsType resTipsType = ResTipsType.Lack, string alertContent = null)
 		{
 			GameResData gameResData = new GameResData ();
 			gameResData.subId = resId;
@@ -29,7 +29,7 @@ namespace Zenlavio.ResSystemTips
 		/// falls through to the "where to get it" view, titled with the lack text for gold, stamina
 		/// or energy, or left blank otherwise.
 		/// </summary>
-		public static void ShowResTips(GameResData grdata, ResTipsType resTipsType, string alertContent = null)
+		public static void ShowResTips(GameResData grdata, ResTipsType resTipsType = ResTipsType.Lack, string alertContent = null)
 		{
 			string contentText = string.Empty;
 			if (grdata.eGameResType == EGameResType.RES) {

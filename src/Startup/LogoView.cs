@@ -58,7 +58,7 @@ namespace Zenlavio.Startup
 			beldaliaGo.SetActive(true);
 			dranetecGo.SetActive(false);
 			//加载VSTAR自定义动画
-			PlatformController.instance.BeldaliaLoadLogo(ShowLogoBeldaliaDynamic);
+			PlatformController.instance.VstarLoadLogo(ShowLogoBeldaliaDynamic);
 		}
 		void ShowLogoBeldaliaDynamic(Texture texture)
 		{

@@ -132,9 +132,9 @@ namespace Zenlavio.Startup
             Zenlavio.Platform.PlatformController.instance.TalkingUmengDataEvent("OpeningAnimation_End");
 
 			Observers.Facade.Instance.RemoveObserver("op.mp4", PlayVideoEnd);
-            var showIxsaVikIDs = new List<uint>(GameData.GetGameData().showIxsaVikIDs);
-            var showBeldaLiaIDs = new List<uint>(GameData.GetGameData().showBeldaLiaIDs);
-            var showDranetecIDs = new List<uint>(GameData.GetGameData().showDranetecIDs);
+            var showIxsaVikIDs = new List<uint>(GameData.GetGameData().showXinDongIDs);
+            var showBeldaLiaIDs = new List<uint>(GameData.GetGameData().showVStarIDs);
+            var showDranetecIDs = new List<uint>(GameData.GetGameData().showSohaIDs);
             // The sdkSign value is looked up in each logo list; the first match in the order
             // IxsaVik, BeldaLia, Dranetec wins, and no match goes straight to login.
             var showIxsaVik = showIxsaVikIDs.IndexOf((uint)GameProxy.instance.baseConfigVO.sdkSign) != -1;
@@ -421,7 +421,7 @@ namespace Zenlavio.Startup
 
             // The observer removes itself on the first reply, so each auth request gets exactly
             // one reply handled.
-            Observers.Facade.Instance.RegisterObserver(((int)LOBBY2CLIENT.LOGIN_FAILED).ToString(), LOBBY2CLIENT_LOGIN_FAILED_Handler);
+            Observers.Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_LOGIN_FAILED).ToString(), LOBBY2CLIENT_LOGIN_FAILED_Handler);
 
             ProtocolProxy.Instance.SendProtocol(req);
 
@@ -431,7 +431,7 @@ namespace Zenlavio.Startup
 
         bool LOBBY2CLIENT_LOGIN_FAILED_Handler(Observers.Interfaces.INotification note)
         {
-            Observers.Facade.Instance.RemoveObserver(((int)LOBBY2CLIENT.LOGIN_FAILED).ToString(), LOBBY2CLIENT_LOGIN_FAILED_Handler);
+            Observers.Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_LOGIN_FAILED).ToString(), LOBBY2CLIENT_LOGIN_FAILED_Handler);
 
             LOBBY2CLIENT_LoginFailed loginFailed;
             // A reply while reconnecting only releases the disconnect screen; the normal login

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameBase.Language;
-using Assets.Scripts.Game;
 using Observers;
 using Zenlavio.Game;
 using Zenlavio.MainUI;
 using Zenlavio.Home.Model;
-using Zenlavio.GuideUI;
 using System;
 using Zenlavio.Helper;
 using Zenlavio.NewHand.View;

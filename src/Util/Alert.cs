@@ -262,7 +262,7 @@ namespace Zenlavio.Util
 		/// <summary>
 		/// 确认回调提示并显示关闭按钮
 		/// </summary>
-		public static SelectView ConfirmWithClose(string title, string content, Action confirm, Action close)
+		public static SelectView ConfirmWithClose(string title, string content, Action confirm = null, Action close = null)
 		{
 			var go = UIMgr.instance.Open<SelectView>("ui/alert/select_view", EUILayer.Select);
 			go.Title = title;
@@ -296,7 +296,7 @@ namespace Zenlavio.Util
 		/// <summary>
 		/// 确认、取消回调提示
 		/// </summary>
-		public static SelectView Confirm(string title, string content, string confirmText, string cancelText, Action confirm, Action cancel)
+		public static SelectView Confirm(string title, string content, string confirmText, string cancelText, Action confirm, Action cancel = null)
 		{
 			SelectView go = UIMgr.instance.Open<SelectView>("ui/alert/select_view", EUILayer.Select);
 			go.ResetAnim();

@@ -35,7 +35,7 @@ namespace Zenlavio.Util
 			return null;
 		}
 		
-		public static Transform FindChildAccurately (Transform transform, string name)
+		public static Transform FindChildAccurately (this Transform transform, string name)
 		{
 			// Unlike FindChild, an empty name returns null here.
 			if (transform == null || String.IsNullOrEmpty (name)) {
@@ -104,7 +104,7 @@ namespace Zenlavio.Util
 			transform.LookAt (camera.ScreenToWorldPoint (pos), Vector3.up);	
 		}
 		
-		public static void SetLayerRecursion (Transform t, int layer)
+		public static void SetLayerRecursion (this Transform t, int layer)
 		{
 			t.gameObject.layer = layer;
 			for (int i = 0, size = t.childCount; i < size; ++i) {
@@ -112,7 +112,7 @@ namespace Zenlavio.Util
 			}
 		}
 		
-		public static void SetLayerRecursion (Transform t, int layer, string exceptName)
+		public static void SetLayerRecursion (this Transform t, int layer, string exceptName)
 		{
 			//如果命名匹配的物体，直接跳过
 			if (t.name == exceptName) {
@@ -128,7 +128,7 @@ namespace Zenlavio.Util
 		/// <summary>
 		/// 销毁所有子物体
 		/// </summary>
-		public static void ClearChildren (Transform parent, bool immediate)
+		public static void ClearChildren (this Transform parent, bool immediate = false)
 		{
 			if (parent == null) {
 				return;

@@ -13,6 +13,7 @@ using Zenlavio.Hero.Model;
 using Zenlavio.Hero.View;
 using Zenlavio.Home.Controller;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Map.View;
 using Zenlavio.Notice.Model;
 using Zenlavio.Protocol;
@@ -701,7 +702,7 @@ namespace Zenlavio.Util
             NormalView
         }
 
-        public static void PlayOpenViewAni(GameObject aniTarget, EViewAniType eViewAniType)
+        public static void PlayOpenViewAni(this GameObject aniTarget, EViewAniType eViewAniType = EViewAniType.NormalView)
         {
             switch (eViewAniType)
             {
@@ -734,7 +735,7 @@ namespace Zenlavio.Util
         /// then calls callWhenFinished on eventReceiver. The tweens and the last target are kept in
         /// statics so repeated close requests can be recognised.
         /// </summary>
-        public static void PlayCloseViewAni(GameObject aniTarget, GameObject eventReceiver, string callWhenFinished, EViewAniType eViewAniType)
+        public static void PlayCloseViewAni(this GameObject aniTarget, GameObject eventReceiver, string callWhenFinished, EViewAniType eViewAniType = EViewAniType.NormalView)
         {
             switch (eViewAniType)
             {
@@ -971,7 +972,7 @@ namespace Zenlavio.Util
                     List<uint> fateEquipIDs = new System.Collections.Generic.List<uint>(data.fateHeroEquipArr);
                     if (fateEquipIDs.Contains(equip.newEquipID))
                     {
-                        activateFate = HeroUtil.CheckActivateFate(data, hero, null, equipIDs);
+                        activateFate = HeroUtil.CheckActivateFate(data, hero, null, equipIDs, null);
 
                         if (activateFate)
                         {
@@ -1648,7 +1649,7 @@ namespace Zenlavio.Util
         /// An empty text never reaches the labels, so this cannot clear them. Labels on inactive
         /// children are set as well.
         /// </summary>
-        public static void SetText(Transform t, string text)
+        public static void SetText(this Transform t, string text)
         {
             if (t == null || string.IsNullOrEmpty(text))
             {

@@ -50,7 +50,7 @@ namespace Zenlavio.AccessWay.View
 
 				_isOpen = value;
 
-				stateSprite.spriteName = UIUtil.GetStatusSpriteName (value ? StatusType.Done : StatusType.Unopened);
+				stateSprite.spriteName = UIUtil.GetStatusSpriteName (value ? StatusType.Enable : StatusType.Disable);
 			}
 		}
 

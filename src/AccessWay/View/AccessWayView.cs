@@ -3,6 +3,7 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Protocol;
 using Zenlavio.Util;
 using System.Collections;

@@ -33,12 +33,12 @@ namespace Zenlavio.Activity.Controller
 
         void Start()
         {
-            Facade.Instance.RegisterObserver(((int)emLobbyToClient.LOBBY2CLIENT_GET_ACTIVITYDATA_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYDATA_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobbyToClient.LOBBY2CLIENT_UPDATE_ACTIVITYDATA_NTF).ToString(), LOBBY2CLIENT_UPDATE_ACTIVITYDATA_NTF_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobbyToClient.LOBBY2CLIENT_GET_ACTIVITYREWARD_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYREWARD_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobbyToClient.LOBBY2CLIENT_BUYREBATE_RET).ToString(), LOBBY2CLIENT_BUYREBATE_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobbyToClient.LOBBY2CLIENT_GETTURNTABLERESULT_NTF).ToString(), LOBBY2CLIENT_TURNTABLERESULT_NTF_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobbyToClient.LOBBY2CLIENT_GET_TURNTABLERANK_RET).ToString(), LOBBY2CLIENT_GETTURNTABLERANK_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYDATA_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF).ToString(), LOBBY2CLIENT_UPDATE_ACTIVITYDATA_NTF_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYREWARD_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_BUYREBATE_RET).ToString(), LOBBY2CLIENT_BUYREBATE_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_TURNTABLERESULT_NTF).ToString(), LOBBY2CLIENT_TURNTABLERESULT_NTF_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETTURNTABLERANK_RET).ToString(), LOBBY2CLIENT_GETTURNTABLERANK_RET_Handler);
         }
 
         void OnDestroy()
@@ -46,12 +46,12 @@ namespace Zenlavio.Activity.Controller
             // The facade may already be gone during shutdown, so removal is skipped in that case.
             if (Observers.Facade.Instance != null)
             {
-                Facade.Instance.RemoveObserver(((int)emLobbyToClient.LOBBY2CLIENT_GET_ACTIVITYDATA_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYDATA_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobbyToClient.LOBBY2CLIENT_UPDATE_ACTIVITYDATA_NTF).ToString(), LOBBY2CLIENT_UPDATE_ACTIVITYDATA_NTF_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobbyToClient.LOBBY2CLIENT_GET_ACTIVITYREWARD_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYREWARD_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobbyToClient.LOBBY2CLIENT_BUYREBATE_RET).ToString(), LOBBY2CLIENT_BUYREBATE_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobbyToClient.LOBBY2CLIENT_GETTURNTABLERESULT_NTF).ToString(), LOBBY2CLIENT_TURNTABLERESULT_NTF_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobbyToClient.LOBBY2CLIENT_GET_TURNTABLERANK_RET).ToString(), LOBBY2CLIENT_GETTURNTABLERANK_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYDATA_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF).ToString(), LOBBY2CLIENT_UPDATE_ACTIVITYDATA_NTF_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET).ToString(), LOBBY2CLIENT_GET_ACTIVITYREWARD_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_BUYREBATE_RET).ToString(), LOBBY2CLIENT_BUYREBATE_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_TURNTABLERESULT_NTF).ToString(), LOBBY2CLIENT_TURNTABLERESULT_NTF_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GETTURNTABLERANK_RET).ToString(), LOBBY2CLIENT_GETTURNTABLERANK_RET_Handler);
             }
         }
 
@@ -77,7 +77,7 @@ namespace Zenlavio.Activity.Controller
         /// <param name="id">活动id</param>
         /// <param name="value">选中活动条件值</param>
         /// <param name="valueStr">选中活动条件字符串值</param>
-        public void RequestActivityReward(uint id, uint value, string valueStr)
+        public void RequestActivityReward(uint id, uint value, string valueStr = "")
         {
             CLIENT2LOBBY_GetActivityReward_Req req = new CLIENT2LOBBY_GetActivityReward_Req();
             req.id = id;
@@ -269,7 +269,7 @@ namespace Zenlavio.Activity.Controller
             // Any result other than success is shown as text looked up by that result code.
             switch (errCode)
             {
-                case emLobby2ClientErr.CLIENT_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     Zenlavio.Activity.Model.ActivityProxy.instance.RefreshRankReward(ret.actid, ret.data);
                     break;
                 default:

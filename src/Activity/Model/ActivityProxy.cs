@@ -153,7 +153,7 @@ namespace Zenlavio.Activity.Model
             for (int i = 0; i < m_clientActivityList.Count; i++)
             {
                 ClientActivity activity = m_clientActivityList[i];
-                if (activity.actype == (uint) EActivityType.MonthCard)
+                if (activity.actype == (uint) EActivityType.MonthlyCard)
                 {
                     instance.UpdateCardStatus(activity);
                 }
@@ -340,7 +340,7 @@ namespace Zenlavio.Activity.Model
             {
                 return false;
             }
-            if (ca.actype == (uint)EActivityType.MonthCard)
+            if (ca.actype == (uint)EActivityType.MonthlyCard)
             {
                 CardStatusInfo csInfo;
                 // Card keys are read as 1..Count. A card stored under any key outside that range

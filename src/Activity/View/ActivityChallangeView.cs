@@ -10,7 +10,6 @@ using Zenlavio.Hero;
 using Zenlavio.Hero.Model;
 using Zenlavio.Protocol;
 using Zenlavio.UI.Component;
-using Zenlavio.UI.UIMgrExtension;
 using Zenlavio.Util;
 
 

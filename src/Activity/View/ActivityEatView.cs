@@ -11,9 +11,6 @@ using GameBase.Language;
 
 using Zenlavio.Activity.Controller;
 using Zenlavio.Activity.Model;
-using Zenlavio.Audio.Enum;
-using Zenlavio.Audio.Enum.SecEnum;
-using Zenlavio.Audio.Mgr;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero;
@@ -23,7 +20,6 @@ using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using Zenlavio.Util;
 
-using iTween = iTween;
 
 namespace Zenlavio.Activity.View
 {

@@ -6,7 +6,6 @@ using Zenlavio.Activity.Model;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;
 using Zenlavio.Hero;
-using Zenlavio.LuaExpreCtrl.View;
 using System.Collections.Generic;
 using Zenlavio.RechargeShop.View;
 using Zenlavio.UI.Component;

@@ -5,6 +5,7 @@ using Zenlavio.Game;
 using GameBase.Language;
 using Zenlavio.Activity.Controller;
 using Zenlavio.Util;
+using Zenlavio.UI.Component;
 
 namespace Zenlavio.Activity.View
 {

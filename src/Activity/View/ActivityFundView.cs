@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GameBase;
 using GameBase.Language;
-using GameBase.Math;
 using Zenlavio.Activity.Controller;
 using Zenlavio.Activity.Model;
 using Zenlavio.Game;
@@ -106,7 +105,7 @@ namespace Zenlavio.Activity.View
                 uint got = i >= data.rewardGot.Count ? 0 : data.rewardGot[(int)i];//表表示该项是否已经被领取
                 uint val = i >= data.values.Count ? 0 : data.values[(int)i];
 
-                ClientData clientData = new ClientData(data, (uint)i);
+                ClientData clientData = new ClientData(data, (int)i);
                 // Claimable rows go first. Unreached rows follow in order, and claimed rows are
                 // added at the end by the AddRange below.
                 if (data.value >= 1 && level >= val && got == 0)//1：满足领奖条件且未领取

@@ -6,6 +6,7 @@ using Zenlavio.Hero;
 using Zenlavio.UI.Component;
 using UnityEngine;
 using Zenlavio.Activity.Controller;
+using Zenlavio.Protocol;
 
 namespace Zenlavio.Activity.View
 {

@@ -10,7 +10,6 @@ using Zenlavio.Protocol;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using Zenlavio.Util;
-using Zenlavio.Window;
 using UnityEngine;
 using Component = UnityEngine.Component;
 

@@ -10,7 +10,6 @@ using Zenlavio.RechargeShop.View;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using Zenlavio.Util;
-using Zenlavio.Window;
 using Component = UnityEngine.Component;
 
 namespace Zenlavio.Activity.View

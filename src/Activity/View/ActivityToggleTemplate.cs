@@ -29,16 +29,16 @@ namespace Zenlavio.Activity.View
             toggleName.text = GameBase.Language.Language.GetLanguageFromI18N(ca.name_l);
 
             //签到类型特殊处理
-            if (ca.actype == (uint)EActivityType.ActivitySign ||
-                ca.actype == (uint)EActivityType.ActivitySuper ||
-                ca.actype == (uint)EActivityType.ActivitySignServer)
+            if (ca.actype == (uint)EActivityType.SignNormal ||
+                ca.actype == (uint)EActivityType.SignSuper ||
+                ca.actype == (uint)EActivityType.SignShare)
             {
                 //签到类型红点
-                Protocol.ClientActivity normalCa = ActivityProxy.instance.GetClientActivityByType(EActivityType.ActivitySign);
+                Protocol.ClientActivity normalCa = ActivityProxy.instance.GetClientActivityByType((int)EActivityType.SignNormal);
                 // All sign-in types share one tab alert, which is lit if any of the three
                 // activities has a claimable reward; a missing activity is checked with id 0.
-                Protocol.ClientActivity superCa = ActivityProxy.instance.GetClientActivityByType(EActivityType.ActivitySuper);
-                Protocol.ClientActivity signServerCa = ActivityProxy.instance.GetClientActivityByType(EActivityType.ActivitySignServer);
+                Protocol.ClientActivity superCa = ActivityProxy.instance.GetClientActivityByType((int)EActivityType.SignSuper);
+                Protocol.ClientActivity signServerCa = ActivityProxy.instance.GetClientActivityByType((int)EActivityType.SignShare);
 
                 red.gameObject.SetActive(
                     ActivityProxy.instance.CanGetReward(normalCa == null ? 0 : normalCa.id) ||
@@ -50,7 +50,7 @@ namespace Zenlavio.Activity.View
             {
                 // Checks this activity and the one the proxy returns for the same type;
                 // GetClientActivityByType must not return null here.
-                red.gameObject.SetActive(ActivityProxy.instance.CanGetReward(ca.id) || ActivityProxy.instance.CanGetReward(ActivityProxy.instance.GetClientActivityByType(Game.EActivityType.ActivityMilitaryService).id));
+                red.gameObject.SetActive(ActivityProxy.instance.CanGetReward(ca.id) || ActivityProxy.instance.CanGetReward(ActivityProxy.instance.GetClientActivityByType((int)Game.EActivityType.ActivityMilitaryService).id));
             }
             else//其他类型正常
             {

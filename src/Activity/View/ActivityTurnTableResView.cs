@@ -2,7 +2,6 @@ using Zenlavio.Activity.Controller;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
-using Zenlavio.Tips.Model;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using System;

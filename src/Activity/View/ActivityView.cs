@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Zenlavio.Account;
 using Zenlavio.Activity.Controller;
 using Zenlavio.Activity.Model;
 using Zenlavio.Activity.View;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
-using Zenlavio.GameTutorial.Controller;
-using Zenlavio.GameTutorial.Model;
 using Zenlavio.Helper;
 using Zenlavio.Protocol;
 using Zenlavio.UI;

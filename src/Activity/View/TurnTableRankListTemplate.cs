@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zenlavio.Account;
 using Zenlavio.Protocol;
 using Zenlavio.Util;
 using GameBase.Language;

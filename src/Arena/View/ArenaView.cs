@@ -10,19 +10,14 @@ using Zenlavio.Mgr;
 using Zenlavio.Map.View;
 using Zenlavio.Battle;
 using Zenlavio.Tips.View;
-using Zenlavio.ArenaRewardDetail.View;
-using Zenlavio.ArenaRanking.View;
 using Zenlavio.Game;
 using Zenlavio.Hero.View;
 using Zenlavio.UI;
 using Zenlavio.ArenaRegulation.View;
-using Zenlavio.Game.View;
-using Zenlavio.ArenaRecord.View;
 using Zenlavio.Game.Model;
 using Zenlavio.Shop.Controller;
 using Zenlavio.Util;
 using Zenlavio.Arena.Controller;
-using Zenlavio.MoveCityArena.View;
 
 namespace Zenlavio.Arena.View
 {

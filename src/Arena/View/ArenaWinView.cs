@@ -12,7 +12,6 @@ using Zenlavio.UI;
 using Zenlavio.Map;
 using Zenlavio.Game.Model;
 using Zenlavio.Util;
-using GameBase.LogicSystem;
 using Zenlavio.Tips.View;
 
 namespace Zenlavio.Arena.View

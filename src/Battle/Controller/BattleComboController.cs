@@ -293,12 +293,12 @@ namespace Zenlavio.Battle.Controller
             {
                 case EMapSubType.Novice:
                 case EMapSubType.Tower:
-                case EMapSubType.Boss:
+                case EMapSubType.WorldBoss:
                 case EMapSubType.Explore:
                 case EMapSubType.Tutorial:
                 case EMapSubType.TowerTeamP1:
-                case EMapSubType.Ordinary:
-                case EMapSubType.Elite:
+                case EMapSubType.Normal:
+                case EMapSubType.Hard:
                 case EMapSubType.TowerDoubleP1:
                 case EMapSubType.TowerDoubleP2:
                     // Monster stages take their combo from map data keyed by the 1-based stage
@@ -392,7 +392,7 @@ namespace Zenlavio.Battle.Controller
 
                 case EMapSubType.Team:
                 case EMapSubType.Pvp3:
-                case EMapSubType.Rank:
+                case EMapSubType.Arena:
                 case EMapSubType.ArenaTeamP1:
                 case EMapSubType.ArenaDoubleP1:
                 case EMapSubType.ArenaDoubleP2:
@@ -723,7 +723,7 @@ namespace Zenlavio.Battle.Controller
                 return;
             }
 
-            if (soldierInstance.EStrongSkillType != EStrongSkillType.NONE)
+            if (soldierInstance.EStrongSkillType != EStrongSkillType.Null)
             {
                 return;
             }

@@ -206,7 +206,7 @@ namespace Zenlavio.Battle.Controller
                     break;
                 case EMapSubType.Treasure:
                     {
-                        eTreasureResult tmp = starNum <= 0 ? eTreasureResult.Lose : eTreasureResult.Victory;
+                        eTreasureResult tmp = starNum <= 0 ? eTreasureResult.lose : eTreasureResult.win;
                         TreasureController.instance.RequestBattleEnd(eTreasureTimes.One, tmp, BattleProxy.instance.EBattleEndType == EBattleEndType.Skip);
                     }
                     break;

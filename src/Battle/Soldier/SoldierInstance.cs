@@ -1345,7 +1345,7 @@ namespace Zenlavio.Battle.Soldier
             }
         }
 
-        public void ChangeHp(float addedHp, bool showFly, bool crit)
+        public void ChangeHp(float addedHp, bool showFly, bool crit = false)
         {
             ChangeHp(addedHp, showFly, crit, false, false, false, false);
         }
@@ -1444,7 +1444,7 @@ namespace Zenlavio.Battle.Soldier
         /// <summary>
         /// Anger has no clamp or death check here. Listeners hear only about real changes.
         /// </summary>
-        public void ChangeAnger(float addedAnger, bool showFly, bool kill)
+        public void ChangeAnger(float addedAnger, bool showFly = false, bool kill = false)
         {
             float oldAnger = _battleSoldierInfo.Anger;
             _battleSoldierInfo.Anger += addedAnger;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameBase.Debug;
 using Zenlavio.Hero.Model;
 using Zenlavio.Util;
 using System;

@@ -3,9 +3,7 @@ using Zenlavio.Battle.Model;
 using Zenlavio.Hero;
 using Zenlavio.Hero.Model;
 using Zenlavio.Util;
-using Refactor.Xml.Core;
 using UnityEngine;
-using GameBase.Debug;
 using Zenlavio.Hero.View;
 
 namespace Zenlavio.Battle.View

@@ -54,7 +54,7 @@ namespace Zenlavio.ChargeActivity.View
             int countLimit = times - already;
             // The price is divided by 100 with integer division, so 648 is shown as 6 and any
             // remainder is dropped.
-            uint price = RechargeShopProxy.instance.GetCurrentPrice(chargeActivityInfo) / 100;
+            uint price = RechargeShopProxy.instance.GetCurrentPrice(chargeActivityInfo, 1) / 100;
             m_lbTitle.text = Language.GetLanguageById(chargeActivityInfo.goodsNameWordsId);
             m_lbPrice.text = Language.GetLanguageById(14700003, price);
             m_lbAlready.text = Language.GetLanguageById(14700004, countLimit);

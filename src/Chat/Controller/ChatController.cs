@@ -10,7 +10,6 @@ using Zenlavio.Protocol;
 using Zenlavio.Game.Model;
 using Zenlavio.Chat.Model;
 using Zenlavio.Friend.Model;
-using Zenlavio.Game.Controller;
 using Zenlavio.Game;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;

@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using proto;
 
 namespace Zenlavio.Chat.View
 {
@@ -254,7 +253,7 @@ namespace Zenlavio.Chat.View
             ulong charId;
 			switch (chatType)
 			{
-			case (uint)EChatKind.Privateal://私聊
+			case (uint)EChatType.Private://私聊
 			{
 					// The id is sent only if the typed name still matches the cached private
 					// partner. Otherwise it stays 0 and only the name is sent.
@@ -355,7 +354,7 @@ namespace Zenlavio.Chat.View
 			}
 
 			//屏蔽跑马灯 
-			if (chatInfo.chatType == (uint)EChatKind.Marquee) 
+			if (chatInfo.chatType == (uint)EChatType.Marquee) 
 			{
 				return;
 			}
@@ -391,7 +390,7 @@ namespace Zenlavio.Chat.View
 			if (chatInfo.srcCharId == GameProxy.instance.PlayerInfo.charId) {//如果是自己说的
 				// Own private messages are tagged with the recipient's name, others' with the
 				// sender's.
-				if(chatInfo.dstName!=null&&chatInfo.chatType == (uint)EChatKind.Privateal)
+				if(chatInfo.dstName!=null&&chatInfo.chatType == (uint)EChatType.Private)
 				{
 					privateName = Encoding.UTF8.GetString(chatInfo.dstName);
 					privateChatTag = Language.GetLanguageById(10161026,privateName);
@@ -399,7 +398,7 @@ namespace Zenlavio.Chat.View
 				ChatMyselfTemplateView chatMyselfTemplateView = itemGo.GetComponent<ChatMyselfTemplateView>();
 				chatMyselfTemplateView.SetData(chatInfo,privateChatTag);
 			} else {
-				if(chatInfo.srcName!=null&&chatInfo.chatType == (uint)EChatKind.Privateal)
+				if(chatInfo.srcName!=null&&chatInfo.chatType == (uint)EChatType.Private)
 				{
 					privateName = Encoding.UTF8.GetString(chatInfo.srcName);
 					privateChatTag = Language.GetLanguageById(10161027,privateName);

@@ -13,7 +13,6 @@ using Zenlavio.Util;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using proto;
 
 namespace Zenlavio.Chat.View
 {
@@ -78,7 +77,7 @@ namespace Zenlavio.Chat.View
 		void AddMainUIChatHandler(ClientChatInfo chatInfo)
 		{
 			//屏蔽跑马灯 
-			if (chatInfo.chatType == (uint)EChatKind.Marquee) 
+			if (chatInfo.chatType == (uint)EChatType.Marquee) 
 			{
 				return;
 			}
@@ -99,7 +98,7 @@ namespace Zenlavio.Chat.View
 			}
 
 			
-			if (chatInfo.chatType == (uint)EChatKind.Privateal)//如果是私聊的话，
+			if (chatInfo.chatType == (uint)EChatType.Private)//如果是私聊的话，
 			{
 				ulong charId = GameProxy.instance.PlayerInfo.charId;
 				if (chatInfo.srcCharId == charId)//如果是自己发的信息，则忽略掉 ，不显示自己发的

@@ -46,9 +46,9 @@ namespace Zenlavio.CreatePlayer.Controller {
         /// </summary>
         private void RegisterProtocol() {
             Facade.Instance.RegisterObserver(
-                ((int)ProtocoDefine.LOBBY2CLIENT_CREATECHAR).ToString(), LOBBY2CLIENT_CreateCharCmd_Handler);
+                ((int)PacketDef.LOBBY2CLIENT_CREATE_CHARACTER_CMD).ToString(), LOBBY2CLIENT_CreateCharCmd_Handler);
             Facade.Instance.RegisterObserver(
-                ((int)ProtocoDefine.LOBBY2CLIENT_CREATECHARFAILED).ToString(), LOBBY2CLIENT_CreateCharFailed_Handler);
+                ((int)PacketDef.LOBBY2CLIENT_CREATE_CHAR_FAILED).ToString(), LOBBY2CLIENT_CreateCharFailed_Handler);
         }
 
         private void UnregisterProtocol() {
@@ -56,9 +56,9 @@ namespace Zenlavio.CreatePlayer.Controller {
             // dereferencing null.
             if (null != Facade.Instance) {
                 Facade.Instance.RemoveObserver(
-                        ((int)ProtocoDefine.LOBBY2CLIENT_CREATECHAR).ToString(), LOBBY2CLIENT_CreateCharCmd_Handler);
+                        ((int)PacketDef.LOBBY2CLIENT_CREATE_CHARACTER_CMD).ToString(), LOBBY2CLIENT_CreateCharCmd_Handler);
                 Facade.Instance.RemoveObserver(
-                        ((int)ProtocoDefine.LOBBY2CLIENT_CREATECHARFAILED).ToString(), LOBBY2CLIENT_CreateCharFailed_Handler);
+                        ((int)PacketDef.LOBBY2CLIENT_CREATE_CHAR_FAILED).ToString(), LOBBY2CLIENT_CreateCharFailed_Handler);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Zenlavio.CreatePlayer.Controller {
             LOBBY2CLIENT_CreateCharFailed e = note.Body as LOBBY2CLIENT_CreateCharFailed;
             // e is not null-checked; a body of another type would throw here.
             switch ((emLobby2ClientErr)e.error) {
-            case emLobby2ClientErr.NoneErr:
+            case emLobby2ClientErr.L2C_SUCCESS:
                 NewHandController.instance.SyncLeavePoint(700000000);
                 PlayerInfo playerInfo = GameProxy.instance.PlayerInfo;
                 playerInfo.SetBaseRes(EBaseResType.AvatarId, e.photo);
@@ -163,11 +163,11 @@ namespace Zenlavio.CreatePlayer.Controller {
                 SdkBase.instance.TraditionalCallSdk("Default","Report9sPlayEvent",string.Format("EventId={0}|Type={1}", "EVENT_NAME_ROLE_CREATE",(int)Zenlavio.Platform.Sdk.SDKEventEnum.CREATE_ROLE_COMPLETED));
 
                 return true;
-            case emLobby2ClientErr.PlayerNameErr:
+            case emLobby2ClientErr.L2C_NAME_REPEATED:
                 Util.Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(e.error));
                 break;
             default:
-                Util.Alert.Confirm(string.Empty, GameBase.Language.Language.GetLanguageById(e.error));
+                Util.Alert.Confirm(string.Empty, GameBase.Language.Language.GetLanguageById(e.error), null);
                 break;
             }
 

@@ -13,8 +13,8 @@ using Zenlavio.Game;
 using Zenlavio.Crusade.Model;
 using Zenlavio.Mgr;
 using Zenlavio.Platform;
-using Zenlavio.Game.Mgr;
 using Zenlavio.Util;
+using Zenlavio.UI;
 
 namespace Zenlavio.Crusade.Controller {
     /// <summary>
@@ -41,25 +41,25 @@ namespace Zenlavio.Crusade.Controller {
 
         private void RegisterProtocol() {
             Facade.Instance.RegisterObserver(
-                ((int)ProtocoDefine.LOBBY2CLIENT_RESET_EXPEDITION_RET).ToString(), LOBBY2CLIENT_RESET_EXPEDITION_RET_Handler);
+                ((int)PacketDef.LOBBY2CLIENT_RESET_EXPEDITION_RET).ToString(), LOBBY2CLIENT_RESET_EXPEDITION_RET_Handler);
             Facade.Instance.RegisterObserver((
-                (int)ProtocoDefine.LOBBY2CLIENT_EXPEDITIONRESULT_RET).ToString(), LOBBY2CLIENT_EXPEDITIONRESULT_RET_Handler);
+                (int)PacketDef.LOBBY2CLIENT_EXPEDITIONRESULT_RET).ToString(), LOBBY2CLIENT_EXPEDITIONRESULT_RET_Handler);
             Facade.Instance.RegisterObserver(
-                ((int)ProtocoDefine.LOBBY2CLIENT_GETROBOTEFFECT_RET).ToString(), LOBBY2CLIENT_GetRobotEffect_RET_Handler);
+                ((int)PacketDef.LOBBY2CLIENT_GetRobotEffect_RET).ToString(), LOBBY2CLIENT_GetRobotEffect_RET_Handler);
             Facade.Instance.RegisterObserver(
-                 ((int)ProtocoDefine.LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET_Handler);
+                 ((int)PacketDef.LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET_Handler);
         }
 
         private void UnregisterProtocol() {
             if (Facade.Instance != null) {
                 Facade.Instance.RemoveObserver(
-                    ((int)ProtocoDefine.LOBBY2CLIENT_RESET_EXPEDITION_RET).ToString(), LOBBY2CLIENT_RESET_EXPEDITION_RET_Handler);
+                    ((int)PacketDef.LOBBY2CLIENT_RESET_EXPEDITION_RET).ToString(), LOBBY2CLIENT_RESET_EXPEDITION_RET_Handler);
                 Facade.Instance.RemoveObserver(
-                    ((int)ProtocoDefine.LOBBY2CLIENT_EXPEDITIONRESULT_RET).ToString(), LOBBY2CLIENT_EXPEDITIONRESULT_RET_Handler);
+                    ((int)PacketDef.LOBBY2CLIENT_EXPEDITIONRESULT_RET).ToString(), LOBBY2CLIENT_EXPEDITIONRESULT_RET_Handler);
                 Facade.Instance.RemoveObserver(
-                    ((int)ProtocoDefine.LOBBY2CLIENT_GETROBOTEFFECT_RET).ToString(), LOBBY2CLIENT_GetRobotEffect_RET_Handler);
+                    ((int)PacketDef.LOBBY2CLIENT_GetRobotEffect_RET).ToString(), LOBBY2CLIENT_GetRobotEffect_RET_Handler);
                 Facade.Instance.RemoveObserver(
-                    ((int)ProtocoDefine.LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET_Handler);
+                    ((int)PacketDef.LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET_Handler);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Zenlavio.Crusade.Controller {
             LOBBY2CLIENT_ResetExpedition_Ret o = note.Body as LOBBY2CLIENT_ResetExpedition_Ret;
             emLobby2ClientErr ret = (emLobby2ClientErr)o.ret;
             switch (ret) {
-            case emLobby2ClientErr.NoneErr:
+            case emLobby2ClientErr.L2C_SUCCESS:
                 CrusadeProxy.instance.ResetCrusadeInfo(o.refreshTimes);
                 break;
             default:

@@ -4,8 +4,6 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Crusade.Model;
-using Zenlavio.App;
-using Zenlavio.Game.UI;
 using Zenlavio.Item.View;
 using Zenlavio.Util;
 using Object = System.Object;
@@ -15,7 +13,6 @@ using Zenlavio.Crusade.Controller;
 using System.Collections.Generic;
 using Zenlavio.UI;
 using Zenlavio.Tips.View;
-using Zenlavio.Reward.Controller;
 using GameBase.Language;
 
 namespace Zenlavio.Crusade.View

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Zenlavio.Crusade.Model;
-using Zenlavio.Copy.View;
-using Zenlavio.App;
 using Zenlavio.Hero.Model;
 using Zenlavio.Battle.Controller;
 using Zenlavio.Battle.View;

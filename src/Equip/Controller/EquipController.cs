@@ -61,7 +61,7 @@ namespace Zenlavio.Equip.Controller
             emLobby2ClientErr ret = (emLobby2ClientErr)packet.ret;
             switch (ret)
             {
-                case emLobby2ClientErr.Lobby2c_Err_Success:
+                case emLobby2ClientErr.L2C_SUCCESS:
 
                     ulong templateId = packet.templateId;
                     uint equipIndex = packet.equipIndex;

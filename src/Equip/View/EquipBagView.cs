@@ -1,6 +1,5 @@
 using GameBase;
 using GameBase.Language;
-using GameFramework;
 using Zenlavio;
 using Zenlavio.EquipNew;
 using Zenlavio.Equip.Controller;
@@ -19,14 +18,12 @@ using Zenlavio.UI.Component;
 using Zenlavio.Util;
 using Zenlavio.GetAward.Controller;
 using Zenlavio.Guild.View;
-using Zenlavio.RankList.View;
 using Zenlavio.Recycle;
 using Observers;
 using Observers.Interfaces;
 using System.Collections.Generic;
 using UnityEngine;
 using Zenlavio.Item;
-using Zenlavio.SingletonalArena.View;
 using Zenlavio.Recycle.View;
 
 namespace Zenlavio.Equip.View {

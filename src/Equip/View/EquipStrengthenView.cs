@@ -1,7 +1,5 @@
 using GameBase;
 using GameBase.Language;
-using GameBase.UI;
-using Global;
 using Zenlavio.Equip.Controller;
 using Zenlavio.Equip.Model;
 using Zenlavio.Game;
@@ -9,7 +7,6 @@ using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.Map.Model;
 using Zenlavio.UI.Component;
-using Zenlavio.UI.Guide;
 using Zenlavio.Util;
 using Observers;
 using System;

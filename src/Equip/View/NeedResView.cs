@@ -1,6 +1,4 @@
-using GameBase.UI;
 using GameBase.Language;
-using Global;
 using Zenlavio.Game;
 using Zenlavio.UI.Component;
 using UnityEngine;

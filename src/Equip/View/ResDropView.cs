@@ -1,11 +1,9 @@
 using GameBase.Language;
-using GameBase.UI;
 using Zenlavio.Item.Model;
 using Zenlavio.Map.Controller;
 using Zenlavio.Map.Model;
 using Zenlavio.Shop.Controller;
 using Zenlavio.Shop.Model;
-using Global;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.View;

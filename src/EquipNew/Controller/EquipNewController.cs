@@ -5,7 +5,6 @@ using Zenlavio.Protocol;
 using GameBase;
 using GameBase.Language;
 using GameBase.Protocol;
-using Global;
 using Zenlavio.Equip;
 using Zenlavio.Equip.Model;
 using Zenlavio.Item;
@@ -128,7 +127,7 @@ public class EquipNewController : MonoBehaviour {
         // On failure, ret.ret also serves as the language id of the error message.
         Zenlavio.Protocol.emLobby2ClientErr result = (Zenlavio.Protocol.emLobby2ClientErr)ret.ret;
         switch (result) {
-            case Zenlavio.Protocol.emLobby2ClientErr.Err_Success:
+            case Zenlavio.Protocol.emLobby2ClientErr.L2C_SUCCESS:
                 EquipNewProxy.instance.SetEquipStrengLevel(ret.equipId, ret.strengLevel, ret.strengTimes, ret.critTimes);
                 break;
             default:
@@ -151,7 +150,7 @@ public class EquipNewController : MonoBehaviour {
         LOBBY2CLIENT_RefineEquip_Ret ret = note.Body as LOBBY2CLIENT_RefineEquip_Ret;
         Zenlavio.Protocol.emLobby2ClientErr result = (Zenlavio.Protocol.emLobby2ClientErr)ret.ret;
         switch (result) {
-            case Zenlavio.Protocol.emLobby2ClientErr.Err_Success:
+            case Zenlavio.Protocol.emLobby2ClientErr.L2C_SUCCESS:
                 EquipNewProxy.instance.SetEquipRefineLevel(ret.equipId, ret.refineLevel);
                 break;
             default:
@@ -174,7 +173,7 @@ public class EquipNewController : MonoBehaviour {
         LOBBY2CLIENT_SaleEquip_Ret ret = note.Body as LOBBY2CLIENT_SaleEquip_Ret;
         Zenlavio.Protocol.emLobby2ClientErr result = (Zenlavio.Protocol.emLobby2ClientErr)ret.ret;
         switch (result) {
-            case Zenlavio.Protocol.emLobby2ClientErr.Err_Success:
+            case Zenlavio.Protocol.emLobby2ClientErr.L2C_SUCCESS:
                 EquipNewProxy.instance.SaleEquip(ret.equipId);
                 break;
             default:
@@ -194,7 +193,7 @@ public class EquipNewController : MonoBehaviour {
         LOBBY2CLIENT_EvolveEquip_Ret ret = note.Body as LOBBY2CLIENT_EvolveEquip_Ret;
         Zenlavio.Protocol.emLobby2ClientErr result = (Zenlavio.Protocol.emLobby2ClientErr)ret.ret;
         switch (result) {
-            case Zenlavio.Protocol.emLobby2ClientErr.Err_Success:
+            case Zenlavio.Protocol.emLobby2ClientErr.L2C_SUCCESS:
                 EquipNewProxy.instance.SetEvolve(ret.equipId, ret.newTemplateId);
                 break;
             default:
@@ -214,7 +213,7 @@ public class EquipNewController : MonoBehaviour {
         LOBBY2CLIENT_AwakeEquip_Ret ret = note.Body as LOBBY2CLIENT_AwakeEquip_Ret;
         Zenlavio.Protocol.emLobby2ClientErr result = (Zenlavio.Protocol.emLobby2ClientErr)ret.ret;
         switch (result) {
-            case Zenlavio.Protocol.emLobby2ClientErr.Err_Success:
+            case Zenlavio.Protocol.emLobby2ClientErr.L2C_SUCCESS:
                 EquipNewProxy.instance.SetAwake(ret.equipId, ret.awakeLevel);
                 break;
             default:

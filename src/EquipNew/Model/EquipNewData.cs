@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using com.game.vo;
 using Zenlavio.Util;
 using Zenlavio.Game.Model;
 using Zenlavio.Item.Model;
 using Zenlavio.Game;
 using MDebug;
 using GameBase.Language;
-using GameBase.Debug;
 
 namespace Zenlavio.EquipNew.Model { 
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.UI;
 using System;
 using Zenlavio.Equip.View;
@@ -9,18 +10,16 @@ using Zenlavio.Equip.Model;
 using Zenlavio.Game.Model;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Item.View;
 using Zenlavio.Protocol;
 using Zenlavio.Item.Controller;
 using Zenlavio.Game;
 using Zenlavio.Util;
 using Zenlavio.EquipNew.Controller;
-using TableConfig;
-using EquipConfig;
 using Zenlavio.Hero.Model;
 
 
-using Zenlavio.GameDataManager;
 
 namespace Zenlavio.EquipNew.View
 {
@@ -151,10 +150,10 @@ namespace Zenlavio.EquipNew.View
             unopened.gameObject.SetActive(false);
             LoadGameResBigView(0);
             currEquipName.text = Language.Language.GetLanguageById(_equip.Data.equipName);
-            currEquipName.color = _equip.Data.quality.GetColorByQuality();
+            currEquipName.color = GameUtil.GetColorByQuality(_equip.Data.quality);
 
             currEvolvedLevelTitle.text = Language.Language.GetLanguageById(_equip.Data.equipName);
-            currEvolvedLevelTitle.color = _equip.Data.quality.GetColorByQuality();
+            currEvolvedLevelTitle.color = GameUtil.GetColorByQuality(_equip.Data.quality);
             arrow.gameObject.SetActive(true);
             //比如当前装备为强化属性的装备的话，读出强化属性
             end = EquipNewData.GetEquipNewData(_equip.Data.evoid);
@@ -168,7 +167,7 @@ namespace Zenlavio.EquipNew.View
                 //读出强化属性
                 labelMax.text = string.Empty;
                 nextEvolvedLevelTitle.text = Language.Language.GetLanguageById(end.equipName);
-                nextEvolvedLevelTitle.color = end.quality.GetColorByQuality();
+                nextEvolvedLevelTitle.color = GameUtil.GetColorByQuality(end.quality);
                 // Level-scaled stats of the target at this refine level; the next values hold only
                 // the per-level increment.
                 currPropertyData = currPropertyData + PropertyData.CalProperty(end.refineBaseValue, end.refineAddValue, (ushort)_equip.EquipRefine);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TableConfig;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Item.Model;
 using Zenlavio.Hero.Model;
@@ -14,8 +13,8 @@ using Zenlavio.EquipNew.Controller;
 using Zenlavio.Game.Model;
 using Zenlavio.Equip.View;
 using GameBase;
+using Language = GameBase.Language;
 
-using Zenlavio.GameDataManager;
 
 namespace Zenlavio.EquipNew.View
 {

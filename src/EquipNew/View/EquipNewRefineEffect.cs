@@ -8,7 +8,6 @@ using Zenlavio.Util;
 using Zenlavio.UI.Component;
 
 
-using Zenlavio.GameDataManager;
 
 namespace Zenlavio.EquipNew.View
 {

@@ -10,6 +10,7 @@ using Zenlavio.Util;
 using Zenlavio.Hero;
 using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Protocol;
 using Zenlavio.UI.Component;
 using Observers;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Zenlavio.EquipNew.Control;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Game;
 using GameBase.Language;

@@ -6,14 +6,7 @@ namespace Zenlavio.EquipNew.View
     using System;
     using Zenlavio.Game;
     using GameBase.Language;
-    using Zenlavio.KnowItem.Logic;
-    using Zenlavio.CoordUtils;
-    using Zenlavio.Log;
-    using Zenlavio.TaskUnion.UI;
-    using Zenlavio.FlyIcon.Logic;
     using Zenlavio.Util;
-    using Zenlavio.Achieve.KeyDef;
-    using Zenlavio.Game.Achieve.KeyDef;
     using Zenlavio.Hero.Model;
     using Zenlavio.UI;
     using Zenlavio.EquipNew.Model;
@@ -23,11 +16,6 @@ namespace Zenlavio.EquipNew.View
     using Zenlavio.EquipNew.Controller;
     using Zenlavio.Game.Model;
     using Zenlavio.Item.Model;
-    using Zenlavio.EquipStren.Controller;
-    using Zenlavio.ResUpgrade.Controller;
-    using Zenlavio.ItemUpgrade.Controller;
-    using Zenlavio.ItemFuse.Controller;
-    using Zenlavio.ItemStren.Controller;
 
     /// <summary>
     /// Mastery screen for one hero: four tabs (equip strengthen, equip refine, treasure strengthen,
@@ -512,7 +500,7 @@ namespace Zenlavio.EquipNew.View
                     data.subId = id;
                     data.eGameResType = EGameResType.EQUIP;
                     data.count = 0;
-                    ResSystemTips.ResSystemTips.ShowResTips(data, ResTipsType.Lack);
+                    ResSystemTips.ShowResTips(data, ResTipsType.Lack);
                     break;
                 case EEquipSoltType.HaveBag:
                     SelectItemView selectItemView = UIMgr.instance.Open<SelectItemView>(SelectItemView.PrefabPath);

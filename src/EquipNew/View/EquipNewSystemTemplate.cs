@@ -1,26 +1,21 @@
 namespace Zenlavio.EquipNew.View
 {
     using Zenlavio.Game;
+    using Zenlavio.Game.Model;
     using Zenlavio.Util;
     using UnityEngine;
     using System;
     using GameBase.Language;
-    using Zenlavio.KvData.Model;
     using Zenlavio.Item.Model;
     using Zenlavio.ResSystemTips;
     using Zenlavio.EquipNew.Controller;
-    using Zenlavio.ItemUpgrade.Controller;
-    using Zenlavio.ResUpgrade.Controller;
     using Zenlavio.Hero.Model;
     using Zenlavio.UI;
     using Zenlavio.Effect;
-    using Zenlavio.Loader;
     using Zenlavio.EquipNew.Model;
     using Zenlavio.Recycle.Model;
     using Zenlavio.Recycle.View;
     using Zenlavio.UI.Component;
-    using Zenlavio.ItemFuse.Controller;
-    using Zenlavio.ItemStren.Controller;
 
 
     /// <summary>

@@ -50,8 +50,8 @@ namespace Zenlavio.FirstRecharge.Controller
 
         private void RegisterProtocol()
         {
-            Facade.Instance.RegisterObserver(((int)PROTO.LOBBY2CLIENT_CONTINUE_CHARGE_NTF).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_NTF_Handler);
-            Facade.Instance.RegisterObserver(((int)PROTO.LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_NTF).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_NTF_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET_Handler);
         }
 
         private bool LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET_Handler(INotification note)
@@ -81,8 +81,8 @@ namespace Zenlavio.FirstRecharge.Controller
             // The facade may already be gone during shutdown, so removal is skipped then.
             if (Facade.Instance != null)
             {
-                Facade.Instance.RemoveObserver(((int)PROTO.LOBBY2CLIENT_CONTINUE_CHARGE_NTF).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_NTF_Handler);
-                Facade.Instance.RemoveObserver(((int)PROTO.LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_NTF).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_NTF_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET).ToString(), LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET_Handler);
             }
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Zenlavio.Game.Model;
+using Zenlavio.Game;
 using Zenlavio.Protocol;
 
 namespace Zenlavio.FirstRecharge.Model

@@ -79,21 +79,21 @@ namespace Zenlavio.Friend.Controller
         // register event
         void RegisterProtocol()
         {
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_FRIENDLIST_RET.ToString(), LOBBY2CLIENT_FRIENDLIST_RET_Handler);
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_ADD_FRIEND_RET.ToString(), LOBBY2CLIENT_ADD_FRIEND_RET_Handler);
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_DEL_FRIEND_RET.ToString(), LOBBY2CLIENT_DEL_FRIEND_RET_Handler);
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_OP_APPLYLIST_RET.ToString(), LOBBY2CLIENT_OP_APPLYLIST_RET_Handler);
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_ADD_BLACKLIST_RET.ToString(), LOBBY2CLIENT_ADD_BLACKLIST_RET_Handler);
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_ENERGYONCE_RET.ToString(), LOBBY2CLIENT_ENERGYONCE_RET_Handler);
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_ENERGYALL_RET.ToString(), LOBBY2CLIENT_ENERGYALL_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_FRIENDLIST_RET).ToString(), LOBBY2CLIENT_FRIENDLIST_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ADD_FRIEND_RET).ToString(), LOBBY2CLIENT_ADD_FRIEND_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_DEL_FRIEND_RET).ToString(), LOBBY2CLIENT_DEL_FRIEND_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_OP_APPLYLIST_RET).ToString(), LOBBY2CLIENT_OP_APPLYLIST_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ADD_BLACKLIST_RET).ToString(), LOBBY2CLIENT_ADD_BLACKLIST_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ENERGYONCE_RET).ToString(), LOBBY2CLIENT_ENERGYONCE_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ENERGYALL_RET).ToString(), LOBBY2CLIENT_ENERGYALL_RET_Handler);
 
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_GET_TARGET_RET.ToString(), LOBBY2CLIENT_GET_TARGET_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GET_TARGET_FRIENDINFO_RET).ToString(), LOBBY2CLIENT_GET_TARGET_RET_Handler);
 
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_GET_TARGET_USERINFO_RET.ToString(),LOBBY2CLIENT_GET_TARGET_USERINFO_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GET_TARGET_USERINFO_RET).ToString(),LOBBY2CLIENT_GET_TARGET_USERINFO_RET_Handler);
 
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET.ToString(), LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET).ToString(), LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET_Handler);
 
-            Facade.Instance.RegisterObserver(EVENT.EVENT_LOBBY2CLIENT_FRIENDINFO_NTF.ToString(),LOBBY2CLIENT_FRIENDINFO_NTF_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_FRIENDINFO_NTF).ToString(),LOBBY2CLIENT_FRIENDINFO_NTF_Handler);
         }
 
         void UnregisterProtocol()
@@ -102,16 +102,16 @@ namespace Zenlavio.Friend.Controller
             // dereferencing null.
             if (Facade.Instance != null)
             {
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_FRIENDLIST_RET.ToString(), LOBBY2CLIENT_FRIENDLIST_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_ADD_FRIEND_RET.ToString(), LOBBY2CLIENT_ADD_FRIEND_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_DEL_FRIEND_RET.ToString(), LOBBY2CLIENT_DEL_FRIEND_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_OP_APPLYLIST_RET.ToString(), LOBBY2CLIENT_OP_APPLYLIST_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_ADD_BLACKLIST_RET.ToString(), LOBBY2CLIENT_ADD_BLACKLIST_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_ENERGYONCE_RET.ToString(), LOBBY2CLIENT_ENERGYONCE_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_GET_TARGET_RET.ToString(), LOBBY2CLIENT_GET_TARGET_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_GET_TARGET_USERINFO_RET.ToString(),LOBBY2CLIENT_GET_TARGET_USERINFO_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET.ToString(), LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET_Handler);
-                Facade.Instance.RemoveObserver(EVENT.EVENT_LOBBY2CLIENT_FRIENDINFO_NTF.ToString(),LOBBY2CLIENT_FRIENDINFO_NTF_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_FRIENDLIST_RET).ToString(), LOBBY2CLIENT_FRIENDLIST_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ADD_FRIEND_RET).ToString(), LOBBY2CLIENT_ADD_FRIEND_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_DEL_FRIEND_RET).ToString(), LOBBY2CLIENT_DEL_FRIEND_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_OP_APPLYLIST_RET).ToString(), LOBBY2CLIENT_OP_APPLYLIST_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ADD_BLACKLIST_RET).ToString(), LOBBY2CLIENT_ADD_BLACKLIST_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ENERGYONCE_RET).ToString(), LOBBY2CLIENT_ENERGYONCE_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GET_TARGET_FRIENDINFO_RET).ToString(), LOBBY2CLIENT_GET_TARGET_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GET_TARGET_USERINFO_RET).ToString(),LOBBY2CLIENT_GET_TARGET_USERINFO_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET).ToString(), LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_FRIENDINFO_NTF).ToString(),LOBBY2CLIENT_FRIENDINFO_NTF_Handler);
             }
         }
 

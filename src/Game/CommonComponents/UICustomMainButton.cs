@@ -43,7 +43,7 @@ namespace Zenlavio.Game.CommonComponents
         // 检查按钮状态
         private bool CheckBtnStat(INotification note)
         {
-            if (this.funcType != FunctionType.None && this.tweenTarget != null)
+            if (this.funcType != FunctionType.Null && this.tweenTarget != null)
             {
                 UISprite btn = this.tweenTarget.GetComponent<UISprite>();
                 if (btn != null)

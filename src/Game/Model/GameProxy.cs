@@ -1,6 +1,7 @@
 namespace Zenlavio.Game.Model
 {
     using GameBase;
+    using MDebug = GameBase.MDebug;
     using GameBase.Language;
     using Zenlavio;
     using Zenlavio.Arena.Controller;
@@ -879,7 +880,7 @@ namespace Zenlavio.Game.Model
             return string.Empty;
         }
 
-        public void OpenFunctionWindow(FunctionType functionType, uint value)
+        public void OpenFunctionWindow(FunctionType functionType, uint value = 0)
         {
             // Every entry first passes the unlock check. When the check fails, the tip it shows is
             // the only feedback.

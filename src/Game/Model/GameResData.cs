@@ -251,7 +251,7 @@ namespace Zenlavio.Game.Model
                 // The colour code comes first and "[-]" closes it, so only the name text is
                 // coloured.
                 string colorName = string.Format("{0}{1}[-]",
-                    GameUtil.GetColorBBCodeByQuality((Zenlavio.Game.Model.EQuality)baseStar), GameBase.Language.Language.GetLanguageById(nameID));
+                    GameUtil.GetColorBBCodeByQuality((Zenlavio.Game.EQuality)baseStar), GameBase.Language.Language.GetLanguageById(nameID));
                 return colorName;
             }
         }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Zenlavio.Arena.Model;
-using Zenlavio.Common.Model;
 using Zenlavio.EquipNew.Model;
-using Zenlavio.EquipNew.Proxy;
 using Zenlavio.Hero.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Util;

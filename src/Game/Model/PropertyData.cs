@@ -394,7 +394,7 @@ namespace Zenlavio.Game.Model
         /// and the result is a copy of basePD. If basePD is null, the result is a copy of grow ×
         /// level.
         /// </summary>
-        public static PropertyData CalProperty(PropertyData basePD, PropertyData growPD, ushort level)
+        public static PropertyData CalProperty(PropertyData basePD, PropertyData growPD, ushort level = 1)
         {
             // The ushort level converts implicitly to float here, so the scalar * overload is the
             // one that runs.

@@ -3,10 +3,8 @@ using System;
 using System.Collections.Generic;
 using Zenlavio.Util;
 using GameBase.ResMgr;
-using Nf.ALine;
 using Zenlavio.Game;
 using Zenlavio.Protocol;
-using Zenlavio.Config;
 using MiniJSON;
 
 namespace GameBase.Language

@@ -73,7 +73,7 @@ namespace Zenlavio.GetAward.Controller {
 				GetAwardProxy.instance.InitAward(listGameResData);
 				ShowGetAwardInterface(()=> 
 				{
-					GameProxy.instance.TriggerLevel();  
+					GameProxy.instance.TriggerLevel(null);  
 				});
 			}
 		}

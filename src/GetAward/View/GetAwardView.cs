@@ -10,7 +10,6 @@ using Zenlavio.GetAward.Model;
 using Zenlavio.Util;
 using Zenlavio.Item.View;
 using Zenlavio.Equip.View;
-using Zenlavio.Edu.Model;
 using Zenlavio.EquipNew.View;
 
 namespace Zenlavio.GetAward.View {

@@ -274,7 +274,7 @@ namespace Zenlavio.GetAward.View {
 
 		public void OpenResTip()
 		{
-			ResSystemTips.ResSystemTips.ShowResTips(tempResData);
+			ResSystemTips.ResSystemTips.ShowResTips(tempResData, ResTipsType.Normal);
 		}
 	}
 }

@@ -3,21 +3,16 @@ using Observers;
 using Observers.Interfaces;
 using UnityEngine;
 using Zenlavio.Game.Model;
-using Zenlavio.Game.Message;
 using Zenlavio.Game;
 using Zenlavio.Protocol;
 using Zenlavio.UI;
 using Zenlavio.Util;
 using Zenlavio.Equip.Model;
 using Zenlavio.GodWeapon.Model;
-using Zenlavio.Bag.Model;
-using Zenlavio.Edu.Model;
-using Zenlavio.Guide;
 using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
 using GameBase.Protocol;
 using Zenlavio.Item.View;
-using Zenlavio.ClientTime;
 
 namespace Zenlavio.GodWeapon.Controller {
 	public class GodWeaponController : MonoBehaviour {
@@ -77,7 +72,7 @@ namespace Zenlavio.GodWeapon.Controller {
 		private void RegisterProtocol()
 		{
 			//协议注册
-			Facade.Instance.RegisterObserver(((int)Protocol.emLobbyProtocol.LOBBY2CLIENT_HANDBOOK_STRENGTH_RET).ToString(), LOBBY2CLIENT_HANDBOOK_STRENGTH_RET_Handler);
+			Facade.Instance.RegisterObserver(((int)Protocol.PacketDef.LOBBY2CLIENT_HANDBOOK_STRENGTH_RET).ToString(), LOBBY2CLIENT_HANDBOOK_STRENGTH_RET_Handler);
 
 			
 			Facade.Instance.RegisterObserver("NOTIFICATION_GOT_NEW_REWARDS", GotNewItemsHandler);
@@ -92,7 +87,7 @@ namespace Zenlavio.GodWeapon.Controller {
 			}
 		   
 
-			Facade.Instance.RemoveObserver(((int)Protocol.emLobbyProtocol.LOBBY2CLIENT_HANDBOOK_STRENGTH_RET).ToString(), LOBBY2CLIENT_HANDBOOK_STRENGTH_RET_Handler);
+			Facade.Instance.RemoveObserver(((int)Protocol.PacketDef.LOBBY2CLIENT_HANDBOOK_STRENGTH_RET).ToString(), LOBBY2CLIENT_HANDBOOK_STRENGTH_RET_Handler);
 
 			Facade.Instance.RemoveObserver("NOTIFICATION_GOT_NEW_REWARDS", GotNewItemsHandler);
 		}
@@ -135,7 +130,7 @@ namespace Zenlavio.GodWeapon.Controller {
 
 			// On failure, the error code doubles as the language id of the message shown.
 			var result = (emLobby2ClientErr)protocolItem.ret;
-			if (result != emLobby2ClientErr.eSuccess)
+			if (result != emLobby2ClientErr.L2C_SUCCESS)
 			{
 				Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(protocolItem.ret));
 				_onPromoting = false;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using GameBase.Debug;
 
 using Zenlavio.Game;
-using Zenlavio.Game.DelegatesDefine;
+using static Zenlavio.Game.DelegatesDefine;
 using Zenlavio.Game.Model;
-using Zenlavio.Game.Model.EnumData;
 using Zenlavio.Util;
 
 using UnityEngine;

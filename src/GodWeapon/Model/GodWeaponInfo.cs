@@ -1,6 +1,5 @@
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
-using Zenlavio.Game.Model.EnumData;
 using Zenlavio.Util;
 
 using Language = GameBase.Language.Language;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
-using Zenlavio.Game.Model.EnumData;
 using Zenlavio.GodWeapon.Controller;
 using Zenlavio.Hero.Model;
 using Zenlavio.Protocol;

@@ -1,19 +1,10 @@
-using Game.UI.UICommon;
 
-using GameBase.Attribute.JavaAttribute;
 using GameBase.Language;
-using GameBase.Mgr;
 
-using Zenlavio.Command;
-using Zenlavio.Edata;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
-using Zenlavio.Game.Model.EnumData;
-using Zenlavio.Game.View;
 using Zenlavio.GodWeapon.Model;
 using Zenlavio.Hero.View;
-using Zenlavio.Hero.View.Sub_View;
-using Zenlavio.Props.Constant;
 using Zenlavio.Protocol;
 using Zenlavio.UI.Component;
 using Zenlavio.Util;

@@ -1,11 +1,7 @@
-using Game.UI.UICommon;
 
-using GameBase.Attribute.JavaAttribute;
 using GameBase.Language;
 
-using Zenlavio.Command;
 using Zenlavio.Game;
-using Zenlavio.Game.Model.EnumData;
 using Zenlavio.GodWeapon.Controller;
 using Zenlavio.GodWeapon.Model;
 using Zenlavio.UI.Component;

@@ -8,7 +8,6 @@ using Zenlavio.GodWeapon.Controller;
 using Zenlavio.GodWeapon.Model;
 using Zenlavio.UI;
 using GameBase.Language;
-using Zenlavio.GodTongueRanking.Controller;
 using Zenlavio.Game.Model;
 
 namespace Zenlavio.GodWeapon.View{

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GameBase.LobbyApplication;
 using Zenlavio.Game;
 using Zenlavio.Guild.Model;
+using GuildInfo = Zenlavio.Guild.Model.GuildInfo;
 using Zenlavio.Protocol;
 using Zenlavio.Util;
 namespace Zenlavio.Guild.Controller
@@ -163,7 +163,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     Util.Alert.FlyWordsProperty(GameBase.Language.Language.GetLanguageById(14409920));
                     // Territories are initialised here because the info notification skips that
                     // while _isCreatingGuild is true.
@@ -190,7 +190,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // Clears the cached clan and notifies the screens before the quit-specific
                     // message is shown.
                     UpdateMyGuildInfo(null);
@@ -212,7 +212,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // _applyingGuildID must be set by the sender before the request. The reply
                     // carries no id of its own.
                     OnApplySuccess(_applyingGuildID);
@@ -235,7 +235,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // A reply with no pending approval (id 0) is ignored, including duplicates
                     // after the first success.
                     if (_approvingCharID > 0)
@@ -265,7 +265,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     GuildProxy.instance.SetApprovalList(arlRet.member);
                     RefreshApprovalList();
                     GuildController.instance.RefreshMainReminderStat();
@@ -289,7 +289,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // _operateType is the value set by the sender and is not cleared here, so it
                     // carries over to the next reply.
                     OnOperateMemberSuccess(_operateType);
@@ -310,7 +310,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     OnModifiedGuildTextSuccess();
                     break;
 
@@ -329,7 +329,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     GuildProxy.instance.SetGuildMemberList(gmlRet.member);
                     RefreshMemberList();
                     break;
@@ -349,7 +349,7 @@ namespace Zenlavio.Guild.Controller
 
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Succeed:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     GuildProxy.instance.SetGuildNews(gsRet.item);
                     RefreshGuildNews();
                     break;

@@ -5,29 +5,23 @@ using GameBase.Protocol;
 using GameBase.Language;
 using Observers.Interfaces;
 using Zenlavio.Game;
-using Zenlavio.Game.DelegatesDefine;
+using static Zenlavio.Game.DelegatesDefine;
 using Zenlavio.Game.Model;
 using Zenlavio.Guild.Model;
-using Zenlavio.Game.Controller;
-using Zenlavio.Game.View;
 using Zenlavio.GetAward.Controller;
-using Zenlavio.Easypromotion.Controller;
 using Zenlavio.Protocol;
 using Zenlavio.UI;
 using Zenlavio.Util;
 using Zenlavio.Item.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.EquipNew.Model;
-using Zenlavio.Navigation.Controller;
+using Zenlavio.EquipNew;
 using Zenlavio.Chat.Controller;
 using Zenlavio.Battle.Soldier;
 using Zenlavio.Vip.Model;
-using Zenlavio.Battle.SceneMgr.Controller;
 using Zenlavio.RechargeShop.View;
-using Zenlavio.Scene.Controller;
 using Zenlavio.Refresh.Model;
 using Zenlavio.Guild.View;
-using Zenlavio.Refresh.Controller;
 
 namespace Zenlavio.Guild.Controller
 {
@@ -372,7 +366,7 @@ namespace Zenlavio.Guild.Controller
 				GameController.instance.SendBuyStageTimesRequest(EMapSubType.Guild);
 			};
 
-			double vipLv = GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.VipLevel);
+			uint vipLv = GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.VipLevel);
 			VipData vipdata  = VipData.GetVipData(vipLv);
 
 			// Buying is allowed only while this VIP level's extra-purchase allowance exceeds the
@@ -414,7 +408,7 @@ namespace Zenlavio.Guild.Controller
 			// is always sent straight away; the purchase prompt in this branch is unreachable.
 			if (remainingTimes < 0)
 			{
-				double vipLv = GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.VipLevel);
+				uint vipLv = GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.VipLevel);
 				VipData vipdata  = VipData.GetVipData(vipLv);
 				uint num = vipdata.guildBattleAddTimes;
 				// A VIP level with no purchase allowance, or one that is used up, gets an error
@@ -739,13 +733,13 @@ namespace Zenlavio.Guild.Controller
 			// skill id, so skillId must be at least 1.
 			if (GuildProxy.instance.GuildSkillUnlocked(skillId))
 			{
-				GuildLvUpSkillConfirmView view = UIMgr.instance.Open<GuildLvUpSkillConfirmView>(GuildLvUpSkillConfirmView.PrefabPath);
+				GuildLvUpSkillConfirmView view = UIMgr.instance.Open<GuildLvUpSkillConfirmView>(GuildLvUpSkillConfirmView.PREFAB_PATH);
 				view.SetData(skillId, (int)GuildProxy.instance.MyGuildSkillLevel[skillId - 1]);
 			}
 			else if (GuildProxy.instance.MyGuildInfo.myPosition <= 2)
 			{
 				GuildSkillData data = GuildSkillData.GetSkillDataByIDAndLevel(skillId, 0);
-				GuildUnlockSkillConfirmView view = UIMgr.instance.Open<GuildUnlockSkillConfirmView>(GuildUnlockSkillConfirmView.PrefabPath);
+				GuildUnlockSkillConfirmView view = UIMgr.instance.Open<GuildUnlockSkillConfirmView>(GuildUnlockSkillConfirmView.PREFAB_PATH);
 				view.SetData(data);
 			}
 			else

@@ -79,7 +79,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: SetGuildChapterSuccess(); break;
+				case emLobby2ClientErr.L2C_SUCCESS: SetGuildChapterSuccess(); break;
 				default: Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(body.ret)); break;
 			}
 
@@ -93,7 +93,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: StartBattle(body.attacked_times, body.monster, body.battle_player, null); break;
+				case emLobby2ClientErr.L2C_SUCCESS: StartBattle(body.attacked_times, body.monster, body.battle_player, null); break;
 				default: 
 					Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(body.ret)); 
 					// On failure the fight button is reset so the player can try again.
@@ -114,7 +114,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: 
+				case emLobby2ClientErr.L2C_SUCCESS: 
 					if (BattleProxy.instance != null)
 					{
 						BattleProxy.instance.SetRewardGameResDataList(Game.GameResUtil.ParseGameResDataList(body.sources));
@@ -255,7 +255,7 @@ namespace Zenlavio.Guild.Controller
 							{
 								if (list[j].hp_per > 0)
 								{
-									bsi = new BattleSoldierInfo(md, null, null, i);
+									bsi = new BattleSoldierInfo(md, null, null, i, true);
 									bsi.Hp = list[j].hp_per;
 								}
 								break;
@@ -264,7 +264,7 @@ namespace Zenlavio.Guild.Controller
 					}
 					else
 					{
-						bsi = new BattleSoldierInfo(md, null, null, i);
+						bsi = new BattleSoldierInfo(md, null, null, i, true);
 						bsi.Hp = bsi.propertyData.hpMax;
 					}
 

@@ -8,30 +8,19 @@ using Zenlavio.Hero.Model;
 using GameBase.Language;
 using Zenlavio.UI;
 using Zenlavio.Battle.Model;
+using Zenlavio.Battle;
 using Zenlavio.Guild.View;
 using UnityEngine;
 using Zenlavio.Guild.Model;
 using Zenlavio.Map;
 using Zenlavio.Map.Model;
-using Zenlavio.Store.Model;
-using LifeAPMGG;
 using Zenlavio.Task.Model;
-using Zenlavio.UI.View;
 using Zenlavio.Task;
-using Zenlavio.Vip.View;
 using Zenlavio.Vip;
 using Zenlavio.Vip.Model;
-using Zenlavio.Dungeon.Model;
-using Zenlavio.Talk.Model;
-using Zenlavio.Store;
-using Zenlavio.Summon.Model;
 using ProtoBuf;
-using GameBase.PCost.ProbObject;
 using System.Collections.Generic;
-using Zenlavio.Decree;
-using GameBase.PCost;
 using GameBase.ResMgr;
-using GameBase.CDTime;
 
 
 
@@ -54,15 +43,15 @@ namespace Zenlavio.Guild.Controller
             // case.
             if (Observers.Facade.Instance != null)
             {
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF).ToString(), LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET).ToString(), LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_PATROLGUILDTERRITORY_RET).ToString(), LOBBY2CLIENT_PATROLGUILDTERRITORY_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET).ToString(), LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET_Handler);
-                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF).ToString(), LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET).ToString(), LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_PATROLGUILDTERRITORY_RET).ToString(), LOBBY2CLIENT_PATROLGUILDTERRITORY_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET).ToString(), LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET_Handler);
+                Observers.Facade.Instance.RegisterObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret_Handler);
 
             }
         }
@@ -75,15 +64,15 @@ namespace Zenlavio.Guild.Controller
         {
             if (Observers.Facade.Instance != null)
             {
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF).ToString(), LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET).ToString(), LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_PATROLGUILDTERRITORY_RET).ToString(), LOBBY2CLIENT_PATROLGUILDTERRITORY_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET).ToString(), LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.LOBBY2CLIENT_msgid_def.GF_LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF).ToString(), LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET).ToString(), LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_PATROLGUILDTERRITORY_RET).ToString(), LOBBY2CLIENT_PATROLGUILDTERRITORY_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET).ToString(), LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET).ToString(), LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET).ToString(), LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((uint)Protocol.PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET).ToString(), LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret_Handler);
             }
         }
 
@@ -102,7 +91,7 @@ namespace Zenlavio.Guild.Controller
             // Any result other than success shows the localized text for that error code and
             // reports the message as not handled.
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     GuildProxy.instance.SetTerritoryStat(ret.info);
                     RefreshTerritoryList();
                     // The forced-refresh flag is cleared only after the new stat has been stored
@@ -119,7 +108,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_AttackGuildTerritoryResult_Ret ret = note.Body as LOBBY2CLIENT_AttackGuildTerritoryResult_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // Rewards are stored only when a battle proxy exists. Without one, the success
                     // is still reported as handled.
                     if (BattleProxy.instance != null)
@@ -139,7 +128,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_PATROLGUILDTERRITORY_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_PatrolGuildTerritory_Ret ret = note.Body as LOBBY2CLIENT_PatrolGuildTerritory_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // The territory info is updated before the hero is added to the patrol set and
                     // before listeners are told, so they read the new state.
                     GuildProxy.instance.UpdateTerritoryInfo(ret.item);
@@ -156,7 +145,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_GetGuildTerritoryReward_Ret ret = note.Body as LOBBY2CLIENT_GetGuildTerritoryReward_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // The chosen territory is reset before the success callback runs, and the
                     // award popup comes last, so listeners already see the reset state.
                     GuildProxy.instance.ResetTerritory(GuildController.instance.ChosenTerritoryID);
@@ -173,7 +162,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_GetGuildMembersTerritoryList_Ret ret = note.Body as LOBBY2CLIENT_GetGuildMembersTerritoryList_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     GuildProxy.instance.SetOtherMemberTerritoryList(ret.item);
                     RefreshMemberTerritoryOverview();
                     break;
@@ -187,7 +176,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_GetGuildMemberTerritoryInfo_Ret ret = note.Body as LOBBY2CLIENT_GetGuildMemberTerritoryInfo_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // An empty territory list for the member shows a fixed message and reopens the
                     // guild territory screen instead of the member view.
                     if (ret.info.item.Count > 0)
@@ -214,7 +203,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_SuppressGuildMemberTerritory_Ret ret = note.Body as LOBBY2CLIENT_SuppressGuildMemberTerritory_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // The suppress count from the server replaces the local one rather than being
                     // changed here.
                     GameProxy.instance.SetRefreshCount(ERefershType.GuildSuppressTimes, ret.suppressTimes);
@@ -430,7 +419,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_GETGUILDWARENEMYLIST_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_GetGuildWarEnemyList_Ret ret = note.Body as LOBBY2CLIENT_GetGuildWarEnemyList_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // The list is kept as the reply's own list, and enemy selection later searches
                     // it by guild id.
                     _opponentGuildList = ret.item;
@@ -449,7 +438,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_SELECTGUILDWARENEMY_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_SelectGuildWarEnemy_Ret ret = note.Body as LOBBY2CLIENT_SelectGuildWarEnemy_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // A success reply that comes before any enemy list, or that names a guild not
                     // in the list, changes nothing and leaves the choose view open.
                     if (_opponentGuildList != null) {
@@ -478,7 +467,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_SHOWGUILDWARENEMYMEMBERS_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_ShowGuildWarEnemyMembers_Ret ret = note.Body as LOBBY2CLIENT_ShowGuildWarEnemyMembers_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     if (GuildController.instance.refreshOpponentMembersList != null) {
                         GuildController.instance.refreshOpponentMembersList(ret.item);
                     }
@@ -493,7 +482,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_ATTACKGUILDWARENEMY_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_AttackGuildWarEnemy_Ret ret = note.Body as LOBBY2CLIENT_AttackGuildWarEnemy_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // Both players are held until StartGuildWarBattle uses and clears them.
                     _myPlayer = ret.battle_player;
                     _enemyPlayer = ret.enemy_player;
@@ -512,7 +501,7 @@ namespace Zenlavio.Guild.Controller
         private bool LOBBY2CLIENT_ATTACKGUILDWARENEMYRESULT_RET_Handler(Observers.Interfaces.INotification note){
             LOBBY2CLIENT_AttackGuildWarEnemyResult_Ret ret = note.Body as LOBBY2CLIENT_AttackGuildWarEnemyResult_Ret;
             switch((emLobby2ClientErr)ret.ret){
-                case emLobby2ClientErr.emLobby2ClientErr_Succ:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     if (BattleProxy.instance != null)
                     {
                         BattleProxy.instance.SetRewardGameResDataList(GameResUtil.ParseGameResDataList(ret.sources));

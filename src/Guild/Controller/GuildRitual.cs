@@ -1,7 +1,6 @@
 using Zenlavio.UI;
 using Zenlavio.Protocol;
 using Zenlavio.Game;
-using Zenlavio.Properties;
 using Zenlavio.Util;
 using Zenlavio.Guild.Model;
 using Observers;
@@ -80,7 +79,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: OnRitualSuccess(_ritualIndex); break;
+				case emLobby2ClientErr.L2C_SUCCESS: OnRitualSuccess(_ritualIndex); break;
 				default: Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(body.ret)); break;
 			}
 
@@ -97,7 +96,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: 
+				case emLobby2ClientErr.L2C_SUCCESS: 
 					OnGetGuildRitualRewardSuccess();
 					// On a rate reward success the success delegate runs first, then the received
 					// resources are handled.
@@ -117,7 +116,7 @@ namespace Zenlavio.Guild.Controller
 			switch (ret)
 			{
 				// A 7-day reward success has no local handling here; only errors are shown.
-				case emLobby2ClientErr.Success: break;
+				case emLobby2ClientErr.L2C_SUCCESS: break;
 				default: Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(body.ret)); break;
 			}
 

@@ -85,7 +85,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: 
+				case emLobby2ClientErr.L2C_SUCCESS: 
 					Alert.FlyWordsProperty(GameBase.Language.Language.GetLanguageById(14438007));
 	        		GuildProxy.instance.UnlockGuildSkill(body.skillid);
 	        		
@@ -112,7 +112,7 @@ namespace Zenlavio.Guild.Controller
 
 			switch (ret)
 			{
-				case emLobby2ClientErr.Success: 
+				case emLobby2ClientErr.L2C_SUCCESS: 
 					// Skill data is looked up by level minus one, so a reported level of 1 reads
 					// entry 0.
 					var gsd = GuildSkillData.GetSkillDataByIDAndLevel((byte)body.skillid, 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GameBase;
+using Language = GameBase.Language;
 
 namespace Zenlavio.Guild.Model {
   /// <summary>

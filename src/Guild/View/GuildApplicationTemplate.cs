@@ -1,4 +1,5 @@
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.Game;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;

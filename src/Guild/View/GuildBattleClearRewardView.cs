@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;
 using Zenlavio.UI;

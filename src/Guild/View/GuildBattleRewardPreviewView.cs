@@ -1,4 +1,5 @@
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;
 using Zenlavio.UI;

@@ -2,6 +2,7 @@ using GameBase.Language;
 using Zenlavio.Game;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;
+using GuildInfo = Zenlavio.Guild.Model.GuildInfo;
 using Zenlavio.Helper;
 using Zenlavio.Protocol;
 using Zenlavio.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Zenlavio.UI;
-using Game;
 using System.Collections.Generic;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Util;

@@ -195,7 +195,7 @@ namespace Zenlavio.Guild.View
             // matching entries are ignored.
             for (int i = 0, length = _rewardData.NormalRewardBaseResData.Length; i < length; ++i)
             {
-                if (_rewardData.NormalRewardBaseResData[i].subId == (uint)EExpType.Hero) //只有玩家经验
+                if (_rewardData.NormalRewardBaseResData[i].subId == (uint)EBaseResType.HeroExp) //只有玩家经验
                 {
                     return _rewardData.NormalRewardBaseResData[i];
                 }
@@ -207,7 +207,7 @@ namespace Zenlavio.Guild.View
         {
             for (int i = 0, length = _rewardData.NormalRewardBaseResData.Length; i < length; ++i)
             {
-                if (_rewardData.NormalRewardBaseResData[i].subId == (uint)EGoldType.Gold)
+                if (_rewardData.NormalRewardBaseResData[i].subId == (uint)EBaseResType.Gold)
                 {
                     return _rewardData.NormalRewardBaseResData[i];
                 }

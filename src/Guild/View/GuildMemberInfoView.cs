@@ -1,6 +1,5 @@
 using UnityEngine;
 using Zenlavio.UI;
-using Game;
 using GameBase.Language;
 using Zenlavio.Protocol;
 using Zenlavio.Game;
@@ -90,7 +89,7 @@ namespace Zenlavio.Guild.View
         {
             switch (GuildProxy.instance.MyGuildInfo.myPosition)
             {
-                case (uint)EGuildPositionID.Chief:
+                case (uint)eGuildJob.eGuildJob_Leader:
                  
                     for (int i = 0, length = btnList.Count; i < length; ++i)
                     {
@@ -100,7 +99,7 @@ namespace Zenlavio.Guild.View
                     
                     break;
 
-                case (uint)EGuildPositionID.ViceChief:
+                case (uint)eGuildJob.eGuildJob_Deputy:
 
                     for (int j = 0, length = btnList.Count; j < length; ++j)
                     {
@@ -119,8 +118,8 @@ namespace Zenlavio.Guild.View
                     }
                     break;
 
-                case (uint)EGuildPositionID.Elite:
-                case (uint)EGuildPositionID.Normal:
+                case (uint)eGuildJob.eGuildJob_Elite:
+                case (uint)eGuildJob.eGuildJob_Member:
                     for (int k = 0, length = btnList.Count; k < length; ++k)
                     {
                         if (k == 4)
@@ -147,7 +146,7 @@ namespace Zenlavio.Guild.View
         {
             // Members at vice chief or above cannot be promoted further. Otherwise the target rank
             // is job - 1, for example job 4 becomes 3.
-            if (_info.job <= (uint)EGuildPositionID.ViceChief)
+            if (_info.job <= (uint)eGuildJob.eGuildJob_Deputy)
             {
                 Alert.FlyWordErr(Language.GetLanguageById(14409907));
                 return;
@@ -159,7 +158,7 @@ namespace Zenlavio.Guild.View
         public void ClickDegrade()
         {
             // Normal members are the lowest rank. The demotion target is job + 1.
-            if (_info.job == (uint)EGuildPositionID.Normal)
+            if (_info.job == (uint)eGuildJob.eGuildJob_Member)
             {
                 Alert.FlyWordErr(Language.GetLanguageById(14409908));
                 return;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Zenlavio.UI;
 using Zenlavio.Guild.Model;
+using GuildInfo = Zenlavio.Guild.Model.GuildInfo;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;

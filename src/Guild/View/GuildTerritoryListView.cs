@@ -9,7 +9,6 @@ using Zenlavio.Guild.Model;
 using Zenlavio.Protocol;
 using Zenlavio.UI;
 using Zenlavio.Util;
-using MCommon;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -157,7 +157,7 @@ namespace Zenlavio.Guild.View
                 // The scale is 120 on each axis, while particles are scaled by 0.3 separately to
                 // keep effects in proportion.
                 EnemyModelNode.localScale = new Vector3(60f, 60f, 60f) * 2f;
-                EnemyModelNode.gameObject.SetParticleSystemScale(0.3f);
+                ParticleSystemScaler.SetParticleSystemScale(EnemyModelNode.gameObject, 0.3f);
                 HeroPlayAniAndRotate hpaar = _soldierInstance.gameObject.AddComponent<HeroPlayAniAndRotate>();
                 hpaar.isDrag = true;
                 hpaar.isUI = true;
@@ -218,7 +218,7 @@ namespace Zenlavio.Guild.View
             _soldierInstance.SoldierHeadView.ShowNameLabel(false);
             _soldierInstance.transform.SetParent(EnemyModelNode, false);
             EnemyModelNode.localScale = new Vector3(60f, 60f, 60f) * 2f;
-            EnemyModelNode.gameObject.SetParticleSystemScale(0.3f);
+            ParticleSystemScaler.SetParticleSystemScale(EnemyModelNode.gameObject, 0.3f);
             HeroPlayAniAndRotate hpaar = _soldierInstance.gameObject.AddComponent<HeroPlayAniAndRotate>();
             hpaar.isDrag = true;
             hpaar.isUI = true;

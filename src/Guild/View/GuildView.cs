@@ -2,7 +2,6 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;
-using Zenlavio.Logs;
 using Zenlavio.Protocol;
 using Zenlavio.Shop.Controller;
 using Zenlavio.Shop.Model;

@@ -1,5 +1,6 @@
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;
+using Zenlavio.Game;
 using Zenlavio.Protocol;
 using Zenlavio.UI;
 using Zenlavio.Util;

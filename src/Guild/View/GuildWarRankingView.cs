@@ -3,7 +3,6 @@ using Zenlavio.Game;
 using Zenlavio.Protocol;
 using Zenlavio.UI;
 using UnityEngine;
-using Zenlavio.Logs;
 using System.Collections.Generic;
 using Zenlavio.Util;
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using Zenlavio.Game;
 using Zenlavio.Guild.Controller;
 using Zenlavio.Guild.Model;
+using GuildInfo = Zenlavio.Guild.Model.GuildInfo;
 using Zenlavio.Protocol;
 using GameBase.Language;
 using Zenlavio.Util;

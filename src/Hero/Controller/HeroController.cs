@@ -164,7 +164,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetSkillLevel(data.templateId, (short) data.skillIndex,
                         (ushort) data.newLvl);
 
@@ -273,7 +273,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetLevel(data.heroId, (UInt16) data.newLevel);
                     HeroProxy.instance.SetExp(data.heroId, data.newExp);
                     break;
@@ -295,7 +295,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetStrengthenLevel(data.templateId, (UInt16) data.newLevel);
                     break;
                 default:
@@ -317,7 +317,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetFashion(data.heroId, data.flag);
                     break;
                 default:
@@ -335,7 +335,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetHeroHuaShen(data.templateId, data.newLevel, data.star);
                     break;
                 default:
@@ -355,7 +355,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetHeroWings(data.templateId, data.wingsLev, data.wingsRate,
                         Zenlavio.Game.GameResUtil.ParseGameResDataList(data.sources, null));
                     break;
@@ -388,7 +388,7 @@ namespace Zenlavio.Hero.Controller
             var errorCode = (emLobby2ClientErr) data.ret;
             switch (errorCode)
             {
-                case emLobby2ClientErr.CLIENT2LOBBY_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     HeroProxy.instance.SetStarLevel(data.templateId, (byte) data.newLevel);
                     break;
                 default:

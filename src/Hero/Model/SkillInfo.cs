@@ -2,6 +2,7 @@ using Zenlavio.Hero.Model;
 using Zenlavio.Util;
 using Zenlavio.UI;
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.Game;
 
 namespace Zenlavio.Hero.Model

@@ -3,6 +3,7 @@ using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using GameBase;
+using Language = GameBase.Language;
 
 namespace Zenlavio.Hero.Model
 {

@@ -7,6 +7,7 @@ using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using GameBase;
+using Language = GameBase.Language;
 
 namespace Zenlavio.Hero.View
 {
@@ -153,7 +154,7 @@ namespace Zenlavio.Hero.View
                 var skillData = SkillData.GetSkillData(arr[i]);
                 // Break skills are shown in the breakthrough panel, so they are left out here
                 // along with None and missing ids.
-                if (null == skillData || skillData.uiSkillType == UiSkillType.Break || skillData.uiSkillType == UiSkillType.None) continue;
+                if (null == skillData || skillData.uiSkillType == UiSkillType.Break || skillData.uiSkillType == UiSkillType.Null) continue;
                 if (skillData.uiSkillType == UiSkillType.Normal)
                 {
                     normalSkillList.Add(skillData);

@@ -4,6 +4,7 @@ using Zenlavio.Util;
 using Zenlavio.Hero.Model;
 using Zenlavio.Game;
 using GameBase;
+using Language = GameBase.Language;
 using System;
 namespace Zenlavio.Hero.View
 {

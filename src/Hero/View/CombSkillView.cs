@@ -2,6 +2,7 @@ using UnityEngine;
 using Zenlavio.Hero.Model;
 using Zenlavio.Util;
 using GameBase;
+using Language = GameBase.Language;
 
 namespace Zenlavio.Hero.View
 {

@@ -3,6 +3,7 @@ using Zenlavio.Hero.Model;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using GameBase;
+using Language = GameBase.Language;
 
 namespace Zenlavio.Hero.View
 {

@@ -6,6 +6,7 @@ using Zenlavio.UI;
 using Zenlavio.Item.Model;
 using Zenlavio.Game.Model;
 using Zenlavio.EquipNew.Model;
+using Zenlavio.EquipNew;
 using Zenlavio.Game;
 using Zenlavio.UI.Component;
 using Zenlavio.Equip.Model;

@@ -5,7 +5,6 @@ using Zenlavio.Util;
 using Zenlavio.Game.Model;
 using Zenlavio.UI;
 using Zenlavio.Game;
-using Zenlavio.UI.Cfg;
 using Zenlavio.Battle.Soldier;
 using System;
 

@@ -79,7 +79,7 @@ namespace Zenlavio.Hero.View
                     List<string> pNames, pValues;
                     Dictionary<EPropertyType, float> temp1 = UIUtil.TidyPropertyAddtionList(info.data._propertyAddArr).GetPropertiesNotZero();
                     Dictionary<EPropertyType, float> temp2 = UIUtil.TidyPropertyAddtionList(info.data._propertyPrecentArr).GetPropertiesNotZero();
-                    UIUtil.GetPropertyValue(temp1, temp2, null, null, out pNames, out pValues, ignoreZero:true,minValue: 100000);
+                    UIUtil.GetPropertyValue(temp1, temp2, null, null, out pNames, out pValues, isShowWan:true,limit: 100000);
 
                     for (int i = 0, j = pNames.Count; i < j; i++)
                     {
@@ -152,7 +152,7 @@ namespace Zenlavio.Hero.View
                     //下级数值
                     temp1 = UIUtil.TidyPropertyAddtionList(data._propertyAddArr).GetPropertiesNotZero();
                     temp2 = UIUtil.TidyPropertyAddtionList(data._propertyPrecentArr).GetPropertiesNotZero();
-                    UIUtil.GetPropertyValue(temp1, temp2, null, null, out pNames, out pValues, ignoreZero: true, minValue: 100000);
+                    UIUtil.GetPropertyValue(temp1, temp2, null, null, out pNames, out pValues, isShowWan: true, limit: 100000);
 
 					for(int i=0,j=pNames.Count;i<j;i++)
 					{

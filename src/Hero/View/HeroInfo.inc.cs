@@ -1,7 +1,4 @@
 using Zenlavio.Game;
-using Zenlavio.Lib;
-using Zenlavio.Player.Model;
-using Zenlavio.Refine.View;
 namespace Zenlavio.Hero.View
 {
 	/// <summary>

@@ -7,6 +7,7 @@ using Zenlavio.Tips.View;
 using GameBase.Language;
 using Zenlavio.ResSystemTips;
 using Zenlavio.EquipNew.Model;
+using Zenlavio.EquipNew;
 
 namespace Zenlavio.Hero.View
 {

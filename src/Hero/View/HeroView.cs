@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using Zenlavio.Equip.Model;
 using Zenlavio.EquipNew.Model;
+using Zenlavio.EquipNew;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Util;
 using Zenlavio.Helper;
 using GameBase.Language;
@@ -171,6 +173,8 @@ namespace Zenlavio.Hero.View
                 _defaulteSelectHero = value;
             }
         }
+
+        public enum HeroViewTab { chain = 2 }
 
         private int _currentSelectedIndex = 0;
         private HeroInfo _defaulteSelectHero;

@@ -75,7 +75,7 @@ namespace Zenlavio.Hero.View
 
 			GameObject titleGo = CreateTemplate (titleTemplate.gameObject, parent);
 			TitleView titleView = titleGo.GetComponent<TitleView> ();
-			titleView.SetInfo (10100006);
+			titleView.SetInfo (10100006, _heroInfo);
 			tempList.Add (titleView);
 
 			for (int i = 0, length = fateList.Count; i < length; i++) {
@@ -96,7 +96,7 @@ namespace Zenlavio.Hero.View
 
 			GameObject titleGo = CreateTemplate (titleTemplate.gameObject, parent);
 			TitleView titleView = titleGo.GetComponent<TitleView> ();
-			titleView.SetInfo (10170018);
+			titleView.SetInfo (10170018, _heroInfo);
 			tempList.Add (titleView);
 			
 			int length = skillList.Count;
@@ -104,7 +104,7 @@ namespace Zenlavio.Hero.View
 			for (int i = 0; i < length; i++) {
 				GameObject fvGo = CreateTemplate (combTemplate.gameObject, parent);
 				CombSkillView fateView = fvGo.GetComponent<CombSkillView> ();
-				fateView.SetInfo (skillList [i]);
+				fateView.SetInfo (skillList [i], _heroInfo);
 				tempList.Add (fateView);
 			}
 		}

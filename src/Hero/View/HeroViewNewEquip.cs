@@ -7,31 +7,17 @@ using Zenlavio.EquipNew.View;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Util;
 using GameBase.Language;
-using GameBase.LifeTime;
-using Zenlavio.RecycleResDrop;
 using Zenlavio.Recycle.View;
 using Zenlavio.Tips.View;
 using GameBase;
-using GameBase.Serialization;
 using Zenlavio.UI;
 using Zenlavio.EquipNew;
-using GameBase.Motion;
+using Zenlavio.EquipNew.Controller;
 using System.Xml.Serialization;
-using Zenlavio.Data;
-using PBGameData;
-using Zenlavio.Data.Model.PBExtensions;
-using Zenlavio.HeroClass.Model;
-using Zenlavio.HeroClass.View;
-using Zenlavio.HeroClass.Controller;
-using Zenlavio.HeroCompete.Model;
-using HttpMsg;
-using Zenlavio.HeroCompete.View;
-using Zenlavio.Game.Enum.HeroClass;
 using Zenlavio.Shop.View;
 using Zenlavio.Shop;
 using Zenlavio.Shop.Model;
 using Zenlavio.Battle;
-using Zenlavio.HeroCompete.Controller;
 
 namespace Zenlavio.Hero.View
 {
@@ -71,9 +57,9 @@ namespace Zenlavio.Hero.View
                     EquipNewTemplateView tem = heroEquipList[i];
                     tem.Init();
                 }
-                if (Zenlavio.EquipNew.Model.EquipNewProxy.instance.HeroNewEquipDic.ContainsKey(_currentHeroInfo.guid))
+                if (Zenlavio.EquipNew.EquipNewProxy.instance.HeroNewEquipDic.ContainsKey(_currentHeroInfo.guid))
                 {
-                    currEquip = Zenlavio.EquipNew.Model.EquipNewProxy.instance.HeroNewEquipDic[_currentHeroInfo.guid];
+                    currEquip = Zenlavio.EquipNew.EquipNewProxy.instance.HeroNewEquipDic[_currentHeroInfo.guid];
                     // A stored null list leaves all slots in their cleared state.
                     if (currEquip == null) return;
                     // Items are matched to slots by part type; if two items share a part, the
@@ -268,7 +254,7 @@ namespace Zenlavio.Hero.View
             for (int i = 0, count = resList.Count; i < count; i++)
             {
                 EquipNewInfo selectInfo =EquipNewProxy.instance.GetEquipInfo(resList[i].guid);
-                if (Zenlavio.EquipNew.Model.EquipNewProxy.instance.HeroNewEquipDic.ContainsKey(CurrentHeroInfo.guid) && Zenlavio.EquipNew.Model.EquipNewProxy.instance.HeroNewEquipDic[CurrentHeroInfo.guid].Contains(selectInfo))
+                if (Zenlavio.EquipNew.EquipNewProxy.instance.HeroNewEquipDic.ContainsKey(CurrentHeroInfo.guid) && Zenlavio.EquipNew.EquipNewProxy.instance.HeroNewEquipDic[CurrentHeroInfo.guid].Contains(selectInfo))
                 {
                     MDebug.Log("英雄装备此装备");
                     return;

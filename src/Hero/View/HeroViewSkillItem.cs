@@ -3,7 +3,6 @@ using UnityEngine;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.Hero.Model;
-using Zenlavio.GuideSystem.View;
 using GameBase.Language;
 using Zenlavio.Battle;
 using Zenlavio.Tips.View;
@@ -59,8 +58,8 @@ namespace Zenlavio.Hero.View
                     EQuality quality;ushort star;
                     // The needed strengthen level is turned into a quality for the locked text;
                     // star is unused.
-                    _skillInfo.data.needHeroStrengthenLv.GetQualityByLevel(out quality, out star);
-                    descLabel.text = Language.GetLanguageById(10100103u, quality.GetColorStringByQuality(), quality.GetColorNameByQuality());
+                    GameUtil.GetQualityByLevel(_skillInfo.data.needHeroStrengthenLv, out quality, out star);
+                    descLabel.text = Language.GetLanguageById(10100103u, GameUtil.GetColorStringByQuality(quality), GameUtil.GetColorNameByQuality(quality));
                 }               
             }
         }

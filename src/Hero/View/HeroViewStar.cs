@@ -1,12 +1,10 @@
 using UnityEngine;
 using Zenlavio.Hero.Controller;
 using Zenlavio.Hero.Model;
-using Zenlavio.Data;
 using Zenlavio.Game.Model;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using GameBase.Language;
-using GameBase.LifeTime;
 using Zenlavio.ResSystemTips;
 using Zenlavio.Battle;
 
@@ -94,8 +92,8 @@ namespace Zenlavio.Hero.View
                 currHeroName.text = Language.GetLanguageById(_heroInfo.data.heroNameWordsId);
                 futureHeroName.text = Language.GetLanguageById(_heroInfo.data.heroNameWordsId);
             }
-            currHeroName.color = _heroInfo.StarLevel.GetColorByHeroStar();
-            futureHeroName.color = nextStarLevel.GetColorByHeroStar();
+            currHeroName.color = GameUtil.GetColorByHeroStar(_heroInfo.StarLevel);
+            futureHeroName.color = GameUtil.GetColorByHeroStar(nextStarLevel);
 
             currStar.StarNum = _heroInfo.StarLevel;
             nextStar.StarNum = nextStarLevel;

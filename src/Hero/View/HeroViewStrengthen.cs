@@ -1,6 +1,7 @@
 namespace Zenlavio.Hero.View
 {
     using GameBase;
+    using MDebug = GameBase.MDebug;
     using GameBase.Language;
     using Zenlavio;
     using Zenlavio.Equip.View;

@@ -47,7 +47,7 @@ namespace Zenlavio.Hero.View
 					SkillData skillData = SkillData.GetSkillData(skillIDList[j]);
 					if (!(skillData == null))
 					{
-						if (skillData.uiSkillType != UiSkillType.Break && skillData.uiSkillType != UiSkillType.None)
+						if (skillData.uiSkillType != UiSkillType.Break && skillData.uiSkillType != UiSkillType.Null)
 						{
 							GameObject gameObject = this.CreateTemplate(this.sit.gameObject, this.root);
 							SkillInfoTemplate component = gameObject.GetComponent<SkillInfoTemplate>();

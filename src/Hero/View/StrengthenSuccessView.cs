@@ -1,6 +1,7 @@
 using GameBase.Language;
 using Zenlavio.Battle;
 using Zenlavio.Game.Model;
+using Zenlavio.Game;
 using Zenlavio.Hero.Controller;
 using Zenlavio.Hero.Model;
 using Zenlavio.UI;

@@ -31,7 +31,7 @@ namespace Zenlavio.HeroAwake.Controller
 		{
 			// The observer key is the numeric value of the lobby message id written as a string.
 			// Registration and removal must build the same string.
-			Observers.Facade.Instance.RegisterObserver(((int)emLobby2Client.LOBBY2CLIENT_HEROAWAKE_RET).ToString(), LOBBY2CLIENT_HERO_AWAKE_RET_Handler);
+			Observers.Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_HERO_AWAKE_RET).ToString(), LOBBY2CLIENT_HERO_AWAKE_RET_Handler);
 		}
 
         void OnDestroy()
@@ -44,7 +44,7 @@ namespace Zenlavio.HeroAwake.Controller
             // The facade may already be gone during teardown, so removal is skipped in that case.
             if (Observers.Facade.Instance != null)
             {
-                Observers.Facade.Instance.RemoveObserver(((int)emLobby2Client.LOBBY2CLIENT_HEROAWAKE_RET).ToString(), LOBBY2CLIENT_HERO_AWAKE_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_HERO_AWAKE_RET).ToString(), LOBBY2CLIENT_HERO_AWAKE_RET_Handler);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Zenlavio.HeroAwake.Controller
 			{
 				// Only an OK result marks the hero awakened. Any other code is shown as a message,
 				// with the error value used as the language id.
-				case emLobby2ClientErr.LOBBY2CLIENT_HERO_AWAKE_RET_OK:
+				case emLobby2ClientErr.L2C_SUCCESS:
 
 					HeroAwakeProxy.instance.SetHeroAwarkInfo((uint)evt.templateId);
 					break;

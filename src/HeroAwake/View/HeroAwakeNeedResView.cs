@@ -2,14 +2,12 @@ namespace Zenlavio.HeroAwake.View{
     using UnityEngine;
 
 using GameBase.Language;
-using GameBase.Localization;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.UI.Component;
 using Zenlavio.Hero.Model;
 using Zenlavio.HeroAwake.Model;
-using Zenlavio.XmlData;
 using Zenlavio.HeroAwake;
 
     /// <summary>

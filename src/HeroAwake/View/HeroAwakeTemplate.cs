@@ -2,7 +2,6 @@ namespace Zenlavio.HeroAwake.View{
     using UnityEngine;
 
 using GameBase.Language;
-using GameBase.Localization;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;

@@ -6,15 +6,13 @@ namespace Zenlavio.HeroAwake.View
     using UnityEngine;
 
     using GameBase.Language;
-    using GameBase.Localization;
-    using GameBase.UI;
     using Zenlavio.Util;
     using Zenlavio.Game;
     using Zenlavio.Game.Model;
     using Zenlavio.UI.Component;
+    using Zenlavio.UI;
     using Zenlavio.Hero.Model;
     using Zenlavio.HeroAwake.Model;
-    using Zenlavio.XmlData;
     using Zenlavio.Hero;
     using Zenlavio.HeroAwake.Controller;
 
@@ -139,7 +137,7 @@ namespace Zenlavio.HeroAwake.View
             {
                 SkillData sd = SkillData.GetSkillData(skillIDList[i]);
                 // Skills with no data, Break or None type are left out of the description.
-                if (sd == null || sd.uiSkillType == UiSkillType.Break || sd.uiSkillType == UiSkillType.None)
+                if (sd == null || sd.uiSkillType == UiSkillType.Break || sd.uiSkillType == UiSkillType.Null)
                 {
                     continue;
                 }

@@ -2,12 +2,9 @@ namespace Zenlavio.Home.Controller
 {
     using System;
     using System.Collections;
-    using GameBase.Debug;
     using Zenlavio.Game.Model;
     using Zenlavio.Game;
     using Zenlavio.UI;
-    using Zenlavio.UI.Model;
-    using Zenlavio.UI.View;
     using Zenlavio.Util;
     using Zenlavio.Home.Model;
     using Zenlavio.Hero;

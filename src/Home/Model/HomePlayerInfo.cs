@@ -2,7 +2,6 @@ namespace Zenlavio.Home.Model
 {
     using Zenlavio.Hero.Model;
     using Zenlavio.Util;
-    using GameBase.Localization;
 using GameBase.Language;
 using Zenlavio.Game;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Zenlavio.game.ResData;
 using Zenlavio.Game;
 using Zenlavio.Item;
 using Zenlavio.Item.Model;
@@ -192,9 +191,9 @@ namespace Zenlavio.Item.Model
             }
         }
 
-        public GameResData ConvertToGameResData(Zenlavio.Protocol.ItemInfo svrItemInfo)
+        public Zenlavio.Game.Model.GameResData ConvertToGameResData(Zenlavio.Protocol.ItemInfo svrItemInfo)
         {
-            GameResData gameResData = new GameResData();
+            Zenlavio.Game.Model.GameResData gameResData = new Zenlavio.Game.Model.GameResData();
             ItemInfo itemInfo = new ItemInfo(svrItemInfo.templateid, svrItemInfo.totalnum);
             gameResData.count = itemInfo.m_uiCount;
             gameResData.eGameResType = EGameResType.ITEM;
@@ -286,7 +285,7 @@ namespace Zenlavio.Item.Model
                 Zenlavio.Item.View.sReward node = default(Zenlavio.Item.View.sReward);
                 node.eReward = (EGameResType)clientSource[i].sourceType;
                 node.id = clientSource[i].sourceId;
-                if (clientSource[i].sourceType == (uint)EReward.HERO)
+                if (clientSource[i].sourceType == (uint)EGameResType.HERO)
                 {
                     node.bNewHero = true;
                 }

@@ -4,6 +4,7 @@ using UnityEngine;
 using Zenlavio.Item.Controller;
 using Zenlavio.Item.Model;
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.UI;

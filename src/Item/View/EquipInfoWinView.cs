@@ -8,6 +8,7 @@ using Zenlavio.Hero.Model;
 using Zenlavio.UI.Component;
 using System;
 using GameBase;
+using Language = GameBase.Language;
 using Zenlavio.Recycle.View;
 using Zenlavio.Util;
 namespace Zenlavio.Item.View

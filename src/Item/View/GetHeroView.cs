@@ -15,7 +15,6 @@ using UnityEngine;
 using Zenlavio.Protocol;
 using GameBase;
 using System;
-using Zenlavio.ActivityForAll.ModelView;
 namespace Zenlavio.Item.View
 {
     /// <summary>

@@ -13,12 +13,9 @@ using Zenlavio;
 
 using Zenlavio.Mgr;
 using Zenlavio.Util;
-using Zenlavio.Mgr.Msg;
 using Zenlavio.Net;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
-using Zenlavio.Event.Model;
-using Zenlavio.Event.Controller;
 
 using Zenlavio.Tips.View;
 using Zenlavio.Item.Controller;

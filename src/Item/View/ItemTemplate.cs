@@ -2,16 +2,13 @@ using System;
 using UnityEngine;
 using Zenlavio.Hero.View;
 using Zenlavio.UI;
-using LegendGacha.Net.Protocol;
 using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;
-using Zenlavio.SceneMgr;
 using Zenlavio.Mgr;
 using Zenlavio.Util;
 using Zenlavio.UI.Component;
-using Zenlavio.Top.Controller;
 using Zenlavio.EquipNew.Model;
 
 namespace Zenlavio.Item.View

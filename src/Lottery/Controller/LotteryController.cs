@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using Zenlavio;
 using Zenlavio.Hero.View;
 using Zenlavio.Lottery.View;
-using Zenlavio.Guide;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Protocol;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;
 using Zenlavio.Lottery.Model;
-using Zenlavio.Bag.Model;
-using Zenlavio.New.View;
 using Zenlavio.ResSystemTips;
 
 namespace Zenlavio.Lottery.Controller
@@ -73,8 +71,8 @@ namespace Zenlavio.Lottery.Controller
 		{
 			// Observer keys are the protocol enum values as decimal strings, so UnregisterProtocol
 			// must build the same strings to remove these handlers.
-			Observers.Facade.Instance.RegisterObserver(((int)PROTOCOL.LOBBY2CLIENT_GRTOPENBOXINFO_RET).ToString(), LOBBY2CLIENT_GRTOPENBOXINFO_RET_Handler);
-			Observers.Facade.Instance.RegisterObserver(((int)PROTOCOL.LOBBY2CLIENT_SUPREMEHOTBOX_NTF).ToString(), LOBBY2CLIENT_SUPREMEHOTBOX_NTF_Handler);
+			Observers.Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GRTOPENBOXINFO_RET).ToString(), LOBBY2CLIENT_GRTOPENBOXINFO_RET_Handler);
+			Observers.Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SUPREMEHOTBOX_NTF).ToString(), LOBBY2CLIENT_SUPREMEHOTBOX_NTF_Handler);
 		}
 
 		void	UnregisterProtocol()
@@ -82,8 +80,8 @@ namespace Zenlavio.Lottery.Controller
 			// The facade may already be gone during teardown, so removal is skipped rather than
 			// risking a null dereference.
 			if (Observers.Facade.Instance != null) {
-				Observers.Facade.Instance.RemoveObserver(((int)PROTOCOL.LOBBY2CLIENT_GRTOPENBOXINFO_RET).ToString(),LOBBY2CLIENT_GRTOPENBOXINFO_RET_Handler);
-				Observers.Facade.Instance.RemoveObserver(((int)PROTOCOL.LOBBY2CLIENT_SUPREMEHOTBOX_NTF).ToString(),LOBBY2CLIENT_SUPREMEHOTBOX_NTF_Handler);
+				Observers.Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GRTOPENBOXINFO_RET).ToString(),LOBBY2CLIENT_GRTOPENBOXINFO_RET_Handler);
+				Observers.Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SUPREMEHOTBOX_NTF).ToString(),LOBBY2CLIENT_SUPREMEHOTBOX_NTF_Handler);
 			}
 		}
 

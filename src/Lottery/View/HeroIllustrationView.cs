@@ -10,7 +10,6 @@ using Zenlavio.Hero.View;
 using Zenlavio.Helper;
 using Zenlavio.Mgr;
 using Zenlavio.UI;
-using Zenlavio.UI.View;
 using Zenlavio.Util;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -8,6 +8,7 @@ using Zenlavio.Item.Model;
 using Zenlavio.Mgr;
 using UnityEngine;
 using Zenlavio.UI.Component;
+using Zenlavio.UI;
 
 namespace Zenlavio.Lottery.View
 {

@@ -1,18 +1,17 @@
 using Zenlavio;
 using Zenlavio.Game;
 using Zenlavio.Item.View;
-using Zenlavio.Lottery.Data;
-using Zenlavio.Lottery.Utils;
 namespace Zenlavio.Lottery.View
 {
 	/// <summary>
-	/// Values run 0 to 3. Invalid is last, so a new difficulty inserted before it shifts its value.
+	/// Values run 0 to 4. Invalid is last, so a new difficulty inserted before it shifts its value.
 	/// </summary>
 	public enum eLotteryType
 	{
 		Easy,
 		Normal,
 		Hard,
+		Equip,
 		Invalid
 	}
 	/// <summary>

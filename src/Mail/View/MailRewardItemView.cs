@@ -1,11 +1,9 @@
 using UnityEngine;
-using GameBase.Debug;
 using Zenlavio.Game            ;
 using Zenlavio.Game.Model      ;
 using Zenlavio.Item.Model      ;
 using Zenlavio.UI              ;
 using Zenlavio.Util            ;
-using Zenlavio.Advanced   .Model;
 using Zenlavio.Protocol        ;
 
 namespace Zenlavio.Mail.View

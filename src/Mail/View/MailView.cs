@@ -10,7 +10,6 @@ using Zenlavio.Game.Model;
 using Zenlavio.Game;
 using Zenlavio.UI;
 using Zenlavio.GetAward.Controller;
-using Zenlavio.Voice.Controller;
 using Zenlavio.Util;
 
 namespace Zenlavio.Mail.View

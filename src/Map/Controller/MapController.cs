@@ -69,13 +69,13 @@ namespace Zenlavio.Map.Controller
 
         void RegisterProtocol()
         {
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_CHALLENGE_INSTANCE_RET).ToString(), S2C_ChallengeRet);
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_CHALLENGE_RESULT).ToString(), S2C_ChallengeRes);
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_CHANGE_FORMATION_RET).ToString(), S2C_ChangeFormationRet);
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_FESTIVITY_NTF).ToString(), S2C_FESTIVITY_NTF_Handler);
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_RESET_EVALUATION_TIMES_RET).ToString(), S2C_ResetMapEvaluationTimesRet);
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_GET_CHAPTER_REWARD_RET).ToString(), S2C_GetChapterRewardRet);
-            Facade.Instance.RegisterObserver(((int)MessageID.ID_S2C_BUY_MAP_TIMES_RET).ToString(), S2C_BuyActivityMapTimesRet);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET).ToString(), S2C_ChallengeRet);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_CHALLENGE_RESULT).ToString(), S2C_ChallengeRes);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET).ToString(), S2C_ChangeFormationRet);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_FESTIVITY_NTF).ToString(), S2C_FESTIVITY_NTF_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_RESETEVALUATIONTIMES_RET).ToString(), S2C_ResetMapEvaluationTimesRet);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GET_CHAPTERREWARD_RET).ToString(), S2C_GetChapterRewardRet);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_BUYMAPTIMES_RET).ToString(), S2C_BuyActivityMapTimesRet);
         }
 
         void UnregisterProtocol()
@@ -87,13 +87,13 @@ namespace Zenlavio.Map.Controller
                 return;
             }
 
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_CHALLENGE_INSTANCE_RET).ToString(), S2C_ChallengeRet);
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_CHALLENGE_RESULT).ToString(), S2C_ChallengeRes);
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_CHANGE_FORMATION_RET).ToString(), S2C_ChangeFormationRet);
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_FESTIVITY_NTF).ToString(), S2C_FESTIVITY_NTF_Handler);
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_RESET_EVALUATION_TIMES_RET).ToString(), S2C_ResetMapEvaluationTimesRet);
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_GET_CHAPTER_REWARD_RET).ToString(), S2C_GetChapterRewardRet);
-            Facade.Instance.RemoveObserver(((int)MessageID.ID_S2C_BUY_MAP_TIMES_RET).ToString(), S2C_BuyActivityMapTimesRet);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET).ToString(), S2C_ChallengeRet);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_CHALLENGE_RESULT).ToString(), S2C_ChallengeRes);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET).ToString(), S2C_ChangeFormationRet);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_FESTIVITY_NTF).ToString(), S2C_FESTIVITY_NTF_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_RESETEVALUATIONTIMES_RET).ToString(), S2C_ResetMapEvaluationTimesRet);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GET_CHAPTERREWARD_RET).ToString(), S2C_GetChapterRewardRet);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_BUYMAPTIMES_RET).ToString(), S2C_BuyActivityMapTimesRet);
         }
 
         /// <summary>

@@ -306,7 +306,7 @@ namespace Zenlavio.Map.Model
 		/// </summary>
 		/// <param name="activityInfos">Activity infos.</param>
 		/// <param name="forceReset">If set to <c>true</c> force reset (使用重置数据中protobuf不会存储的各种次数).</param>
-		public void FixPlayerAllActivityMapInfo( List<ClientFestivityInfo> activityInfos, bool forceReset=false )
+		public void FixPlayerAllActivityMapInfo( List<ClientFestivityInfo> activityInfos = null, bool forceReset=false )
 		{
 			uint uiUserLevel = GameProxy.instance.GetBaseRes(EBaseResType.Level);
 			ActivityInfo activityInfo;

@@ -1,4 +1,3 @@
-using Zenlavio.Invasion.Controller;
 using Zenlavio.Battle.Soldier;
 using Zenlavio.Game;
 using GameBase.ResMgr;

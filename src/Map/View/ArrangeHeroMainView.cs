@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using Zenlavio.Arena.Controller;
 using Zenlavio.Arena.View;
-using Zenlavio.Campaign.Model;
-using Zenlavio.Campaign.View;
 using Zenlavio.Helper;
 using Zenlavio.Hero.Model;
 using Zenlavio.Hero.View;
-using Zenlavio.Invasion.Controller;
 using Zenlavio.Map.Controller;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -182,7 +179,7 @@ namespace Zenlavio.Map.View
             List<uint> tempArrangeList = ArrangeHeroController.instance.GetTempSortieHeroIDList(_sortieHeroType);
             List<uint> tempSupportList = ArrangeSupportHeroController.instance.GetTempSupportHeroIDList(_sortieHeroType);
 
-            m_spSortieReminder.gameObject.SetActive(ArrangeHeroUtil.HasUnusedHeroAndEmptySlot(tempArrangeList, tempSupportList, _sortieHeroType));
+            m_spSortieReminder.gameObject.SetActive(ArrangeHeroUtil.HasUnusedHeroAndEmptySlot(tempArrangeList, tempSupportList, _sortieHeroType, EArrangeHeroType.Sortie));
             m_spSupportReminder.gameObject.SetActive(ArrangeHeroUtil.HasUnusedHeroAndEmptySlot(tempArrangeList, tempSupportList, _sortieHeroType, EArrangeHeroType.Support));
         }
     }

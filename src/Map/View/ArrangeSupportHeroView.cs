@@ -14,7 +14,6 @@ using GameBase.Language;
 using Zenlavio.UI;
 using Zenlavio.Effect;
 using Zenlavio.Helper;
-using Zenlavio.Net.Common;
 using Zenlavio.Protocol;
 using Zenlavio.Map.View.ArrangeHelper;
 namespace Zenlavio.Map.View
@@ -338,12 +337,12 @@ namespace Zenlavio.Map.View
         {
             Zenlavio.Game.Model.FunctionData[] functionData = new FunctionData[]
             {
-                FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero2),
-                FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero3),
-                FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero4),
-                FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero5),
-                FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero6),
-                FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero1)
+                FunctionData.GetFunctionData((uint)FunctionType.SupportSlot2),
+                FunctionData.GetFunctionData((uint)FunctionType.SupportSlot3),
+                FunctionData.GetFunctionData((uint)FunctionType.SupportSlot4),
+                FunctionData.GetFunctionData((uint)FunctionType.SupportSlot5),
+                FunctionData.GetFunctionData((uint)FunctionType.SupportSlot6),
+                FunctionData.GetFunctionData((uint)FunctionType.SupportSlot1)
             };
             uint playerLevel = GameProxy.instance.GetBaseRes(EBaseResType.Level);
             for (int i = 0, max = functionData.Length; i < max; i++)
@@ -520,12 +519,12 @@ namespace Zenlavio.Map.View
                 }
                 FunctionData[] functionData = new FunctionData[]
 					{
-						FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero2), 
-						FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero3),
-						FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero4),
-						FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero5),
-						FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero6),
-						FunctionData.GetFunctionData((uint)FunctionType.ArrangeHero1)
+						FunctionData.GetFunctionData((uint)FunctionType.SupportSlot2), 
+						FunctionData.GetFunctionData((uint)FunctionType.SupportSlot3),
+						FunctionData.GetFunctionData((uint)FunctionType.SupportSlot4),
+						FunctionData.GetFunctionData((uint)FunctionType.SupportSlot5),
+						FunctionData.GetFunctionData((uint)FunctionType.SupportSlot6),
+						FunctionData.GetFunctionData((uint)FunctionType.SupportSlot1)
 					};
                 // Despite its name this holds the still-locked slot with the lowest required
                 // level, used to tell the player which level opens the next slot.

@@ -22,7 +22,6 @@ using Zenlavio.Tips.View;
 using GameBase.ResMgr;
 using Zenlavio.Vip.Model;
 using Zenlavio.Hero.Controller;
-using Zenlavio.Hero.Model.AC;
 using Observers;
 using Observers.Interfaces;
 

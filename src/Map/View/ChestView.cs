@@ -1,7 +1,5 @@
 using UnityEngine;
 using Zenlavio;
-using GameBase.Debug;
-using Zenlavio.Operation.Model;
 
 namespace Zenlavio.Map.View
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameBase.Debug;
 using GameBase.Language;
 using Zenlavio;
 using Zenlavio.UI;
@@ -99,7 +98,7 @@ namespace Zenlavio.Map.View
                             list.Add(data);
                         }
                     }
-                    else if (data.subId == (uint)EBaseResType.SoulGem)
+                    else if (data.subId == (uint)EBaseResType.HeroSoul)
                     {
                         list.Add(data);
                     }

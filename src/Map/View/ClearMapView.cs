@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Zenlavio;
 using Zenlavio.Map.Model;
+using Zenlavio.Map.Controller;
 using Zenlavio.Game;
 using GameBase.Language;
 using System.Collections.Generic;

@@ -9,8 +9,6 @@ namespace Zenlavio.Map.View {
 	using Zenlavio.Activity.Controller;
 	using Zenlavio.Activity.Model;
 	using Zenlavio.Arena.Controller;
-	using Zenlavio.Copymap.Controller;
-	using Zenlavio.Copymap.Model;
 	using Zenlavio.Crusade.View;
 	using Zenlavio.Game;
 	using Zenlavio.Game.Model;

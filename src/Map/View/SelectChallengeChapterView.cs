@@ -8,8 +8,6 @@ namespace Zenlavio.Map.View {
 
 	using Zenlavio;
 	using Zenlavio.Activity.Model;
-	using Zenlavio.Copymap.Controller;
-	using Zenlavio.Copymap.Model;
 	using Zenlavio.Game;
 	using Zenlavio.Game.Model;
 	using Zenlavio.Map.Controller;

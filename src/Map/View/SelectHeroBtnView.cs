@@ -1,8 +1,6 @@
 using GameBase.Language;
 using GameBase.ResMgr;
-using GameBase.UI.Effect;
 using Zenlavio.Battle;
-using Zenlavio.EntityFramework;
 using Zenlavio.EquipNew;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -11,8 +9,6 @@ using Zenlavio.Hero.Model;
 using Zenlavio.Hero.View;
 using Zenlavio.Map.Controller;
 using Zenlavio.Map.Model;
-using Zenlavio.Model.Base;
-using Zenlavio.Tily;
 using Zenlavio.UI.Component;
 using System;
 using System.Collections.Generic;

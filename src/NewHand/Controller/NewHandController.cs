@@ -1,24 +1,10 @@
 using GameBase;
 using GameBase.Protocol;
-using GameBase.Tools;
-using GameBase.Tools.FireWire;
 using Zenlavio.Activity;
 using Zenlavio.Battle.Model;
-using Zenlavio.Battle.Step;
-using Zenlavio.Battle.View.Arrange;
-using Zenlavio.Chapter.Controller;
-using Zenlavio.Chapter.Model;
-using Zenlavio.Chapter.View;
-using Zenlavio.Common;
-using Zenlavio.Exchange.View;
 using Zenlavio.Friend;
 using Zenlavio.Game;
-using Zenlavio.Game.Button;
 using Zenlavio.Game.Model;
-using Zenlavio.Game.MText;
-using Zenlavio.Game.UMenu;
-using Zenlavio.Game.UMenu.Menu;
-using Zenlavio.Global;
 using Zenlavio.Home.Controller;
 using Zenlavio.Home.Model;
 using Zenlavio.Home.View;
@@ -28,32 +14,22 @@ using Zenlavio.Item.Model;
 using Zenlavio.Item.View;
 using Zenlavio.Lottery.Model;
 using Zenlavio.Lottery.View;
-using Zenlavio.Lottery.View.Pool;
 using Zenlavio.Map.Model;
 using Zenlavio.Map.View;
-using Zenlavio.Map.View.Recovery;
 using Zenlavio.NewHand;
-using Zenlavio.NewHand.Guide.Component;
 using Zenlavio.NewHand.Model;
 using Zenlavio.NewHand.View;
 using Zenlavio.Platform;
 using Zenlavio.Protocol;
-using Zenlavio.R;
-using Zenlavio.Resource;
 using Zenlavio.Shop.View;
-using Zenlavio.Skype.Model;
 using Zenlavio.Task;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
-using Zenlavio.VO;
-using Zenlavio.VO.Data;
 using Observers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace Zenlavio.NewHand.Controller
 {
@@ -82,8 +58,8 @@ namespace Zenlavio.NewHand.Controller
 		{
 			// Observers registered here are never removed in OnDestroy except LEVEL_UP, so a
 			// destroyed controller stays attached to these notifications.
-			Facade.Instance.RegisterObserver(PROTOCOL.LOBBY2CLIENT_PROGRESS_RET.ToString(), LOBBY2CLIENT_PROGRESS_RET_Handler);
-			Facade.Instance.RegisterObserver(PROTOCOL.LOBBY2CLIENT_GETFIRSTWEAPON_NTF.ToString(), LOBBY2CLIENT_GETFIRSTWEAPON_NTF_Handler);
+			Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_PROGRESS_RET).ToString(), LOBBY2CLIENT_PROGRESS_RET_Handler);
+			Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETFIRSTWEAPON_NTF).ToString(), LOBBY2CLIENT_GETFIRSTWEAPON_NTF_Handler);
 
             Observers.Facade.Instance.RegisterObserver(NEW_HAND_CHECKING_STAGE_CONDITION, CheckStageConditionHandler);
 

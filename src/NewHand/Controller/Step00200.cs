@@ -20,7 +20,6 @@ using Zenlavio.Battle.Soldier;
 using System;
 using Zenlavio.Battle.View;
 using GameBase.ResMgr;
-using Event = Zenlavio.Event;
 using Zenlavio.CreatePlayer.View;
 using Zenlavio.Startup;
 

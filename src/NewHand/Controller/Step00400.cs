@@ -14,7 +14,6 @@ using Zenlavio.Story.Controller;
 using Zenlavio.Story.Model;
 using Zenlavio.UI;
 using Zenlavio.Hero.View;
-using Zenlavio.Team.Model;
 
 namespace Zenlavio.NewHand.Controller
 {
@@ -36,7 +35,7 @@ namespace Zenlavio.NewHand.Controller
 				// hand; otherwise the step waits for it.
 				if (mainUIView != null)
 				{
-					OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+					OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
 				}
 				else
 				{

@@ -36,7 +36,7 @@ namespace Zenlavio.NewHand.Controller
             MainUIView mainUIView = UIMgr.instance.Get<MainUIView>(MainUIView.PrefabPath);
             if (mainUIView != null)
             {
-                OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
             }
             else
             {

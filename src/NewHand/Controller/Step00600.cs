@@ -45,7 +45,7 @@ namespace Zenlavio.NewHand.Controller
             {
                 // The notification name passed here is ignored by the handler, which only checks
                 // the type.
-                OpenedBattleView(new Notification(MainUIView.PrefabPath, null, "open"));
+                OpenedBattleView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
             }
             else
             {

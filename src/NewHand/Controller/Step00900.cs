@@ -45,7 +45,7 @@ namespace Zenlavio.NewHand.Controller
                 // handler is called directly; otherwise it waits for one.
                 if (mainUIView != null)
                 {
-                    OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                    OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
                 }
                 else
                 {

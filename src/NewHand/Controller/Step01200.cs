@@ -13,9 +13,7 @@ using Zenlavio.NewHand.View;
 using Zenlavio.Story.Controller;
 using Observers;
 using Observers.Interfaces;
-using Proxy;
 using UnityEngine;
-using zFrame.UI;
 using System.Collections;
 using System.Collections.Generic;
 using Zenlavio.UI;
@@ -54,7 +52,7 @@ namespace Zenlavio.NewHand.Controller
             MainUIView mainUIView = UIMgr.instance.Get<MainUIView>(MainUIView.PrefabPath);
             if (mainUIView != null)
             {
-                OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
             }
             else
             {
@@ -124,7 +122,7 @@ namespace Zenlavio.NewHand.Controller
 
             NewHandController.instance.OpenNewHandView();
             SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>("ui/map/select_battle_type_view");
-            BattleTypeView battleType = selectBattleTypeView.battleTypes[0];
+            BattleTypeTemplate battleType = selectBattleTypeView.battleTypes[0];
             NewHandController.instance.ExceptGameObject(battleType.gameObject, new Vector2(0, -150));
         }
 
@@ -283,7 +281,7 @@ namespace Zenlavio.NewHand.Controller
             NewHandController.instance.SyncLeavePoint(900900400);
             NewHandController.instance.ShowMask(false);
             NewHandController.instance.ClearExceptGameObject();
-            NewHandController.instance.GuiderTalk();
+            NewHandController.instance.GuiderTalk(0);
 
             BattleProxy.instance.battleEndHandler += BattleEndHandler;
             BattleProxy.instance.changeSoldierAngerHandler += ChangeSoldierAngerHandler;
@@ -300,7 +298,7 @@ namespace Zenlavio.NewHand.Controller
             NewHandController.instance.SyncServerStep(stepIndex);
             NewHandController.instance.ShowMask(false);
             NewHandController.instance.ClearExceptGameObject();
-            NewHandController.instance.GuiderTalk();
+            NewHandController.instance.GuiderTalk(0);
         }
 
         /// <summary>

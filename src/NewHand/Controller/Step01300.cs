@@ -1,7 +1,6 @@
 using Observers;
 using Observers.Interfaces;
 using UnityEngine;
-using zFrame.UI;
 using Zenlavio.Map.Model;
 using Zenlavio.Map.View;
 using Zenlavio.Story.Controller;
@@ -50,7 +49,7 @@ namespace Zenlavio.NewHand.Controller
                 MainUIView mainUIView = UIMgr.instance.Get<MainUIView>(MainUIView.PrefabPath);
                 if (mainUIView != null)
                 {
-                    OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                    OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
                 }
                 else
                 {
@@ -133,7 +132,7 @@ namespace Zenlavio.NewHand.Controller
 
             NewHandController.instance.OpenNewHandView();
             SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>("ui/map/select_battle_type_view");
-            BattleTypeView battleType = selectBattleTypeView.battleTypes[0];
+            BattleTypeTemplate battleType = selectBattleTypeView.battleTypes[0];
             NewHandController.instance.ExceptGameObject(battleType.gameObject, new Vector2(0, -150));
         }
 

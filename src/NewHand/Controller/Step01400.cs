@@ -1,7 +1,6 @@
 using Observers;
 using Observers.Interfaces;
 using UnityEngine;
-using zFrame.UI;
 using Zenlavio.Map.Model;
 using Zenlavio.Map.View;
 using Zenlavio.Battle.Model;
@@ -53,7 +52,7 @@ namespace Zenlavio.NewHand.Controller
                 MainUIView mainUIView = UIMgr.instance.Get<MainUIView>(MainUIView.PrefabPath);
                 if (mainUIView != null)
                 {
-                    OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                    OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
                 }
                 else
                 {
@@ -87,7 +86,7 @@ namespace Zenlavio.NewHand.Controller
             NewHandController.instance.SyncLeavePoint(900900400);
             NewHandController.instance.ShowMask(false);
             NewHandController.instance.ClearExceptGameObject();
-            NewHandController.instance.GuiderTalk();
+            NewHandController.instance.GuiderTalk(0);
 
             // This step teaches no combo, so only the battle-end event is hooked.
             BattleProxy.instance.battleEndHandler += BattleEndHandler;
@@ -99,7 +98,7 @@ namespace Zenlavio.NewHand.Controller
             NewHandController.instance.SyncLeavePoint(900900500);
             NewHandController.instance.ShowMask(false);
             NewHandController.instance.ClearExceptGameObject();
-            NewHandController.instance.GuiderTalk();
+            NewHandController.instance.GuiderTalk(0);
 
             // Progress is synced with the server at battle end, but finishing the step waits for
             // the level-up view.
@@ -147,7 +146,7 @@ namespace Zenlavio.NewHand.Controller
 
             NewHandController.instance.OpenNewHandView();
             SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>("ui/map/select_battle_type_view");
-            BattleTypeView battleType = selectBattleTypeView.battleTypes[0];
+            BattleTypeTemplate battleType = selectBattleTypeView.battleTypes[0];
             NewHandController.instance.ExceptGameObject(battleType.gameObject, new Vector2(0, -150));
         }
 

@@ -38,7 +38,7 @@ namespace Zenlavio.NewHand.Controller
             // handler is called directly with a synthetic "open" note.
             if (_mainUIView != null)
             {
-                OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
             }
             else
             {

@@ -23,7 +23,7 @@ namespace Zenlavio.NewHand.Controller
             {
                 // When the main UI is already open, no open notification will arrive for it, so
                 // the handler is called directly with a synthetic "open" note.
-                OpenedMainUIView(new Notification(MainUIView.PrefabPath, null, "open"));
+                OpenedMainUIView(new Observers.Notification(MainUIView.PrefabPath, null, "open"));
             }
             else
             {

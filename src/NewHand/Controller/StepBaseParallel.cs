@@ -26,6 +26,7 @@ namespace Zenlavio.NewHand.Controller
 	{
 		private ushort _openMainUIViewCount;
 		private Action _openedMainUIViewBtnGroup;
+		protected const string _open = ObServerType.Open, _close = ObServerType.Close;
 
 		protected abstract void OpenedMainUIView(MainUIView mainUIView);
 

@@ -20,14 +20,6 @@ using Zenlavio.Game.Model;
 using Zenlavio.Equip.Model;
 using Zenlavio.Guild.Model;
 using Zenlavio.EquipNew.View;
-using Zenlavio.EquipNew.Data;
-using Zenlavio.SevenDayLogin.View;
-using Zenlavio.AcitvityBase.View;
-using Zenlavio.ChargeFirst.View;
-using Zenlavio.Equip.View.CommonView;
-using Zenlavio.GuildNew.View;
-using Zenlavio.Copy.HeroCopy;
-using Zenlavio.Recycle.Data;
 using Zenlavio.Recycle.View;
 using UnityEngine;
 
@@ -113,7 +105,7 @@ namespace Zenlavio.NewHand.Controller
             // Waits until the end of the frame so the selector view exists and has laid out its
             // buttons before UIMgr.Get and the button lookup run.
             yield return new WaitForEndOfFrame();
-            SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.PrefabPath);
+            SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.PREFAB_PATH);
             // Highlights only the crusade entry, with the hint offset 150 units below the button.
             NewHandController.instance.ExceptGameObject(selectBattleTypeView.GetButtonByFunc(FunctionType.Crusade).gameObject, new Vector2(0, -150f));
 

@@ -7,13 +7,11 @@ using Zenlavio.Story.Controller;
 using Zenlavio.UI;
 using MDebug;
 using Zenlavio.Game;
-using Zenlavio.Copy.PlotCopy;
 using System.Collections.Generic;
 using Observers.Interfaces;
 using Observers;
 using UnityEngine;
 using Zenlavio.Game.Model;
-using Zenlavio.Heads.View;
 
 namespace Zenlavio.NewHand.Controller
 {
@@ -59,7 +57,7 @@ namespace Zenlavio.NewHand.Controller
             RegisterObserverChapterInfoView();
             // This notification is not one of the base helper observers, so it is registered and
             // removed by hand with the same handler delegate.
-            Facade.Instance.RegisterObserver(NOTICE_NEW_HAND_REFRESHED_CHAPTER_LIST, RefreshedEliteChapters);
+            Facade.Instance.RegisterObserver(NewHandController.NEW_HAND_REFRESHED_CHAPTER_LIST, RefreshedEliteChapters);
         }
 
         private void UnRegisterStep()
@@ -69,7 +67,7 @@ namespace Zenlavio.NewHand.Controller
                 RemoveObserverSelectBattleTypeView();
                 RemoveObserverSelectChapterView();
                 RemoveObserverChapterInfoView();
-                Facade.Instance.RemoveObserver(NOTICE_NEW_HAND_REFRESHED_CHAPTER_LIST, RefreshedEliteChapters);
+                Facade.Instance.RemoveObserver(NewHandController.NEW_HAND_REFRESHED_CHAPTER_LIST, RefreshedEliteChapters);
             }
         }
 
@@ -86,7 +84,7 @@ namespace Zenlavio.NewHand.Controller
         private System.Collections.IEnumerator OpenSelectBattleTypeViewCoroutine()
         {
             yield return new WaitForEndOfFrame();
-            SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.PrefabPath);
+            SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.PREFAB_PATH);
             // Assumes the first battle type is the plot/chapter entry that leads to the elite
             // copy.
             NewHandController.instance.ExceptGameObject(selectBattleTypeView.battleTypes[0].gameObject, new Vector2(0, -150f));
@@ -106,7 +104,7 @@ namespace Zenlavio.NewHand.Controller
         private System.Collections.IEnumerator OpenedSelectChapterViewCoroutine()
         {
             yield return new WaitForEndOfFrame();
-            SelectChapterView selectChapterView = UIMgr.instance.Get<SelectChapterView>(SelectChapterView.PrefabPath);
+            SelectChapterView selectChapterView = UIMgr.instance.Get<SelectChapterView>(SelectChapterView.m_strPrefabPath);
             NewHandController.instance.ExceptGameObject(selectChapterView.eliteTypeBtn);
         }
 
@@ -127,7 +125,7 @@ namespace Zenlavio.NewHand.Controller
         private System.Collections.IEnumerator RefreshedEliteChaptersCoroutine()
         {
             yield return new WaitForEndOfFrame();
-            SelectChapterView selectChapterView = UIMgr.instance.Get<SelectChapterView>(SelectChapterView.PrefabPath);
+            SelectChapterView selectChapterView = UIMgr.instance.Get<SelectChapterView>(SelectChapterView.m_strPrefabPath);
             // Highlights the first chapter in the refreshed list; the list must not be empty.
             ChapterBtnView cbvRaw = selectChapterView.m_gdChapterList.GetChild(0).GetComponent<ChapterBtnView>();
             NewHandController.instance.ExceptGameObject(cbvRaw.gameObject);
@@ -152,7 +150,7 @@ namespace Zenlavio.NewHand.Controller
             {
                 NewHandController.instance.OpenNewHandView();
                 yield return new WaitForEndOfFrame();
-                ChapterInfoView chapterInfoView = UIMgr.instance.Get<ChapterInfoView>(ChapterInfoView.PrefabPath);
+                ChapterInfoView chapterInfoView = UIMgr.instance.Get<ChapterInfoView>(ChapterInfoView.m_strPrefabPath);
                 NewHandController.instance.ExceptGameObject(chapterInfoView.m_FightBtn);
             }
             else

@@ -2,7 +2,6 @@ using Zenlavio.EquipNew.View;
 using Zenlavio.Hero.View;
 using Zenlavio.MainUI;
 using Zenlavio.Story.Controller;
-using Zenlavio.Recycle.Data;
 using Zenlavio.Recycle.View;
 using Zenlavio.UI;
 using Zenlavio.Game;
@@ -74,7 +73,7 @@ namespace Zenlavio.NewHand.Controller
             yield return new WaitForEndOfFrame();
             HeroView heroView = UIMgr.instance.Get<HeroView>(HeroView.PrefabPath);
             //滚动并选择指定英雄
-            List<uint> ids = GameData.GetGameData().createPlayerId;
+            uint[] ids = GameData.GetGameData().createPlayerId;
             for (int i = 0, count = heroView._heroBarView.HeroAvatarViewList.Count; i < count; i++)
             {
                 HeroAvatarView item = heroView._heroBarView.HeroAvatarViewList[i];

@@ -16,6 +16,7 @@ using Zenlavio.Friend.View;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.EquipNew.Model;
+using Zenlavio.EquipNew;
 using Zenlavio.Map.View;
 using Zenlavio.Story.Controller;
 

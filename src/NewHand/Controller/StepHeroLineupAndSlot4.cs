@@ -13,7 +13,6 @@ using Zenlavio.Task.View;
 using Zenlavio.GetAward.View;
 using Zenlavio.Util;
 using Zenlavio.Recycle.View;
-using Zenlavio.Guide;
 using Zenlavio.Map.View;
 
 namespace Zenlavio.NewHand.Controller

@@ -9,7 +9,6 @@ using Zenlavio.Task.View;
 using Zenlavio.GetAward.View;
 using Zenlavio.Util;
 using Zenlavio.Recycle.View;
-using Zenlavio.Guide;
 using Zenlavio.Map.View;
 
 namespace Zenlavio.NewHand.Controller
@@ -23,5 +22,7 @@ namespace Zenlavio.NewHand.Controller
         {
 
         }
+
+        protected override void OpenedMainUIView(MainUIView mainUIView) { }
     }
 }

@@ -6,7 +6,6 @@ using Zenlavio.MainUI;
 using Zenlavio.OfficialRank.Model;
 using Zenlavio.OfficialRank.View;
 using Zenlavio.UI;
-using Zenlavio.Notify;
 
 namespace Zenlavio.NewHand.Controller
 {
@@ -43,7 +42,7 @@ namespace Zenlavio.NewHand.Controller
             // The sub-menu observer is set up through the base class helper and removed by its
             // matching helper in UnRegisterStep.
             RegisterObserverMainUISubMenuOpened();
-            Observers.Facade.Instance.RegisterObserver(OfficialRankView.PrefabPath, OpenedOfficialRankViewHandler);
+            Observers.Facade.Instance.RegisterObserver(OfficialRankView.PREFAB_PATH, OpenedOfficialRankViewHandler);
             Observers.Facade.Instance.RegisterObserver("NEW_HAND_PROMOTED_OFFICIAL_RANK", PromoteSucceedHandler);
         }
 
@@ -52,7 +51,7 @@ namespace Zenlavio.NewHand.Controller
             if (Observers.Facade.Instance != null)
             {
                 RemoveObserverMainUISubMenuOpened();
-                Observers.Facade.Instance.RemoveObserver(OfficialRankView.PrefabPath, OpenedOfficialRankViewHandler);
+                Observers.Facade.Instance.RemoveObserver(OfficialRankView.PREFAB_PATH, OpenedOfficialRankViewHandler);
                 Observers.Facade.Instance.RemoveObserver("NEW_HAND_PROMOTED_OFFICIAL_RANK", PromoteSucceedHandler);
             }
         }
@@ -84,7 +83,7 @@ namespace Zenlavio.NewHand.Controller
             // A result of 0 means the promote button is shown to press; any other result skips
             // straight to the success story, so the step cannot get stuck.
             if (OfficialRankProxy.instance.IsPromoteRequirementReached() == 0) {
-                OfficialRankView view = UIMgr.instance.Get<OfficialRankView>(OfficialRankView.PrefabPath);
+                OfficialRankView view = UIMgr.instance.Get<OfficialRankView>(OfficialRankView.PREFAB_PATH);
                 NewHandController.instance.ExceptGameObject(view.promoteBtn.gameObject);
             } else {
                 // Passing null is fine here because the handler never reads the notification.

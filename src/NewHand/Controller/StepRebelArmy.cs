@@ -67,7 +67,7 @@ namespace Zenlavio.NewHand.Controller
             {
                 // Looked up before the story plays, so the callback uses the view that was open
                 // when the story started.
-                WorldBossNotificationView notificationView = UIMgr.instance.Get<WorldBossNotificationView>(WorldBossNotificationView.m_strPrefabPath);
+                WorldBossNotificationView notificationView = UIMgr.instance.Get<WorldBossNotificationView>(WorldBossNotificationView.PREFAB_PATH);
                 StoryController.instance.PlayStory(700000031, () =>
                 {
                     NewHandController.instance.OpenNewHandView();
@@ -97,7 +97,7 @@ namespace Zenlavio.NewHand.Controller
 
                 yield return new UnityEngine.WaitForEndOfFrame();
                 
-                WorldBossMainView worldBossMainView = UIMgr.instance.Get<WorldBossMainView>(WorldBossMainView.PrefabPath);
+                WorldBossMainView worldBossMainView = UIMgr.instance.Get<WorldBossMainView>(WorldBossMainView.PREFAB_PATH);
                 // Always takes the first boss in the grid; this relies on the grid having at least
                 // one child.
                 WorldBossButtonView wbbvRaw = worldBossMainView.grid.GetChild(0).GetComponent<WorldBossButtonView>();
@@ -137,7 +137,7 @@ namespace Zenlavio.NewHand.Controller
 
                 yield return new UnityEngine.WaitForEndOfFrame();
 
-                WorldBossDetailView detailView = UIMgr.instance.Get<WorldBossDetailView>(WorldBossDetailView.PrefabPath);
+                WorldBossDetailView detailView = UIMgr.instance.Get<WorldBossDetailView>(WorldBossDetailView.PREFAB_PATH);
                 UnityEngine.GameObject attackBtn = TransformUtil.FindChildAccurately(detailView.transform, "btn_full_force_attack").gameObject;
                 NewHandController.instance.ExceptGameObject(attackBtn);
             }

@@ -70,7 +70,7 @@ namespace Zenlavio.NewHand.Controller
         {
             yield return new UnityEngine.WaitForEndOfFrame();
             NewHandController.instance.OpenNewHandView();
-            SelectBattleTypeView view = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.m_srtPrefabPath);
+            SelectBattleTypeView view = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.PREFAB_PATH);
             NewHandController.instance.ExceptGameObject(view.GetButtonByFunc(FunctionType.TeamBattle).gameObject);
         }
 

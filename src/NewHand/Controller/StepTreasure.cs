@@ -7,7 +7,6 @@ using Zenlavio.Treasure.Controller;
 using Zenlavio.Treasure.View;
 using Zenlavio.Story.Controller;
 using Zenlavio.Game;
-using Zenlavio.User.Model;
 using Zenlavio.UI;
 using Zenlavio.Util;
 
@@ -43,8 +42,8 @@ namespace Zenlavio.NewHand.Controller
         private void RegisterStep()
         {
             RegisterObserverSelectBattleTypeView();
-            Observers.Facade.Instance.RegisterObserver(TreasureMainUiView.m_strPrefabPath, OpenTreasureView);
-            Observers.Facade.Instance.RegisterObserver(TreasureListView.m_strPrefabPath, OpenTreasureListView);
+            Observers.Facade.Instance.RegisterObserver(TreasureMainUiView.PrefabPath, OpenTreasureView);
+            Observers.Facade.Instance.RegisterObserver(TreasureListView.PrefabPath, OpenTreasureListView);
             // These C# events are not facade observers, so they are removed outside the facade
             // null check; otherwise a destroyed step would stay subscribed.
             TreasureController.instance.gotTreasureListHandler += GotTreasureList;
@@ -55,8 +54,8 @@ namespace Zenlavio.NewHand.Controller
         {
             if (Observers.Facade.Instance != null) {
                 RemoveObserverSelectBattleTypeView();
-                Observers.Facade.Instance.RemoveObserver(TreasureMainUiView.m_strPrefabPath, OpenTreasureView);
-                Observers.Facade.Instance.RemoveObserver(TreasureListView.m_strPrefabPath, OpenTreasureListView);
+                Observers.Facade.Instance.RemoveObserver(TreasureMainUiView.PrefabPath, OpenTreasureView);
+                Observers.Facade.Instance.RemoveObserver(TreasureListView.PrefabPath, OpenTreasureListView);
             }
             TreasureController.instance.gotTreasureListHandler -= GotTreasureList;
             GameController.instance.enterBattleHandler -= EnterBattleHandler;
@@ -77,7 +76,7 @@ namespace Zenlavio.NewHand.Controller
 
             StoryController.instance.PlayStory(700000042, () => {
                 NewHandController.instance.OpenNewHandView();
-                SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.m_srtPrefabPath);
+                SelectBattleTypeView selectBattleTypeView = UIMgr.instance.Get<SelectBattleTypeView>(SelectBattleTypeView.PREFAB_PATH);
                 // The offset moves the guide's pointer away from the treasure button.
                 NewHandController.instance.ExceptGameObject(selectBattleTypeView.GetButtonByFunc(FunctionType.Treasure).gameObject, new UnityEngine.Vector2(0, -150));
             });
@@ -95,7 +94,7 @@ namespace Zenlavio.NewHand.Controller
         {
             NewHandController.instance.OpenNewHandView();
             yield return new UnityEngine.WaitForEndOfFrame();
-            TreasureMainUiView view = UIMgr.instance.Get<TreasureMainUiView>(TreasureMainUiView.m_strPrefabPath);
+            TreasureMainUiView view = UIMgr.instance.Get<TreasureMainUiView>(TreasureMainUiView.PrefabPath);
             NewHandController.instance.ExceptGameObject(view.m_treasureDebris.TutorialTopChipBtn.gameObject);
         }
 
@@ -113,7 +112,7 @@ namespace Zenlavio.NewHand.Controller
         /// </summary>
         private void GotTreasureList()
         {
-            TreasureListView treasureListView = UIMgr.instance.Get<TreasureListView>(TreasureListView.m_strPrefabPath);
+            TreasureListView treasureListView = UIMgr.instance.Get<TreasureListView>(TreasureListView.PrefabPath);
             TreasurePlayerTempletView treasurePlayerTempletView = treasureListView.TutorialFirstTarget;
             UnityEngine.GameObject goClone = NewHandController.instance.ExceptGameObject(treasurePlayerTempletView.gameObject, new UnityEngine.Vector2(300, -50));
             TreasurePlayerTempletView treasurePlayerTempletViewClone = goClone.GetComponent<TreasurePlayerTempletView>();

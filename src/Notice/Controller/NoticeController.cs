@@ -68,7 +68,7 @@ namespace Zenlavio.Notice.Controller
             emLobby2ClientErr err = (emLobby2ClientErr)st.ret;
             switch (err)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_ERR_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     GetAward.Controller.GetAwardController.instance.SetAwardList(st.sources);
                     break;
                 default:

@@ -49,7 +49,7 @@ namespace Zenlavio.OfficialRank.Controller
         #region RegisterProtocol
         void RegisterProtocol()
         {
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientPacketID.LOBBY2CLIENT_UP_POSITION_RET).ToString(), LOBBY2CLIENT_UPPOSITION_RET_Handler);            
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_UPPOSITION_RET).ToString(), LOBBY2CLIENT_UPPOSITION_RET_Handler);            
         }
 
         void UnregisterProtocol()
@@ -58,7 +58,7 @@ namespace Zenlavio.OfficialRank.Controller
             // skipped then.
             if (Facade.Instance != null)
             {
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientPacketID.LOBBY2CLIENT_UP_POSITION_RET).ToString(), LOBBY2CLIENT_UPPOSITION_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_UPPOSITION_RET).ToString(), LOBBY2CLIENT_UPPOSITION_RET_Handler);
             }
         }
         #endregion
@@ -124,7 +124,7 @@ namespace Zenlavio.OfficialRank.Controller
             emLobby2ClientErr error = (emLobby2ClientErr)ret.ret;
             switch (error)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_UP_POSITION_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     SetOfficialRank(ret.position);
                     break;
                 default:

@@ -1,6 +1,5 @@
 using GameBase.Language;
 using Zenlavio.Battle.View;
-using Zenlavio.Battle2.View;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero;

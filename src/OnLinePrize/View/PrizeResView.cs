@@ -1,7 +1,6 @@
 using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
 using Zenlavio.Util;
-using ZenlavioCommon.Log;
 using UnityEngine;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;

@@ -1,4 +1,3 @@
-using GameBase.Debug;
 using GameBase.Language;
 using GameBase.Protocol;
 using Zenlavio.Game;
@@ -11,7 +10,6 @@ using Observers;
 using Observers.Interfaces;
 using UnityEngine;
 using Zenlavio.Protocol;
-using Zenlavio.Game.Shop.Model;
 using System.Text;
 
 namespace Zenlavio.PlayerInfoMsg.View

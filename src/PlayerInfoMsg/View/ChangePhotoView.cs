@@ -1,15 +1,12 @@
-using GameBase.Debug;
 using GameBase.Language;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero;
 using Zenlavio.Hero.Model;
-using Zenlavio.PlayerInfoMsg.Proxy;
 using Zenlavio.UI;
 using Zenlavio.Util;
 using Observers;
 using Observers.Interfaces;
-using Res;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
 using GameBase.Protocol;

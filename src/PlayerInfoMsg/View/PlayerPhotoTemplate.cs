@@ -3,7 +3,6 @@ using Zenlavio.Util;
 using GameBase;
 using Zenlavio.Protocol;
 using Zenlavio.Game.Model;
-using Zenlavio.PlayerInfoMsg.Controller;
 using Zenlavio.Effect;
 using Zenlavio.Task.Model;
 using Zenlavio.Game;

@@ -43,12 +43,12 @@ namespace Zenlavio.Rank.Controller
         // Use this for initialization
         void Start()
         {
-            Facade.Instance.RegisterObserver(((int)ProtocolID.LOBBY2CLIENT_GETRANKDATA_RET).ToString(), new Func<INotification, bool>(LOBBY2CLIENT_GETRANKDATA_RET_Handler));
-            Facade.Instance.RegisterObserver(((int)ProtocolID.LOBBY2CLIENT_GET_TARGET_USERINFO_RET).ToString(),
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETRANKDATA_RET).ToString(), new Func<INotification, bool>(LOBBY2CLIENT_GETRANKDATA_RET_Handler));
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GET_TARGET_USERINFO_RET).ToString(),
                 new Func<INotification, bool>(LOBBY2CLIENT_GET_TARGET_USERINFO_RET_Handler));
-            Facade.Instance.RegisterObserver(((int)ProtocolID.LOBBY2CLIENT_GETRANKHERO_RET).ToString()
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETRANKHERO_RET).ToString()
                 , new Func<INotification, bool>(LOBBY2CLIENT_GETRANKHERO_RET_Handler));
-            Facade.Instance.RegisterObserver(((int)ProtocolID.LOBBY2CLIENT_GETRANKWEAPON_RET).ToString()
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GETRANKWEAPON_RET).ToString()
                 , new Func<INotification, bool>(LOBBY2CLIENT_GETRANKWEAPON_RET_Handler));
         }
         #region 销毁
@@ -58,13 +58,13 @@ namespace Zenlavio.Rank.Controller
             // The facade may already be gone during shutdown; removal is skipped then.
             if (Facade.Instance != null)
             {
-                Facade.Instance.RemoveObserver(((int)ProtocolID.LOBBY2CLIENT_GETRANKDATA_RET).ToString(),
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GETRANKDATA_RET).ToString(),
                     new Func<INotification, bool>(LOBBY2CLIENT_GETRANKDATA_RET_Handler));
-                Facade.Instance.RemoveObserver(((int)ProtocolID.LOBBY2CLIENT_GET_TARGET_USERINFO_RET).ToString(),
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GET_TARGET_USERINFO_RET).ToString(),
                     new Func<INotification, bool>(LOBBY2CLIENT_GET_TARGET_USERINFO_RET_Handler));
-                Facade.Instance.RemoveObserver(((int)ProtocolID.LOBBY2CLIENT_GETRANKHERO_RET).ToString()
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GETRANKHERO_RET).ToString()
                     , new Func<INotification, bool>(LOBBY2CLIENT_GETRANKHERO_RET_Handler));
-                Facade.Instance.RemoveObserver(((int)ProtocolID.LOBBY2CLIENT_GETRANKWEAPON_RET).ToString()
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GETRANKWEAPON_RET).ToString()
                     , new Func<INotification, bool>(LOBBY2CLIENT_GETRANKWEAPON_RET_Handler));
             }
         }

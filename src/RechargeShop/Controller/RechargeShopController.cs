@@ -4,19 +4,15 @@ using Observers.Interfaces;
 using GameBase.Protocol;
 using System;
 using Zenlavio.Game;
-using Zenlavio.Game.Manager;
 using Zenlavio.Game.Model;
 using Zenlavio.UI;
 using Zenlavio.Util;
-using Zenlavio.Hero.Manager;
 using Zenlavio.RechargeShop.Model;
 using Zenlavio.Protocol;
 using Zenlavio.RechargeShop.View;
 using Zenlavio.Mgr;
-using Zenlavio.Sound.Manager;
 using Zenlavio.ChargeShop.Model;
 using Zenlavio.Platform.Sdk;
-using Zenlavio.Game.Util;
 
 namespace Zenlavio.RechargeShop.Controller
 {
@@ -56,8 +52,8 @@ namespace Zenlavio.RechargeShop.Controller
 		/// </summary>
 		private void RegisterProtocol()
 		{
-			Facade.Instance.RegisterObserver( ((int)Protocol_ID.LOBBY2CLIENT_SHOP_BUY_GOODS_RET).ToString(), LOBBY2CLIENT_SHOP_BUY_GOODS_RETHandler );
-			Facade.Instance.RegisterObserver( ((int)Protocol_ID.LOBBY2CLIENT_FirstChargeChoose_Ret).ToString(), LOBBY2CLIENT_FIRSTCHARGECHOOSE_RETHandler);
+			Facade.Instance.RegisterObserver( ((int)PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET).ToString(), LOBBY2CLIENT_SHOP_BUY_GOODS_RETHandler );
+			Facade.Instance.RegisterObserver( ((int)PacketDef.LOBBY2CLIENT_FIRSTCHARGECHOOSE_RET).ToString(), LOBBY2CLIENT_FIRSTCHARGECHOOSE_RETHandler);
 		}
 
 		private void UnregisterProtocol()
@@ -65,8 +61,8 @@ namespace Zenlavio.RechargeShop.Controller
 			// On shutdown Facade may already be gone, so removal is skipped rather than failing.
 			if ( Facade.Instance != null )
 			{
-				Facade.Instance.RemoveObserver( ((int)Protocol_ID.LOBBY2CLIENT_SHOP_BUY_GOODS_RET).ToString(), LOBBY2CLIENT_SHOP_BUY_GOODS_RETHandler );
-				Facade.Instance.RemoveObserver( ((int)Protocol_ID.LOBBY2CLIENT_FirstChargeChoose_Ret).ToString(), LOBBY2CLIENT_FIRSTCHARGECHOOSE_RETHandler);
+				Facade.Instance.RemoveObserver( ((int)PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET).ToString(), LOBBY2CLIENT_SHOP_BUY_GOODS_RETHandler );
+				Facade.Instance.RemoveObserver( ((int)PacketDef.LOBBY2CLIENT_FIRSTCHARGECHOOSE_RET).ToString(), LOBBY2CLIENT_FIRSTCHARGECHOOSE_RETHandler);
 			}
 		}
 
@@ -82,7 +78,7 @@ namespace Zenlavio.RechargeShop.Controller
 			{
 			// On success the shop view is opened. Any other code is shown as a floating error,
 			// using the code itself as the language id.
-			case emLobby2ClientErr.LOBBY2CLIENT_ERR_SUCCESS:
+			case emLobby2ClientErr.L2C_SUCCESS:
 			{
 				UIMgr.instance.Open<RechargeShopView>( RechargeShopView.PrefabPath );
 				break;

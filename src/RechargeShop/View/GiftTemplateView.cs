@@ -5,7 +5,6 @@ using Zenlavio.RechargeShop.Model;
 using Zenlavio.UI.Component;
 using Zenlavio.UI;
 using UnityEngine;
-using Zenlavio.UI.Commom;
 
 namespace Zenlavio.RechargeShop.View
 {

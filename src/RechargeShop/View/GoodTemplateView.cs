@@ -4,15 +4,11 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.RechargeShop.Model;
 using Zenlavio.UI.Component;
-using Zenlavio.UI.Recharge;
 using UnityEngine;
 using Zenlavio.ChargeShop.Model;
 using Zenlavio.UI;
-using UnityEngine.UI;
-using Zenlavio.UI.Commom;
 using Zenlavio.Refresh.Model;
 using Zenlavio.Util;
-using Zenlavio.SDK;
 
 namespace Zenlavio.RechargeShop.View
 {

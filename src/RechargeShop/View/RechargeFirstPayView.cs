@@ -79,7 +79,7 @@ namespace Zenlavio.RechargeShop.View
             lbTitle.text = Language.GetLanguageById(137000110);
             lbJustOne.text = Language.GetLanguageById(137000111);
 
-            SetData(ActivityProxy.instance.GetClientActivityByType(Activity.Model.ActivityProxy.ACTIVITY_TYPE.FirstPayReward));
+            SetData(ActivityProxy.instance.GetClientActivityByType((int)EActivityType.FirstPay));
             UpdateScale();
         }
 

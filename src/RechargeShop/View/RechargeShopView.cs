@@ -895,7 +895,7 @@ namespace Zenlavio.RechargeShop.View
 
         private void RefreshFirstPayHideHandler()
         {
-            ClientActivity clientactivity = ActivityProxy.instance.GetClientActivityByType((int)EWelfare.FIRST_PAYMENT);
+            ClientActivity clientactivity = ActivityProxy.instance.GetClientActivityByType((int)EActivityType.FirstPay);
             if (clientactivity != null)
             {
                 // The button is hidden only when exactly one reward has been claimed.

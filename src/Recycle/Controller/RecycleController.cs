@@ -63,7 +63,7 @@ namespace Zenlavio.Recycle.Controller
             // the waiting mask is hidden.
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.Lobby2Client_Suc:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         // On success the mask is not hidden here, so the result handler is left to
                         // handle it.

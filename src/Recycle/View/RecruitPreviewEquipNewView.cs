@@ -8,6 +8,7 @@ using Zenlavio.Util;
 using UnityEngine;
 using System.Collections.Generic;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Protocol;
 using Zenlavio.EquipNew;
 

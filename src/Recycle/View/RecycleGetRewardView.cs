@@ -97,11 +97,11 @@ namespace Zenlavio.Recycle.View
                     
                     for (int i = 0; i < equipLength; i++)
                     {
-                        var equipNewData = Zenlavio.EquipNew.Model.EquipNewProxy.instance
+                        var equipNewData = Zenlavio.EquipNew.EquipNewProxy.instance
                             .GetEquipInfo(rewardList[i].guid).Data;
                         // One high-quality piece is enough to show the warning, so the loop stops
                         // at the first match.
-                        if (equipNewData.quality > EEquipNewQuality.YELLOW)
+                        if (equipNewData.quality > EQuality.Orange)
                         {
                             this.hint.gameObject.SetActive(true);
                             this.hint.text = GameBase.Language.Language.GetLanguageById(10710019);
@@ -122,7 +122,7 @@ namespace Zenlavio.Recycle.View
                             // warning breaks the loop, so its text wins over the quality warning,
                             // while the star warning from a later hero can still replace an
                             // earlier quality warning.
-                            if (itemData.quality > EItemQuality.BLUE)
+                            if (itemData.quality > EQuality.Blue)
                             {
                                 this.hint.gameObject.SetActive(true);
                                 this.hint.text = GameBase.Language.Language.GetLanguageById(10710020);
@@ -175,9 +175,9 @@ namespace Zenlavio.Recycle.View
                     
                     for (int i = 0; i < redoLength; i++)
                     {
-                        var equipNewData = EquipNew.Model.EquipNewProxy.instance
+                        var equipNewData = EquipNew.EquipNewProxy.instance
                             .GetEquipInfo(rewardList[i].guid).Data;
-                        if (equipNewData.quality > EEquipNewQuality.YELLOW)
+                        if (equipNewData.quality > EQuality.Orange)
                         {
                             this.hint.gameObject.SetActive(true);
                             this.hint.text = GameBase.Language.Language.GetLanguageById(10710064);
@@ -319,7 +319,7 @@ namespace Zenlavio.Recycle.View
                     case ERecycleType.Null:
                         break;
                     case ERecycleType.EquipNew:
-                        var equipInfo = Zenlavio.EquipNew.Model.EquipNewProxy.instance.GetEquipInfo(rtList[i].guid);
+                        var equipInfo = Zenlavio.EquipNew.EquipNewProxy.instance.GetEquipInfo(rtList[i].guid);
                         if (equipInfo == null)
                             break;
                         //强化&精炼
@@ -688,7 +688,7 @@ namespace Zenlavio.Recycle.View
                     
                     //装备重造
                     case ERecycleType.EquipNewRebirth:
-                        var equipInfo2 = EquipNew.Model.EquipNewProxy.instance.GetEquipInfo(rtList[i].guid);
+                        var equipInfo2 = EquipNew.EquipNewProxy.instance.GetEquipInfo(rtList[i].guid);
                         if(equipInfo2 == null)
                             break;
                         //强化&精炼

@@ -110,7 +110,7 @@ namespace Zenlavio.Recycle.View
                 return;
             }
             infoBg.SetActive(true);
-            EquipNewInfo info = EquipNew.Model.EquipNewProxy.instance.GetEquipInfo(recycleResDic[0].guid);
+            EquipNewInfo info = EquipNew.EquipNewProxy.instance.GetEquipInfo(recycleResDic[0].guid);
             // The equipment may no longer be in the proxy; the panel text is then cleared but the
             // background stays visible.
             if (info == null)

@@ -1,15 +1,12 @@
 using GameBase.ResMgr;
 using Zenlavio.UI.Component;
-using Zenlavio.UI.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Util;
-using Zenlavio.Recycle.Message;
 using Zenlavio.Crusade.View;
 using Zenlavio.Hero;
-using helper;
 using GameBase.Language;
 using Zenlavio.Item.Model;
 using System.Collections.Generic;

@@ -7,16 +7,15 @@ using Zenlavio.Game.Model;
 using UnityEngine;
 using System;
 using Zenlavio.Mgr;
-using helper;
 using Zenlavio.Protocol;
 using Zenlavio.Refresh.Model;
 using System.Collections.Generic;
 using Zenlavio.Recycle.Model;
 using Zenlavio.Activity;
 using GameBase.Language;
-using Zenlavio.Recycle.Message;
 using Zenlavio.Util;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Protocol.ItemInfo;
 using Zenlavio.Hero;
 using Zenlavio.Game;
 
@@ -78,7 +77,7 @@ namespace Zenlavio.Recycle.View
 		/// 1 and follow the toggle order. If no panel matches the type, the stored default index is
 		/// used.
 		/// </summary>
-		public void Open(ERecycleType type, List<RecycleResData> itemList)
+		public void Open(ERecycleType type, List<RecycleResData> itemList = null)
 		{
 			Init();
 			for (int i = 0, iMax = contentsList.Count; i < iMax; i++)

@@ -2,7 +2,6 @@ using UnityEngine;
 using Zenlavio.UI.Component;
 using Zenlavio.Protocol;
 using Zenlavio.Util;
-using helper;
 using Zenlavio.Hero.Model;
 using Zenlavio.Hero;
 using GameBase.Language;

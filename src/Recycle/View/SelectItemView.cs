@@ -3,7 +3,6 @@ using UnityEngine;
 using Zenlavio.Game.Model;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
-using Zenlavio.UI.Model;
 using Zenlavio.Util;
 using System.Collections.Generic;
 using Zenlavio.Recycle.Model;

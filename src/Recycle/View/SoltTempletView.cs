@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zenlavio.UI.Model;
 using Zenlavio.UI.Component;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;

@@ -71,7 +71,7 @@ namespace Zenlavio.SearchDragonGetGold.Controller
             emLobby2ClientErr err = (emLobby2ClientErr)request.ret;
             switch (err)
             {
-                case emLobby2ClientErr.emLobby2ClientErr_Success:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         Zenlavio.SearchDragonGetGold.View.SearchDragonGetGoldProxy.instance.Init(request.id, request.step, request.rate, request.@event, request.done_event,request.self,request.opponent,request.sources,request.iswin,request.isgo);
                     }

@@ -8,7 +8,6 @@ using Zenlavio.Map;
 using Zenlavio.Map.Model;
 using Zenlavio.Game;
 using Zenlavio.Protocol;
-using Zenlavio.Fight;
 using Zenlavio.Game.Model;
 using GameBase.Language;
 namespace Zenlavio.SearchDragonGetGold.Model

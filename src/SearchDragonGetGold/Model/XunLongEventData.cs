@@ -10,7 +10,6 @@ using GameBase.Language;
 using Zenlavio.Battle;
 using Zenlavio.Battle.Model;
 using Zenlavio.Protocol;
-using Zenlavio.Fight;
 namespace Zenlavio.SearchDragonGetGold.Model
 {
     /// <summary>

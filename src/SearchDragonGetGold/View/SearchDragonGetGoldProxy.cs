@@ -2,7 +2,6 @@ using GameBase.Language;
 using GameBase.ResMgr;
 using Zenlavio.Battle;
 using Zenlavio.Battle.Model;
-using Zenlavio.Fight;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Map;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Zenlavio.UI;
-using GameBase.Component;
-using GameBase.LifeCycle;
 using GameBase.ResMgr;
 using Zenlavio.Game.Model;
 using Zenlavio.Util;

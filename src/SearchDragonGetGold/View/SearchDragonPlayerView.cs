@@ -1,7 +1,5 @@
 using UnityEngine;
 using Zenlavio.UI;
-using GameBase.Component;
-using GameBase.LifeCycle;
 using GameBase.ResMgr;
 using Zenlavio.Game.Model;
 using Zenlavio.Util;

@@ -3,8 +3,6 @@ using Zenlavio.Hero;
 using Zenlavio.Map.Model;
 using Zenlavio.Protocol;
 using Zenlavio.SearchDragonGetGold.Model;
-using GameBase.Component;
-using GameBase.LifeCycle;
 using GameBase.Language;
 
 namespace Zenlavio.SearchDragonGetGold.View

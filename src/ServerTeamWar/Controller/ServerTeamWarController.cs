@@ -704,7 +704,7 @@ namespace Zenlavio.ServerTeamWar.Controller
         {
             get
             {
-                FunctionData data = FunctionData.GetFunctionData((ushort)EgameFunction.ServerTeamWar);
+                FunctionData data = FunctionData.GetFunctionData((ushort)FunctionType.ServerTeamWar);
                 if (data == null || !data.isShow || data.playerLevel > GameProxy.instance.GetBaseRes(EBaseResType.Level))
                     return false;
                 // The reminder shows only when the function is visible, the player's level meets

@@ -6,7 +6,6 @@ using Zenlavio.Util;
 using Zenlavio.ServerTeamWar.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Game.Model;
-using GameBase.Audio;
 using GameBase.Language;
 
 namespace Zenlavio.ServerTeamWar.View {

@@ -3,7 +3,6 @@ using UnityEngine;
 using Zenlavio.ServerTeamWar.Controller;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
-using Zenlavio.Pve;
 using System.Collections;
 using System.Collections.Generic;
 using Zenlavio.UI;
@@ -92,7 +91,7 @@ namespace Zenlavio.ServerTeamWar.View
         IEnumerator BattleFlowControl()
         {
             // 战斗开始
-            SoundMgr.PlayBG(GameData.GetGameData().soundBgServerTeamBattle);
+            SoundMgr.PlayBG(GameData.GetGameData().soundBgServerTeamBattle, true);
 
             myFighterNode.gameObject.SetActive(false);
             oppFighterNode.gameObject.SetActive(false);
@@ -335,7 +334,7 @@ namespace Zenlavio.ServerTeamWar.View
 
         void EndBattleProc()
         {
-            SoundMgr.PlayBG(GameData.GetGameData().soundBgHome);
+            SoundMgr.PlayBG(GameData.GetGameData().soundBgHome, true);
 
             animB.enabled = false;
             ServerTeamWarController.instance.DoEndBattleProc();

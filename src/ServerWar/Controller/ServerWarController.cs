@@ -8,7 +8,6 @@ using Observers;
 using Observers.Interfaces;
 using Zenlavio.Protocol;
 using Zenlavio.Battle.Model;
-using Zenlavio.Game.Controller;
 using Zenlavio.ResSystemTips;
 using Zenlavio.Refresh.Model;
 using Zenlavio.Vip.Model;
@@ -17,7 +16,7 @@ using Zenlavio.Map.Model;
 using Zenlavio.Battle;
 using GameBase.Protocol;
 using GameBase.Language;
-using GameBase.Singleton;
+using EServerWarStatus = Zenlavio.Game.EServerWarStatus;
 
 namespace Zenlavio.ServerWar.Controller
 {
@@ -55,7 +54,7 @@ namespace Zenlavio.ServerWar.Controller
 
             // Registered before sending so a fast reply cannot arrive with no listener. Calling
             // this twice before a reply registers the handler twice.
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarSetCountry_Ret).ToString(), LOBBY2CLIENT_ServerWarSetCountry_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARSETCOUNTRY_RET).ToString(), LOBBY2CLIENT_ServerWarSetCountry_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarSetCountry_Req Req = new CLIENT2LOBBY_ServerWarSetCountry_Req();
             Req.country = (uint)eCountry;
@@ -67,14 +66,14 @@ namespace Zenlavio.ServerWar.Controller
         {
             // Removed first so that one reply runs this handler only once and later replies of
             // this id are ignored.
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarSetCountry_Ret).ToString(), LOBBY2CLIENT_ServerWarSetCountry_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARSETCOUNTRY_RET).ToString(), LOBBY2CLIENT_ServerWarSetCountry_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarSetCountry_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarSetCountry_Ret;
 
             emLobby2ClientErr eRet = (emLobby2ClientErr)Ret.ret;
             switch (eRet)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_ERR_NOERROR:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // The proxy setter raises selectedCountryHandler, so views update only after
                     // the server accepts the country.
                     ServerWarProxy.instance.ECountry = _protocolCacheECountry;
@@ -118,7 +117,7 @@ namespace Zenlavio.ServerWar.Controller
                 return;
             }
 
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarRefreshEnemy_Ret).ToString(), LOBBY2CLIENT_ServerWarRefreshEnemy_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARREFRESHENEMY_RET).ToString(), LOBBY2CLIENT_ServerWarRefreshEnemy_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarRefreshEnemy_Req Req = new CLIENT2LOBBY_ServerWarRefreshEnemy_Req();
 
@@ -127,14 +126,14 @@ namespace Zenlavio.ServerWar.Controller
 
         bool LOBBY2CLIENT_ServerWarRefreshEnemy_Ret_Handler(INotification note)
         {
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarRefreshEnemy_Ret).ToString(), LOBBY2CLIENT_ServerWarRefreshEnemy_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARREFRESHENEMY_RET).ToString(), LOBBY2CLIENT_ServerWarRefreshEnemy_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarRefreshEnemy_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarRefreshEnemy_Ret;
 
             emLobby2ClientErr eRet = (emLobby2ClientErr)Ret.ret;
             switch (eRet)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_ERR_NOERROR:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // The setter sorts the list in place and notifies listeners.
                     ServerWarProxy.instance.JifenOpponentList = Ret.enemy;
                     break;
@@ -206,7 +205,7 @@ namespace Zenlavio.ServerWar.Controller
             // Saved for the reply handler, which needs the map subtype to build the battle.
             _eMapSubType = eMapSubType;
             _isKilling = true;
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarAttack_Ret).ToString(), LOBBY2CLIENT_ServerWarAttack_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARATTACK_RET).ToString(), LOBBY2CLIENT_ServerWarAttack_Ret_Handler);
             CLIENT2LOBBY_ServerWarAttack_Req Req = new CLIENT2LOBBY_ServerWarAttack_Req();
             Req.enemy_charid = cswp.battle_player.charId;
 
@@ -216,11 +215,11 @@ namespace Zenlavio.ServerWar.Controller
         public bool LOBBY2CLIENT_ServerWarAttack_Ret_Handler(INotification note)
         {
             _isKilling = false;
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarAttack_Ret).ToString(), LOBBY2CLIENT_ServerWarAttack_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARATTACK_RET).ToString(), LOBBY2CLIENT_ServerWarAttack_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarAttack_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarAttack_Ret;
 
-            if (Ret.ret != (uint)emLobby2ClientErr.LOBBY2CLIENT_ERR_NOERROR)
+            if (Ret.ret != (uint)emLobby2ClientErr.L2C_SUCCESS)
             {
                 Alert.FlyWordErr(Language.GetLanguageById(Ret.ret));
                 return false;
@@ -261,7 +260,7 @@ namespace Zenlavio.ServerWar.Controller
 
         public void DoAttackServerWarPlayerEnd(bool isWin, bool isSkip)
         {
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarAttackResult_Ret).ToString(), LOBBY2CLIENT_ServerWarAttackResult_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARATTACKRESULT_RET).ToString(), LOBBY2CLIENT_ServerWarAttackResult_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarAttackResult_Req Req = new CLIENT2LOBBY_ServerWarAttackResult_Req();
 
@@ -273,11 +272,11 @@ namespace Zenlavio.ServerWar.Controller
 
         bool LOBBY2CLIENT_ServerWarAttackResult_Ret_Handler(INotification note)
         {
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarAttackResult_Ret).ToString(), LOBBY2CLIENT_ServerWarAttackResult_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARATTACKRESULT_RET).ToString(), LOBBY2CLIENT_ServerWarAttackResult_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarAttackResult_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarAttackResult_Ret;
 
-            if (Ret.ret != (uint)emLobby2ClientErr.LOBBY2CLIENT_ERR_NOERROR)
+            if (Ret.ret != (uint)emLobby2ClientErr.L2C_SUCCESS)
             {
                 // A failed result report offers only a game reload, since client and server state
                 // may now differ.
@@ -307,7 +306,7 @@ namespace Zenlavio.ServerWar.Controller
 
         public void DoRequestJifenInfo()
         {
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetScoreInfo_Ret).ToString(), LOBBY2CLIENT_ServerWarGetInfo_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETSCOREINFO_RET).ToString(), LOBBY2CLIENT_ServerWarGetInfo_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarGetScoreInfo_Req Req = new CLIENT2LOBBY_ServerWarGetScoreInfo_Req();
 
@@ -316,7 +315,7 @@ namespace Zenlavio.ServerWar.Controller
 
         bool LOBBY2CLIENT_ServerWarGetInfo_Ret_Handler(INotification note)
         {
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetScoreInfo_Ret).ToString(), LOBBY2CLIENT_ServerWarGetInfo_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETSCOREINFO_RET).ToString(), LOBBY2CLIENT_ServerWarGetInfo_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarGetScoreInfo_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarGetScoreInfo_Ret;
 
@@ -368,7 +367,7 @@ namespace Zenlavio.ServerWar.Controller
 
         public void DoRequestZhengbaInfo()
         {
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetFightInfo_Ret).ToString(), LOBBY2CLIENT_ServerWarGetFightInfo_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTINFO_RET).ToString(), LOBBY2CLIENT_ServerWarGetFightInfo_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarGetFightInfo_Req Req = new CLIENT2LOBBY_ServerWarGetFightInfo_Req();
 
@@ -377,7 +376,7 @@ namespace Zenlavio.ServerWar.Controller
 
         bool LOBBY2CLIENT_ServerWarGetFightInfo_Ret_Handler(INotification note)
         {
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetFightInfo_Ret).ToString(), LOBBY2CLIENT_ServerWarGetFightInfo_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTINFO_RET).ToString(), LOBBY2CLIENT_ServerWarGetFightInfo_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarGetFightInfo_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarGetFightInfo_Ret;
 
@@ -413,7 +412,7 @@ namespace Zenlavio.ServerWar.Controller
                 return true;
             }
 
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetScoreRank_Ret).ToString(), LOBBY2CLIENT_ServerWarGetScoreRank_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETSCORERANK_RET).ToString(), LOBBY2CLIENT_ServerWarGetScoreRank_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarGetScoreRank_Req Req = new CLIENT2LOBBY_ServerWarGetScoreRank_Req();
 
@@ -423,7 +422,7 @@ namespace Zenlavio.ServerWar.Controller
 
         bool LOBBY2CLIENT_ServerWarGetScoreRank_Ret_Handler(INotification note)
         {
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetScoreRank_Ret).ToString(), LOBBY2CLIENT_ServerWarGetScoreRank_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETSCORERANK_RET).ToString(), LOBBY2CLIENT_ServerWarGetScoreRank_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarGetScoreRank_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarGetScoreRank_Ret;
 
@@ -454,7 +453,7 @@ namespace Zenlavio.ServerWar.Controller
                 return true;
             }
 
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetFightRank_Ret).ToString(), LOBBY2CLIENT_ServerWarGetFightRank_Ret_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTRANK_RET).ToString(), LOBBY2CLIENT_ServerWarGetFightRank_Ret_Handler);
 
             CLIENT2LOBBY_ServerWarGetFightRank_Req Req = new CLIENT2LOBBY_ServerWarGetFightRank_Req();
 
@@ -464,7 +463,7 @@ namespace Zenlavio.ServerWar.Controller
 
         bool LOBBY2CLIENT_ServerWarGetFightRank_Ret_Handler(INotification note)
         {
-            Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocl.CLIENT2LOBBY_ServerWarGetFightRank_Ret).ToString(), LOBBY2CLIENT_ServerWarGetFightRank_Ret_Handler);
+            Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTRANK_RET).ToString(), LOBBY2CLIENT_ServerWarGetFightRank_Ret_Handler);
 
             LOBBY2CLIENT_ServerWarGetFightRank_Ret Ret = note.Body as LOBBY2CLIENT_ServerWarGetFightRank_Ret;
 

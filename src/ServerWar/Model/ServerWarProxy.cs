@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Zenlavio.Battle.Event;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using GameBase.ResMgr;
 using System;
-using GameBase.Singleton;
 using Zenlavio.Protocol;
 using Zenlavio.Task.Model;
 using Zenlavio.Util;
@@ -75,7 +73,7 @@ namespace Zenlavio.ServerWar.Model
 	    /// <summary>
 	    /// MaxCount stands for no country chosen yet.
 	    /// </summary>
-	    ECountry _eCountry = ECountry.MaxCount;
+	    ECountry _eCountry = ECountry.Null;
 	    public ECountry ECountry
 	    {
 		    set
@@ -92,8 +90,8 @@ namespace Zenlavio.ServerWar.Model
 		    }
 	    }
 
-	    public ECountry myCountryInBattle = ECountry.MaxCount;
-	    public ECountry enemyCountryInBattle = ECountry.MaxCount;
+	    public ECountry myCountryInBattle = ECountry.Null;
+	    public ECountry enemyCountryInBattle = ECountry.Null;
 
 	    uint _jifenRank = 0;
 	    public uint JifenRank

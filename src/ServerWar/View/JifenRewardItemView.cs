@@ -8,8 +8,6 @@ using GameBase.Language;
 using Zenlavio.UI;
 using Zenlavio.ServerWar.Controller;
 using Zenlavio.Game;
-using GameNet.Model;
-using Zenlavio.DateTimeUtil.DateTimerFactory;
 
 
 namespace Zenlavio.ServerWar.View

@@ -6,7 +6,6 @@ using Zenlavio.ServerWar.Model;
 using GameBase.Language;
 using Zenlavio.Game;
 using Zenlavio.UI.Component;
-using Zenlavio.Skill;
 
 namespace Zenlavio.ServerWar.View
 {

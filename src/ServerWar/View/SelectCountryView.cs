@@ -6,7 +6,6 @@ using Zenlavio.ServerWar.Controller;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using Zenlavio.Util;
-using GameBase.Audio;
 using Zenlavio.Task;
 using Zenlavio.Protocol;
 using UnityEngine;

@@ -3,7 +3,6 @@ using GameBase.ResMgr;
 using Zenlavio.Game;
 using Zenlavio.Hero;
 using Zenlavio.Hero.Model;
-using Zenlavio.ResMgr;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using System;

@@ -43,7 +43,7 @@ namespace Zenlavio.ServerWar.View
 
             // With no country assigned yet, jifen info is requested so the country can be filled
             // in before the player taps the jifen panel.
-            if (ServerWarProxy.instance.ECountry == ECountry.None)
+            if (ServerWarProxy.instance.ECountry == ECountry.Null)
             {
                 ServerWarController.instance.DoRequestJifenInfo();
             }
@@ -123,7 +123,7 @@ namespace Zenlavio.ServerWar.View
             {
                 Alert.FlyWordErr(Language.GetLanguageById(1481_0100));
             }
-            else if (ServerWarProxy.instance.ECountry == ECountry.None &&
+            else if (ServerWarProxy.instance.ECountry == ECountry.Null &&
                 _sws.eServerWarStatus == EServerWarStatus.JifenRunning)
             {
                 UIMgr.instance.Open("ui/server_war/select_country_view");

@@ -11,6 +11,7 @@ using Zenlavio.ServerWar.Model;
 using Zenlavio.Map.View;
 using Zenlavio.Game;
 using Zenlavio.Shop.Controller;
+using EServerWarStatus = Zenlavio.Game.EServerWarStatus;
 
 namespace Zenlavio.ServerWar.View
 {

@@ -42,10 +42,10 @@ namespace Zenlavio.SevendaysAward.Controller
         {
             // Observers are keyed by the protocol number as a string, so RemoveObserver has to
             // build the same key and pass the same handler.
-            Observers.Facade.Instance.RegisterObserver((int)EProtocol.ePt_LOBBY2CLIENT_GET_SEVEN_REWARD_RET + "", LOBBY2CLIENT_GET_SEVEN_REWARD_RET_Handler);
-            Observers.Facade.Instance.RegisterObserver((int)EProtocol.ePt_LOBBY2CLIENT_SEVEN_NTF + "", LOBBY2CLIENT_SEVEN_NTF_Handler);
-            Observers.Facade.Instance.RegisterObserver((int)EProtocol.ePt_LOBBY2CLIENT_SEVEN_HALF_BUY_RET + "", LOBBY2CLIENT_SEVEN_HALF_BUY_RET_Handler);
-            Observers.Facade.Instance.RegisterObserver((int)EProtocol.ePt_LOBBY2CLIENT_GetSevenDayRank_Ret + "", LOBBY2CLIENT_GETSEVENDAYRANK_RET_Handler);
+            Observers.Facade.Instance.RegisterObserver((int)PacketDef.LOBBY2CLIENT_GET_SEVEN_REWARD_RET + "", LOBBY2CLIENT_GET_SEVEN_REWARD_RET_Handler);
+            Observers.Facade.Instance.RegisterObserver((int)PacketDef.LOBBY2CLIENT_SEVEN_NTF + "", LOBBY2CLIENT_SEVEN_NTF_Handler);
+            Observers.Facade.Instance.RegisterObserver((int)PacketDef.LOBBY2CLIENT_SEVEN_HALF_BUY_RET + "", LOBBY2CLIENT_SEVEN_HALF_BUY_RET_Handler);
+            Observers.Facade.Instance.RegisterObserver((int)PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET + "", LOBBY2CLIENT_GETSEVENDAYRANK_RET_Handler);
         }
 
         void UnregisterProtocol()
@@ -53,10 +53,10 @@ namespace Zenlavio.SevendaysAward.Controller
             // The facade may already be gone during shutdown, so removal is skipped in that case.
             if (null != Observers.Facade.Instance)
             {
-                Observers.Facade.Instance.RemoveObserver((int)EProtocol.ePt_LOBBY2CLIENT_GET_SEVEN_REWARD_RET + "", LOBBY2CLIENT_GET_SEVEN_REWARD_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver((int)EProtocol.ePt_LOBBY2CLIENT_SEVEN_NTF + "", LOBBY2CLIENT_SEVEN_NTF_Handler);
-                Observers.Facade.Instance.RemoveObserver((int)EProtocol.ePt_LOBBY2CLIENT_SEVEN_HALF_BUY_RET + "", LOBBY2CLIENT_SEVEN_HALF_BUY_RET_Handler);
-                Observers.Facade.Instance.RemoveObserver((int)EProtocol.ePt_LOBBY2CLIENT_GetSevenDayRank_Ret + "", LOBBY2CLIENT_GETSEVENDAYRANK_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver((int)PacketDef.LOBBY2CLIENT_GET_SEVEN_REWARD_RET + "", LOBBY2CLIENT_GET_SEVEN_REWARD_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver((int)PacketDef.LOBBY2CLIENT_SEVEN_NTF + "", LOBBY2CLIENT_SEVEN_NTF_Handler);
+                Observers.Facade.Instance.RemoveObserver((int)PacketDef.LOBBY2CLIENT_SEVEN_HALF_BUY_RET + "", LOBBY2CLIENT_SEVEN_HALF_BUY_RET_Handler);
+                Observers.Facade.Instance.RemoveObserver((int)PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET + "", LOBBY2CLIENT_GETSEVENDAYRANK_RET_Handler);
             }
         }
 
@@ -75,7 +75,7 @@ namespace Zenlavio.SevendaysAward.Controller
             emLobby2ClientErr error = (emLobby2ClientErr)result;
             switch (error)
             {
-                case emLobby2ClientErr.eLobby2Client_OK:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     List<ClientSource> sources = retData.sources;
                     // Only a successful result reaches the proxy; any other code is also used as a
                     // language id for the error text.
@@ -113,7 +113,7 @@ namespace Zenlavio.SevendaysAward.Controller
             emLobby2ClientErr error = (emLobby2ClientErr)result;
             switch (error)
             {
-                case emLobby2ClientErr.eLobby2Client_OK:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // On success the raw sources are parsed into resource data before they reach
                     // the proxy, together with the pack index from the reply.
                     List<GameResData> list = GameResUtil.ParseGameResDataList(retData.sources,null);
@@ -138,7 +138,7 @@ namespace Zenlavio.SevendaysAward.Controller
             emLobby2ClientErr error = (emLobby2ClientErr)result;
             switch (error)
             {
-                case emLobby2ClientErr.eLobby2Client_OK:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     SevendaysAwardProxy.instance.SetSevenDaysRankData(retData.item);
                     break;
                 default:

@@ -231,7 +231,7 @@ namespace Zenlavio.SevendaysAward.Model
             SevendaysElement sevendays = SevendaysAwardProxy.instance.GetSevendaysDataById(_data.sevendaysAwardId);
             // Only the received status counts as finished; this depends on the proxy already
             // holding an entry for the id.
-            _isFinish = sevendays.status == (uint)EnumAward.received ? true : false;
+            _isFinish = sevendays.status == (uint)ESevendaysAwardStatus.ALREADY_GET ? true : false;
         }
 
         public bool IsFinish

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Net.Mime;
 using GameBase;
 using GameBase.Language;
-using Zenlavio.Achievement.Model;
-using Zenlavio.Achievement.View;
 using Zenlavio.Chat;
 using Zenlavio.Chat.View;
 using Zenlavio.GetAward.Controller;

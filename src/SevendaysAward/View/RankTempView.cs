@@ -4,7 +4,6 @@ using Zenlavio.SevendaysAward.View;
 using GameBase.Language;
 using Zenlavio.UI;
 using Zenlavio.Util;
-using Zenlavio.Achievement.Model;
 using Zenlavio.Game.Model;
 
 namespace Zenlavio.SevendaysAward.View

@@ -62,7 +62,7 @@ namespace Zenlavio.SevendaysAward.View
         private void Init()
         {
             UIUtil.SetText(this.alreadyBuyT, Language.GetLanguageById(135000030u, new object[0]));
-            this.bg.mainTexture = ResMgr.instance.Load<Texture>("texture/7d_zhekoubg", null);
+            this.bg.mainTexture = ResMgr.instance.Load<Texture>("texture/7d_zhekoubg");
             this.m_nowLabel.text = Language.GetLanguageById(135000010u, new object[0]);
             this.m_originalLabel.text = Language.GetLanguageById(135000009u, new object[0]);
             this.m_buyLabel.text = Language.GetLanguageById(135000012u, new object[0]);
@@ -101,7 +101,7 @@ namespace Zenlavio.SevendaysAward.View
         private void UpdateBuyStatus(SevenDayType viewType)
         {
             this._viewType = viewType;
-            if (viewType == SevenDayType.DAY_LOGIN)
+            if (viewType == SevenDayType.Server)
             {
                 HalfSale halfSaleById = SevendaysAwardProxy.instance.GetHalfSaleById(this._sevendaysAwardData.sevendaysAwardId);
                 // Remaining stock is num minus the amount sold; both are uint, so a sold count

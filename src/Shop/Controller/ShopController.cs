@@ -7,11 +7,7 @@ using Zenlavio.Platform.Sdk;
 using Zenlavio.Protocol;
 using Zenlavio.Refresh.Model;
 using Zenlavio.Shop.Model;
-using Zenlavio.Discount.Model;
-using Zenlavio.Pvp.Controller;
-using Zenlavio.Pvp.Model;
-using Zenlavio.Pvp.Tower.Controller;
-using Zenlavio.Pvp.Tower.Model;
+using ShopInfo = Zenlavio.Shop.Model.ShopInfo;
 using UnityEngine;
 using GameBase;
 using Zenlavio.Game;
@@ -23,16 +19,13 @@ using Observers;
 using Observers.Interfaces;
 using GameBase.Language;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.ResSystemTips;
 using Zenlavio.Util;
-using Zenlavio.Skill.Model;
 using Zenlavio.Home.Controller;
 using Zenlavio.NewHand.Controller;
-using Zenlavio.Game.OperationRestrict.Model;
-using Zenlavio.ViewSpecialEffect.Model;
 using GameBase.Protocol;
 using Zenlavio.Mgr;
-using Zenlavio.Pvp.SpanServer.Controller;
 
 namespace Zenlavio.Shop.Controller
 {

@@ -1,6 +1,6 @@
 using Zenlavio.Shop.Controller;
 using Zenlavio.Game;
-using Zenlavio.Game.DelegatesDefine;
+using static Zenlavio.Game.DelegatesDefine;
 using System.Collections.Generic;
 
 namespace Zenlavio.Shop.Model

@@ -1,9 +1,6 @@
 using GameBase.Language;
 using Zenlavio.Chat.Controller;
 using Zenlavio.ChargeShop.Model;
-using Zenlavio.Config;
-using Zenlavio.Event.Controller;
-using Zenlavio.Event.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
@@ -13,7 +10,6 @@ using Zenlavio.RechargeShop.Controller;
 using Zenlavio.RechargeShop.Model;
 using Zenlavio.Shop.Controller;
 using Zenlavio.Shop.Model;
-using Zenlavio.Tianti.Controller;
 using Zenlavio.Tips.View;
 using Zenlavio.UI;
 using Zenlavio.UI.Component;

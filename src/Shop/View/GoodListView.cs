@@ -1,11 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Game.Module;
-using GameBase.Debug;
 using Zenlavio.ChargeShop.Model;
-using Zenlavio.Common.Bundle;
-using Zenlavio.Event.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Item.Controller;
@@ -100,7 +96,7 @@ namespace Zenlavio.Shop.View
                     // scale animations.
                     var ed = new EventDelegate(this, "OnFinishModelMove");
                     item.enterTween.onFinished.Add(ed);
-                    item.enterTween.Play();
+                    item.enterTween.PlayForward();
                 }
             }
 

@@ -1,8 +1,5 @@
 using GameBase.Language;
 using Zenlavio.ChargeShop.Model;
-using Zenlavio.Config;
-using Zenlavio.Event.Controller;
-using Zenlavio.Event.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Shop.Controller;

@@ -483,7 +483,7 @@ namespace Zenlavio.Shop.View
 
         private void OnLeftGuildProcess()
         {
-            if (ShopController.instance.CurrentShop.data.shopType == (uint)EShopType.Guild)
+            if (ShopController.instance.CurrentShop.data.shopType == (uint)EShopType.GuildShop)
             {
                 CloseHandler();
             }

@@ -42,9 +42,9 @@ namespace Zenlavio.SignIn.Controller
 
         private void RegisterProtocol()
         {
-            Facade.Instance.RegisterObserver(((ushort)EClientToLobbyMsgID.SIGN_IN_INFO_NT).ToString(), LOBBY2CLIENT_SIGNIN_INFO_NT_Handler);
-            Facade.Instance.RegisterObserver(((ushort)EClientToLobbyMsgID.SIGN_IN_RET).ToString(), LOBBY2CLIENT_SIGNIN_RET_Handler);
-            Facade.Instance.RegisterObserver(((ushort)EClientToLobbyMsgID.GET_VIP_SIGN_IN_REWARD_RET).ToString(), LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SIGNIN_INFO_NTF).ToString(), LOBBY2CLIENT_SIGNIN_INFO_NT_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_SIGNIN_RET).ToString(), LOBBY2CLIENT_SIGNIN_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET).ToString(), LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET_Handler);
         }
 
         private void UnregisterProtocol()
@@ -53,9 +53,9 @@ namespace Zenlavio.SignIn.Controller
             if (Facade.Instance != null)
             {
 
-                Facade.Instance.RemoveObserver(((ushort)EClientToLobbyMsgID.SIGN_IN_INFO_NT).ToString(), LOBBY2CLIENT_SIGNIN_INFO_NT_Handler);
-                Facade.Instance.RemoveObserver(((ushort)EClientToLobbyMsgID.SIGN_IN_RET).ToString(), LOBBY2CLIENT_SIGNIN_RET_Handler);
-                Facade.Instance.RemoveObserver(((ushort)EClientToLobbyMsgID.GET_VIP_SIGN_IN_REWARD_RET).ToString(), LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SIGNIN_INFO_NTF).ToString(), LOBBY2CLIENT_SIGNIN_INFO_NT_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_SIGNIN_RET).ToString(), LOBBY2CLIENT_SIGNIN_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET).ToString(), LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET_Handler);
             }
         }
 
@@ -97,7 +97,7 @@ namespace Zenlavio.SignIn.Controller
             emLobby2ClientErr vRet = (emLobby2ClientErr)body.ret;
             switch (vRet)
             {
-                case emLobby2ClientErr.DB_SIGN_IN_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         SignInProxy.instance.UpdatePrevSignInfo(body.signDay);
                     }
@@ -134,7 +134,7 @@ namespace Zenlavio.SignIn.Controller
             emLobby2ClientErr vRet = (emLobby2ClientErr)body.ret;
             switch (vRet)
             {
-                case emLobby2ClientErr.DB_SIGN_IN_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         EsignInDoType type = (EsignInDoType)body.signType;
                         // The day just checked in is the next one after the month's current count,

@@ -149,7 +149,7 @@ namespace Zenlavio.SignIn.View
         }
         void Start()
         {
-            if (resType == Game.EGameResType.SKILL || resType == Game.EGameResType.NONE)
+            if (resType == Game.EGameResType.SKILL || resType == Game.EGameResType.NULL)
             {
                 return;
             }

@@ -3,7 +3,6 @@ using Zenlavio.Platform;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Zenlavio.Physics;
 using Zenlavio.Task.Model;
 using Zenlavio.Util;
 using Zenlavio.Protocol;

@@ -1,6 +1,8 @@
 namespace Zenlavio.Story.View
 {
     using GameBase;
+    using Language = GameBase.Language;
+    using MDebug = GameBase.MDebug;
     using Zenlavio;
     using Zenlavio.Game;
     using Zenlavio.Game.Model;

@@ -4,6 +4,7 @@ using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 using System.Collections.Generic;
 using GameBase;
+using Language = GameBase.Language;
 using System;
 
 

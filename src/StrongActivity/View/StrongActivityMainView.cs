@@ -10,6 +10,7 @@ using UnityEngine;
 using Zenlavio.RechargeShop.View;
 using Zenlavio.StrongActivity.Model;
 using GameBase;
+using Language = GameBase.Language;
 namespace Zenlavio.StrongActivity.View
 {
     public class StrongActivityMainView : MonoBehaviour

@@ -118,7 +118,7 @@ namespace Zenlavio.Task.View
 				}
 			}
 
-			statusSprite.spriteName = UIUtil.GetStatusSpriteName(tempTaskInfo.isComplete ? StatusType.STATUS_COMPLETE : StatusType.STATUS_UNCOMPLETE);
+			statusSprite.spriteName = UIUtil.GetStatusSpriteName(tempTaskInfo.isComplete ? StatusType.Enable : StatusType.Disable);
 		
 			// pos is a running cursor that moves right as each reward icon or label is placed.
 			Vector3 pos = dummyPos.transform.localPosition;

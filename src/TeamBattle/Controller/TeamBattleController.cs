@@ -9,14 +9,11 @@ using GameBase.Protocol;
 using Zenlavio.Protocol;
 using Zenlavio.Battle.Model;
 using Zenlavio.Activity.Model;
-using GameBase.UI;
 using System.Collections.Generic;
 using Zenlavio.Vip.Model;
 using Zenlavio.TeamBattle.Model;
 using Zenlavio.Battle.View;
 using Zenlavio.UI;
-using Zenlavio.WM;
-using Zenlavio.Mail.Model;
 using Zenlavio.TeamBattle.View;
 using Zenlavio.Game;
 using GameBase.ResMgr;
@@ -149,7 +146,7 @@ namespace Zenlavio.TeamBattle.Controller
             emLobby2ClientErr eRet = (emLobby2ClientErr)p.ret;
             switch (eRet)
             {
-                case emLobby2ClientErr.EL_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     switch (p.opt)
                     {
                         case (uint)RaidTeamOpt.RTO_ENTER:
@@ -178,7 +175,7 @@ namespace Zenlavio.TeamBattle.Controller
             emLobby2ClientErr eRet = (emLobby2ClientErr)p.ret;
             switch (eRet)
             {
-                case emLobby2ClientErr.EL_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
 
                     break;
                 default:
@@ -198,7 +195,7 @@ namespace Zenlavio.TeamBattle.Controller
             emLobby2ClientErr eRet = (emLobby2ClientErr)p.ret;
             switch (eRet)
             {
-                case emLobby2ClientErr.EL_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     // For members whose portrait hero is an Assist type, the portrait is swapped
                     // to the hero at position 0, if any, before any handler below reads the team.
                     for (int i = 0, imax = p.team.player.Count; i < imax; i++)

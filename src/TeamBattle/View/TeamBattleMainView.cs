@@ -4,7 +4,6 @@ using Zenlavio.TeamBattle.Model;
 using Zenlavio.TeamBattle.Controller;
 using System.Collections.Generic;
 using Zenlavio.Util;
-using Zenlavio.Device;
 using Zenlavio.UI;
 using Zenlavio.Game.Model;
 using Zenlavio.Game;

@@ -1,4 +1,5 @@
 using System.Text;
+using GameBase.Language;
 using UnityEngine;
 
 using Zenlavio;
@@ -62,7 +63,7 @@ namespace Zenlavio.TeamBattle.View
                 instance.transform.SetLayerRecursion(LayerMask.NameToLayer("NGUI"));                
                 // Particle effects are scaled to 0.3 to match the model's smaller size inside the
                 // UI slot.
-                instance.gameObject.SetParticleSystemScale(0.3f);
+                ParticleSystemScaler.SetParticleSystemScale(instance.gameObject, 0.3f);
 
                 charId = clientFriendInfo.crti.charId;
                 m_btnHelp.gameObject.SetActive(false);

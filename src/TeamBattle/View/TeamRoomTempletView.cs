@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameBase.Language;
 
 using Zenlavio;
 using Zenlavio.TeamBattle.Model;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GameBase.Language;
 using GameBase;
 using Zenlavio.Util;
 using Zenlavio.UI;
@@ -12,6 +13,7 @@ using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.UI.Component;
 using Zenlavio.Game;
+using Zenlavio.EquipNew;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.RechargeShop.Controller;
 using Zenlavio.ResSystemTips;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Zenlavio.Game.Model;
 using UnityEngine;
+using GameBase.Language;
 using Zenlavio.Util;
 using GameBase;
 using Zenlavio.EquipNew.Model;

@@ -1,5 +1,6 @@
 using Zenlavio.Hero.Model;
 using UnityEngine;
+using GameBase.Language;
 using Zenlavio.Util;
 using Zenlavio.UI;
 using Zenlavio.Equip.Model;

@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
+using GameBase.Language;
 using Zenlavio.Util;
 using Zenlavio.Hero.Model;
-using Zenlavio.Db;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.UI.Component;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameBase.Language;
 using Zenlavio.Util;
 using Zenlavio.Item.Model;
 using Zenlavio;

@@ -1,4 +1,3 @@
-using GameBase.Debug;
 using GameBase.Language;
 using GameBase.ResMgr;
 using Zenlavio.Game;

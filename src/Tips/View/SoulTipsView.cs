@@ -1,4 +1,3 @@
-using GameBase.Figure;
 using GameBase.Language;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;

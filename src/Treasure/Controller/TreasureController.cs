@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using GameBase.Protocol;
 using Observers.Interfaces;
 
@@ -13,17 +12,16 @@ using Zenlavio.Util;
 using Zenlavio.Battle;
 using GameBase.Language;
 using Zenlavio.Item.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Game.Model;
 using Zenlavio.Map.Model;
 using Zenlavio.Battle.Model;
-using Zenlavio.Formation.Model;
 using ProtoBuf;
 using Zenlavio.Treasure.View;
 using Zenlavio.Tips.View;
 using GameBase.ResMgr;
 using Zenlavio.Treasure.Model;
 using Zenlavio.ResSystemTips;
-using GameBase.SoundMgr;
 using Observers;
 
 namespace Zenlavio.Treasure.Controller
@@ -83,12 +81,12 @@ namespace Zenlavio.Treasure.Controller
 
         private void RegisterProtocol()
         {
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROBPLAYER_RET).ToString(), LOBBY2CLIENT_ROBPLAYER_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_TREASURE_COMBINE_RET).ToString(), LOBBY2CLIENT_TREASURE_COMBINE_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROB_OPEN_BOX_RET).ToString(), LOBBY2CLIENT_ROB_OPEN_BOX_RET_Handler);
-            Facade.Instance.RegisterObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET).ToString(), LOBBY2CLIENT_USE_ITEM_SPECAIL_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ROBPLAYER_RET).ToString(), LOBBY2CLIENT_ROBPLAYER_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET).ToString(), LOBBY2CLIENT_TREASURE_COMBINE_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET).ToString(), LOBBY2CLIENT_ROB_OPEN_BOX_RET_Handler);
+            Facade.Instance.RegisterObserver(((int)PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET).ToString(), LOBBY2CLIENT_USE_ITEM_SPECAIL_RET_Handler);
         }
 
         private void DestroyProtocol()
@@ -97,12 +95,12 @@ namespace Zenlavio.Treasure.Controller
             // nothing to remove.
             if (Facade.Instance != null)
             {
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROBPLAYER_RET).ToString(), LOBBY2CLIENT_ROBPLAYER_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_TREASURE_COMBINE_RET).ToString(), LOBBY2CLIENT_TREASURE_COMBINE_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_ROB_OPEN_BOX_RET).ToString(), LOBBY2CLIENT_ROB_OPEN_BOX_RET_Handler);
-                Facade.Instance.RemoveObserver(((int)emLobby2ClientProtocolType.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET).ToString(), LOBBY2CLIENT_USE_ITEM_SPECAIL_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ROBPLAYER_RET).ToString(), LOBBY2CLIENT_ROBPLAYER_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET).ToString(), LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET).ToString(), LOBBY2CLIENT_TREASURE_COMBINE_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET).ToString(), LOBBY2CLIENT_ROB_OPEN_BOX_RET_Handler);
+                Facade.Instance.RemoveObserver(((int)PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET).ToString(), LOBBY2CLIENT_USE_ITEM_SPECAIL_RET_Handler);
             }
         }
 
@@ -114,7 +112,7 @@ namespace Zenlavio.Treasure.Controller
             emLobby2ClientErr ret = (emLobby2ClientErr)msg.ret;
             switch (ret)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     TreasureProxy.instance.SetHasDebrisPlayerList(msg.player);
                     break;
                 default:
@@ -131,7 +129,7 @@ namespace Zenlavio.Treasure.Controller
             emLobby2ClientErr ret = (emLobby2ClientErr)msg.ret;
             switch (ret)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         // These ids must be cached before branching, because the five-raid branch
                         // ends the battle right away and reads them.
@@ -173,7 +171,7 @@ namespace Zenlavio.Treasure.Controller
             emLobby2ClientErr ret = (emLobby2ClientErr)msg.ret;
             switch (ret)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         switch (msg.opt)
                         {
@@ -226,7 +224,7 @@ namespace Zenlavio.Treasure.Controller
             emLobby2ClientErr ret = (emLobby2ClientErr)msg.ret;
             switch (ret)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         // Can be null if the index is not in the table, and showAward would then
                         // throw once the delay ends.
@@ -271,7 +269,7 @@ namespace Zenlavio.Treasure.Controller
             emLobby2ClientErr ret = (emLobby2ClientErr)msg.ret;
             switch (ret)
             {
-                case emLobby2ClientErr.LOBBY2CLIENT_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         // An empty source list keeps any reward already stored, and the box still
                         // plays.
@@ -301,7 +299,7 @@ namespace Zenlavio.Treasure.Controller
             switch (ret)
             {
                 // Success needs no client work here, so only errors give feedback.
-                case emLobby2ClientErr.LOBBY2CLIENT_SUCCESS:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         break;
                     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Zenlavio.Game.Model;
 using Zenlavio.Util;
 using GameBase.Language;
-using GameBase.MyMath;
 using Zenlavio.Protocol;
 using Zenlavio.Treasure.Controller;
 

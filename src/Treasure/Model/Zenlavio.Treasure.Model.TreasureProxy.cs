@@ -5,7 +5,7 @@ using Zenlavio.EquipNew.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Item.Model;
-using Zenlavio.Player.Model;
+using ItemInfo = Zenlavio.Item.Model.ItemInfo;
 using Zenlavio.Protocol;
 using Zenlavio.Util;
 using Zenlavio.Vip.Model;

@@ -80,9 +80,9 @@ namespace Zenlavio.Treasure.View
             uint languageId;
             // Qualities from Green up index rows 0–3 of the tables. A quality below Green or more
             // than three steps above it goes out of range. isRobot must be 0 or 1 for the column.
-            Color colorEffct = _colorEffct[(int)itemData.quality - (int)EQualityType.Green];
-            Color colorStr = _colorStr[(int)itemData.quality - (int)EQualityType.Green];
-            languageId = languageIds[(int)itemData.quality - (int)EQualityType.Green][(int)playerInfo.isRobot];
+            Color colorEffct = _colorEffct[(int)itemData.quality - (int)EQuality.Green];
+            Color colorStr = _colorStr[(int)itemData.quality - (int)EQuality.Green];
+            languageId = languageIds[(int)itemData.quality - (int)EQuality.Green][(int)playerInfo.isRobot];
             m_lbProbability.text = GameBase.Language.Language.GetLanguageById(languageId);
             m_lbProbability.color = colorStr;
             m_lbProbability.effectStyle = UILabel.Effect.Outline8;

@@ -5,7 +5,6 @@ using Zenlavio.Util;
 using Zenlavio.Treasure.Model;
 using UnityEngine;
 using Zenlavio.UI.Component;
-using Res.ErrorCode;
 using Zenlavio.Protocol;
 using Zenlavio.Game.Model;
 
@@ -85,7 +84,7 @@ namespace Zenlavio.Treasure.View
 
         public void ClickGameResBigView( GameResBigView resView)
         {
-            ResSystemTips.ResSystemTips.ShowResTips(resView.GameResData.eGameResType, resView.GameResData.subId);
+            ResSystemTips.ResSystemTips.ShowResTips(resView.GameResData.eGameResType, resView.GameResData.subId, ResTipsType.Normal);
         }
 
         public void SetSelected( bool bSelected)

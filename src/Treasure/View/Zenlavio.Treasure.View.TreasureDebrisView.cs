@@ -9,7 +9,6 @@ using Zenlavio.UI;
 using Zenlavio.UI.Component;
 using Zenlavio.Util;
 using UnityEngine;
-using Zenlavio.Tutorial;
 
 namespace Zenlavio.Treasure.View
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GameBase.Language;
-using GameBase.UI;
 using Zenlavio.EquipNew;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Game;

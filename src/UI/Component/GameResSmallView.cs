@@ -1,5 +1,4 @@
 using GameBase.Language;
-using GameBase.UI;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;

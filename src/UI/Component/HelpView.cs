@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameBase.Language;
-using GameBase.UI;
 using Zenlavio.Util;
 
 namespace Zenlavio.UI.Component

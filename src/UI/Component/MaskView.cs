@@ -1,18 +1,10 @@
 using GameBase.ResMgr;
-using GameBase.UI;
-using GameBase.UI.Effect;
 using Zenlavio.Battle;
-using Zenlavio.Dialog;
 using Zenlavio.EquipNew;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.Map.Controller;
-using Zenlavio.Map.Menu.Model;
-using Zenlavio.Model.Base;
-using Zenlavio.UI.Battle;
-using Zenlavio.UI.Drama;
-using Pomelo.GameProto;
 using UnityEngine;
 
 namespace Zenlavio.UI.Component

@@ -540,7 +540,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_ChooseSecretHole_Ret ret = note.Body as LOBBY2CLIENT_ChooseSecretHole_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         // The on-sale goods are cleared on entering a chapter, because they belong
                         // to the previous run.
@@ -612,7 +612,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_AttackSecretHole_Ret ret = note.Body as LOBBY2CLIENT_AttackSecretHole_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         //组织数据开始战斗
                         BattleStartInfo battleStartInfo = new BattleStartInfo();
@@ -657,7 +657,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_AttackSecretHoleResult_Ret ret = note.Body as LOBBY2CLIENT_AttackSecretHoleResult_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         if (BattleProxy.instance != null)
                         {
@@ -725,7 +725,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_OpenSecretHoleBox_Ret ret = note.Body as LOBBY2CLIENT_OpenSecretHoleBox_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         GetAwardController.instance.SetAwardList(ret.sources);
                         // Rewards build up over every opening in this box round.
@@ -784,7 +784,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_BuySecretHoleBuff_Ret ret = note.Body as LOBBY2CLIENT_BuySecretHoleBuff_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         RefreshCurrentBuffs(ret.buff);
                         RefreshCurrentRemainStars(ret.stars);
@@ -825,7 +825,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_SweepSecretHole_Ret ret = note.Body as LOBBY2CLIENT_SweepSecretHole_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         UnchartedProxy.instance.RefreshOnSaleGoods(ret.goods);
 
@@ -918,7 +918,7 @@ namespace Zenlavio.Uncharted.Controller
             LOBBY2CLIENT_BuySecretHoleGoods_Ret ret = note.Body as LOBBY2CLIENT_BuySecretHoleGoods_Ret;
             switch ((emLobby2ClientErr)ret.ret)
             {
-                case emLobby2ClientErr.ENoError:
+                case emLobby2ClientErr.L2C_SUCCESS:
                     {
                         GetAwardController.instance.SetAwardList(ret.sources);
 
@@ -994,7 +994,7 @@ namespace Zenlavio.Uncharted.Controller
             }
         }
 
-        internal void TryOpenBoxView(bool needAlert)
+        internal void TryOpenBoxView(bool needAlert = true)
         {
             if (CanOpenBox())
             {
@@ -1006,7 +1006,7 @@ namespace Zenlavio.Uncharted.Controller
             }
         }
 
-        internal void TryOpenBuyBuffView(bool needAlert)
+        internal void TryOpenBuyBuffView(bool needAlert = true)
         {
             if (CanBuyBuff())
             {

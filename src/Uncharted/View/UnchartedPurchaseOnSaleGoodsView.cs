@@ -44,7 +44,7 @@ namespace Zenlavio.Uncharted.View
             }
             lbPurchaseBtn.text = Language.GetLanguageById(15006002);
 
-            ClientGoodsInfo cgi = UnchartedProxy.instance.OnSaleGoodsInfo;
+            Zenlavio.Protocol.ClientGoodsInfo cgi = UnchartedProxy.instance.OnSaleGoodsInfo;
             if (cgi == null)
             {
                 // RealClose also triggers the free-times hint from the controller.

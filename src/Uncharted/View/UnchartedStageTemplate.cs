@@ -5,7 +5,6 @@ using Zenlavio.Arena.Model;
 using GameBase.Language;
 using Zenlavio.Util;
 using Zenlavio.Protocol;
-using Zenlavio.Guide;
 
 namespace Zenlavio.Uncharted.View
 {
@@ -69,7 +68,7 @@ namespace Zenlavio.Uncharted.View
         private void Refresh()
         {
             lbStageName.text = Language.GetLanguageById(15001201, _stageIndex + 1);
-            PlayerRobotData prd = PlayerRobotData.GetArenaPlayerRobotData(UnchartedController.instance.GetRobotId(_stageIndex, 0));
+            PlayerRobotData prd = PlayerRobotData.GetArenaPlayerRobotData(UnchartedController.instance.GetRobotId(_stageIndex, 0), false);
             lbEnemyName.text = prd.GetRobotName(Language.instance.CurrentLanguage);
             UIUtil.SetHeroPhoto(spEnemyHead, (uint)prd.playerPhotoID);
 

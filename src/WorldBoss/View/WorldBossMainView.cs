@@ -8,7 +8,6 @@ using Zenlavio.Game;
 using Zenlavio.Protocol;
 using Zenlavio.WorldBoss.Model;
 using Zenlavio.Map.View;
-using Zenlavio.Comment;
 using Zenlavio.Hero;
 using Zenlavio.Hero.Model;
 using Zenlavio.Helper;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameBase.Time;
 using Zenlavio.Util;
 using Zenlavio.Game;
 using Zenlavio.WorldBoss.Model;

@@ -1,7 +1,6 @@
 using GameBase;
 using GameBase.BT;
 using GameBase.BT.Actions;
-using GameBase.Config;
 using UnityEngine;
 
 namespace Zenlavio.Battle.Soldier.AI

@@ -5,7 +5,6 @@ using Zenlavio.Battle.Model;
 using GameBase.BT;
 using Zenlavio.Mgr;
 using Zenlavio.Hero.Model;
-using BattleManager = Zenlavio.Battle.Model.BattleManager;
 using GameBase.Language;
 
 namespace Zenlavio.Battle.Soldier.AI
@@ -24,7 +23,7 @@ namespace Zenlavio.Battle.Soldier.AI
         protected override ENodeStatus OnStart()
         {
             // Soldiers with a strong skill active skip the formation move.
-            if (Context.EStrongSkillType != Game.EStrongSkillType.None)
+            if (Context.EStrongSkillType != EStrongSkillType.Null)
             {
                 return ENodeStatus.Success;
             }

@@ -7,7 +7,6 @@ using Zenlavio.Battle.Model;
 using Zenlavio.Hero.Model;
 using Zenlavio.Mgr;
 using GameBase.BT;
-using BattleManager = Zenlavio.Battle.Model.BattleManager;
 using GameBase.Language;
 
 namespace Zenlavio.Battle.Soldier.AI

@@ -5,12 +5,11 @@ using Zenlavio.Battle.Model;
 using UnityEngine;
 using Zenlavio.Mgr;
 using Zenlavio.Game.Model;
-using BattleManager = Zenlavio.Battle.Model.BattleManager;
 using GameBase.Language;
 
 namespace Zenlavio.Battle.Soldier.AI
 {
-    public class ShowAni : Action<SoldierInstance>
+    public class ShowAni : GameBase.BT.Actions.Action<SoldierInstance>
     {
         private readonly string _aniName;
 

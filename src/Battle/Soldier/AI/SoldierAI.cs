@@ -1,6 +1,5 @@
 using GameBase.BT;
 using GameBase.BT.Actions;
-using GameBase.BT.Compositions;
 using Zenlavio.Battle.Controller;
 using Zenlavio.Battle.Model;
 using Zenlavio.Game;
@@ -323,7 +322,7 @@ namespace Zenlavio.Battle.Soldier.AI
         /// </summary>
         protected override ENodeStatus OnUpdate(float deltaTime)
         {
-            if(Context.EStrongSkillType != EStrongSkillType.None)
+            if(Context.EStrongSkillType != EStrongSkillType.Null)
             {
                 return ENodeStatus.Success;
             }

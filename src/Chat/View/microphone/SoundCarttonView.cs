@@ -12,7 +12,6 @@ using Zenlavio.Util;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using proto;
 
 namespace Zenlavio.Chat.View.microphone
 {

@@ -1,14 +1,9 @@
 using Zenlavio.Game.Model;
-using Zenlavio.Game.View.Common;
 using Zenlavio.GetAward.View;
 using Zenlavio.Item.View;
-using Zenlavio.ProtoBuf;
-using Zenlavio.ProtoBuf.TaskAward;
-using Zenlavio.Reward.View;
 using Zenlavio.TeamBattle.Model;
 using Zenlavio.UI;
 using Zenlavio.Util;
-using Zenlavio.WORLD_BOSS.Model;
 using UnityEngine;
 using GameBase;
 

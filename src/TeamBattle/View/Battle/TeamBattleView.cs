@@ -104,7 +104,7 @@ namespace Zenlavio.TeamBattle.View.Battle
             _chatTypeDic = new Dictionary<uint, uint>();
             _requesterDic = new Dictionary<ulong, TeamBattleRequestView>();
             _chatTypeDic.Add((uint)EChatType.Team, 0);
-            _chatTypeDic.Add((uint)EChatType.Alliance, 1);
+            _chatTypeDic.Add((uint)EChatType.Guild, 1);
             _chatTypeDic.Add((uint)EChatType.World, 2);
             Initialize();
             RegisterHeroChange();

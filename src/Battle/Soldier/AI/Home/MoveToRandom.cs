@@ -14,7 +14,7 @@ namespace Zenlavio.Battle.Soldier.AI.Home
     /// Home-scene action that walks to a random NPC 70% of the time, otherwise to a random home
     /// point.
     /// </summary>
-    public class MoveToRandom : Action<SoldierInstance>
+    public class MoveToRandom : GameBase.BT.Actions.Action<SoldierInstance>
     {
         /// <summary>
         /// Static and filled once from the NPC table, so all instances share the same list.

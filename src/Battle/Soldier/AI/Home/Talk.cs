@@ -13,7 +13,7 @@ namespace Zenlavio.Battle.Soldier.AI.Home
     /// <summary>
     /// Home-scene action that shows a speech line over the soldier and finishes in the same tick.
     /// </summary>
-    public class Talk : Action<SoldierInstance>
+    public class Talk : GameBase.BT.Actions.Action<SoldierInstance>
     {
         private readonly string _talkContent;
 

@@ -1,0 +1,193 @@
+// The start: plays Unity's part (scenes, frame loop, the view scripts of the missing prefabs) and stands for the touch screen with typed lines.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using UnityEngine;
+using Zenlavio.UI;
+
+namespace Start
+{
+	public static class Program
+	{
+		public const string Usage = "commands: tap <View> <Method> [arg] | type <View> <input> <text> | show | wait <frames|View> | quit";
+		const int WaitLimit = 900;
+		public static bool Paced = true;
+		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
+		static readonly Assembly s_Game = typeof(UIMgr).Assembly;
+		static double s_Next;
+		static Dictionary<string, Type> s_Views;
+
+		// Start [settings file] [--unpaced]: lines from standard input are run between frames; frames go on until the game quits.
+		public static int Main(string[] args)
+		{
+			Boot(args.FirstOrDefault(a => !a.StartsWith("--")));
+			if (args.Contains("--unpaced")) Paced = false;
+			var lines = new ConcurrentQueue<string>();
+			var reader = new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Enqueue(l); }) { IsBackground = true };
+			reader.Start();
+			while (true)
+			{
+				string line, output;
+				while (!EngineLoop.QuitRequested && lines.TryDequeue(out line))
+					if ((output = Run(line)).Length > 0) Console.WriteLine(output);
+				Frame();
+				if (EngineLoop.QuitRequested) return 0;
+			}
+		}
+
+		// Reads the settings, registers the scenes and builds the startup scene (once a process).
+		public static void Boot(string settingsFile = null)
+		{
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(settingsFile ?? Path.Combine(AppContext.BaseDirectory, "start.json"))))
+			{
+				JsonElement e;
+				if (doc.RootElement.TryGetProperty("paced", out e)) Paced = e.GetBoolean();
+				if (doc.RootElement.TryGetProperty("baseConfigVO", out e)) Scenes.baseConfigJson = e.GetRawText();
+			}
+			s_Views = new Dictionary<string, Type>();
+			foreach (Type t in s_Game.GetTypes().Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(MonoBehaviour).IsAssignableFrom(t)))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.Name == "PrefabPath" || f.Name == "m_strPrefabPath") && f.GetValue(null) is string path) s_Views[path] = t;
+			Observers.Facade.Instance.RegisterObserver(UIMgr.OPEN_ONE_VIEW, OpenedView);
+			Scenes.Register();
+			Scenes.BuildStartup();
+		}
+
+		// A view's prefab holds its script: a view opened from a prefab path gets the class that names that path.
+		static bool OpenedView(Observers.Interfaces.INotification note)
+		{
+			Type t;
+			GameObject go = UIMgr.instance.Get(note.Body as string);
+			if (go != null && s_Views.TryGetValue((string)note.Body, out t) && go.GetComponent(t) == null) go.AddComponent(t);
+			return true;
+		}
+
+		public static void Frame()
+		{
+			EngineLoop.Frame();
+			if (!Paced) return;
+			s_Next = Math.Max(s_Next + EngineLoop.FrameTime, s_Clock.Elapsed.TotalSeconds - 0.5);
+			double wait = s_Next - s_Clock.Elapsed.TotalSeconds;
+			if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+		}
+
+		// Runs one typed line and returns what it prints ("" when there is nothing to say).
+		public static string Run(string line)
+		{
+			string[] w = (line ?? "").Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return "";
+			try
+			{
+				switch (w[0])
+				{
+					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? w[3] : null); break;
+					case "type": if (w.Length == 4) return TypeInto(w[1], w[2], w[3]); break;
+					case "show": return Show();
+					case "wait": if (w.Length == 2) return Wait(w[1]); break;
+					case "quit": Application.Quit(); return "";
+				}
+			}
+			catch (Exception e)
+			{
+				e = (e as TargetInvocationException)?.InnerException ?? e;
+				UnityEngine.Debug.LogException(e);
+				return "error: " + e.Message;
+			}
+			return Usage;
+		}
+
+		// The open views, oldest first: what UIMgr has put under its root.
+		static IEnumerable<GameObject> OpenViews()
+		{
+			UIMgr ui = UIMgr.instance;
+			if (ui == null || ui.root == null) yield break;
+			foreach (Transform t in ui.root) if (ui.uiCamera == null || t != ui.uiCamera.transform) yield return t.gameObject;
+		}
+
+		static MonoBehaviour FindView(string name)
+		{
+			List<GameObject> views = OpenViews().Where(v => v.activeInHierarchy).Reverse().ToList();
+			Func<MonoBehaviour, bool> named = mb => mb.GetType().Name == name || mb.GetType().FullName == name;
+			return views.SelectMany(v => v.GetComponents<MonoBehaviour>()).FirstOrDefault(named)
+				?? views.SelectMany(v => v.GetComponentsInChildren<MonoBehaviour>()).FirstOrDefault(named);
+		}
+
+		// A tap calls the handler the button is wired to: a public method of the view, with at most one argument.
+		static string Tap(string view, string method, string arg)
+		{
+			MonoBehaviour v = FindView(view);
+			if (v == null) return "no open view " + view;
+			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == method && m.GetParameters().Length <= 1).ToArray();
+			MethodInfo mi = ms.FirstOrDefault(m => m.GetParameters().Length == (arg == null ? 0 : 1)) ?? ms.FirstOrDefault();
+			if (mi == null) return view + " has no public method " + method;
+			mi.Invoke(v, mi.GetParameters().Select(p => Arg(v, p.ParameterType, arg)).ToArray());
+			return "";
+		}
+
+		// The argument: text, a number or enum value, or the object of that name in the view (or its component).
+		static object Arg(MonoBehaviour view, Type t, string arg)
+		{
+			if (arg == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
+			if (t == typeof(string)) return arg;
+			if (t.IsEnum) return Enum.Parse(t, arg, true);
+			if (t.IsPrimitive) return Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
+			Transform found = view.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == arg);
+			if (found == null || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) throw new ArgumentException("can't pass " + arg + " as " + t.Name);
+			return t == typeof(GameObject) ? (object)found.gameObject : found.gameObject.GetComponent(t);
+		}
+
+		// Typing into an input field: the view's field of that name, or the input object of that name in the view.
+		static string TypeInto(string view, string input, string text)
+		{
+			MonoBehaviour v = FindView(view);
+			if (v == null) return "no open view " + view;
+			UIInput field = null;
+			for (Type t = v.GetType(); t != null && field == null; t = t.BaseType)
+				field = t.GetField(input, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.GetValue(v) as UIInput;
+			field = field ?? v.GetComponentsInChildren<UIInput>(true).FirstOrDefault(i => i.name == input);
+			if (field == null) return "no input " + input + " in " + view;
+			field.value = text;
+			return "";
+		}
+
+		// Each open view: its prefab path, its scripts, and the texts of its visible labels.
+		static string Show()
+		{
+			var sb = new StringBuilder();
+			foreach (GameObject v in OpenViews())
+			{
+				sb.Append(v.name);
+				foreach (MonoBehaviour mb in v.GetComponents<MonoBehaviour>()) if (mb.GetType().Assembly == s_Game) sb.Append(' ').Append(mb.GetType().Name);
+				sb.AppendLine(v.activeInHierarchy ? "" : " (hidden)");
+				if (v.activeInHierarchy)
+					foreach (UILabel l in v.GetComponentsInChildren<UILabel>())
+						if (l.text.Length > 0) sb.Append("  ").Append(l.name).Append(": ").AppendLine(l.text.Replace("\n", "\\n"));
+			}
+			return sb.Length > 0 ? sb.ToString().TrimEnd() : "no open views";
+		}
+
+		static string Wait(string what)
+		{
+			int n;
+			if (int.TryParse(what, out n))
+			{
+				for (int i = 0; i < n && !EngineLoop.QuitRequested; i++) Frame();
+				return "";
+			}
+			for (int i = 0; i < WaitLimit && !EngineLoop.QuitRequested; i++)
+			{
+				if (FindView(what) != null) return "";
+				Frame();
+			}
+			return FindView(what) != null ? "" : "timeout waiting for " + what;
+		}
+	}
+}

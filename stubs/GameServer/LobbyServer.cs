@@ -1,0 +1,173 @@
+// Game part of the stand-in server: a handler per request id, each decoding its protobuf-net request and sending replies.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+using GameBase.Protocol;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public class LobbyServer
+	{
+		// The client drops the link after GameData.heartBeatErrorInterval seconds without a beat.
+		private const int HEARTBEAT_MS = 10000;
+
+		public readonly Dictionary<uint, Action<Connection, byte[]>> handlers = new Dictionary<uint, Action<Connection, byte[]>>();
+		private readonly NewCharacter _start;
+		private readonly uint _openTime = Now();
+
+		public LobbyServer(Settings settings)
+		{
+			_start = settings.newCharacter;
+			On<CLIENT2LOBBY_AuthReq>(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, Auth);
+			On<CLIENT2LOBBY_CreateCharReq>(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, CreateChar);
+			On<CLIENT2LOBBYHeartRep>(PacketDef.CLIENT2LOBBY_HEART_REP, (conn, rep) => { });
+			On<CLIENT2LOBBYProgressReq>(PacketDef.CLIENT2LOBBY_PROGRESS_REQ, Progress);
+			On<CLIENT2LOBBY_GetChatRecord_Req>(PacketDef.CLIENT2LOBBY_GETCHATRECORD_REQ, ChatRecord);
+		}
+
+		public void On<T>(PacketDef id, Action<Connection, T> handler)
+		{
+			handlers[(uint)id] = (conn, body) => handler(conn, (T)ProtocolPacket.Deserialize(typeof(T), body));
+		}
+
+		public static void Send(Connection conn, PacketDef id, object msg)
+		{
+			conn.Send((uint)id, ProtocolPacket.Serialize(msg));
+		}
+
+		private static uint Now()
+		{
+			return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		// charId is the account id that the login server gave out.
+		private void Auth(Connection conn, CLIENT2LOBBY_AuthReq req)
+		{
+			conn.player = PlayerState.Load(req.charId, _start);
+			Console.WriteLine("[game] auth {0}: {1}", req.charId, conn.player.HasCharacter ? conn.player.name : "no character");
+			Send(conn, PacketDef.LOBBY2CLIENT_CHARACTER_INFO_NTF, CharInfo(conn.player));
+			LOBBY2CLIENT_LoginFailed ret = new LOBBY2CLIENT_LoginFailed();
+			ret.error = 0;
+			ret.bCreateChar = !conn.player.HasCharacter;
+			Send(conn, PacketDef.LOBBY2CLIENT_LOGIN_FAILED, ret);
+			Send(conn, PacketDef.LOBBY2CLIENT_LOGINDATACOMPLETE_NTF, new LOBBY2CLIENT_LoginDataComplete_Ntf());
+			StartHeartbeat(conn);
+		}
+
+		private LOBBY2CLIENT_CharInfo CharInfo(PlayerState s)
+		{
+			LOBBY2CLIENT_CharInfo p = new LOBBY2CLIENT_CharInfo();
+			p.playerssId = s.charId;
+			p.charId = s.charId;
+			p.charName = Encoding.UTF8.GetBytes(s.name);
+			p.charExp = s.exp;
+			p.charlevel = s.level;
+			p.vipExp = s.vipExp;
+			p.vipLevel = s.vipLevel;
+			p.curHeroBagNum = (uint)s.heroes.Count;
+			p.gender = s.gender;
+			p.photo = s.photo;
+			p.serverTime = Now();
+			p.serverTimezone = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours;
+			p.progress = s.progress;
+			p.rebelArmy = new RebelArmyInfo();
+			p.position = s.position;
+			p.createtime = s.createTime;
+			p.openServerTime = _openTime;
+			p.formation.AddRange(s.formation);
+			p.arenaHero.AddRange(s.formation);
+			foreach (HeroState h in s.heroes)
+				p.heroBag.Add(HeroInfo(h));
+			foreach (KeyValuePair<CoinType, uint> coin in s.coins)
+			{
+				ClientBaseAttr attr = new ClientBaseAttr();
+				attr.attrType = coin.Key;
+				attr.attrVal = coin.Value;
+				p.coins.Add(attr);
+			}
+			return p;
+		}
+
+		private static ClientHeroInfo HeroInfo(HeroState h)
+		{
+			ClientHeroInfo hero = new ClientHeroInfo();
+			hero.templateId = h.templateId;
+			hero.instanceId = h.templateId;
+			hero.level = h.level;
+			hero.exp = h.exp;
+			hero.evolutionLevel = h.star;
+			return hero;
+		}
+
+		// The beat carries the server's clock; the client echoes it back.
+		private static void StartHeartbeat(Connection conn)
+		{
+			Timer timer = null;
+			timer = new Timer(_ =>
+			{
+				try
+				{
+					if (conn.closed)
+						throw new ObjectDisposedException("link");
+					LOBBY2CLIENTHeartNtf beat = new LOBBY2CLIENTHeartNtf();
+					beat.beatTime = Now();
+					Send(conn, PacketDef.LOBBY2CLIENT_HEART_NTF, beat);
+				}
+				catch (Exception)
+				{
+					timer.Dispose();
+				}
+			}, null, HEARTBEAT_MS, HEARTBEAT_MS);
+		}
+
+		// The chosen gender's starting hero becomes the avatar and the formation, and the state file is written.
+		private void CreateChar(Connection conn, CLIENT2LOBBY_CreateCharReq req)
+		{
+			PlayerState s = conn.player;
+			string name = Encoding.UTF8.GetString(req.charName ?? new byte[0]);
+			LOBBY2CLIENT_CreateCharFailed ret = new LOBBY2CLIENT_CreateCharFailed();
+			if (s == null || s.HasCharacter || req.gender < 1 || req.gender > _start.heroIds.Count)
+				ret.error = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+			else if (name.Length == 0)
+				ret.error = (uint)emLobby2ClientErr.L2C_NAME_LEN_ERROR;
+			else if (PlayerState.NameTaken(name))
+				ret.error = (uint)emLobby2ClientErr.L2C_NAME_REPEATED;
+			else
+			{
+				HeroState hero = new HeroState();
+				hero.templateId = _start.heroIds[(int)req.gender - 1];
+				s.name = name;
+				s.gender = req.gender;
+				s.photo = hero.templateId;
+				s.createTime = Now();
+				s.heroes.Add(hero);
+				s.formation.Add(hero.templateId);
+				s.Save();
+				Console.WriteLine("[game] {0} created {1}, hero {2}", s.charId, name, hero.templateId);
+				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+				things.heros.Add(HeroInfo(hero));
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+				ret.photo = s.photo;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_CREATE_CHAR_FAILED, ret);
+		}
+
+		// A request with only a leave point carries progress 0: nothing to keep.
+		private static void Progress(Connection conn, CLIENT2LOBBYProgressReq req)
+		{
+			if (conn.player == null || req.progress == 0)
+				return;
+			conn.player.progress = req.progress;
+			conn.player.Save();
+		}
+
+		private static void ChatRecord(Connection conn, CLIENT2LOBBY_GetChatRecord_Req req)
+		{
+			LOBBY2CLIENT_ChatRecord ret = new LOBBY2CLIENT_ChatRecord();
+			ret.worldChatTimes = conn.player != null ? conn.player.worldChatTimes : 0;
+			Send(conn, PacketDef.LOBBY2CLIENT_CHAT_RECORD_NTF, ret);
+		}
+	}
+}

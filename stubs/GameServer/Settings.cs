@@ -1,0 +1,44 @@
+// The stand-in server's settings, read from settings.json beside the program.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public class ServerEntry
+	{
+		public ushort id;
+		public string name;
+		public int gamePort;
+		// Zenlavio.Startup.EServerStatus: 0 normal, 1 latest, 2 hot, 3 maintain.
+		public byte status;
+		public bool canLogin = true;
+	}
+
+	// What a new account starts with. heroIds: the male and female starting heroes, as config/global CreatPlayerID.
+	public class NewCharacter
+	{
+		public List<uint> heroIds = new List<uint>();
+		public uint level = 1;
+		public uint worldChatTimes;
+		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+	}
+
+	public class Settings
+	{
+		public int loginPort = 9100;
+		public ushort lastServerId;
+		public string note = "";
+		public string resBasePath = "";
+		public string resVer = "";
+		public List<ServerEntry> servers = new List<ServerEntry>();
+		public NewCharacter newCharacter = new NewCharacter();
+
+		public static Settings Load(string path)
+		{
+			return JsonSerializer.Deserialize<Settings>(File.ReadAllText(path), new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
+		}
+	}
+}

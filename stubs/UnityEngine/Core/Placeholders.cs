@@ -1,0 +1,90 @@
+// The engine's stand-in: blank placeholders for missing art (prefabs answer Find/GetComponent and get their serialized references).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Placeholders
+	{
+		const int MaxDepth = 4;
+		static int s_Depth;
+		static readonly Dictionary<Type, Type> s_Concrete = new Dictionary<Type, Type>();
+
+		internal static GameObject BlankChild(GameObject parent, string name)
+		{
+			var go = new GameObject(name) { placeholder = true };
+			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
+
+		internal static Component AddFor(GameObject go, Type type)
+		{
+			Type t = Concrete(type);
+			return t == null ? null : go.AddComponent(t);
+		}
+
+		static Type Concrete(Type type)
+		{
+			if (!typeof(Component).IsAssignableFrom(type) || type == typeof(Transform) || type.ContainsGenericParameters) return null;
+			if (!type.IsAbstract) return type;
+			Type t;
+			if (s_Concrete.TryGetValue(type, out t)) return t;
+			Type[] subs = type.Assembly.GetTypes().Where(x => !x.IsAbstract && !x.ContainsGenericParameters && type.IsAssignableFrom(x)).OrderBy(x => x.Name).ToArray();
+			t = subs.FirstOrDefault(x => x.Name == "Mesh" + type.Name || x.Name == "Box" + type.Name) ?? subs.FirstOrDefault();
+			return s_Concrete[type] = t;
+		}
+
+		internal static Object NewAsset(Type type, string name)
+		{
+			if (type.IsAbstract || type.ContainsGenericParameters) return null;
+			try
+			{
+				var o = (Object)Activator.CreateInstance(type, true);
+				o.name = name;
+				return o;
+			}
+			catch (Exception) { return null; }
+		}
+
+		internal static void Fill(Component c)
+		{
+			if (s_Depth >= MaxDepth) return;
+			s_Depth++;
+			try
+			{
+				foreach (FieldInfo f in Cloner.Fields(c.GetType()))
+				{
+					if (!Cloner.Serialized(f) || f.FieldType.IsValueType || f.GetValue(c) != null) continue;
+					object v = Blank(c.gameObject, f.FieldType, f.Name);
+					if (v != null) f.SetValue(c, v);
+				}
+			}
+			finally { s_Depth--; }
+		}
+
+		static object Blank(GameObject owner, Type ft, string name)
+		{
+			if (ft == typeof(string)) return "";
+			if (ft.IsArray) return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;
+			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			if (ft == typeof(GameObject)) return BlankChild(owner, name);
+			if (ft == typeof(Transform)) return BlankChild(owner, name).transform;
+			if (typeof(Component).IsAssignableFrom(ft))
+			{
+				// a prefab can't hold the scene's singletons (a type with a static member of its own type)
+				if (ft.GetMembers(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
+					.Any(m => (m as FieldInfo)?.FieldType == ft || (m as PropertyInfo)?.PropertyType == ft)) return null;
+				Type ct = Concrete(ft);
+				return ct == null ? null : BlankChild(owner, name).AddComponent(ct);
+			}
+			if (typeof(Object).IsAssignableFrom(ft)) return NewAsset(ft, name);
+			if (ft.IsClass && ft.IsSerializable && !ft.IsAbstract && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+			{
+				try { return Activator.CreateInstance(ft); } catch (Exception) { return null; }
+			}
+			return null;
+		}
+	}
+}
