@@ -106,6 +106,7 @@ namespace Start
 				GameObject camera = Child(ui.gameObject, "Camera");
 				ui.root = ui.transform;
 				ui.uiCamera = camera.AddComponent<Camera>();
+				camera.tag = "MainCamera"; // MainUIView finds its buttons on screen through Camera.main
 				camera.AddComponent<UICamera>();
 				Zenlavio.Game.Model.GameProxy game = Of<Zenlavio.Game.Model.GameProxy>(root);
 				game.mainRoot = root;

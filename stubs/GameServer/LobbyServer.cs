@@ -48,6 +48,13 @@ namespace GameServer
 			conn.player = PlayerState.Load(req.charId, _start);
 			Console.WriteLine("[game] auth {0}: {1}", req.charId, conn.player.HasCharacter ? conn.player.name : "no character");
 			Send(conn, PacketDef.LOBBY2CLIENT_CHARACTER_INFO_NTF, CharInfo(conn.player));
+			// Also login data, read by the main screen: the server's settings (open time, no feature flags) and the shops.
+			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
+			global.openServerTime = _openTime;
+			global.halfbuy = new HalfBuy();
+			global.content = "";
+			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, new LOBBY2CLIENT_GetShopInfo_Ret());
 			LOBBY2CLIENT_LoginFailed ret = new LOBBY2CLIENT_LoginFailed();
 			ret.error = 0;
 			ret.bCreateChar = !conn.player.HasCharacter;

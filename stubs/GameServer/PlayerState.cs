@@ -20,7 +20,7 @@ namespace GameServer
 	{
 		private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true, Converters = { new JsonStringEnumConverter() } };
 		private static readonly object SaveLock = new object();
-		public static string Dir = Path.Combine(AppContext.BaseDirectory, "state");
+		private static readonly string Dir = Path.Combine(AppContext.BaseDirectory, "state");
 
 		public ulong charId;
 		public string name = "";

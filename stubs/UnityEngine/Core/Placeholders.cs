@@ -9,6 +9,8 @@ namespace UnityEngine
 	internal static class Placeholders
 	{
 		const int MaxDepth = 4;
+		// how many blank elements a prefab's list of objects holds (only on the object opened from the prefab)
+		const int ListCount = 8;
 		static int s_Depth;
 		static readonly Dictionary<Type, Type> s_Concrete = new Dictionary<Type, Type>();
 
@@ -67,8 +69,23 @@ namespace UnityEngine
 		static object Blank(GameObject owner, Type ft, string name)
 		{
 			if (ft == typeof(string)) return "";
-			if (ft.IsArray) return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;
-			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				if (ft.IsArray && ft.GetArrayRank() != 1) return null;
+				Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+				var items = new List<object>();
+				if (s_Depth == 1 && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
+					for (int i = 0; i < ListCount; i++)
+					{
+						object item = Blank(owner, et, name + "_" + i);
+						if (item == null) break;
+						items.Add(item);
+					}
+				if (!ft.IsArray) { var list = (System.Collections.IList)Activator.CreateInstance(ft); foreach (object o in items) list.Add(o); return list; }
+				Array a = Array.CreateInstance(et, items.Count);
+				for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+				return a;
+			}
 			if (ft == typeof(GameObject)) return BlankChild(owner, name);
 			if (ft == typeof(Transform)) return BlankChild(owner, name).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
