@@ -157,7 +157,6 @@ namespace UnityEngine
 		{
 			var list = new List<Component>();
 			Collect(typeof(T), includeInactive, list, false);
-			if (list.Count == 0 && placeholder) { Component c = Placeholders.AddFor(this, typeof(T)); if (c != null) list.Add(c); }
 			return list.Cast<T>().ToArray();
 		}
 		public T GetComponentInParent<T>()

@@ -1,0 +1,72 @@
+// Runs the stand-in server and the game as the README starts them, the game reading typed lines on standard input.
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public static class GameRun
+	{
+		static readonly string Dir = AppContext.BaseDirectory;
+
+		// A fresh server (no accounts) and a fresh device (no saved prefs).
+		public static void Reset()
+		{
+			foreach (string d in new[] { "state", "PersistentData" })
+				if (Directory.Exists(Path.Combine(Dir, d))) Directory.Delete(Path.Combine(Dir, d), true);
+			File.Delete(Path.Combine(Dir, "PlayerPrefs.txt"));
+		}
+
+		// Lines that log a new device in with the SDK's desktop window and enter the first server.
+		public static string[] Login(string account)
+		{
+			return new[] { "wait ThirdPartLoginView", "type ThirdPartLoginView usernameInput " + account,
+				"tap ThirdPartLoginView ClickConfirm", "wait 45" };
+		}
+
+		public const string Enter = "tap LoginView ClickLoginGameHandler";
+
+		public static string[] Create(string account)
+		{
+			return Concat(Login(account), Enter, "wait CreateView", "wait 10", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+		}
+
+		public static string[] Concat(string[] head, params string[] tail)
+		{
+			var all = new string[head.Length + tail.Length];
+			head.CopyTo(all, 0);
+			tail.CopyTo(all, head.Length);
+			return all;
+		}
+
+		// Runs the game from its start to the end of the lines; what it printed.
+		public static string Play(params string[] lines)
+		{
+			Process server = Launch("GameServer.dll");
+			try
+			{
+				string ready;
+				while ((ready = server.StandardOutput.ReadLine()) != null && !ready.Contains(":9101")) { }
+				Process game = Launch("Start.dll");
+				var err = game.StandardError.ReadToEndAsync();
+				foreach (string line in lines) game.StandardInput.WriteLine(line);
+				game.StandardInput.WriteLine("quit");
+				game.StandardInput.Close();
+				string output = game.StandardOutput.ReadToEnd();
+				if (!game.WaitForExit(120000)) { game.Kill(true); Assert.Fail("the game did not quit:\n" + output); }
+				return output + "\n" + err.Result;
+			}
+			finally { server.Kill(true); server.WaitForExit(); }
+		}
+
+		static Process Launch(string dll)
+		{
+			var psi = new ProcessStartInfo("dotnet", dll) { WorkingDirectory = Dir, UseShellExecute = false,
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+			return Process.Start(psi);
+		}
+	}
+}
