@@ -8,7 +8,7 @@ using Zenlavio.Protocol;
 
 namespace GameServer
 {
-	public class LobbyServer
+	public partial class LobbyServer
 	{
 		// The client drops the link after GameData.heartBeatErrorInterval seconds without a beat.
 		private const int HEARTBEAT_MS = 10000;

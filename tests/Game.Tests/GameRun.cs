@@ -49,7 +49,7 @@ namespace Game.Tests
 			try
 			{
 				string ready;
-				while ((ready = server.StandardOutput.ReadLine()) != null && !ready.Contains(":9101")) { }
+				while ((ready = server.StandardOutput.ReadLine()) != null && !ready.StartsWith("[game] listening")) { }
 				Process game = Launch("Start.dll");
 				var err = game.StandardError.ReadToEndAsync();
 				foreach (string line in lines) game.StandardInput.WriteLine(line);
