@@ -55,7 +55,7 @@ namespace Start
 			s_Views = new Dictionary<string, Type>();
 			foreach (Type t in s_Game.GetTypes().Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(MonoBehaviour).IsAssignableFrom(t)))
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.Name == "PrefabPath" || f.Name == "m_strPrefabPath") && f.GetValue(null) is string path) s_Views[path] = t;
+					if ((f.Name == "PrefabPath" || f.Name == "PREFAB_PATH" || f.Name == "m_strPrefabPath") && f.GetValue(null) is string path) s_Views[path] = t;
 			Observers.Facade.Instance.RegisterObserver(UIMgr.OPEN_ONE_VIEW, OpenedView);
 			Scenes.Register();
 			Scenes.BuildStartup();

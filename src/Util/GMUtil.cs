@@ -19,7 +19,7 @@ namespace Zenlavio.Util
         /// <param name="msg"></param>
         public static bool ExecuteClientGM(string msg)
         {
-            if (!msg.StartsWith(gm_prefix))
+            if (gm_prefix.Length == 0 || !msg.StartsWith(gm_prefix))
             {
                 return false;
             }

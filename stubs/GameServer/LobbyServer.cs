@@ -25,6 +25,13 @@ namespace GameServer
 			On<CLIENT2LOBBYHeartRep>(PacketDef.CLIENT2LOBBY_HEART_REP, (conn, rep) => { });
 			On<CLIENT2LOBBYProgressReq>(PacketDef.CLIENT2LOBBY_PROGRESS_REQ, Progress);
 			On<CLIENT2LOBBY_GetChatRecord_Req>(PacketDef.CLIENT2LOBBY_GETCHATRECORD_REQ, ChatRecord);
+			HomeJobs();
+			SocialJobs();
+			GuildJobs();
+			HeroJobs();
+			EquipJobs();
+			ShopJobs();
+			BattleJobs();
 		}
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)
@@ -85,6 +92,8 @@ namespace GameServer
 			p.openServerTime = _openTime;
 			p.formation.AddRange(s.formation);
 			p.arenaHero.AddRange(s.formation);
+			p.AwakeHeroes.AddRange(s.awakened);
+			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
 				p.heroBag.Add(HeroInfo(h));
 			foreach (KeyValuePair<CoinType, uint> coin in s.coins)
@@ -105,6 +114,7 @@ namespace GameServer
 			hero.level = h.level;
 			hero.exp = h.exp;
 			hero.evolutionLevel = h.star;
+			hero.wingslevel = h.wings;
 			return hero;
 		}
 

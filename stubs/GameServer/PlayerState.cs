@@ -14,6 +14,7 @@ namespace GameServer
 		public uint level = 1;
 		public uint exp;
 		public uint star = 1;
+		public uint wings;
 	}
 
 	public class PlayerState
@@ -37,9 +38,19 @@ namespace GameServer
 		public uint position = 1;
 		public uint createTime;
 		public uint worldChatTimes;
+		public uint renameTimes;
+		// The last sign-in day (yyyyMMdd) and the month's sign-ins (EsignInType each).
+		public string signDate = "";
+		public List<uint> signDays = new List<uint>();
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();
+		// Hero awakenings done (config/heroawake ids).
+		public List<uint> awakened = new List<uint>();
+		// Bag items: item id -> count.
+		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
+		// Players who asked to be friends.
+		public List<ulong> friendApplies = new List<ulong>();
 
 		[JsonIgnore]
 		public bool HasCharacter
@@ -63,6 +74,7 @@ namespace GameServer
 			s.level = start.level;
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Dictionary<CoinType, uint>(start.coins);
+			s.items = new Dictionary<uint, uint>(start.items);
 			return s;
 		}
 

@@ -24,6 +24,8 @@ namespace GameServer
 		public uint level = 1;
 		public uint worldChatTimes;
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+		// Bag items: item id (config/item) -> count.
+		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
 	}
 
 	public class Settings

@@ -24,7 +24,7 @@ namespace Game.Tests
 		public static string[] Login(string account)
 		{
 			return new[] { "wait ThirdPartLoginView", "type ThirdPartLoginView usernameInput " + account,
-				"tap ThirdPartLoginView ClickConfirm", "wait 45" };
+				"tap ThirdPartLoginView ClickConfirm", "wait 90" };
 		}
 
 		public const string Enter = "tap LoginView ClickLoginGameHandler";

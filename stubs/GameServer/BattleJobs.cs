@@ -1,0 +1,72 @@
+// Battle area of the stand-in server: stage challenges, bought attempts and the crusade reset.
+using System.Collections.Generic;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		// Per character: crusade resets used and attempts bought per price type.
+		private readonly Dictionary<string, uint> _battleCounts = new Dictionary<string, uint>();
+
+		private void BattleJobs()
+		{
+			On<CLIENT2LOBBY_ChallengeInstanceReq>(PacketDef.CLIENT2LOBBY_CHALLENGE_INSTANCE_REQ, ChallengeInstance);
+			On<CLIENT2LOBBY_ResetExpedition_Req>(PacketDef.CLIENT2LOBBY_RESET_EXPEDITION_REQ, ResetExpedition);
+			On<CLIENT2LOBBY_BuyPriceTimes_Req>(PacketDef.CLIENT2LOBBY_BUYPRICETIMES_REQ, BuyPriceTimes);
+		}
+
+		// The battle is played by the client: the reply carries the player's formation as its side.
+		private static void ChallengeInstance(Connection conn, CLIENT2LOBBY_ChallengeInstanceReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ChallengeInstanceRet ret = new LOBBY2CLIENT_ChallengeInstanceRet();
+			ret.instanceId = req.instanceId;
+			ret.rewardList.Add(new InstanceReward());
+			ClientBattlePlayer me = new ClientBattlePlayer();
+			me.charId = s.charId;
+			me.charName = s.name;
+			me.charLevel = s.level;
+			me.photo = s.photo;
+			me.vipLevel = s.vipLevel;
+			me.position = s.position;
+			uint pos = 0;
+			foreach (HeroState h in s.heroes)
+				if (s.formation.Contains(h.templateId))
+				{
+					ClientBattleHero hero = new ClientBattleHero();
+					hero.templateId = h.templateId;
+					hero.level = h.level;
+					hero.evolutionLevel = h.star;
+					hero.postion = pos++;
+					me.hero.Add(hero);
+				}
+			ret.battle_player = me;
+			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET, ret);
+		}
+
+		private void ResetExpedition(Connection conn, CLIENT2LOBBY_ResetExpedition_Req req)
+		{
+			LOBBY2CLIENT_ResetExpedition_Ret ret = new LOBBY2CLIENT_ResetExpedition_Ret();
+			ret.refreshTimes = Count(conn, "crusade reset");
+			Send(conn, PacketDef.LOBBY2CLIENT_RESET_EXPEDITION_RET, ret);
+		}
+
+		// The reply carries how many attempts of that type the character has bought.
+		private void BuyPriceTimes(Connection conn, CLIENT2LOBBY_BuyPriceTimes_Req req)
+		{
+			LOBBY2CLIENT_BuyPriceTimes_Ret ret = new LOBBY2CLIENT_BuyPriceTimes_Ret();
+			ret.type = (uint)req.type;
+			ret.value = Count(conn, req.type.ToString());
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYPRICETIMES_RET, ret);
+		}
+
+		private uint Count(Connection conn, string what)
+		{
+			string key = conn.player.charId + " " + what;
+			uint n;
+			_battleCounts.TryGetValue(key, out n);
+			return _battleCounts[key] = n + 1;
+		}
+	}
+}

@@ -1,0 +1,182 @@
+// Hero jobs of the stand-in server: hero wings, formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items).
+using System;
+using System.Collections.Generic;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
+using Zenlavio.Item.Model;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		private void HeroJobs()
+		{
+			On<CLIENT2LOBBY_HeroUpWings_Req>(PacketDef.CLIENT2LOBBY_HEROUPWINGS_REQ, UpWings);
+			On<CLIENT2LOBBY_ChangeFormation_Req>(PacketDef.CLIENT2LOBBY_CHANGEFO_RMATION_REQ, ChangeFormation);
+			On<CLIENT2LOBBY_HeroAwake_Req>(PacketDef.CLIENT2LOBBY_HERO_AWAKE_REQ, HeroAwake);
+			On<CLIENT2LOBBY_SaleItemReq>(PacketDef.CLIENT2LOBBY_SALE_ITEM_REQ, SaleItem);
+			On<CLIENT2LOBBY_ResolveReq>(PacketDef.CLIENT2LOBBY_RESOLVEREQ, Resolve);
+			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); SendBag(conn); };
+		}
+
+		private static HeroState Hero(Connection conn, uint templateId)
+		{
+			return conn.player == null ? null : conn.player.heroes.Find(h => h.templateId == templateId);
+		}
+
+		// Each request raises the hero's wings one level (level 1 activates them).
+		private static void UpWings(Connection conn, CLIENT2LOBBY_HeroUpWings_Req req)
+		{
+			LOBBY2CLIENT_HeroUpWings_Ret ret = new LOBBY2CLIENT_HeroUpWings_Ret();
+			HeroState h = Hero(conn, req.templateId);
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else
+			{
+				h.wings++;
+				conn.player.Save();
+				ret.templateId = h.templateId;
+				ret.wingsLev = h.wings;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_HEROUPWINGS_RET, ret);
+		}
+
+		// The line-up is taken as sent when every hero in it is owned; the main (campaign) line-up is kept.
+		private static void ChangeFormation(Connection conn, CLIENT2LOBBY_ChangeFormation_Req req)
+		{
+			LOBBY2CLIENT_ChangeFormation_Ret ret = new LOBBY2CLIENT_ChangeFormation_Ret();
+			ret.type = (uint)req.type;
+			if (conn.player == null || req.formation.Exists(id => id != 0 && Hero(conn, id) == null))
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else
+			{
+				if (req.type == ChangeFormationType.ChangeFormationType_Copy)
+				{
+					conn.player.formation = new List<uint>(req.formation);
+					conn.player.Save();
+				}
+				ret.formation.AddRange(req.formation);
+				ret.assistformation.AddRange(req.assistFormation);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET, ret);
+		}
+
+		// An awakening (a config/heroawake id) is done once.
+		private static void HeroAwake(Connection conn, CLIENT2LOBBY_HeroAwake_Req req)
+		{
+			LOBBY2CLIENT_HeroAwake_Ret ret = new LOBBY2CLIENT_HeroAwake_Ret();
+			ret.templateId = req.templateId;
+			if (conn.player == null || conn.player.awakened.Contains(req.templateId))
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_EXIST;
+			else
+			{
+				conn.player.awakened.Add(req.templateId);
+				conn.player.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_HERO_AWAKE_RET, ret);
+		}
+
+		private static Zenlavio.Protocol.ItemInfo Item(uint id, uint count)
+		{
+			Zenlavio.Protocol.ItemInfo item = new Zenlavio.Protocol.ItemInfo();
+			item.templateid = id;
+			item.totalnum = count;
+			return item;
+		}
+
+		private static void SendBag(Connection conn)
+		{
+			LOBBY2CLIENT_LoadBagRet bag = new LOBBY2CLIENT_LoadBagRet();
+			foreach (KeyValuePair<uint, uint> item in conn.player.items)
+				bag.propBag.Add(Item(item.Key, item.Value));
+			bag.curBagNum = (uint)bag.propBag.Count;
+			Send(conn, PacketDef.LOBBY2CLIENT_LOAD_BAG_RET, bag);
+		}
+
+		// Selling bag items: each sells for its config/item SellGolds in gold.
+		private static void SaleItem(Connection conn, CLIENT2LOBBY_SaleItemReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_SaleItemRet ret = new LOBBY2CLIENT_SaleItemRet();
+			uint have = 0, gold = 0;
+			foreach (Zenlavio.Protocol.ItemInfo item in req.items)
+			{
+				ItemData data = ItemData.GetItemData(item.templateid);
+				if (s == null || data == null || data.sellGolds == 0 || item.totalnum == 0 || !s.items.TryGetValue(item.templateid, out have) || have < item.totalnum)
+					ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+				gold += data == null ? 0 : data.sellGolds * item.totalnum;
+			}
+			if (ret.ret == 0 && req.items.Count > 0)
+				TakeItemsGiveCoins(conn, req.items, new Dictionary<CoinType, uint> { { CoinType.CoinType_Copper, gold } });
+			Send(conn, PacketDef.LOBBY2CLIENT_SALE_ITEM_RET, ret);
+		}
+
+		// Removes the items from the bag and adds the coins, telling the client of both.
+		private static void TakeItemsGiveCoins(Connection conn, List<Zenlavio.Protocol.ItemInfo> items, Dictionary<CoinType, uint> coins)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ReduceThings taken = new LOBBY2CLIENT_ReduceThings();
+			foreach (Zenlavio.Protocol.ItemInfo item in items)
+			{
+				s.items[item.templateid] -= item.totalnum;
+				if (s.items[item.templateid] == 0) s.items.Remove(item.templateid);
+				taken.items.Add(Item(item.templateid, item.totalnum));
+			}
+			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+			foreach (KeyValuePair<CoinType, uint> coin in coins)
+			{
+				uint old;
+				s.coins.TryGetValue(coin.Key, out old);
+				s.coins[coin.Key] = old + coin.Value;
+				ClientBaseAttr attr = new ClientBaseAttr();
+				attr.attrType = coin.Key;
+				attr.attrVal = old + coin.Value;
+				upd.attrList.Add(attr);
+			}
+			s.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, taken);
+			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+		}
+
+		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins.
+		private static void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ResolveRet ret = new LOBBY2CLIENT_ResolveRet();
+			List<Zenlavio.Protocol.ItemInfo> items = new List<Zenlavio.Protocol.ItemInfo>();
+			Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+			foreach (ResolveItem r in req.items)
+			{
+				uint have = 0, old;
+				ItemData data = r.type == EResolveType.EResolveType_HeroCard ? ItemData.GetItemData((uint)r.id) : null;
+				if (s == null || data == null || data._reclaimSoul == null || r.num == 0 || !s.items.TryGetValue((uint)r.id, out have) || have < r.num
+					|| Array.Exists(data._reclaimSoul, g => g.eGameResType != EGameResType.RES))
+				{
+					ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+					break;
+				}
+				items.Add(Item((uint)r.id, r.num));
+				foreach (GameResData g in data._reclaimSoul)
+				{
+					coins.TryGetValue((CoinType)g.subId, out old);
+					coins[(CoinType)g.subId] = old + g.count * r.num;
+				}
+			}
+			if (ret.ret == 0 && items.Count > 0)
+			{
+				TakeItemsGiveCoins(conn, items, coins);
+				foreach (KeyValuePair<CoinType, uint> coin in coins)
+				{
+					ClientSource src = new ClientSource();
+					src.sourceType = (uint)EGameResType.RES;
+					src.sourceId = (uint)coin.Key;
+					src.sourceNum = coin.Value;
+					ret.items.Add(src);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_RESOLVERET, ret);
+		}
+	}
+}

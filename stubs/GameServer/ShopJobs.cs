@@ -1,0 +1,345 @@
+// Shop part of the stand-in server: the general shop, the recharge and diamond shops, the activity list (first top-up), the seven-day award and the first quest.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using GameBase.Protocol;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		private const uint GENERAL_SHOP = 1;
+		// The one quest (config/task): refresh the general shop once, 100 gold when handed in.
+		private const uint FIRST_QUEST = 1001;
+		private static readonly HashSet<ulong> _questsDone = new HashSet<ulong>(), _questsHandedIn = new HashSet<ulong>();
+		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day.
+		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21;
+		// The seven-day event's one award (config/sevenday): the first day's login, 500 gold.
+		private const uint SEVEN_AWARD = 1;
+		private static readonly HashSet<ulong> _sevenAwardsTaken = new HashSet<ulong>();
+		private static readonly Dictionary<ulong, uint> _potionsBought = new Dictionary<ulong, uint>();
+		// Refreshes made today per character (the general shop's batch of goods follows it).
+		private static readonly Dictionary<ulong, uint> _shopRefreshes = new Dictionary<ulong, uint>();
+
+		private void ShopJobs()
+		{
+			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); ShopLogin(conn); };
+			On<CLIENT2LOBBY_RefreshShop_Req>(PacketDef.CLIENT2LOBBY_REFRESHSHOP_REQ, RefreshShop);
+			On<CLIENT2LOBBY_BuyGoods_Req>(PacketDef.CLIENT2LOBBY_BUYGOODS_REQ, BuyGoods);
+			On<CLIENT2LOBBY_ShopBuyGoods_Req>(PacketDef.CLIENT2LOBBY_SHOP_BUY_GOODS_REQ, ShopBuyGoods);
+			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, ActivityData);
+			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
+			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
+			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
+		}
+
+		// The shops and the recharge goods (sent with the server's settings), after the login data.
+		private void ShopLogin(Connection conn)
+		{
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
+			LOBBY2CLIENT_NewQuest quests = new LOBBY2CLIENT_NewQuest();
+			lock (_questsHandedIn)
+				if (!_questsHandedIn.Contains(conn.player.charId))
+					quests.newquest.Add(Quest(_questsDone.Contains(conn.player.charId)));
+			Send(conn, PacketDef.LOBBY2CLIENT_NEW_QUEST_NTF, quests);
+			SendSeven(conn);
+			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
+			// The client counts the seven-day event from this: the seconds since the server opened.
+			global.openServerTime = Now() - _openTime;
+			global.halfbuy = new HalfBuy();
+			global.content = "";
+			global.shop.Add(ChargeGoods(1, 60, 600, "10610101"));
+			global.shop.Add(ChargeGoods(2, 300, 3000, "10610102"));
+			ClientChargeShopConf potion = ChargeGoods(POTION_GOODS, 0, POTION_PRICE, "10610103");
+			potion.shopType = 2;
+			potion.buy[0] = Source(2, POTION_ITEM, 1);
+			potion.limitNumber = Encoding.UTF8.GetBytes(POTION_LIMIT.ToString());
+			global.shop.Add(potion);
+			// The VIP 0 gift bundle: the client reads one per VIP level up to the player's.
+			ClientChargeShopConf gift = ChargeGoods(VIP0_GIFT, 0, 50, "10610105");
+			gift.shopType = 3;
+			gift.buy[0] = Source(1, (uint)CoinType.CoinType_Copper, 1000);
+			gift.limitNumber = Encoding.UTF8.GetBytes("1");
+			global.shop.Add(gift);
+			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
+		}
+
+		// The recharge goods with what this character has bought of each (sent with the character).
+		private static List<ClientChargeShop> ChargeShops(PlayerState p)
+		{
+			List<ClientChargeShop> list = new List<ClientChargeShop>();
+			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 } };
+			foreach (uint[] g in goods)
+			{
+				ClientChargeShop c = new ClientChargeShop();
+				c.shopId = g[0];
+				c.price = g[1];
+				uint bought = 0;
+				lock (_potionsBought)
+					if (g[0] == POTION_GOODS && p != null)
+						_potionsBought.TryGetValue(p.charId, out bought);
+				c.already = bought;
+				list.Add(c);
+			}
+			return list;
+		}
+
+		// A top-up good: diamonds for money (hundredths); paying goes through the SDK, not this server.
+		private static ClientChargeShopConf ChargeGoods(uint id, uint diamonds, uint price, string nameWord)
+		{
+			ClientChargeShopConf c = new ClientChargeShopConf();
+			c.goodsid = id;
+			c.shopType = 1;
+			c.status = 1;
+			c.buy.Add(Source(1, (uint)CoinType.CoinType_Diamonds, diamonds));
+			c.cost = Source(1, (uint)CoinType.CoinType_Diamonds, price);
+			c.limitNumber = Encoding.UTF8.GetBytes("0");
+			c.itemIcon = Encoding.UTF8.GetBytes("diamond");
+			c.collectionIcon = Encoding.UTF8.GetBytes("main");
+			c.strDescription = new byte[0];
+			c.strName = Encoding.UTF8.GetBytes(nameWord);
+			c.AndroidGoodId = Encoding.UTF8.GetBytes("diamond" + diamonds);
+			c.currency = Encoding.UTF8.GetBytes("USD");
+			return c;
+		}
+
+		private static ClientSource Source(uint type, uint id, uint num)
+		{
+			ClientSource s = new ClientSource();
+			s.sourceType = type;
+			s.sourceId = id;
+			s.sourceNum = num;
+			return s;
+		}
+
+		private static uint ShopRefreshes(PlayerState p)
+		{
+			uint n;
+			lock (_shopRefreshes)
+				return p != null && _shopRefreshes.TryGetValue(p.charId, out n) ? n : 0;
+		}
+
+		// The general shop: each refresh brings the next batch, gold for diamonds and stamina for gold.
+		private static LOBBY2CLIENT_GetShopInfo_Ret Shops(PlayerState p)
+		{
+			uint batch = ShopRefreshes(p);
+			ClientShopInfo shop = new ClientShopInfo();
+			shop.shopType = GENERAL_SHOP;
+			shop.goodsIndex = batch;
+			shop.refresh = 3600;
+			shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
+			shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
+			LOBBY2CLIENT_GetShopInfo_Ret ret = new LOBBY2CLIENT_GetShopInfo_Ret();
+			ret.shopList.Add(shop);
+			return ret;
+		}
+
+		private static ClientGoodsInfo Goods(ClientSource sell, ClientSource cost)
+		{
+			ClientGoodsInfo g = new ClientGoodsInfo();
+			g.sell.Add(sell);
+			g.cost.Add(cost);
+			g.maxNum = 255;
+			return g;
+		}
+
+		// The reply's shop type is the shop id less one; the new batch follows it.
+		private static void RefreshShop(Connection conn, CLIENT2LOBBY_RefreshShop_Req req)
+		{
+			LOBBY2CLIENT_RefreshShop_Ret ret = new LOBBY2CLIENT_RefreshShop_Ret();
+			ret.shopType = req.shopType - 1;
+			if (conn.player == null || req.shopType != GENERAL_SHOP)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else
+				lock (_shopRefreshes)
+					ret.refreshTimes = _shopRefreshes[conn.player.charId] = ShopRefreshes(conn.player) + 1;
+			Send(conn, PacketDef.LOBBY2CLIENT_REFRESHSHOP_RET, ret);
+			if (ret.ret != 0)
+				return;
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
+			bool done;
+			lock (_questsHandedIn)
+				done = !_questsHandedIn.Contains(conn.player.charId) && _questsDone.Add(conn.player.charId);
+			if (done)
+			{
+				LOBBY2CLIENT_QuestObj quest = new LOBBY2CLIENT_QuestObj();
+				quest.quest = Quest(true);
+				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, quest);
+			}
+		}
+
+		// Pays the goods' price and hands over what it sells, num times.
+		private static void BuyGoods(Connection conn, CLIENT2LOBBY_BuyGoods_Req req)
+		{
+			LOBBY2CLIENT_BuyGoods_Ret ret = new LOBBY2CLIENT_BuyGoods_Ret();
+			ret.shopType = req.shopType;
+			ret.goodsIndx = req.goodsIndx;
+			ret.num = req.num;
+			PlayerState p = conn.player;
+			List<ClientGoodsInfo> goods = Shops(p).shopList[0].goodsList;
+			uint have;
+			if (p == null || req.shopType != GENERAL_SHOP || req.goodsIndx >= goods.Count || req.num == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else
+			{
+				ClientSource cost = goods[(int)req.goodsIndx].cost[0], sell = goods[(int)req.goodsIndx].sell[0];
+				p.coins.TryGetValue((CoinType)cost.sourceId, out have);
+				if (have < cost.sourceNum * req.num)
+					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+				else
+				{
+					p.coins[(CoinType)cost.sourceId] = have - cost.sourceNum * req.num;
+					p.coins.TryGetValue((CoinType)sell.sourceId, out have);
+					p.coins[(CoinType)sell.sourceId] = have + sell.sourceNum * req.num;
+					p.Save();
+					ret.source.Add(Source(sell.sourceType, sell.sourceId, sell.sourceNum * req.num));
+					SendCoins(conn, (CoinType)cost.sourceId, (CoinType)sell.sourceId);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYGOODS_RET, ret);
+		}
+
+		private static void SendCoins(Connection conn, params CoinType[] types)
+		{
+			LOBBY2CLIENT_CharBaseInfoUpdate update = new LOBBY2CLIENT_CharBaseInfoUpdate();
+			foreach (CoinType t in types)
+			{
+				ClientBaseAttr attr = new ClientBaseAttr();
+				attr.attrType = t;
+				attr.attrVal = conn.player.coins[t];
+				update.attrList.Add(attr);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, update);
+		}
+
+		private static ClientQuest Quest(bool done)
+		{
+			ClientQuest q = new ClientQuest();
+			q.questid = FIRST_QUEST;
+			q.isShow = 1;
+			q.complete = q.targetValue = done ? 1u : 0u;
+			return q;
+		}
+
+		private static void CommitQuest(Connection conn, CLIENT2LOBBY_CommitQuestReq req)
+		{
+			LOBBY2CLIENT_CommitQuestRet ret = new LOBBY2CLIENT_CommitQuestRet();
+			ret.questid = req.questid;
+			bool ok;
+			lock (_questsHandedIn)
+				ok = conn.player != null && req.questid == FIRST_QUEST && _questsDone.Contains(conn.player.charId) && _questsHandedIn.Add(conn.player.charId);
+			if (!ok)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else
+			{
+				uint gold;
+				conn.player.coins.TryGetValue(CoinType.CoinType_Copper, out gold);
+				conn.player.coins[CoinType.CoinType_Copper] = gold + 100;
+				conn.player.Save();
+				SendCoins(conn, CoinType.CoinType_Copper);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_COMMIT_QUEST_RET, ret);
+		}
+
+		// Buys stamina potions from the diamond shop: the reply carries what was bought and the new count.
+		private static void ShopBuyGoods(Connection conn, CLIENT2LOBBY_ShopBuyGoods_Req req)
+		{
+			LOBBY2CLIENT_ShopBuyGoods_Ret ret = new LOBBY2CLIENT_ShopBuyGoods_Ret();
+			ret.shopid = req.shopid;
+			PlayerState p = conn.player;
+			uint bought = 0, diamonds = 0;
+			lock (_potionsBought)
+			{
+				if (p != null)
+				{
+					_potionsBought.TryGetValue(p.charId, out bought);
+					p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
+				}
+				if (p == null || req.shopid != POTION_GOODS || req.number == 0 || bought + req.number > POTION_LIMIT)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+				else if (diamonds < POTION_PRICE * req.number)
+					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+				else
+					_potionsBought[p.charId] = bought += req.number;
+			}
+			if (ret.ret == 0)
+			{
+				p.coins[CoinType.CoinType_Diamonds] = diamonds - POTION_PRICE * req.number;
+				p.Save();
+				SendCoins(conn, CoinType.CoinType_Diamonds);
+				ret.source.Add(Source(2, POTION_ITEM, req.number));
+				ClientChargeShop goods = new ClientChargeShop();
+				goods.shopId = POTION_GOODS;
+				goods.already = bought;
+				goods.price = POTION_PRICE;
+				ret.chargeShop.Add(goods);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET, ret);
+		}
+
+		// The activity center's list, running a week from the server's opening: the first top-up reward
+		// (id 1; value stays 0, nothing is ever paid here) and a share-for-stamina activity.
+		private void ActivityData(Connection conn, CLIENT2LOBBY_GetActivityData_Req req)
+		{
+			LOBBY2CLIENT_GetActivityData_Ret ret = new LOBBY2CLIENT_GetActivityData_Ret();
+			ClientActivity first = Activity(1, 7, "First Recharge", "firstpay");
+			SourceList reward = new SourceList();
+			reward.source.Add(Source(1, (uint)CoinType.CoinType_Diamonds, 200));
+			reward.source.Add(Source(1, (uint)CoinType.CoinType_Copper, 10000));
+			first.rewards.Add(reward);
+			ret.acts.Add(first);
+			ret.acts.Add(Activity(2, 4, "Share for Stamina", "share"));
+			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
+		}
+
+		private ClientActivity Activity(uint id, uint type, string name, string icon)
+		{
+			ClientActivity a = new ClientActivity();
+			a.id = id;
+			a.actype = type;
+			a.showBeginTime = a.beginTime = _openTime;
+			a.showEndTime = a.endTime = _openTime + 7 * 86400;
+			a.playerLev = 1;
+			a.name = a.desc = name;
+			a.name_l = new LString();
+			a.name_l.str = name;
+			a.icon = icon;
+			return a;
+		}
+
+		private static void SendSeven(Connection conn)
+		{
+			LOBBY2CLIENTSevenNtf ntf = new LOBBY2CLIENTSevenNtf();
+			ntf.seven = new ClientSevenDayElement();
+			ntf.seven.index = SEVEN_AWARD;
+			ntf.seven.step = 1;
+			lock (_sevenAwardsTaken)
+				ntf.seven.status = conn.player != null && _sevenAwardsTaken.Contains(conn.player.charId) ? 2u : 1u;
+			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_NTF, ntf);
+		}
+
+		private static void SevenReward(Connection conn, CLIENT2LOBBYGetSevenRewardReq req)
+		{
+			LOBBY2CLIENTGetSevenRewardRet ret = new LOBBY2CLIENTGetSevenRewardRet();
+			bool ok;
+			lock (_sevenAwardsTaken)
+				ok = conn.player != null && req.index == SEVEN_AWARD && _sevenAwardsTaken.Add(conn.player.charId);
+			if (!ok)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else
+			{
+				uint gold;
+				conn.player.coins.TryGetValue(CoinType.CoinType_Copper, out gold);
+				conn.player.coins[CoinType.CoinType_Copper] = gold + 500;
+				conn.player.Save();
+				SendCoins(conn, CoinType.CoinType_Copper);
+				ret.sources.Add(Source(1, (uint)CoinType.CoinType_Copper, 500));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_SEVEN_REWARD_RET, ret);
+			if (ok)
+				SendSeven(conn);
+		}
+	}
+}

@@ -1,0 +1,234 @@
+// Social jobs of the stand-in server: mail, friends, chat, rankings and the server's notices.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		// Each account's mailbox, kept while the server runs; a new one holds a welcome letter and a gift of copper.
+		private readonly Dictionary<ulong, List<ClientMailInfo>> _mails = new Dictionary<ulong, List<ClientMailInfo>>();
+
+		private void SocialJobs()
+		{
+			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); MailList(conn); FriendList(conn, null); Notice(conn); };
+			Action<Connection, byte[]> create = handlers[(uint)PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ] = (conn, body) => { create(conn, body); MailList(conn); };
+			On<CLIENT2LOBBY_ReadMail_Req>(PacketDef.CLIENT2LOBBY_READMAIL_REQ, ReadMail);
+			On<CLIENT2LOBBY_DelMail_Req>(PacketDef.CLIENT2LOBBY_DELMAIL_REQ, DelMail);
+			On<CLIENT2LOBBY_ChatInfo>(PacketDef.CLIENT2LOBBY_CHAT_INFO_NTF, Chat);
+			On<CLIENT2LOBBY_GetFriendInfo_Req>(PacketDef.CLIENT2LOBBY_GET_FRIENDINFO_REQ, FriendList);
+			On<CLIENT2LOBBYRecommandFriendListReq>(PacketDef.CLIENT2LOBBY_RECOMMAND_FRIENDLIST_REQ, Recommend);
+			On<CLIENT2LOBBY_AddFriend_Req>(PacketDef.CLIENT2LOBBY_ADD_FRIEND_REQ, AddFriend);
+			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
+		}
+
+		private List<ClientMailInfo> Mails(PlayerState s)
+		{
+			lock (_mails)
+			{
+				List<ClientMailInfo> list;
+				if (!_mails.TryGetValue(s.charId, out list))
+				{
+					list = new List<ClientMailInfo> { Mail(1, "Welcome", "Welcome to the realm, commander.", null), Mail(2, "A gift", "Copper for your first steps.", 500) };
+					_mails[s.charId] = list;
+				}
+				return list;
+			}
+		}
+
+		private ClientMailInfo Mail(ulong id, string subject, string text, uint? copper)
+		{
+			ClientMailInfo m = new ClientMailInfo();
+			m.instanceId = id;
+			m.subjectStr = Encoding.UTF8.GetBytes(subject);
+			m.contextStr = Encoding.UTF8.GetBytes(text);
+			m.senderStr = Encoding.UTF8.GetBytes("System");
+			m.createtime = Now() - (uint)id;
+			if (copper != null)
+				m.accessory.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = copper.Value });
+			return m;
+		}
+
+		private void MailList(Connection conn)
+		{
+			if (conn.player == null || !conn.player.HasCharacter)
+				return;
+			LOBBY2CLIENT_MailList ntf = new LOBBY2CLIENT_MailList();
+			ntf.mailList.AddRange(Mails(conn.player));
+			Send(conn, PacketDef.LOBBY2CLIENT_MAIL_LIST, ntf);
+		}
+
+		// Reading claims the attachments once.
+		private void ReadMail(Connection conn, CLIENT2LOBBY_ReadMail_Req req)
+		{
+			LOBBY2CLIENT_ReadMail_Ret ret = new LOBBY2CLIENT_ReadMail_Ret();
+			ret.instanceId = req.instanceId;
+			ClientMailInfo m = conn.player == null ? null : Mails(conn.player).Find(x => x.instanceId == req.instanceId);
+			if (m == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+			else if (!m.bRead)
+			{
+				m.bRead = true;
+				foreach (ClientSource src in m.accessory)
+				{
+					uint have;
+					conn.player.coins.TryGetValue((CoinType)src.sourceId, out have);
+					conn.player.coins[(CoinType)src.sourceId] = have + src.sourceNum;
+					ret.items.Add(src);
+				}
+				conn.player.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_READMAIL_RET, ret);
+		}
+
+		private void DelMail(Connection conn, CLIENT2LOBBY_DelMail_Req req)
+		{
+			LOBBY2CLIENT_DelMail_Ret ret = new LOBBY2CLIENT_DelMail_Ret();
+			if (conn.player != null)
+				foreach (ulong id in req.instanceId)
+					if (Mails(conn.player).RemoveAll(x => x.instanceId == id) > 0)
+						ret.instanceId.Add(id);
+			Send(conn, PacketDef.LOBBY2CLIENT_DELMAIL_RET, ret);
+		}
+
+		// A message comes back to its sender as the server's copy; a world message uses up a free one.
+		private void Chat(Connection conn, CLIENT2LOBBY_ChatInfo req)
+		{
+			PlayerState s = conn.player;
+			if (s == null)
+				return;
+			if (req.chattype == 1 && s.worldChatTimes > 0)
+			{
+				s.worldChatTimes--;
+				s.Save();
+			}
+			ClientChatInfo c = new ClientChatInfo();
+			c.chatType = req.chattype;
+			c.srcCharId = s.charId;
+			c.srcName = Encoding.UTF8.GetBytes(s.name);
+			c.srcPhoto = s.photo;
+			c.srcLevel = s.level;
+			c.vipLevel = s.vipLevel;
+			c.sendTime = Encoding.UTF8.GetBytes(DateTime.Now.ToString("HH:mm"));
+			c.chatTxt = req.chatTxt;
+			c.kind = req.kind;
+			if (!string.IsNullOrEmpty(req.name))
+				c.dstName = Encoding.UTF8.GetBytes(req.name);
+			LOBBY2CLIENT_ChatInfo ret = new LOBBY2CLIENT_ChatInfo();
+			ret.chatInfo = c;
+			Send(conn, PacketDef.LOBBY2CLIENT_CHAT_INFO_NTF, ret);
+		}
+	
+		// The level ranking holds every character on the server, highest level first; the other rankings keep no values here and stay empty.
+		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
+		{
+			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
+			ret.info = new ClientRankList();
+			ret.info.type = req.type;
+			if (req.type == ERankType.ERankType_PlayerLevel && conn.player != null)
+			{
+				List<PlayerState> all = AllPlayers();
+				all.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : a.createTime.CompareTo(b.createTime));
+				foreach (PlayerState p in all)
+				{
+					ClientRank r = new ClientRank();
+					r.type = req.type;
+					r.rank = (uint)ret.info.items.Count + 1;
+					r.charid = p.charId;
+					r.playerLev = p.level;
+					r.vipLev = p.vipLevel;
+					r.playerName = p.name;
+					r.playerGuild = "";
+					r.value = p.level;
+					ret.info.items.Add(r);
+					if (p.charId == conn.player.charId)
+					{
+						ret.info.myrank = r.rank;
+						ret.info.myvalue = p.level;
+					}
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
+		}
+	
+		private List<PlayerState> AllPlayers()
+		{
+			List<PlayerState> all = new List<PlayerState>();
+			string dir = Path.Combine(AppContext.BaseDirectory, "state");
+			if (Directory.Exists(dir))
+				foreach (string file in Directory.GetFiles(dir, "*.json"))
+					all.Add(PlayerState.Load(ulong.Parse(Path.GetFileNameWithoutExtension(file)), _start));
+			return all;
+		}
+
+		private static ClientFriendInfo FriendInfo(PlayerState p)
+		{
+			ClientFriendInfo f = new ClientFriendInfo();
+			f.charId = p.charId;
+			f.charName = Encoding.UTF8.GetBytes(p.name);
+			f.photo = p.photo;
+			f.charLevel = p.level;
+			f.vipLevel = p.vipLevel;
+			f.guildName = new byte[0];
+			return f;
+		}
+
+		// The requests waiting for an answer; no friendships are kept yet.
+		private void FriendList(Connection conn, CLIENT2LOBBY_GetFriendInfo_Req req)
+		{
+			if (conn.player == null || !conn.player.HasCharacter)
+				return;
+			LOBBY2CLIENT_FriendList_Ret ret = new LOBBY2CLIENT_FriendList_Ret();
+			foreach (PlayerState p in AllPlayers())
+				if (conn.player.friendApplies.Contains(p.charId))
+					ret.applyList.Add(FriendInfo(p));
+			Send(conn, PacketDef.LOBBY2CLIENT_FRIENDLIST_RET, ret);
+		}
+
+		// Every other character on the server is suggested.
+		private void Recommend(Connection conn, CLIENT2LOBBYRecommandFriendListReq req)
+		{
+			LOBBY2CLIENTRecommandFriendListRet ret = new LOBBY2CLIENTRecommandFriendListRet();
+			ret.opt = req.opt;
+			foreach (PlayerState p in AllPlayers())
+				if (conn.player != null && p.charId != conn.player.charId)
+					ret.recommandList.Add(FriendInfo(p));
+			Send(conn, PacketDef.LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET, ret);
+		}
+
+		// The request waits in the other player's state until it is answered.
+		private void AddFriend(Connection conn, CLIENT2LOBBY_AddFriend_Req req)
+		{
+			LOBBY2CLIENT_AddFriend_Ret ret = new LOBBY2CLIENT_AddFriend_Ret();
+			ret.charId = req.charId;
+			PlayerState target = AllPlayers().Find(p => p.charId == req.charId);
+			if (conn.player == null || target == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
+			else if (target.charId == conn.player.charId)
+				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_MYSELF;
+			else if (!target.friendApplies.Contains(conn.player.charId))
+			{
+				target.friendApplies.Add(conn.player.charId);
+				target.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ADD_FRIEND_RET, ret);
+		}
+	
+		// The server's announcement, shown in the marquee once the player is in.
+		private static void Notice(Connection conn)
+		{
+			ClientNoticeInfo n = new ClientNoticeInfo();
+			n.id = 1;
+			n.type = eNoticeType.eNoticeType_Custom;
+			n.str.Add("Welcome to the server! Mind the daily events.");
+			LOBBY2CLIENT_Notice_Ntf ntf = new LOBBY2CLIENT_Notice_Ntf();
+			ntf.item.Add(n);
+			Send(conn, PacketDef.LOBBY2CLIENT_NOTICE_NTF, ntf);
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	// J15 equipment bag, J18 recruiting, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	public class EquipJobTests
+	{
+		[Fact]
+		public void A_free_draw_then_a_paid_draw_of_the_easy_box_each_show_a_recruited_hero()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("lucky"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
+				"tap LotteryView ClickLotteryStateHandler objEasy", "tap LotteryView CallOne", "wait 60", "tap LotteryView CallOne", "wait 60", "show"));
+			Assert.Contains("goldLabel: 900", o);
+			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), o);
+		}
+
+		[Fact]
+		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show"));
+			Assert.Contains("m_lbTitle: Equipment Bag", o);
+			Assert.Contains("m_listToggle_0: Fragments", o);
+			Assert.Contains("m_listToggle_1: Equipment", o);
+		}
+
+		[Fact]
+		public void Promoting_the_official_rank_pays_its_gold_and_shows_the_next_cost()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rankie"), "tap MainUIView ClickOfficialRank", "wait OfficialRankView",
+				"wait 10", "tap OfficialRankView ClickPromote", "wait 60", "show"));
+			Assert.Contains("goldLabel: 500", o);
+			Assert.Contains("promoteCostLabel: Cost: Gold 500/3000", o);
+		}
+
+		[Fact]
+		public void The_get_stronger_guide_shows_the_ideal_power_and_its_go_button_opens_recruiting()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("strong"), "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
+				"show", "tap StrongerItemView GotoBtnClickHandler", "wait LotteryView", "show"));
+			Assert.Contains("idealPowerLabel: Ideal power at level 1: 1000", o);
+			Assert.Contains("progressLabel: Blue heroes in formation: 0/5", o);
+			Assert.Contains("ui/lottery/lottery_view LotteryView", o);
+		}
+	}
+}

@@ -1,0 +1,86 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J16 item bag, J17 recycle, from the program's start against the stand-in server.
+	public class HeroJobTests
+	{
+		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
+
+		static string Last(string output, string marker)
+		{
+			return output.Substring(output.LastIndexOf(marker));
+		}
+
+		[Fact]
+		public void The_hero_screen_lists_the_starting_hero_and_shows_its_name_and_level()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("hera"), OpenHero), "show"));
+			string hero = Last(o, "ui/hero/hero_view HeroView");
+			Assert.Contains("nameLabel: [FFFFFF]Arden[-]", hero);
+			Assert.Contains("lvLabel: 1", hero);
+		}
+
+		[Fact]
+		public void Activating_a_heros_wings_opens_the_wings_screen()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("wendy"), OpenHero),
+				"tap HeroView ClickWings", "wait 15", "tap WingsActivateView ActivateWings", "wait 30", "show"));
+			string shown = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("Wings activated", shown);
+			Assert.Contains("ui/hero/wings_view HeroWingsView", shown);
+			Assert.DoesNotContain("ui/hero/wings_activate_view", shown);
+		}
+
+		[Fact]
+		public void Closing_the_formation_screen_keeps_the_line_up_without_an_error()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickEmbattle", "wait 15", "show",
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "show"));
+			Assert.Contains("m_lbHeroName: [FFFFFF]Arden[-]", o);
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.DoesNotContain("ui/map/arrange_hero_main_view", after);
+			Assert.DoesNotContain("ui/alert/alert_view", after);
+		}
+
+		[Fact]
+		public void Awakening_a_hero_marks_its_row_awakened()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("ada"), "tap MainUIView ClickAwake", "wait 15", "show",
+				"tap HeroAwakeView ClickAwake", "wait 15", "show"));
+			Assert.Contains("progressDesc: 0/0 requirements met", o);
+			Assert.Contains("progressDesc: Awakened", Last(o, "ui/heroawake/hero_awake_view HeroAwakeView"));
+		}
+
+		[Fact]
+		public void Selling_an_item_from_the_bag_pays_its_price_in_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sela"), "tap MainUIView ClickBag", "wait 30", "show",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15",
+				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
+			Assert.Contains("nameLabel: Soul of Brina", o);
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1050", after);
+			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
+			Assert.DoesNotContain("ui/itembag/sale_item_view", after);
+		}
+
+		[Fact]
+		public void Resolving_a_hero_soul_from_the_bag_gives_hero_souls()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rena"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSale", "wait 15", "show",
+				"tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("ui/recycle/recycle_get_reward_view RecycleGetRewardView", o);
+			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
+			Assert.Contains("nameLabel: Hero Souls", award);
+			Assert.Contains("count: 10", award);
+		}
+	}
+}

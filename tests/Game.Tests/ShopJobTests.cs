@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The shop jobs (J47 shops, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks), from the program's start against the stand-in server.
+	public class ShopJobTests
+	{
+		[Fact]
+		public void The_general_shop_lists_its_goods_and_a_free_refresh_brings_the_next_batch()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("shopper"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
+				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show", "tap ShopView ClickShopRefreshHandler", "wait 30", "show"));
+			Assert.Contains("titleLabel: General Shop", o);
+			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", o);
+			Assert.Contains("Free refreshes: 0/1", o);
+			Assert.Contains("count: 200", o);
+		}
+
+		[Fact]
+		public void Quick_buying_a_stamina_potion_costs_diamonds_and_counts_against_the_daily_limit()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("potions"), "tap MainUIView ClickTiLi", "wait BuyGameResTipsView", "wait 10",
+				"show", "tap BuyGameResTipsView ClickBuy", "wait GetAwardView", "wait 10", "show"));
+			Assert.Contains("labelCanBuy: Can buy today: 5", o);
+			Assert.Contains("labelCanBuy: Can buy today: 4", o);
+			Assert.Contains("diamondLabel: 80", o);
+			Assert.Contains("nameLabel: Stamina Potion", o);
+		}
+
+		[Fact]
+		public void The_activity_center_fetches_the_running_activities_and_lists_them()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("events"), "tap MainUIView ClickActivity", "wait 20",
+				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "show"));
+			Assert.Contains("ui/activity/activity_view ActivityView", o);
+			Assert.Contains("toggleName: Share for Stamina", o);
+		}
+
+		[Fact]
+		public void The_first_recharge_reward_waits_for_a_top_up_and_its_button_leads_to_the_recharge_shop()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickFirstRecharge", "wait RechargeFirstPayView",
+				"wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show"));
+			Assert.Contains("rechargeLable: Top up any amount to claim these rewards.", o);
+			Assert.Contains("count: 200", o);
+			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
+			Assert.DoesNotContain("diamondLabel: 300", o);
+		}
+
+		// The recharge tabs are switched on only when a top-up prompt sends the player back to the open shop:
+		// the sixth potion over the daily limit brings that prompt. Paying goes to the SDK, which grants nothing.
+		[Fact]
+		public void Paying_in_the_recharge_shop_grants_no_diamonds_without_the_platform_s_payment()
+		{
+			GameRun.Reset();
+			var lines = new List<string>(GameRun.Concat(GameRun.Create("payer"), "tap MainUIView ClickFirstRecharge", "wait RechargeFirstPayView",
+				"tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "tap MainUIView ClickTiLi", "wait BuyGameResTipsView"));
+			for (int i = 0; i < 5; i++) lines.AddRange(new[] { "tap BuyGameResTipsView ClickBuy", "wait 15" });
+			string o = GameRun.Play(GameRun.Concat(lines.ToArray(), "tap BuyGameResTipsView ClickBuy", "wait RechargeTipsView",
+				"tap RechargeTipsView ClickConfirmBtn", "wait 10", "tap RechargeShopView ClickTabToggleHandler m_toggleList_0", "wait 10", "show",
+				"tap RechargeShopView ClickBuyBtnHandler template(Clone)", "wait 60", "show"));
+			Assert.Contains("goodName: Diamonds x60", o);
+			Assert.DoesNotContain("error:", o);
+			Assert.Contains("diamondLabel: 0", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+		}
+
+		[Fact]
+		public void The_seven_day_event_hands_out_the_first_day_s_gold_when_claimed()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
+				"tap SevendaysAwardView ClickDaysToggleHandler m_dayListToggle_0", "wait 10", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_0",
+				"wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show"));
+			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o);
+			Assert.Contains("goldLabel: 1500", o);
+			Assert.Contains("nameLabel: Gold", o);
+		}
+
+		// The open task view lists its quests once one of them changes: refreshing the shop completes the first quest.
+		[Fact]
+		public void A_quest_finished_in_the_shop_is_handed_in_from_the_task_view_for_its_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
+				"wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 10", "tap ShopView ClickShopRefreshHandler", "wait 30",
+				"show", "tap TaskView ClickTaskHandler 1001", "wait GetAwardView", "wait 10", "show"));
+			Assert.Contains("describe: Refresh the general shop", o);
+			Assert.Contains("goldLabel: 1100", o);
+			Assert.DoesNotContain("describe:", o.Substring(o.LastIndexOf("ui/task/task_view")));
+		}
+	}
+}
