@@ -57,7 +57,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHARACTER_INFO_NTF, CharInfo(conn.player));
 			// Also login data, read by the main screen: the server's settings (open time, no feature flags) and the shops.
 			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
-			global.openServerTime = _openTime;
+			global.openServerTime = Now() - _openTime;
 			global.halfbuy = new HalfBuy();
 			global.content = "";
 			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
