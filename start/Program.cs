@@ -17,7 +17,7 @@ namespace Start
 {
 	public static class Program
 	{
-		public const string Usage = "commands: tap <View> <Method> [arg] | type <View> <input> <text> | show | wait <frames|View> | quit";
+		public const string Usage = "commands: tap <View> <Method> [args] | type <View> <input> <text> | show | wait <frames|View> | quit";
 		const int WaitLimit = 900;
 		public static bool Paced = true;
 		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
@@ -88,7 +88,7 @@ namespace Start
 			{
 				switch (w[0])
 				{
-					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? w[3] : null); break;
+					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? w[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries) : new string[0]); break;
 					case "type": if (w.Length == 4) return TypeInto(w[1], w[2], w[3]); break;
 					case "show": return Show();
 					case "wait": if (w.Length == 2) return Wait(w[1]); break;
@@ -120,28 +120,33 @@ namespace Start
 				?? views.SelectMany(v => v.GetComponentsInChildren<MonoBehaviour>()).FirstOrDefault(named);
 		}
 
-		// A tap calls the handler the button is wired to: a public method of the view, with at most one argument.
-		static string Tap(string view, string method, string arg)
+		// A tap calls the handler the button is wired to: a public method of the view, with its arguments (a missing one passes its default).
+		static string Tap(string view, string method, string[] args)
 		{
 			MonoBehaviour v = FindView(view);
 			if (v == null) return "no open view " + view;
-			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == method && m.GetParameters().Length <= 1).ToArray();
-			MethodInfo mi = ms.FirstOrDefault(m => m.GetParameters().Length == (arg == null ? 0 : 1)) ?? ms.FirstOrDefault();
+			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == method && m.GetParameters().Length <= Math.Max(1, args.Length)).ToArray();
+			MethodInfo mi = ms.FirstOrDefault(m => m.GetParameters().Length == args.Length) ?? ms.FirstOrDefault();
 			if (mi == null) return view + " has no public method " + method;
-			mi.Invoke(v, mi.GetParameters().Select(p => Arg(v, p.ParameterType, arg)).ToArray());
+			mi.Invoke(v, mi.GetParameters().Select((p, i) => Arg(v, p.ParameterType, i < args.Length ? args[i] : null)).ToArray());
 			return "";
 		}
 
-		// The argument: text, a number or enum value, or the object of that name in the view (or its component).
+		// An argument: the object of that name in the view (its GameObject, its component of the type, or else the first field or
+		// property of the type on one of its game components, as a row holds its data), or else text, a number or an enum value.
 		static object Arg(MonoBehaviour view, Type t, string arg)
 		{
 			if (arg == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
+			Transform found = view.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == arg);
+			const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			object o = found == null ? null : t == typeof(GameObject) ? found.gameObject : typeof(Component).IsAssignableFrom(t) ? found.gameObject.GetComponent(t) : null;
+			o = o ?? found?.GetComponents<Component>().Where(c => c.GetType().Assembly == s_Game).SelectMany(c => c.GetType().GetFields(F).Where(f => t.IsAssignableFrom(f.FieldType)).Select(f => f.GetValue(c))
+				.Concat(c.GetType().GetProperties(F).Where(p => t.IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0).Select(p => p.GetValue(c)))).FirstOrDefault();
+			if (o != null) return o;
 			if (t == typeof(string)) return arg;
 			if (t.IsEnum) return Enum.Parse(t, arg, true);
 			if (t.IsPrimitive) return Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
-			Transform found = view.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == arg);
-			if (found == null || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) throw new ArgumentException("can't pass " + arg + " as " + t.Name);
-			return t == typeof(GameObject) ? (object)found.gameObject : found.gameObject.GetComponent(t);
+			throw new ArgumentException("can't pass " + arg + " as " + t.Name);
 		}
 
 		// Typing into an input field: the view's field of that name, or the input object of that name in the view.

@@ -32,6 +32,7 @@ namespace GameServer
 			EquipJobs();
 			ShopJobs();
 			BattleJobs();
+			ArenaJobs();
 		}
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)

@@ -51,6 +51,8 @@ namespace GameServer
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
 		// Players who asked to be friends.
 		public List<ulong> friendApplies = new List<ulong>();
+		// The uncharted chapter being run (0: none).
+		public uint secretHole;
 
 		[JsonIgnore]
 		public bool HasCharacter

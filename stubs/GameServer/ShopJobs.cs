@@ -305,6 +305,7 @@ namespace GameServer
 			a.name = a.desc = name;
 			a.name_l = new LString();
 			a.name_l.str = name;
+			a.desc_l = a.name_l;
 			a.icon = icon;
 			return a;
 		}

@@ -82,6 +82,7 @@ namespace GameServer
 					ret.items.Add(src);
 				}
 				conn.player.Save();
+				if (m.accessory.Count > 0) SendCoins(conn, m.accessory.ConvertAll(x => (CoinType)x.sourceId).ToArray());
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_READMAIL_RET, ret);
 		}

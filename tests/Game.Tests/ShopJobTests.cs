@@ -7,15 +7,18 @@ namespace Game.Tests
 	public class ShopJobTests
 	{
 		[Fact]
-		public void The_general_shop_lists_its_goods_and_a_free_refresh_brings_the_next_batch()
+		public void The_general_shop_lists_its_goods_a_free_refresh_brings_the_next_batch_and_a_good_is_bought()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("shopper"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
-				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show", "tap ShopView ClickShopRefreshHandler", "wait 30", "show"));
+				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show", "tap ShopView ClickShopRefreshHandler", "wait 30", "show",
+				"tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 10", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("titleLabel: General Shop", o);
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", o);
 			Assert.Contains("Free refreshes: 0/1", o);
 			Assert.Contains("count: 200", o);
+			Assert.Contains("ui/alert/buy_success_tips_view BuySuccessTipsView", o);
+			Assert.Contains("goldLabel: 1200", o);
 		}
 
 		[Fact]

@@ -6,14 +6,17 @@ namespace Game.Tests
 	public class SocialJobTests
 	{
 		[Fact]
-		public void A_new_character_finds_its_mail_and_reads_a_letter()
+		public void A_new_character_finds_its_mail_reads_a_letter_and_collects_the_gift()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("mia"), "tap MainUIView ClickMail", "wait MailView", "wait 5", "show",
-				"tap MailView ClickMail m_T_MailBtn(Clone)", "wait 10", "show"));
+				"tap MailView ClickMail m_T_MailBtn(Clone)", "wait 10", "show", "tap MailView ClickOKMailInfo mailContent", "wait 20",
+				"tap MailView ClickMail m_T_MailBtn(Clone)", "wait 10", "tap MailView ClickOKMailInfo mailContent", "wait GetAwardView", "wait 10", "show"));
 			Assert.Contains("m_lbTitle: A gift", o);
 			Assert.Contains("mailTheme: Welcome", o);
 			Assert.Contains("m_lbContent: Welcome to the realm, commander.", o);
+			Assert.Contains("btnGet: Delete", o);
+			Assert.Contains("goldLabel: 1500", o);
 		}
 
 		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request.

@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		static GameObject CopyObject(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
 		{
-			var go = new GameObject(src.name) { layer = src.layer, tag = src.tag, placeholder = src.placeholder };
+			var go = new GameObject(src.name) { layer = src.layer, tag = src.tag, placeholder = src.placeholder, group = src.group };
 			if (!src.activeSelf) go.SetActive(false);
 			map[src] = go;
 			map[src.transform] = go.transform;

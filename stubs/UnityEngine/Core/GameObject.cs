@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> s_All = new List<GameObject>();
 		internal readonly List<Component> m_Components = new List<Component>();
-		internal bool isAsset, placeholder, dontDestroy, dying;
+		internal bool isAsset, placeholder, group, dontDestroy, dying;
 		bool m_Active = true;
 		Transform m_Transform;
 

@@ -21,6 +21,15 @@ namespace UnityEngine
 			return go;
 		}
 
+		// a referenced object sits in a group of its own (named apart, so lookups by name still find the object)
+		static GameObject InGroup(GameObject owner, string name, string group)
+		{
+			Transform g = null;
+			foreach (Transform c in owner.transform.m_Children) if (c.gameObject.group && c.name == group) g = c;
+			if (g == null) { g = BlankChild(owner, group).transform; g.gameObject.group = true; }
+			return BlankChild(g.gameObject, name);
+		}
+
 		internal static Component AddFor(GameObject go, Type type)
 		{
 			Type t = Concrete(type);
@@ -33,9 +42,14 @@ namespace UnityEngine
 			if (!type.IsAbstract) return type;
 			Type t;
 			if (s_Concrete.TryGetValue(type, out t)) return t;
-			Type[] subs = type.Assembly.GetTypes().Where(x => !x.IsAbstract && !x.ContainsGenericParameters && type.IsAssignableFrom(x)).OrderBy(x => x.Name).ToArray();
+			Type[] subs = Subclasses(type);
 			t = subs.FirstOrDefault(x => x.Name == "Mesh" + type.Name || x.Name == "Box" + type.Name) ?? subs.FirstOrDefault();
 			return s_Concrete[type] = t;
+		}
+
+		static Type[] Subclasses(Type type)
+		{
+			return type.Assembly.GetTypes().Where(x => !x.IsAbstract && !x.ContainsGenericParameters && type.IsAssignableFrom(x)).OrderBy(x => x.Name).ToArray();
 		}
 
 		internal static Object NewAsset(Type type, string name)
@@ -66,8 +80,9 @@ namespace UnityEngine
 			finally { s_Depth--; }
 		}
 
-		static object Blank(GameObject owner, Type ft, string name)
+		static object Blank(GameObject owner, Type ft, string name, string group = null)
 		{
+			group = group ?? name + " (group)";
 			if (ft == typeof(string)) return "";
 			if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 			{
@@ -75,26 +90,30 @@ namespace UnityEngine
 				Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 				var items = new List<object>();
 				if (s_Depth == 1 && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
-					for (int i = 0; i < ListCount; i++)
+				{
+					// a list of an abstract type holds one of each kind
+					Type[] kinds = et.IsAbstract && et != typeof(Component) ? Subclasses(et) : Enumerable.Repeat(et, ListCount).ToArray();
+					for (int i = 0; i < kinds.Length; i++)
 					{
-						object item = Blank(owner, et, name + "_" + i);
-						if (item == null) break;
+						object item = Blank(owner, kinds[i], name + "_" + i, name + " (group)");
+						if (item == null) continue;
 						items.Add(item);
 					}
+				}
 				if (!ft.IsArray) { var list = (System.Collections.IList)Activator.CreateInstance(ft); foreach (object o in items) list.Add(o); return list; }
 				Array a = Array.CreateInstance(et, items.Count);
 				for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
 				return a;
 			}
-			if (ft == typeof(GameObject)) return BlankChild(owner, name);
-			if (ft == typeof(Transform)) return BlankChild(owner, name).transform;
+			if (ft == typeof(GameObject)) return InGroup(owner, name, group);
+			if (ft == typeof(Transform)) return InGroup(owner, name, group).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
-				// a prefab can't hold the scene's singletons (a type with a static member of its own type)
+				// a prefab can't hold the game's singletons (a type with a static `instance` of its own type)
 				if (ft.GetMembers(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
-					.Any(m => (m as FieldInfo)?.FieldType == ft || (m as PropertyInfo)?.PropertyType == ft)) return null;
+					.Any(m => m.Name.Equals("instance", StringComparison.OrdinalIgnoreCase) && ((m as FieldInfo)?.FieldType == ft || (m as PropertyInfo)?.PropertyType == ft))) return null;
 				Type ct = Concrete(ft);
-				return ct == null ? null : BlankChild(owner, name).AddComponent(ct);
+				return ct == null ? null : InGroup(owner, name, group).AddComponent(ct);
 			}
 			if (typeof(Object).IsAssignableFrom(ft)) return NewAsset(ft, name);
 			if (ft.IsClass && ft.IsSerializable && !ft.IsAbstract && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)

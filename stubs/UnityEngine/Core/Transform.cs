@@ -104,6 +104,7 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in t.m_Children) if (c.name == part) { next = c; break; }
+				foreach (Transform g in t.m_Children) if (next == null && g.gameObject.group) foreach (Transform c in g.m_Children) if (c.name == part) { next = c; break; }
 				if (next == null)
 				{
 					if (!t.gameObject.placeholder) return null;
