@@ -17,8 +17,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_HeroAwake_Req>(PacketDef.CLIENT2LOBBY_HERO_AWAKE_REQ, HeroAwake);
 			On<CLIENT2LOBBY_SaleItemReq>(PacketDef.CLIENT2LOBBY_SALE_ITEM_REQ, SaleItem);
 			On<CLIENT2LOBBY_ResolveReq>(PacketDef.CLIENT2LOBBY_RESOLVEREQ, Resolve);
-			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
-			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); SendBag(conn); };
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, SendBag);
 		}
 
 		private static HeroState Hero(Connection conn, uint templateId)

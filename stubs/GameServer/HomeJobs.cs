@@ -19,8 +19,7 @@ namespace GameServer
 
 		private void HomeJobs()
 		{
-			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
-			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); HomeLogin(conn); };
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, HomeLogin);
 			On<CLIENT2LOBBY_ChangeNameReq>(PacketDef.CLIENT2LOBBY_CHANGENAME_REQ, ChangeName);
 			On<CLIENT2LOBBY_SignIn_Req>(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, SignIn);
 			Action<Connection, byte[]> otherPrize;

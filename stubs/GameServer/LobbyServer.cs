@@ -40,6 +40,13 @@ namespace GameServer
 			handlers[(uint)id] = (conn, body) => handler(conn, (T)ProtocolPacket.Deserialize(typeof(T), body));
 		}
 
+		// What a job area sends after a request's own replies: the request's handler runs first, then `send`.
+		private void After(PacketDef id, Action<Connection> send)
+		{
+			Action<Connection, byte[]> first = handlers[(uint)id];
+			handlers[(uint)id] = (conn, body) => { first(conn, body); send(conn); };
+		}
+
 		public static void Send(Connection conn, PacketDef id, object msg)
 		{
 			conn.Send((uint)id, ProtocolPacket.Serialize(msg));

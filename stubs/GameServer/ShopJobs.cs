@@ -24,8 +24,7 @@ namespace GameServer
 
 		private void ShopJobs()
 		{
-			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
-			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); ShopLogin(conn); };
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ShopLogin);
 			On<CLIENT2LOBBY_RefreshShop_Req>(PacketDef.CLIENT2LOBBY_REFRESHSHOP_REQ, RefreshShop);
 			On<CLIENT2LOBBY_BuyGoods_Req>(PacketDef.CLIENT2LOBBY_BUYGOODS_REQ, BuyGoods);
 			On<CLIENT2LOBBY_ShopBuyGoods_Req>(PacketDef.CLIENT2LOBBY_SHOP_BUY_GOODS_REQ, ShopBuyGoods);

@@ -14,10 +14,8 @@ namespace GameServer
 
 		private void SocialJobs()
 		{
-			Action<Connection, byte[]> auth = handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ];
-			handlers[(uint)PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ] = (conn, body) => { auth(conn, body); MailList(conn); FriendList(conn, null); Notice(conn); };
-			Action<Connection, byte[]> create = handlers[(uint)PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ];
-			handlers[(uint)PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ] = (conn, body) => { create(conn, body); MailList(conn); };
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); });
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, MailList);
 			On<CLIENT2LOBBY_ReadMail_Req>(PacketDef.CLIENT2LOBBY_READMAIL_REQ, ReadMail);
 			On<CLIENT2LOBBY_DelMail_Req>(PacketDef.CLIENT2LOBBY_DELMAIL_REQ, DelMail);
 			On<CLIENT2LOBBY_ChatInfo>(PacketDef.CLIENT2LOBBY_CHAT_INFO_NTF, Chat);
