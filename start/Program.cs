@@ -17,7 +17,7 @@ namespace Start
 {
 	public static class Program
 	{
-		public const string Usage = "commands: tap <View> <Method> [args] | type <View> <input> <text> | show | wait <frames|View> | quit";
+		public const string Usage = "commands: tap <View> <Method> [args] | type <View> <input> [text] | show | wait <frames|View> | quit";
 		const int WaitLimit = 900;
 		public static bool Paced = true;
 		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
@@ -89,7 +89,7 @@ namespace Start
 				switch (w[0])
 				{
 					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? w[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries) : new string[0]); break;
-					case "type": if (w.Length == 4) return TypeInto(w[1], w[2], w[3]); break;
+					case "type": if (w.Length >= 3) return TypeInto(w[1], w[2], w.Length == 4 ? w[3] : ""); break;
 					case "show": return Show();
 					case "wait": if (w.Length == 2) return Wait(w[1]); break;
 					case "quit": Application.Quit(); return "";
@@ -136,12 +136,14 @@ namespace Start
 		// property of the type on one of its game components, as a row holds its data), or else text, a number or an enum value.
 		static object Arg(MonoBehaviour view, Type t, string arg)
 		{
-			if (arg == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
-			Transform found = view.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == arg);
+			if (arg == null || arg == "null") return t.IsValueType ? Activator.CreateInstance(t) : null;
+			Transform found = Named(view, arg);
 			const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			object o = found == null ? null : t == typeof(GameObject) ? found.gameObject : typeof(Component).IsAssignableFrom(t) ? found.gameObject.GetComponent(t) : null;
 			o = o ?? found?.GetComponents<Component>().Where(c => c.GetType().Assembly == s_Game).SelectMany(c => c.GetType().GetFields(F).Where(f => t.IsAssignableFrom(f.FieldType)).Select(f => f.GetValue(c))
 				.Concat(c.GetType().GetProperties(F).Where(p => t.IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0).Select(p => p.GetValue(c)))).FirstOrDefault();
+			// a tab's toggle is switched on as a click switches it, before its handler runs
+			if (o is UIToggle toggle && !toggle.value) toggle.value = true;
 			if (o != null) return o;
 			if (t == typeof(string)) return arg;
 			if (t.IsEnum) return Enum.Parse(t, arg, true);
@@ -149,17 +151,29 @@ namespace Start
 			throw new ArgumentException("can't pass " + arg + " as " + t.Name);
 		}
 
-		// Typing into an input field: the view's field of that name, or the input object of that name in the view.
+		// Rows cloned from one template share a name: "name#2" is the second object of that name in the view.
+		static Transform Named(MonoBehaviour view, string arg)
+		{
+			int hash = arg.LastIndexOf('#'), n;
+			if (hash < 0 || !int.TryParse(arg.Substring(hash + 1), out n)) { n = 1; hash = arg.Length; }
+			string name = arg.Substring(0, hash);
+			return view.GetComponentsInChildren<Transform>(true).Where(x => x.name == name).Skip(n - 1).FirstOrDefault();
+		}
+
+		// Typing into an input field (or the label that a name field reads): the view's field of that name, or the object of
+		// that name in the view. The text may be empty.
 		static string TypeInto(string view, string input, string text)
 		{
 			MonoBehaviour v = FindView(view);
 			if (v == null) return "no open view " + view;
-			UIInput field = null;
+			object field = null;
 			for (Type t = v.GetType(); t != null && field == null; t = t.BaseType)
-				field = t.GetField(input, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.GetValue(v) as UIInput;
-			field = field ?? v.GetComponentsInChildren<UIInput>(true).FirstOrDefault(i => i.name == input);
-			if (field == null) return "no input " + input + " in " + view;
-			field.value = text;
+				field = t.GetField(input, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.GetValue(v);
+			Transform named = field == null ? Named(v, input) : null;
+			field = field ?? (object)named?.GetComponent<UIInput>() ?? named?.GetComponent<UILabel>();
+			if (field is UIInput i) i.value = text;
+			else if (field is UILabel l) l.text = text;
+			else return "no input " + input + " in " + view;
 			return "";
 		}
 

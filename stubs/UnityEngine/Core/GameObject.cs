@@ -157,7 +157,9 @@ namespace UnityEngine
 		{
 			var list = new List<Component>();
 			Collect(typeof(T), includeInactive, list, false);
-			return list.Cast<T>().ToArray();
+			// asked for what it holds, hidden parts too, a placeholder's children hold a blank one (on a child, so clearing spares this)
+			if (list.Count == 0 && includeInactive && placeholder) list.Add(Placeholders.AddFor(Placeholders.BlankChild(this, typeof(T).Name), typeof(T)));
+			return list.Where(c => c != null).Cast<T>().ToArray();
 		}
 		public T GetComponentInParent<T>()
 		{

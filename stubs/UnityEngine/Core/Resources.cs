@@ -1,4 +1,5 @@
-// The engine's stand-in: Resources. Text assets are read from Resources/ beside the program; other assets are blank placeholders.
+// The engine's stand-in: Resources. Text assets are read from Resources/ beside the program; other assets are blank placeholders,
+// set as their file under Resources/ says where there is one (Specs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,12 +30,18 @@ namespace UnityEngine
 			}
 			if (o == null)
 			{
+				// a language's override of an asset (i18n_<language>/<path>) is there only where its file is: else the game loads <path>
+				if (path.StartsWith("i18n_") && FindFile(path) == null && Specs.File(path, "prefab") == null && Specs.File(path, "asset") == null) return null;
 				if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
 				{
 					GameObject template = Template(path, name);
 					o = type == typeof(GameObject) || type == typeof(Object) ? template : (Object)template.GetComponent(type);
 				}
-				else o = Placeholders.NewAsset(type, name);
+				else
+				{
+					string spec = Specs.File(path, "asset");
+					o = spec != null ? Specs.BuildAsset(type, name, spec) : Placeholders.NewAsset(type, name);
+				}
 			}
 			if (o != null) s_Cache[key] = o;
 			return o;
@@ -46,6 +53,8 @@ namespace UnityEngine
 			if (s_Cache.TryGetValue("prefab:" + path, out o) && o) return (GameObject)o;
 			var go = new GameObject(name) { isAsset = true, placeholder = true };
 			s_Cache["prefab:" + path] = go;
+			string spec = Specs.File(path, "prefab");
+			if (spec != null) Specs.BuildPrefab(go, spec);
 			return go;
 		}
 
