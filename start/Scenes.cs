@@ -126,6 +126,14 @@ namespace Start
 			{
 				Zenlavio.Battle.Model.BattleProxy battle = Of<Zenlavio.Battle.Model.BattleProxy>(root);
 				Fill(battle);
+				// the black board that dims the battle for a great skill: a sprite whose colour is the dim
+				Zenlavio.Battle.Controller.BattleCameraController camera = Of<Zenlavio.Battle.Controller.BattleCameraController>(root);
+				camera.cameraBlackBoard = Child(camera.gameObject, "cameraBlackBoard");
+				Child(camera.cameraBlackBoard, "sprite").AddComponent<UISprite>();
+				// the camera's win clip, whose last frame sends OnFxEnd to the effect dispatcher beside the animator
+				camera.animator = Child(camera.gameObject, "animator").AddComponent<Animator>();
+				camera.animator.gameObject.AddComponent<Zenlavio.UI.Component.FxEventDispatcher>();
+				camera.animator.gameObject.AddComponent<ClipEndEvent>().Set(camera.animator, "win", 1f, "OnFxEnd");
 				// the pools' prefab: a flying word, a label with its effect's end event
 				foreach (GameBase.ObjectPool.GameObjectPool pool in root.GetComponentsInChildren<GameBase.ObjectPool.GameObjectPool>(true))
 				{
@@ -185,6 +193,30 @@ namespace Start
 		{
 			const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 			return t.Assembly == typeof(Zenlavio.UI.UIMgr).Assembly && (t.GetFields(all).Any(f => f.FieldType == t) || t.GetProperties(all).Any(p => p.PropertyType == t));
+		}
+	}
+
+	// A clip's event at its end, as the scene's animation holds it: when the animator has played the state for the clip's
+	// length, the message is sent to the animator's object, once each time the state is played.
+	public class ClipEndEvent : MonoBehaviour
+	{
+		Animator m_Animator;
+		string m_State, m_Message;
+		float m_Length;
+		bool m_Sent;
+
+		public void Set(Animator animator, string state, float length, string message)
+		{
+			m_Animator = animator; m_State = state; m_Length = length; m_Message = message;
+		}
+
+		void Update()
+		{
+			AnimatorStateInfo info = m_Animator.GetCurrentAnimatorStateInfo(0);
+			if (!m_Animator.enabled || !info.IsName(m_State)) { m_Sent = false; return; }
+			if (m_Sent || info.normalizedTime < m_Length) return;
+			m_Sent = true;
+			gameObject.SendMessage(m_Message, null, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
