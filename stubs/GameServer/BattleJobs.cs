@@ -14,15 +14,44 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChallengeInstanceReq>(PacketDef.CLIENT2LOBBY_CHALLENGE_INSTANCE_REQ, ChallengeInstance);
 			On<CLIENT2LOBBY_ResetExpedition_Req>(PacketDef.CLIENT2LOBBY_RESET_EXPEDITION_REQ, ResetExpedition);
 			On<CLIENT2LOBBY_BuyPriceTimes_Req>(PacketDef.CLIENT2LOBBY_BUYPRICETIMES_REQ, BuyPriceTimes);
+			StageJobs();
 		}
 
-		// The battle is played by the client: the reply carries the player's formation as its side.
+		// The battle is played by the client: the reply carries the player's formation as its side and the rewards a win brings
+		// (the map's first-clear rewards until it has stars, then its plain ones); the stamina is taken when the win is reported.
 		private static void ChallengeInstance(Connection conn, CLIENT2LOBBY_ChallengeInstanceReq req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ChallengeInstanceRet ret = new LOBBY2CLIENT_ChallengeInstanceRet();
 			ret.instanceId = req.instanceId;
-			ret.rewardList.Add(new InstanceReward());
+			uint error = StageRefusal(s, req.instanceId);
+			if (error != 0)
+			{
+				ret.ret = error;
+				Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET, ret);
+				return;
+			}
+			StageState stage;
+			s.stages.TryGetValue(req.instanceId, out stage);
+			string rewardId = EqCell("map", req.instanceId, "MapReward");
+			string rewards = EqCell("mapreward", uint.Parse(rewardId), stage != null && stage.stars > 0 ? "StaticRewards" : "FDReward") ?? "";
+			InstanceReward reward = new InstanceReward();
+			foreach (string r in rewards.Split('|', System.StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] p = r.Split(';');
+				if (p[1] == ((uint)CoinType.CoinType_Exp).ToString())
+					reward.rewardExp += uint.Parse(p[2]);
+				else
+				{
+					CoinInfo coin = new CoinInfo();
+					coin.coinType = uint.Parse(p[1]);
+					coin.coinNum = uint.Parse(p[2]);
+					reward.coin.Add(coin);
+				}
+			}
+			ret.rewardList.Add(reward);
+			s.stageFighting = req.instanceId;
+			s.stageReward = rewards;
 			ClientBattlePlayer me = new ClientBattlePlayer();
 			me.charId = s.charId;
 			me.charName = s.name;

@@ -101,6 +101,7 @@ namespace GameServer
 			p.formation.AddRange(s.formation);
 			p.arenaHero.AddRange(s.formation);
 			p.AwakeHeroes.AddRange(s.awakened);
+			p.instanceEvaluation.AddRange(StageEvaluations(s));
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
 				p.heroBag.Add(HeroInfo(h));

@@ -17,6 +17,14 @@ namespace GameServer
 		public uint wings;
 	}
 
+	// A campaign stage: best stars, tries today, resets bought today.
+	public class StageState
+	{
+		public uint stars;
+		public uint times;
+		public uint resets;
+	}
+
 	public class PlayerState
 	{
 		private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true, Converters = { new JsonStringEnumConverter() } };
@@ -53,6 +61,11 @@ namespace GameServer
 		public List<ulong> friendApplies = new List<ulong>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
+		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.
+		public Dictionary<uint, StageState> stages = new Dictionary<uint, StageState>();
+		public uint stageFighting;
+		public string stageReward = "";
+		public uint stageExp;
 
 		[JsonIgnore]
 		public bool HasCharacter
