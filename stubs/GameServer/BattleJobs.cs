@@ -19,12 +19,13 @@ namespace GameServer
 
 		// The battle is played by the client: the reply carries the player's formation as its side and the rewards a win brings
 		// (the map's first-clear rewards until it has stars, then its plain ones); the stamina is taken when the win is reported.
+		// A sweep (sweepTimes 1) is a challenge whose win the client reports at once.
 		private static void ChallengeInstance(Connection conn, CLIENT2LOBBY_ChallengeInstanceReq req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ChallengeInstanceRet ret = new LOBBY2CLIENT_ChallengeInstanceRet();
 			ret.instanceId = req.instanceId;
-			uint error = StageRefusal(s, req.instanceId);
+			uint error = StageRefusal(s, req.instanceId, req.sweepTimes);
 			if (error != 0)
 			{
 				ret.ret = error;

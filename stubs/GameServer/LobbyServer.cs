@@ -102,6 +102,7 @@ namespace GameServer
 			p.arenaHero.AddRange(s.formation);
 			p.AwakeHeroes.AddRange(s.awakened);
 			p.instanceEvaluation.AddRange(StageEvaluations(s));
+			p.chapterBox.AddRange(ChapterBoxes(s));
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
 				p.heroBag.Add(HeroInfo(h));

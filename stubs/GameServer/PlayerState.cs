@@ -65,7 +65,8 @@ namespace GameServer
 		public Dictionary<uint, StageState> stages = new Dictionary<uint, StageState>();
 		public uint stageFighting;
 		public string stageReward = "";
-		public uint stageExp;
+		// Star chests claimed: "chapter copyType box".
+		public List<string> chests = new List<string>();
 
 		[JsonIgnore]
 		public bool HasCharacter

@@ -11,10 +11,11 @@ namespace GameServer
 		private void StageJobs()
 		{
 			On<CLIENT2LOBBY_ChallengeResult>(PacketDef.CLIENT2LOBBY_CHALLENGE_RESULT, ChallengeResult);
+			On<CLIENT2LOBBY_GetChapterReward_Req>(PacketDef.CLIENT2LOBBY_GET_CHAPTERREWARD_REQ, GetChapterReward);
 		}
 
-		// Why a stage can't be fought now (an emLobby2ClientErr), or 0.
-		private static uint StageRefusal(PlayerState s, uint mapId)
+		// Why a stage can't be fought (or swept) now (an emLobby2ClientErr), or 0. Sweeping needs three stars.
+		private static uint StageRefusal(PlayerState s, uint mapId, uint sweep)
 		{
 			string cost = EqCell("map", mapId, "TokenCost");
 			if (cost == null)
@@ -24,6 +25,8 @@ namespace GameServer
 			if (have < Num(cost))
 				return (uint)emLobby2ClientErr.L2C_STAMINA_NOT_ENOUGH;
 			StageState stage;
+			if (sweep > 0 && (!s.stages.TryGetValue(mapId, out stage) || stage.stars < 3))
+				return (uint)emLobby2ClientErr.L2C_STAR_NOT_ENOUGH;
 			uint enter = Num(EqCell("map", mapId, "EnterCount"));
 			if (enter > 0 && s.stages.TryGetValue(mapId, out stage) && stage.times >= enter * (stage.resets + 1))
 				return (uint)emLobby2ClientErr.L2C_ENTERCOUNT_MAX;
@@ -119,6 +122,82 @@ namespace GameServer
 			foreach (KeyValuePair<uint, StageState> st in s.stages)
 				all.Add(StageEvaluation(st.Key, st.Value));
 			return all;
+		}
+
+		// The chapter's maps of a copy type (EMapSubType: 1 normal, 2 elite, 13 epic) and its chest column prefix.
+		private static readonly Dictionary<uint, string[]> ChestColumns = new Dictionary<uint, string[]>
+		{
+			{ 1, new[] { "MapID", "CopperChest", "SilverChest", "GoldChest" } },
+			{ 2, new[] { "HardMapID", "CopperChestPro", "SilverChestPro", "GoldChestPro" } },
+			{ 13, new[] { "EpicMapID", "CopperChestEpic", "SilverChestEpic", "GoldChestEpic" } },
+		};
+
+		// A star chest ("stars|type;coin;count|..." in config/chapter): once, when the chapter's maps of that type hold the stars.
+		private void GetChapterReward(Connection conn, CLIENT2LOBBY_GetChapterReward_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_GetChapterReward_Ret ret = new LOBBY2CLIENT_GetChapterReward_Ret();
+			ret.chapterId = req.chapterId;
+			ret.boxIndex = req.boxIndex;
+			ret.copyType = req.copyType;
+			string[] cols;
+			string key = req.chapterId + " " + req.copyType + " " + req.boxIndex;
+			string chest = ChestColumns.TryGetValue(req.copyType, out cols) && req.boxIndex < 3 ? EqCell("chapter", req.chapterId, cols[req.boxIndex + 1]) : null;
+			if (chest == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+			else if (s.chests.Contains(key))
+				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_REWARD_GOT;
+			else
+			{
+				uint stars = 0;
+				StageState stage;
+				foreach (string map in EqCell("chapter", req.chapterId, cols[0]).Split('|', StringSplitOptions.RemoveEmptyEntries))
+					if (s.stages.TryGetValue(Num(map), out stage))
+						stars += stage.stars;
+				string[] parts = chest.Split('|');
+				if (stars < Num(parts[0]))
+					ret.ret = (uint)emLobby2ClientErr.L2C_CHAPTER_STAR_NOT_ENOUGH;
+				else
+				{
+					s.chests.Add(key);
+					List<CoinType> changed = new List<CoinType>();
+					for (int i = 1; i < parts.Length; i++)
+					{
+						string[] p = parts[i].Split(';');
+						changed.Add(Credit(s, (CoinType)Num(p[1]), Num(p[2])));
+						ClientSource source = new ClientSource();
+						source.sourceType = Num(p[0]);
+						source.sourceId = Num(p[1]);
+						source.sourceNum = Num(p[2]);
+						ret.sources.Add(source);
+					}
+					s.Save();
+					StageCoins(conn, changed);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_CHAPTERREWARD_RET, ret);
+		}
+
+		// The chests claimed, by chapter, as the login's character info carries them (a flag per box: copper, silver, gold).
+		private static List<DBChapterBox> ChapterBoxes(PlayerState s)
+		{
+			Dictionary<uint, DBChapterBox> boxes = new Dictionary<uint, DBChapterBox>();
+			foreach (string key in s.chests)
+			{
+				string[] k = key.Split(' ');
+				DBChapterBox box;
+				if (!boxes.TryGetValue(Num(k[0]), out box))
+				{
+					box = new DBChapterBox();
+					box.id = Num(k[0]);
+					boxes[box.id] = box;
+				}
+				List<uint> got = k[1] == "1" ? box.got : k[1] == "2" ? box.elite_got : box.epic_got;
+				while (got.Count < 3)
+					got.Add(0);
+				got[(int)Num(k[2])] = 1;
+			}
+			return new List<DBChapterBox>(boxes.Values);
 		}
 
 		// Adds a coin; exp raises the level along config/playerexp (PlayerExp: the exp from that level to the next). The coin

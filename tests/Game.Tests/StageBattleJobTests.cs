@@ -36,5 +36,27 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("goldLabel: 1100", back) > back, o);
 			Assert.True(o.IndexOf("tiLiLabel: 94/100", back) > back, o);
 		}
+
+		[Fact]
+		public void Three_stars_open_the_star_chest_and_sweep_the_stage()
+		{
+			string o = PlayStage("max", GameRun.Concat(Fight, "tap ChapterInfoView ClickChest chests_0", "wait 30", "show",
+				"tap ChapterInfoView ClickClearMap", "wait 10", "show",
+				"tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap", "wait 150", "show",
+				"tap ClearMapView ClickClose", "wait 10", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			int chest = o.IndexOf("ui/get_award/get_award_view GetAwardView");
+			Assert.True(chest >= 0, o);
+			Assert.True(o.IndexOf("count: 200", chest) > chest, o);
+			// the newest stage, 1-2, has no stars to sweep with; 1-1 has three
+			int refused = o.IndexOf("Three stars are needed to sweep.", chest);
+			Assert.True(refused > chest, o);
+			int sweep = o.IndexOf("timesLabel: Sweep 1", refused);
+			Assert.True(sweep > refused, o);
+			Assert.True(o.IndexOf("goldValueLabel: 50", sweep) > sweep, o);
+			// 1000 gold + 100 for the win + 200 from the chest + 50 from the sweep; two stages' stamina
+			Assert.True(o.IndexOf("goldLabel: 1350", sweep) > sweep, o);
+			Assert.True(o.IndexOf("tiLiLabel: 88/100", sweep) > sweep, o);
+		}
 	}
 }
