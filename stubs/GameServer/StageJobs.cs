@@ -12,6 +12,7 @@ namespace GameServer
 		{
 			On<CLIENT2LOBBY_ChallengeResult>(PacketDef.CLIENT2LOBBY_CHALLENGE_RESULT, ChallengeResult);
 			On<CLIENT2LOBBY_GetChapterReward_Req>(PacketDef.CLIENT2LOBBY_GET_CHAPTERREWARD_REQ, GetChapterReward);
+			On<CLIENT2LOBBY_ResetEvaluationTimes_Req>(PacketDef.CLIENT2LOBBY_RESETEVALUATIONTIMES_REQ, ResetEvaluationTimes);
 		}
 
 		// Why a stage can't be fought (or swept) now (an emLobby2ClientErr), or 0. Sweeping needs three stars.
@@ -28,7 +29,7 @@ namespace GameServer
 			if (sweep > 0 && (!s.stages.TryGetValue(mapId, out stage) || stage.stars < 3))
 				return (uint)emLobby2ClientErr.L2C_STAR_NOT_ENOUGH;
 			uint enter = Num(EqCell("map", mapId, "EnterCount"));
-			if (enter > 0 && s.stages.TryGetValue(mapId, out stage) && stage.times >= enter * (stage.resets + 1))
+			if (enter > 0 && s.stages.TryGetValue(mapId, out stage) && stage.times >= enter)
 				return (uint)emLobby2ClientErr.L2C_ENTERCOUNT_MAX;
 			return 0;
 		}
@@ -122,6 +123,40 @@ namespace GameServer
 			foreach (KeyValuePair<uint, StageState> st in s.stages)
 				all.Add(StageEvaluation(st.Key, st.Value));
 			return all;
+		}
+
+		// A stage's tries bought back: the n-th reset of the day costs the n-th diamonds of config/refresh row 9 (the last one
+		// after that); the VIP level's resethardmapmax resets a day.
+		private void ResetEvaluationTimes(Connection conn, CLIENT2LOBBY_ResetEvaluationTimes_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ResetEvaluationTimes_Ret ret = new LOBBY2CLIENT_ResetEvaluationTimes_Ret();
+			ret.instanceId = req.instanceId;
+			StageState stage;
+			if (!s.stages.TryGetValue(req.instanceId, out stage))
+				stage = new StageState();
+			string[] prices = (EqCell("refresh", 9, "RefreshValue") ?? "0").Split('|');
+			uint price = Num(prices[Math.Min((int)stage.resets, prices.Length - 1)]);
+			uint diamonds;
+			s.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
+			if (EqCell("map", req.instanceId, "MapID") == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+			else if (stage.resets >= Num(EqCell("vip", s.vipLevel, "resethardmapmax")))
+				ret.ret = (uint)emLobby2ClientErr.L2C_BUYMAPTIMES_LIMIT;
+			else if (diamonds < price)
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+			else
+			{
+				s.coins[CoinType.CoinType_Diamonds] = diamonds - price;
+				stage.resets++;
+				stage.times = 0;
+				s.stages[req.instanceId] = stage;
+				s.Save();
+				StageCoins(conn, new List<CoinType> { CoinType.CoinType_Diamonds });
+			}
+			ret.times = stage.resets;
+			ret.challengeTimes = stage.times;
+			Send(conn, PacketDef.LOBBY2CLIENT_RESETEVALUATIONTIMES_RET, ret);
 		}
 
 		// The chapter's maps of a copy type (EMapSubType: 1 normal, 2 elite, 13 epic) and its chest column prefix.

@@ -58,5 +58,17 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("goldLabel: 1350", sweep) > sweep, o);
 			Assert.True(o.IndexOf("tiLiLabel: 88/100", sweep) > sweep, o);
 		}
+
+		[Fact]
+		public void Resetting_a_stage_s_tries_costs_diamonds()
+		{
+			string o = PlayStage("ned", "tap ChapterInfoView ClickResetMap", "wait 5", "show", "tap ConfimView ClickConfirmBtn", "wait 30",
+				"tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show");
+			Assert.DoesNotContain("Exception:", o);
+			int confirm = o.IndexOf("ui/hero/confim_view ConfimView");
+			Assert.True(confirm >= 0, o);
+			Assert.True(o.IndexOf("resCount: 20", confirm) > confirm, o);
+			Assert.True(o.IndexOf("diamondLabel: 80", confirm) > confirm, o);
+		}
 	}
 }
