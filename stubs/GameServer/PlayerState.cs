@@ -94,6 +94,16 @@ namespace GameServer
 			return s;
 		}
 
+		// Every saved character of the server.
+		public static List<PlayerState> All()
+		{
+			List<PlayerState> all = new List<PlayerState>();
+			if (Directory.Exists(Dir))
+				foreach (string file in Directory.GetFiles(Dir, "*.json"))
+					all.Add(JsonSerializer.Deserialize<PlayerState>(File.ReadAllText(file), Json));
+			return all;
+		}
+
 		public static bool NameTaken(string name)
 		{
 			if (!Directory.Exists(Dir))

@@ -13,6 +13,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChallengeResult>(PacketDef.CLIENT2LOBBY_CHALLENGE_RESULT, ChallengeResult);
 			On<CLIENT2LOBBY_GetChapterReward_Req>(PacketDef.CLIENT2LOBBY_GET_CHAPTERREWARD_REQ, GetChapterReward);
 			On<CLIENT2LOBBY_ResetEvaluationTimes_Req>(PacketDef.CLIENT2LOBBY_RESETEVALUATIONTIMES_REQ, ResetEvaluationTimes);
+			On<CLIENT2LOBBY_GetNearbyPlayers_Req>(PacketDef.CLIENT2LOBBY_GETNEARBYPLAYERS_REQ, GetNearbyPlayers);
 		}
 
 		// Why a stage can't be fought (or swept) now (an emLobby2ClientErr), or 0. Sweeping needs three stars.
@@ -157,6 +158,28 @@ namespace GameServer
 			ret.times = stage.resets;
 			ret.challengeTimes = stage.times;
 			Send(conn, PacketDef.LOBBY2CLIENT_RESETEVALUATIONTIMES_RET, ret);
+		}
+
+		// After a battle the client asks for the players to show at home: up to count other characters of the server.
+		private static void GetNearbyPlayers(Connection conn, CLIENT2LOBBY_GetNearbyPlayers_Req req)
+		{
+			LOBBY2CLIENT_GetNearbyPlayers_Ret ret = new LOBBY2CLIENT_GetNearbyPlayers_Ret();
+			foreach (PlayerState other in PlayerState.All())
+			{
+				if (other.charId == conn.player.charId || !other.HasCharacter || ret.players.Count >= req.count)
+					continue;
+				NearbyPlayer p = new NearbyPlayer();
+				p.charid = other.charId;
+				p.name = other.name;
+				p.level = other.level;
+				p.viplevel = other.vipLevel;
+				p.gender = other.gender;
+				p.photo = other.photo;
+				p.star = other.heroes.Count > 0 ? other.heroes[0].star : 1;
+				p.guild = "";
+				ret.players.Add(p);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETNEARBYPLAYERS_RET, ret);
 		}
 
 		// The chapter's maps of a copy type (EMapSubType: 1 normal, 2 elite, 13 epic) and its chest column prefix.
