@@ -68,13 +68,18 @@ namespace GameServer
 				stage.times++;
 				List<CoinType> changed = new List<CoinType> { CoinType.CoinType_TiLi };
 				s.coins[CoinType.CoinType_TiLi] = s.coins[CoinType.CoinType_TiLi] - Math.Min(s.coins[CoinType.CoinType_TiLi], Num(EqCell("map", mapId, "TokenCost")));
+				uint level = s.level;
 				foreach (string r in s.stageReward.Split('|', StringSplitOptions.RemoveEmptyEntries))
 				{
 					string[] p = r.Split(';');
 					changed.Add(Credit(s, (CoinType)Num(p[1]), Num(p[2])));
 				}
-				s.Save();
 				StageCoins(conn, changed);
+				// Each level reached brings its TokenAddVal of stamina, which the client adds itself on the level-up screen: kept
+				// here, not sent.
+				for (uint l = level + 1; l <= s.level; l++)
+					s.coins[CoinType.CoinType_TiLi] += Num(EqCell("playerexp", l, "TokenAddVal"));
+				s.Save();
 			}
 			s.stageReward = "";
 			ret.evaluation = StageEvaluation(mapId, stage);

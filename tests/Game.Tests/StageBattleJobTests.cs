@@ -70,5 +70,22 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("resCount: 20", confirm) > confirm, o);
 			Assert.True(o.IndexOf("diamondLabel: 80", confirm) > confirm, o);
 		}
+
+		// J09: the first clears of 1-1 and 1-2 bring 120 exp, past level 1's 100.
+		[Fact]
+		public void Exp_from_won_stages_raises_the_level()
+		{
+			string o = PlayStage("ola", GameRun.Concat(Fight, "tap ChapterInfoView ClickFight", "wait BattleView",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait LevelupView", "wait 10", "show",
+				"wait 70", "tap LevelupView CloseHandler", "wait SelectChapterView", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			int up = o.IndexOf("ui/levelup/levelup_view LevelupView");
+			Assert.True(up >= 0, o);
+			Assert.True(o.IndexOf("lvNew: 2", up) > up, o);
+			// the stamina left after two stages, and level 2's stamina on top
+			Assert.True(o.IndexOf("tiLiOld: 88", up) > up, o);
+			Assert.True(o.IndexOf("tiLiNew: 98", up) > up, o);
+			Assert.True(o.IndexOf("m_lbStarCount: 6/6", up) > up, o);
+		}
 	}
 }
