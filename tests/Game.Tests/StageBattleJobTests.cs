@@ -13,21 +13,27 @@ namespace Game.Tests
 				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "show"), lines));
 		}
 
-		// Fight at double speed with auto skills until the result screen, then back to the stage screen and home.
+		// Fight at double speed with auto skills until the result screen (1-1's first fight opens with its story), then back
+		// to the stage screen.
 		static readonly string[] Fight =
 		{
 			"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed",
-			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait StoryView", "wait 20", "show", "wait 300",
+			"wait BattleResultView", "wait 60", "show",
 			"tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30", "show",
 		};
 
+		// J25 and J26: the story that 1-1's map row names plays before its first fight.
 		[Fact]
 		public void A_won_stage_brings_three_stars_gold_and_exp()
 		{
 			string o = PlayStage("lea", GameRun.Concat(Fight, "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show"));
 			Assert.Contains("nextBossNameLabel: Bandit Chief", o);
 			Assert.DoesNotContain("Exception:", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			int story = o.IndexOf("ui/story/story_view StoryView");
+			Assert.True(story >= 0, o);
+			Assert.True(o.IndexOf("rightName: Brina", story) > story, o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView", story);
 			Assert.True(result >= 0, o);
 			Assert.True(o.IndexOf("countLabel: 100", result) > result, o);
 			int back = o.IndexOf("m_lbStarCount: 3/6", result);
