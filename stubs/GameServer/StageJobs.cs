@@ -1,5 +1,6 @@
 // Campaign stage area of the stand-in server: the reported result of a stage battle (stars kept, stamina taken, rewards
-// credited and sent as the coin notice), the stars of each stage at login.
+// credited and sent as the coin notice, the level raised), star chests, a stage's tries reset, the stars and chests at login,
+// and the nearby players the client asks for after a battle. Unknown maps or a result without a fight answer L2C_DB_DATA.
 using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
@@ -21,7 +22,7 @@ namespace GameServer
 		{
 			string cost = EqCell("map", mapId, "TokenCost");
 			if (cost == null)
-				return (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				return (uint)emLobby2ClientErr.L2C_DB_DATA;
 			uint have;
 			s.coins.TryGetValue(CoinType.CoinType_TiLi, out have);
 			if (have < Num(cost))
@@ -53,7 +54,7 @@ namespace GameServer
 			Console.WriteLine("[game] {0} stage {1}: win {2}, {3} stars", s.charId, mapId, req.isWin, req.evaluation);
 			if (mapId == 0)
 			{
-				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_RESULT, ret);
 				return;
 			}
@@ -146,7 +147,7 @@ namespace GameServer
 			uint diamonds;
 			s.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
 			if (EqCell("map", req.instanceId, "MapID") == null)
-				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else if (stage.resets >= Num(EqCell("vip", s.vipLevel, "resethardmapmax")))
 				ret.ret = (uint)emLobby2ClientErr.L2C_BUYMAPTIMES_LIMIT;
 			else if (diamonds < price)
@@ -207,7 +208,7 @@ namespace GameServer
 			string key = req.chapterId + " " + req.copyType + " " + req.boxIndex;
 			string chest = ChestColumns.TryGetValue(req.copyType, out cols) && req.boxIndex < 3 ? EqCell("chapter", req.chapterId, cols[req.boxIndex + 1]) : null;
 			if (chest == null)
-				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else if (s.chests.Contains(key))
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_REWARD_GOT;
 			else
