@@ -51,6 +51,12 @@ namespace GameServer
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
 		// Players who asked to be friends.
 		public List<ulong> friendApplies = new List<ulong>();
+		public List<ulong> friends = new List<ulong>();
+		public List<ulong> blackList = new List<ulong>();
+		// Friends given energy, friends whose gift waits to be collected, and gifts collected.
+		public List<ulong> energyGiven = new List<ulong>();
+		public List<ulong> energyWaiting = new List<ulong>();
+		public List<ulong> energyTaken = new List<ulong>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 

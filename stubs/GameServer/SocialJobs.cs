@@ -19,9 +19,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_ReadMail_Req>(PacketDef.CLIENT2LOBBY_READMAIL_REQ, ReadMail);
 			On<CLIENT2LOBBY_DelMail_Req>(PacketDef.CLIENT2LOBBY_DELMAIL_REQ, DelMail);
 			On<CLIENT2LOBBY_ChatInfo>(PacketDef.CLIENT2LOBBY_CHAT_INFO_NTF, Chat);
-			On<CLIENT2LOBBY_GetFriendInfo_Req>(PacketDef.CLIENT2LOBBY_GET_FRIENDINFO_REQ, FriendList);
-			On<CLIENT2LOBBYRecommandFriendListReq>(PacketDef.CLIENT2LOBBY_RECOMMAND_FRIENDLIST_REQ, Recommend);
-			On<CLIENT2LOBBY_AddFriend_Req>(PacketDef.CLIENT2LOBBY_ADD_FRIEND_REQ, AddFriend);
+			FriendJobs();
 			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
 		}
 
@@ -165,59 +163,6 @@ namespace GameServer
 			return all;
 		}
 
-		private static ClientFriendInfo FriendInfo(PlayerState p)
-		{
-			ClientFriendInfo f = new ClientFriendInfo();
-			f.charId = p.charId;
-			f.charName = Encoding.UTF8.GetBytes(p.name);
-			f.photo = p.photo;
-			f.charLevel = p.level;
-			f.vipLevel = p.vipLevel;
-			f.guildName = new byte[0];
-			return f;
-		}
-
-		// The requests waiting for an answer; no friendships are kept yet.
-		private void FriendList(Connection conn, CLIENT2LOBBY_GetFriendInfo_Req req)
-		{
-			if (conn.player == null || !conn.player.HasCharacter)
-				return;
-			LOBBY2CLIENT_FriendList_Ret ret = new LOBBY2CLIENT_FriendList_Ret();
-			foreach (PlayerState p in AllPlayers())
-				if (conn.player.friendApplies.Contains(p.charId))
-					ret.applyList.Add(FriendInfo(p));
-			Send(conn, PacketDef.LOBBY2CLIENT_FRIENDLIST_RET, ret);
-		}
-
-		// Every other character on the server is suggested.
-		private void Recommend(Connection conn, CLIENT2LOBBYRecommandFriendListReq req)
-		{
-			LOBBY2CLIENTRecommandFriendListRet ret = new LOBBY2CLIENTRecommandFriendListRet();
-			ret.opt = req.opt;
-			foreach (PlayerState p in AllPlayers())
-				if (conn.player != null && p.charId != conn.player.charId)
-					ret.recommandList.Add(FriendInfo(p));
-			Send(conn, PacketDef.LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET, ret);
-		}
-
-		// The request waits in the other player's state until it is answered.
-		private void AddFriend(Connection conn, CLIENT2LOBBY_AddFriend_Req req)
-		{
-			LOBBY2CLIENT_AddFriend_Ret ret = new LOBBY2CLIENT_AddFriend_Ret();
-			ret.charId = req.charId;
-			PlayerState target = AllPlayers().Find(p => p.charId == req.charId);
-			if (conn.player == null || target == null)
-				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
-			else if (target.charId == conn.player.charId)
-				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_MYSELF;
-			else if (!target.friendApplies.Contains(conn.player.charId))
-			{
-				target.friendApplies.Add(conn.player.charId);
-				target.Save();
-			}
-			Send(conn, PacketDef.LOBBY2CLIENT_ADD_FRIEND_RET, ret);
-		}
-	
 		// The server's announcement, shown in the marquee once the player is in.
 		private static void Notice(Connection conn)
 		{

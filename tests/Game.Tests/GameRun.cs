@@ -45,19 +45,32 @@ namespace Game.Tests
 		// Runs the game from its start to the end of the lines; what it printed.
 		public static string Play(params string[] lines)
 		{
+			return PlayInTurn(lines)[0];
+		}
+
+		// Runs the game once for each list of lines, one run after the other, against one server that keeps running
+		// between them, so that what one player did is there for the next (what the server keeps in memory too).
+		public static string[] PlayInTurn(params string[][] runs)
+		{
 			Process server = Launch("GameServer.dll");
 			try
 			{
 				string ready;
 				while ((ready = server.StandardOutput.ReadLine()) != null && !ready.StartsWith("[game] listening")) { }
-				Process game = Launch("Start.dll");
-				var err = game.StandardError.ReadToEndAsync();
-				foreach (string line in lines) game.StandardInput.WriteLine(line);
-				game.StandardInput.WriteLine("quit");
-				game.StandardInput.Close();
-				string output = game.StandardOutput.ReadToEnd();
-				if (!game.WaitForExit(120000)) { game.Kill(true); Assert.Fail("the game did not quit:\n" + output); }
-				return output + "\n" + err.Result;
+				_ = server.StandardOutput.ReadToEndAsync();
+				var outputs = new string[runs.Length];
+				for (int i = 0; i < runs.Length; i++)
+				{
+					Process game = Launch("Start.dll");
+					var err = game.StandardError.ReadToEndAsync();
+					foreach (string line in runs[i]) game.StandardInput.WriteLine(line);
+					game.StandardInput.WriteLine("quit");
+					game.StandardInput.Close();
+					string output = game.StandardOutput.ReadToEnd();
+					if (!game.WaitForExit(120000)) { game.Kill(true); Assert.Fail("the game did not quit:\n" + output); }
+					outputs[i] = output + "\n" + err.Result;
+				}
+				return outputs;
 			}
 			finally { server.Kill(true); server.WaitForExit(); }
 		}

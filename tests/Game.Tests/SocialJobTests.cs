@@ -19,7 +19,7 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1500", o);
 		}
 
-		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request.
+		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request, declines it and blocks Cassia from the suggestions.
 		[Fact]
 		public void A_friend_request_sent_from_the_suggestions_reaches_the_other_player()
 		{
@@ -28,10 +28,53 @@ namespace Game.Tests
 			string ben = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
 				"tap FriendView ClickRecommandFriend", "wait 5", "show", "tap FriendInfoTemplate ClickAddFriend", "wait 5"));
 			Assert.Contains("m_nameLabel: Bryn", ben);
-			string ann = GameRun.Play(GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSocial",
-				"wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "show"));
-			Assert.Contains("m_nameLabel: Cassia", ann);
-			Assert.Contains("m_argeeLabel: Accept", ann);
+			string ann = GameRun.Play(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial",
+				"wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickDisagree", "wait 5",
+				"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack",
+				"wait 5", "tap FriendView BlackFriendTabClick", "wait 5", "show"));
+			string[] parts = ann.Split("ui/friend/friend_view FriendView");
+			Assert.Contains("m_nameLabel: Cassia", parts[1]);
+			Assert.Contains("m_argeeLabel: Accept", parts[1]);
+			Assert.Contains("m_nameLabel: Cassia", parts[2]);
+			Assert.Contains("m_removeLabel: Unblock", parts[2]);
+		}
+
+		// ben adds ann by her id (after a wrong one); ann accepts and gives energy; ben collects it, then ends the friendship.
+		[Fact]
+		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_and_is_removed()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
+				GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "type FriendView m_inputLabel 12345",
+					"tap FriendView ClickConfim", "wait 5", "show", "type FriendView m_inputLabel " + AccountId("ann"), "tap FriendView ClickConfim", "wait 5", "show"),
+				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
+					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show"),
+				GameRun.Concat(Enter("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendInfoTemplate ClickGetSuperEnergy", "wait 5", "show",
+					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show"));
+			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
+			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
+			Assert.Contains("m_nameLabel: Cassia", o[2]);
+			Assert.Contains("m_giveSuperEnergyLabel: Given", o[2]);
+			string[] ben = o[3].Split("ui/friend/friend_info_view FriendInfoView");
+			Assert.Contains("m_getSuperEnergyLabel: Collected", ben[0]);
+			Assert.Contains("m_leftGetLabel: Gifts left today: 19", ben[0]);
+			Assert.Contains("label: [FFFFFF]Energy +2[-]", ben[0]);
+			Assert.Contains("m_removeFriendLabel: Remove friend", ben[1]);
+			Assert.Contains("m_friendCountLabel: Friends: 0/20", ben[1]);
+		}
+
+		// The account id the login server gives a name (stubs/GameServer/LoginServer.cs), which the game shows as the player's ID.
+		static uint AccountId(string account)
+		{
+			uint hash = 2166136261;
+			foreach (char c in account)
+				hash = (hash ^ c) * 16777619;
+			return (hash & 0x7FFFFFFF) | 1;
+		}
+
+		static string[] Enter(string account)
+		{
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15");
 		}
 
 		[Fact]
