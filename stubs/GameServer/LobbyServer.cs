@@ -24,7 +24,6 @@ namespace GameServer
 			On<CLIENT2LOBBY_CreateCharReq>(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, CreateChar);
 			On<CLIENT2LOBBYHeartRep>(PacketDef.CLIENT2LOBBY_HEART_REP, (conn, rep) => { });
 			On<CLIENT2LOBBYProgressReq>(PacketDef.CLIENT2LOBBY_PROGRESS_REQ, Progress);
-			On<CLIENT2LOBBY_GetChatRecord_Req>(PacketDef.CLIENT2LOBBY_GETCHATRECORD_REQ, ChatRecord);
 			HomeJobs();
 			SocialJobs();
 			GuildJobs();
@@ -186,13 +185,6 @@ namespace GameServer
 				return;
 			conn.player.progress = req.progress;
 			conn.player.Save();
-		}
-
-		private static void ChatRecord(Connection conn, CLIENT2LOBBY_GetChatRecord_Req req)
-		{
-			LOBBY2CLIENT_ChatRecord ret = new LOBBY2CLIENT_ChatRecord();
-			ret.worldChatTimes = conn.player != null ? conn.player.worldChatTimes : 0;
-			Send(conn, PacketDef.LOBBY2CLIENT_CHAT_RECORD_NTF, ret);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Social jobs of the stand-in server: mail, friends, chat, rankings and the server's notices.
+// Social jobs of the stand-in server: mail and rankings; friends (FriendJobs.cs), chat and the server's notices (ChatJobs.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,11 +14,11 @@ namespace GameServer
 
 		private void SocialJobs()
 		{
-			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); });
-			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, MailList);
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); Online(conn); });
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { MailList(conn); Online(conn); });
 			On<CLIENT2LOBBY_ReadMail_Req>(PacketDef.CLIENT2LOBBY_READMAIL_REQ, ReadMail);
 			On<CLIENT2LOBBY_DelMail_Req>(PacketDef.CLIENT2LOBBY_DELMAIL_REQ, DelMail);
-			On<CLIENT2LOBBY_ChatInfo>(PacketDef.CLIENT2LOBBY_CHAT_INFO_NTF, Chat);
+			ChatJobs();
 			FriendJobs();
 			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
 		}
@@ -93,34 +93,6 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_DELMAIL_RET, ret);
 		}
 
-		// A message comes back to its sender as the server's copy; a world message uses up a free one.
-		private void Chat(Connection conn, CLIENT2LOBBY_ChatInfo req)
-		{
-			PlayerState s = conn.player;
-			if (s == null)
-				return;
-			if (req.chattype == 1 && s.worldChatTimes > 0)
-			{
-				s.worldChatTimes--;
-				s.Save();
-			}
-			ClientChatInfo c = new ClientChatInfo();
-			c.chatType = req.chattype;
-			c.srcCharId = s.charId;
-			c.srcName = Encoding.UTF8.GetBytes(s.name);
-			c.srcPhoto = s.photo;
-			c.srcLevel = s.level;
-			c.vipLevel = s.vipLevel;
-			c.sendTime = Encoding.UTF8.GetBytes(DateTime.Now.ToString("HH:mm"));
-			c.chatTxt = req.chatTxt;
-			c.kind = req.kind;
-			if (!string.IsNullOrEmpty(req.name))
-				c.dstName = Encoding.UTF8.GetBytes(req.name);
-			LOBBY2CLIENT_ChatInfo ret = new LOBBY2CLIENT_ChatInfo();
-			ret.chatInfo = c;
-			Send(conn, PacketDef.LOBBY2CLIENT_CHAT_INFO_NTF, ret);
-		}
-	
 		// The level ranking holds every character on the server, highest level first; the other rankings keep no values here and stay empty.
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
@@ -163,16 +135,5 @@ namespace GameServer
 			return all;
 		}
 
-		// The server's announcement, shown in the marquee once the player is in.
-		private static void Notice(Connection conn)
-		{
-			ClientNoticeInfo n = new ClientNoticeInfo();
-			n.id = 1;
-			n.type = eNoticeType.eNoticeType_Custom;
-			n.str.Add("Welcome to the server! Mind the daily events.");
-			LOBBY2CLIENT_Notice_Ntf ntf = new LOBBY2CLIENT_Notice_Ntf();
-			ntf.item.Add(n);
-			Send(conn, PacketDef.LOBBY2CLIENT_NOTICE_NTF, ntf);
-		}
 	}
 }

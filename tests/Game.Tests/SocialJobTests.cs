@@ -86,6 +86,28 @@ namespace Game.Tests
 			Assert.Contains("label(Clone): hello world", o);
 		}
 
+		// ben's world message and ann's private one reach the other when they come in; the red packet in the world channel goes to the first who claims it.
+		[Fact]
+		public void World_and_private_messages_reach_the_other_player_and_the_red_packet_goes_to_the_first_claim()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
+				GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickChat", "wait ChatView", "wait 5", "type ChatView uiInputList_0 hello from ben",
+					"tap ChatView ClickSendHandler", "wait 10", "tap ChatOtherTemplateView ClickChatBtnView Reward templateOther(Clone)", "wait GetAwardView", "wait 10", "show"),
+				GameRun.Concat(Enter("ann"), "tap MainUIView ClickChat", "wait ChatView", "wait 5", "show", "tap ChatView ClickToggleHandler toggleList_1",
+					"type ChatView labelPrivateChatName Cassia", "type ChatView uiInputList_1 psst ben", "tap ChatView ClickSendHandler", "wait 10",
+					"tap ChatOtherTemplateView ClickChatBtnView Reward templateOther(Clone)", "wait 5", "show"),
+				GameRun.Concat(Enter("ben"), "tap MainUIView ClickChat", "wait ChatView", "wait 5", "show"));
+			Assert.Contains("label(Clone): hello from ben", o[1]);
+			Assert.Contains("diamondLabel: 150", o[1]);
+			Assert.Contains("labelName: Cassia", o[2]);
+			Assert.Contains("label(Clone): hello from ben", o[2]);
+			Assert.Contains("titleLabel: To Cassia:", o[2]);
+			Assert.Contains("label: [FFFFFF]The red packet is all claimed.[-]", o[2]);
+			Assert.Contains("labelName: From Bryn:", o[3]);
+			Assert.Contains("label(Clone): psst ben", o[3]);
+		}
+
 		[Fact]
 		public void The_level_ranking_lists_the_characters_of_the_server()
 		{
@@ -97,13 +119,18 @@ namespace Game.Tests
 			Assert.Contains("m_listLabelValue_0: My rank: 2", o);
 		}
 
-		// The marquee's opening tween ends in OpenFinshHandler, which the prefab wires; the line stands for it.
+		// The marquee's opening tween ends in OpenFinshHandler, and a notice's move in NoticeMoveFinshHandler, which the prefab wires; the lines stand for them.
+		// The second notice carries a red packet, claimed by tapping it.
 		[Fact]
-		public void The_server_notice_runs_in_the_marquee_on_the_main_screen()
+		public void The_server_notices_run_in_the_marquee_and_its_red_packet_is_claimed()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dan"), "wait NoticeView", "tap NoticeView OpenFinshHandler", "wait 30", "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dan"), "wait NoticeView", "tap NoticeView OpenFinshHandler", "wait 30", "show",
+				"tap NoticeView NoticeMoveFinshHandler templatePrefab", "wait 70", "show", "tap NoticeView ClickNoticeItemHandler templatePrefab", "wait GetAwardView", "wait 10", "show"));
 			Assert.Contains("noticeContent: Welcome to the server! Mind the daily events.", o);
+			Assert.Contains("labelRed: Claim", o);
+			Assert.Contains("noticeContent: A red packet for the server's opening: the first to claim it wins 50 diamonds!", o);
+			Assert.Contains("diamondLabel: 150", o);
 		}
 
 		// A second character on the server: the other gender, so that it draws another name than the first.
