@@ -21,6 +21,7 @@ namespace GameServer
 			ChatJobs();
 			FriendJobs();
 			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
+			On<CLIENT2LOBBY_GetRankHero_Req>(PacketDef.CLIENT2LOBBY_GETRANKHERO_REQ, RankHero);
 		}
 
 		private List<ClientMailInfo> Mails(PlayerState s)
@@ -93,38 +94,78 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_DELMAIL_RET, ret);
 		}
 
-		// The level ranking holds every character on the server, highest level first; the other rankings keep no values here and stay empty.
+		// The rankings of what the server holds: the characters by level, by their best hero (its level) and the
+		// guilds by level; the other rankings (power, weapons, stars, crusade) rest on values the server does not keep, and stay empty.
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
 			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
 			ret.info = new ClientRankList();
 			ret.info.type = req.type;
-			if (req.type == ERankType.ERankType_PlayerLevel && conn.player != null)
-			{
-				List<PlayerState> all = AllPlayers();
-				all.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : a.createTime.CompareTo(b.createTime));
-				foreach (PlayerState p in all)
+			List<ClientRank> rows = new List<ClientRank>();
+			if (conn.player != null && (req.type == ERankType.ERankType_PlayerLevel || req.type == ERankType.ERankType_Hero))
+				foreach (PlayerState p in AllPlayers())
 				{
-					ClientRank r = new ClientRank();
-					r.type = req.type;
-					r.rank = (uint)ret.info.items.Count + 1;
-					r.charid = p.charId;
-					r.playerLev = p.level;
-					r.vipLev = p.vipLevel;
-					r.playerName = p.name;
-					r.playerGuild = "";
-					r.value = p.level;
-					ret.info.items.Add(r);
-					if (p.charId == conn.player.charId)
+					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
+					HeroState best = BestHero(p);
+					if (req.type == ERankType.ERankType_PlayerLevel)
+						r.value = p.level;
+					else if (best == null)
+						continue;
+					else
 					{
-						ret.info.myrank = r.rank;
-						ret.info.myvalue = p.level;
+						r.templateId = best.templateId;
+						r.instanceId = best.templateId;
+						r.value = best.level;
+						r.instanceValue = best.level;
 					}
+					rows.Add(r);
+				}
+			else if (conn.player != null && req.type == ERankType.ERankType_Guild)
+				lock (_guilds)
+					foreach (GuildState g in _guilds.Values)
+						rows.Add(new ClientRank { type = req.type, charid = g.info.leader, playerName = g.members.Find(m => m.charId == g.info.leader).name, playerGuild = g.info.name, value = g.info.level });
+			rows.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.charid.CompareTo(b.charid));
+			foreach (ClientRank r in rows)
+			{
+				r.rank = (uint)ret.info.items.Count + 1;
+				ret.info.items.Add(r);
+				bool mine = req.type == ERankType.ERankType_Guild ? GuildOf(conn.player) != null && GuildOf(conn.player).info.name == r.playerGuild : r.charid == conn.player.charId;
+				if (mine)
+				{
+					ret.info.myrank = r.rank;
+					ret.info.myvalue = (uint)r.value;
+					ret.info.templateId = r.templateId;
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
 		}
-	
+
+		private static HeroState BestHero(PlayerState p)
+		{
+			HeroState best = null;
+			foreach (HeroState h in p.heroes)
+				if (best == null || h.level > best.level || h.level == best.level && h.star > best.star)
+					best = h;
+			return best;
+		}
+
+		// A ranked player's hero, as the hero ranking's row asks for it.
+		private void RankHero(Connection conn, CLIENT2LOBBY_GetRankHero_Req req)
+		{
+			LOBBY2CLIENT_GetRankHero_Ret ret = new LOBBY2CLIENT_GetRankHero_Ret();
+			PlayerState p = AllPlayers().Find(x => x.charId == req.charId);
+			HeroState h = p == null ? null : p.heroes.Find(x => x.templateId == req.templateId);
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
+			else
+			{
+				ret.templateId = h.templateId;
+				ret.level = h.level;
+				ret.star = h.star;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKHERO_RET, ret);
+		}
+
 		private List<PlayerState> AllPlayers()
 		{
 			List<PlayerState> all = new List<PlayerState>();

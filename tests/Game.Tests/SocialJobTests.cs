@@ -109,14 +109,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_level_ranking_lists_the_characters_of_the_server()
+		public void The_level_and_hero_rankings_list_the_characters_of_the_server_and_a_row_shows_its_hero()
 		{
 			GameRun.Reset();
 			GameRun.Play(GameRun.Create("ann"));
-			string o = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "show"));
-			Assert.Contains("m_nameLabel: Bryn", o);
-			Assert.Contains("m_nameLabel: Cassia", o);
-			Assert.Contains("m_listLabelValue_0: My rank: 2", o);
+			string o = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "show",
+				"tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show", "tap RankTemplate2 ReleaseButton", "wait 10", "show"));
+			string[] tabs = o.Split("ui/rank/rank_view RankView");
+			Assert.Contains("m_nameLabel: Bryn", tabs[1]);
+			Assert.Contains("m_nameLabel: Cassia", tabs[1]);
+			Assert.Contains("m_listLabelValue_0: My rank: 2", tabs[1]);
+			Assert.Contains("m_contentLabel: Hero level: 1", tabs[2]);
+			Assert.Contains("m_listLabelValue_1: My best hero: [FFFFFF]Brina[-]", tabs[2]);
+			// Bryn's row shows her best hero
+			Assert.Contains("m_lbName: [FFFFFF]Arden[-]", tabs[3]);
 		}
 
 		// The marquee's opening tween ends in OpenFinshHandler, and a notice's move in NoticeMoveFinshHandler, which the prefab wires; the lines stand for them.
