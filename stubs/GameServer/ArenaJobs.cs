@@ -1,4 +1,4 @@
-// Arena jobs of the stand-in server: the arena's opponents, resets and challenges, the uncharted chapters (info, entering and leaving one), and the world bosses (list, reminder).
+// Arena jobs of the stand-in server: the arena's places (kept in the players' states), opponents, resets, purchases, challenges and their results, quick fights, the defence line-up; the uncharted chapters (info, entering and leaving one), and the world bosses (list, reminder).
 using System.Collections.Generic;
 using Zenlavio.Protocol;
 
@@ -6,14 +6,30 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		// A new player stands at this arena rank; the opponents are the three places above it.
+		// A player's first arena visit places it below the players already ranked, from this rank on; the places above it that no
+		// player holds are kept by robot guards.
 		private const uint ArenaRank = 100;
+		// What a challenge costs in energy, the challenges a day (and what one purchase adds), the arena coins a won and a lost fight
+		// bring, and the diamond prices of the day's cooldown resets and purchases (config/refresh 15 and 16), as many as vip 0 allows.
+		private const uint ArenaEnergy = 2;
+		private const uint ArenaTimes = 5;
+		private const uint ArenaWinCoins = 10;
+		private const uint ArenaLoseCoins = 5;
+		private static readonly uint[] ArenaCdPrices = { 10, 20, 30 };
+		private static readonly uint[] ArenaBuyPrices = { 20, 40, 80 };
+		private const uint ArenaResetsMax = 1;
+
+		// The opponent each player is fighting, from the challenge to its result.
+		private readonly Dictionary<ulong, ClientArenaOpponent> _arenaFights = new Dictionary<ulong, ClientArenaOpponent>();
 
 		private void ArenaJobs()
 		{
 			On<CLIENT2LOBBY_GetArenaInfo_Req>(PacketDef.CLIENT2LOBBY_GET_ARENAINFO_REQ, ArenaInfo);
 			On<CLIENT2LOBBY_ResetArena_Req>(PacketDef.CLIENT2LOBBY_RESET_ARENA_REQ, ResetArena);
 			On<CLIENT2LOBBY_ChallengeArena_Req>(PacketDef.CLIENT2LOBBY_CHALLENGE_ARENA_REQ, ChallengeArena);
+			On<CLIENT2LOBBY_ChallengeArenaResult>(PacketDef.CLIENT2LOBBY_CHALLENGE_ARENA_RESULT, ChallengeArenaResult);
+			On<CLIENT2LOBBY_ArenaFastFight_Req>(PacketDef.CLIENT2LOBBY_ARENAFASTFIGHT_REQ, ArenaFastFight);
+			On<CLIENT2LOBBY_ChangeArenaDefence_Req>(PacketDef.CLIENT2LOBBY_CHANGE_ARENA_DEFENCE_REQ, ArenaDefence);
 			On<CLIENT2LOBBY_GetSecretHoleInfo_Req>(PacketDef.CLIENT2LOBBY_GETSECRETHOLEINFO_REQ, SecretHoleInfo);
 			On<CLIENT2LOBBY_ChooseSecretHole_Req>(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, ChooseSecretHole);
 			On<CLIENT2LOBBYRebelArmyBossReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_REQ, RebelArmyBosses);
@@ -21,47 +37,225 @@ namespace GameServer
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_TIP_RET, new LOBBY2CLIENTRebelArmyBossTipRet { num = (uint)WorldBosses(conn).Count }));
 		}
 
-		private static ClientBattlePlayer ArenaPlayer(PlayerState p)
+		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels.
+		private static ClientBattlePlayer ArenaPlayer(PlayerState p, bool defence = false)
 		{
-			return new ClientBattlePlayer { charId = p.charId, charName = p.name, charLevel = p.level, photo = p.photo, vipLevel = p.vipLevel };
+			ClientBattlePlayer b = new ClientBattlePlayer { charId = p.charId, charName = p.name, charLevel = p.level, photo = p.photo, vipLevel = p.vipLevel };
+			List<uint> line = defence && p.arenaDefence.Count > 0 ? p.arenaDefence : p.formation;
+			foreach (HeroState h in p.heroes)
+				if (line.Contains(h.templateId))
+					b.hero.Add(new ClientBattleHero { templateId = h.templateId, level = h.level, evolutionLevel = h.star, forceLevel = 1, heroName = new byte[0] });
+			return b;
 		}
 
-		private static List<ClientArenaOpponent> ArenaOpponents(Connection conn)
+		private List<PlayerState> ArenaPlayers()
 		{
+			return AllPlayers().FindAll(p => p.arenaRank != 0);
+		}
+
+		// The player's rank, placing it on its first visit.
+		private uint ArenaRankOf(PlayerState s)
+		{
+			if (s.arenaRank == 0)
+			{
+				s.arenaRank = ArenaRank + (uint)ArenaPlayers().FindAll(p => p.charId != s.charId).Count;
+				s.arenaBest = s.arenaRank;
+				s.Save();
+			}
+			return s.arenaRank;
+		}
+
+		// The three places above the player: the players that hold them, or their guards.
+		private List<ClientArenaOpponent> ArenaOpponents(Connection conn)
+		{
+			uint rank = ArenaRankOf(conn.player);
+			List<PlayerState> ranked = ArenaPlayers();
 			List<ClientArenaOpponent> list = new List<ClientArenaOpponent>();
-			for (uint r = ArenaRank - 3; r < ArenaRank; r++)
-				list.Add(new ClientArenaOpponent { rank = r, battle_player = new ClientBattlePlayer { charName = "Guard " + r, charLevel = conn.player.level, photo = conn.player.photo, isRobot = 1, effect = 1000 * (ArenaRank - r) } });
+			for (uint r = rank > 3 ? rank - 3 : 1; r < rank; r++)
+			{
+				PlayerState holder = ranked.Find(p => p.arenaRank == r && p.charId != conn.player.charId);
+				ClientBattlePlayer b = holder != null ? ArenaPlayer(holder, true) : new ClientBattlePlayer { charName = "Guard " + r, charLevel = conn.player.level,
+					photo = conn.player.photo, isRobot = 1, effect = 1000 * (rank - r) };
+				list.Add(new ClientArenaOpponent { rank = r, battle_player = b });
+			}
 			return list;
 		}
 
-		private static void ArenaInfo(Connection conn, CLIENT2LOBBY_GetArenaInfo_Req req)
+		private void ArenaInfo(Connection conn, CLIENT2LOBBY_GetArenaInfo_Req req)
 		{
-			LOBBY2CLIENT_GetArenaInfo_Ret ret = new LOBBY2CLIENT_GetArenaInfo_Ret { rank = ArenaRank, bestRank = ArenaRank };
-			ret.formation.AddRange(conn.player.formation);
+			LOBBY2CLIENT_GetArenaInfo_Ret ret = new LOBBY2CLIENT_GetArenaInfo_Ret();
 			ret.opponentList.AddRange(ArenaOpponents(conn));
+			ret.rank = conn.player.arenaRank;
+			ret.bestRank = conn.player.arenaBest;
+			ret.formation.AddRange(conn.player.arenaDefence.Count > 0 ? conn.player.arenaDefence : conn.player.formation);
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_ARENAINFO_RET, ret);
 		}
 
-		// Type 2 buys attempts with the diamonds the client showed; every reset hands the opponents back.
-		private static void ResetArena(Connection conn, CLIENT2LOBBY_ResetArena_Req req)
+		private static void SendRefreshCount(Connection conn, uint type, uint value)
 		{
+			Send(conn, PacketDef.LOBBY2CLIENT_REFERSHTIMES_NTF, new LOBBY2CLIENT_RefershTimes_Ntf { type = type, value = value });
+		}
+
+		// Type 1 resets the challenge cooldown and type 2 buys challenges, each for the diamonds of the day's next purchase; every
+		// reset hands the opponents back.
+		private void ResetArena(Connection conn, CLIENT2LOBBY_ResetArena_Req req)
+		{
+			PlayerState s = conn.player;
 			LOBBY2CLIENT_ResetArena_Ret ret = new LOBBY2CLIENT_ResetArena_Ret { type = req.type };
-			ret.opponentList.AddRange(ArenaOpponents(conn));
+			if (req.type == 1 || req.type == 2)
+			{
+				uint done = req.type == 1 ? s.arenaCdResets : s.arenaBuys;
+				uint price = (req.type == 1 ? ArenaCdPrices : ArenaBuyPrices)[System.Math.Min(done, 2)];
+				uint have;
+				s.coins.TryGetValue(CoinType.CoinType_Diamonds, out have);
+				if (done >= ArenaResetsMax)
+					ret.ret = (uint)emLobby2ClientErr.L2C_VIP_NOT_ENOUGH;
+				else if (have < price)
+					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+				else
+				{
+					s.coins[CoinType.CoinType_Diamonds] = have - price;
+					if (req.type == 1)
+						s.arenaCdResets++;
+					else
+						s.arenaBuys++;
+					s.Save();
+					SendCoins(conn, CoinType.CoinType_Diamonds);
+					SendRefreshCount(conn, req.type == 1 ? 15u : 16u, done + 1);
+				}
+			}
+			if (ret.ret == 0)
+				ret.opponentList.AddRange(ArenaOpponents(conn));
 			Send(conn, PacketDef.LOBBY2CLIENT_RESET_ARENA_RET, ret);
 		}
 
-		private static void ChallengeArena(Connection conn, CLIENT2LOBBY_ChallengeArena_Req req)
+		// A challenge takes energy and one of the day's challenges; 0 when it may start.
+		private static uint ArenaCharge(PlayerState s)
+		{
+			uint energy;
+			s.coins.TryGetValue(CoinType.CoinType_Energy, out energy);
+			if (energy < ArenaEnergy)
+				return (uint)emLobby2ClientErr.L2C_ENERY_NOT_ENOUGH;
+			if (s.arenaTimes >= ArenaTimes * (1 + s.arenaBuys))
+				return (uint)emLobby2ClientErr.L2C_ARENA_TIMES_LIMIT;
+			s.coins[CoinType.CoinType_Energy] = energy - ArenaEnergy;
+			s.arenaTimes++;
+			return 0;
+		}
+
+		private void ChallengeArena(Connection conn, CLIENT2LOBBY_ChallengeArena_Req req)
 		{
 			List<ClientArenaOpponent> all = ArenaOpponents(conn);
 			LOBBY2CLIENT_ChallengeArena_Ret ret = new LOBBY2CLIENT_ChallengeArena_Ret();
 			if (req.opponentIndex >= all.Count)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else
+				ret.ret = ArenaCharge(conn.player);
+			if (ret.ret == 0)
 			{
+				conn.player.Save();
+				SendCoins(conn, CoinType.CoinType_Energy);
+				lock (_arenaFights)
+					_arenaFights[conn.player.charId] = all[(int)req.opponentIndex];
 				ret.battle_player = ArenaPlayer(conn.player);
 				ret.enemy_player = all[(int)req.opponentIndex].battle_player;
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_ARENA_RET, ret);
+		}
+
+		// A won fight against a better place takes it (a player there takes the loser's); a new best rank brings a diamond for each place gained.
+		private void ChallengeArenaResult(Connection conn, CLIENT2LOBBY_ChallengeArenaResult req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ChallengeArenaReward ret = new LOBBY2CLIENT_ChallengeArenaReward { isWin = req.bWin, isSkip = req.isSkip };
+			ClientArenaOpponent foe;
+			lock (_arenaFights)
+				if (_arenaFights.TryGetValue(s.charId, out foe))
+					_arenaFights.Remove(s.charId);
+			if (foe == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				ret.lastBestRank = s.arenaBest;
+				if (req.bWin && foe.rank < s.arenaRank)
+				{
+					PlayerState holder = ArenaPlayers().Find(p => p.arenaRank == foe.rank && p.charId != s.charId);
+					if (holder != null)
+					{
+						holder.arenaRank = s.arenaRank;
+						holder.Save();
+					}
+					s.arenaRank = foe.rank;
+				}
+				if (s.arenaRank < s.arenaBest)
+				{
+					ret.coinDiamond = s.arenaBest - s.arenaRank;
+					s.arenaBest = s.arenaRank;
+				}
+				ret.newRank = s.arenaRank;
+				uint coins = req.bWin ? ArenaWinCoins : ArenaLoseCoins;
+				ret.items.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Conquer, sourceNum = coins });
+				Credit(s, CoinType.CoinType_Conquer, coins);
+				Credit(s, CoinType.CoinType_Diamonds, ret.coinDiamond);
+				s.Save();
+				SendCoins(conn, CoinType.CoinType_Conquer, CoinType.CoinType_Diamonds);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_ARENA_REWARD, ret);
+		}
+
+		private static void Credit(PlayerState s, CoinType type, uint amount)
+		{
+			uint have;
+			s.coins.TryGetValue(type, out have);
+			s.coins[type] = have + amount;
+		}
+
+		// Five quick fights against one opponent, each a challenge of its own: the guards are beaten, a player's line-up is not;
+		// the places stay as they are.
+		private void ArenaFastFight(Connection conn, CLIENT2LOBBY_ArenaFastFight_Req req)
+		{
+			List<ClientArenaOpponent> all = ArenaOpponents(conn);
+			LOBBY2CLIENT_ArenaFastFight_Ret ret = new LOBBY2CLIENT_ArenaFastFight_Ret();
+			if (req.opponentIndex >= all.Count)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+				for (int i = 0; i < 5; i++)
+				{
+					uint err = ArenaCharge(conn.player);
+					if (err != 0)
+					{
+						if (i == 0) ret.ret = err;
+						break;
+					}
+					FastFightResult fight = new FastFightResult { iswin = all[(int)req.opponentIndex].battle_player.isRobot == 1 };
+					uint coins = fight.iswin ? ArenaWinCoins : ArenaLoseCoins;
+					fight.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Conquer, sourceNum = coins });
+					Credit(conn.player, CoinType.CoinType_Conquer, coins);
+					ret.items.Add(fight);
+				}
+			if (ret.items.Count > 0)
+			{
+				conn.player.Save();
+				SendCoins(conn, CoinType.CoinType_Energy, CoinType.CoinType_Conquer);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ARENAFASTFIGHT_RET, ret);
+		}
+
+		// The defence line-up, answered as a formation change of the arena's kind.
+		private void ArenaDefence(Connection conn, CLIENT2LOBBY_ChangeArenaDefence_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ChangeFormation_Ret ret = new LOBBY2CLIENT_ChangeFormation_Ret();
+			ret.type = (uint)Zenlavio.Game.ESortieHeroType.Arena;
+			if (req.formation.Count == 0 || req.formation.Exists(id => id != 0 && !s.heroes.Exists(h => h.templateId == id)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				s.arenaDefence = new List<uint>(req.formation);
+				s.Save();
+				ret.formation.AddRange(s.arenaDefence);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET, ret);
 		}
 
 		// Every character has found one boss of its own level (config/rebelarmy 1), at full health.

@@ -57,6 +57,13 @@ namespace GameServer
 		public List<ulong> energyGiven = new List<ulong>();
 		public List<ulong> energyWaiting = new List<ulong>();
 		public List<ulong> energyTaken = new List<ulong>();
+		// The arena: the place (0 before the first visit), the best one, the defence line-up, the day's challenges, cooldown resets and purchases.
+		public uint arenaRank;
+		public uint arenaBest;
+		public List<uint> arenaDefence = new List<uint>();
+		public uint arenaTimes;
+		public uint arenaCdResets;
+		public uint arenaBuys;
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 

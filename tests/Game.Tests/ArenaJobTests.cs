@@ -22,6 +22,29 @@ namespace Game.Tests
 			Assert.Contains("ui/battle/battle_view BattleView", o);
 		}
 
+		// ann takes the arena's place 100 first; ben, placed below her, finds her among his opponents, buys challenges (once, as
+		// vip 0 may), resets the cooldown and fights a guard five times over.
+		[Fact]
+		public void The_second_player_finds_the_first_above_him_buys_challenges_once_and_fights_five_times()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30"),
+				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
+					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+					"tap ArenaView ClickBuyHandler", "wait 10", "tap ArenaView ClickBuyHandler", "wait 10", "show", "tap ArenaView ClickResetHandler", "wait 10",
+					"tap ArenaView ClcickChallenge5TimesHandler enemy_0", "wait 60", "show"));
+			string[] ben = o[1].Split("ui/arena/arena_view ArenaView");
+			Assert.Contains("labelRankNum: 101", ben[1]);
+			Assert.Contains("labelName: Guard 98", ben[1]);
+			Assert.Contains("labelName: Bryn", ben[1]);
+			Assert.Contains("diamondLabel: 80", ben[1]);
+			Assert.Contains("label: [FFFFFF]No more today at your VIP level.[-]", ben[2]);
+			Assert.Contains("diamondLabel: 70", ben[2]);
+			Assert.Contains("labelCurrentEnergy: 90", ben[3]);
+			Assert.Contains("ui/arena/arena_continue_fight_view ArenaContinueFightView", ben[3]);
+			Assert.Contains("m_resultTipLabel: Victory", ben[3]);
+		}
+
 		[Fact]
 		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties()
 		{
