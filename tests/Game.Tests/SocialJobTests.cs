@@ -39,9 +39,9 @@ namespace Game.Tests
 			Assert.Contains("m_removeLabel: Unblock", parts[2]);
 		}
 
-		// ben adds ann by her id (after a wrong one); ann accepts and gives energy; ben collects it, then ends the friendship.
+		// ben adds ann by her id (after a wrong one); ann accepts and gives energy; ben collects it, ends the friendship, and challenges her to a duel.
 		[Fact]
-		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_and_is_removed()
+		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_is_removed_and_dueled()
 		{
 			GameRun.Reset();
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
@@ -50,7 +50,8 @@ namespace Game.Tests
 				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
 					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show"),
 				GameRun.Concat(Enter("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendInfoTemplate ClickGetSuperEnergy", "wait 5", "show",
-					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show"));
+					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show",
+					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBattle", "wait 60", "show"));
 			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
 			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
 			Assert.Contains("m_nameLabel: Cassia", o[2]);
@@ -61,6 +62,8 @@ namespace Game.Tests
 			Assert.Contains("label: [FFFFFF]Energy +2[-]", ben[0]);
 			Assert.Contains("m_removeFriendLabel: Remove friend", ben[1]);
 			Assert.Contains("m_friendCountLabel: Friends: 0/20", ben[1]);
+			// the duel with Bryn, from her profile
+			Assert.Contains("ui/battle/battle_view BattleView", ben[1]);
 		}
 
 		// The account id the login server gives a name (stubs/GameServer/LoginServer.cs), which the game shows as the player's ID.
