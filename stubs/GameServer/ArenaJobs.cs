@@ -35,6 +35,7 @@ namespace GameServer
 			On<CLIENT2LOBBYRebelArmyBossReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_REQ, RebelArmyBosses);
 			On<CLIENT2LOBBYRebelArmyBossTipReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_TIP_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_TIP_RET, new LOBBY2CLIENTRebelArmyBossTipRet { num = (uint)WorldBosses(conn).Count }));
+			ServerWarJobs();
 		}
 
 		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels.

@@ -64,6 +64,11 @@ namespace GameServer
 		public uint arenaTimes;
 		public uint arenaCdResets;
 		public uint arenaBuys;
+		// The cross-server war: the faction (ECountryType, 0 before the choice), the score, the day's challenges and refreshes.
+		public uint warCountry;
+		public uint warScore;
+		public uint warTimes;
+		public uint warRefreshes;
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 

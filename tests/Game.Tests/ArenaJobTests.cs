@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J32 arena and J28 uncharted, from the program's start against the stand-in server.
+	// J32 arena, J33 cross-server war and J28 uncharted, from the program's start against the stand-in server.
 	public class ArenaJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -43,6 +43,23 @@ namespace Game.Tests
 			Assert.Contains("labelCurrentEnergy: 90", ben[3]);
 			Assert.Contains("ui/arena/arena_continue_fight_view ArenaContinueFightView", ben[3]);
 			Assert.Contains("m_resultTipLabel: Victory", ben[3]);
+		}
+
+		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
+		[Fact]
+		public void A_faction_is_chosen_for_the_score_war_its_opponents_listed_and_refreshed_free_then_for_diamonds()
+		{
+			GameRun.Reset();
+			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
+				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
+				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show");
+			string[] war = o.Split("ui/server_war/jifen_view JifenView");
+			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
+			Assert.Contains("nameLabel: Wei soldier", war[1]);
+			Assert.Contains("nameLabel: Wu soldier", war[1]);
+			Assert.DoesNotContain("nameLabel: Shu soldier", war[1]);
+			Assert.Contains("diamondLabel: 100", war[0]);
+			Assert.Contains("diamondLabel: 90", war[1]);
 		}
 
 		[Fact]
