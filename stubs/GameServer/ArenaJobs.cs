@@ -36,6 +36,7 @@ namespace GameServer
 			On<CLIENT2LOBBYRebelArmyBossTipReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_TIP_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_TIP_RET, new LOBBY2CLIENTRebelArmyBossTipRet { num = (uint)WorldBosses(conn).Count }));
 			ServerWarJobs();
+			ServerTeamWarJobs();
 		}
 
 		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels.

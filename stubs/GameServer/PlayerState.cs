@@ -69,6 +69,8 @@ namespace GameServer
 		public uint warScore;
 		public uint warTimes;
 		public uint warRefreshes;
+		// The honour won in the cross-server team war.
+		public uint teamHonor;
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J32 arena, J33 cross-server war and J28 uncharted, from the program's start against the stand-in server.
+	// J32 arena, J33 cross-server war, J34 cross-server team war and J28 uncharted, from the program's start against the stand-in server.
 	public class ArenaJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -60,6 +60,23 @@ namespace Game.Tests
 			Assert.DoesNotContain("nameLabel: Shu soldier", war[1]);
 			Assert.Contains("diamondLabel: 100", war[0]);
 			Assert.Contains("diamondLabel: 90", war[1]);
+		}
+
+		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.
+		[Fact]
+		public void A_team_is_created_its_leader_sees_the_honour_ranking_and_leaves_it()
+		{
+			GameRun.Reset();
+			string o = PlayFromHub("tia", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15",
+				"tap ServerTeamMainView ClickReady", "wait 15", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show",
+				"tap ServerTeamWarRankingView ClickClose", "wait 15", "tap ServerTeamMainView ClickClose", "wait 10", "show", "tap SelectView ClickConfirm", "wait 15", "show");
+			string[] team = o.Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
+			Assert.Contains("lbRemainTimes: Rewards left today: 5", team[1]);
+			Assert.Contains("lbReady: Leader", team[1]);
+			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[2]);
+			Assert.Contains("m_MyRankingLabel: No. 1", team[2]);
+			Assert.Contains("contentLabel: Leave the team?", team[3]);
+			Assert.Contains("lbCreateTeamBtn: Create a team", team[4]);
 		}
 
 		[Fact]
