@@ -205,13 +205,6 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_ARENA_REWARD, ret);
 		}
 
-		private static void Credit(PlayerState s, CoinType type, uint amount)
-		{
-			uint have;
-			s.coins.TryGetValue(type, out have);
-			s.coins[type] = have + amount;
-		}
-
 		// Five quick fights against one opponent, each a challenge of its own: the guards are beaten, a player's line-up is not;
 		// the places stay as they are.
 		private void ArenaFastFight(Connection conn, CLIENT2LOBBY_ArenaFastFight_Req req)

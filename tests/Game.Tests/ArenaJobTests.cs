@@ -10,16 +10,26 @@ namespace Game.Tests
 			return GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines));
 		}
 
+		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup.
 		[Fact]
-		public void The_arena_lists_the_opponents_above_the_player_and_a_challenge_starts_the_battle()
+		public void The_arena_lists_the_opponents_above_the_player_and_a_won_challenge_takes_the_place()
 		{
 			GameRun.Reset();
 			string o = PlayFromHub("ares", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
-				"tap ArenaView ClickChallengeHandler enemy_0", "wait 60", "show");
-			Assert.Contains("labelRankNum: 100", o);
-			Assert.Contains("labelName: Guard 97", o);
-			Assert.Contains("labelName: Guard 99", o);
-			Assert.Contains("ui/battle/battle_view BattleView", o);
+				"tap ArenaView ClickChallengeHandler enemy_2", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait 150", "show");
+			Assert.DoesNotContain("Exception:", o);
+			string[] arena = o.Split("ui/battle/battle_result_view BattleResultView");
+			Assert.Contains("labelRankNum: 100", arena[0]);
+			Assert.Contains("labelName: Guard 97", arena[0]);
+			Assert.Contains("labelName: Guard 99", arena[0]);
+			Assert.Contains("countLabel: 10", arena[1]);
+			Assert.Contains("labelRankNum: 99", arena[1]);
+			Assert.Contains("labelName: Guard 96", arena[1]);
+			Assert.Contains("labelCurrentJinJi: 10", arena[1]);
+			Assert.Contains("ui/arena/arena_win_view ArenaWinView", arena[1]);
+			Assert.Contains("m_currentLabel: 99", arena[1]);
 		}
 
 		// ann takes the arena's place 100 first; ben, placed below her, finds her among his opponents, buys challenges (once, as

@@ -51,7 +51,8 @@ namespace Game.Tests
 					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show"),
 				GameRun.Concat(Enter("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendInfoTemplate ClickGetSuperEnergy", "wait 5", "show",
 					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show",
-					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBattle", "wait 60", "show"));
+					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBattle", "wait BattleView", "tap BattleView ClickChangeSpeed",
+					"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 30", "show"));
 			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
 			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
 			Assert.Contains("m_nameLabel: Cassia", o[2]);
@@ -62,8 +63,9 @@ namespace Game.Tests
 			Assert.Contains("label: [FFFFFF]Energy +2[-]", ben[0]);
 			Assert.Contains("m_removeFriendLabel: Remove friend", ben[1]);
 			Assert.Contains("m_friendCountLabel: Friends: 0/20", ben[1]);
-			// the duel with Bryn, from her profile
-			Assert.Contains("ui/battle/battle_view BattleView", ben[1]);
+			// the duel with Bryn, from her profile, to its result
+			Assert.Contains("ui/battle/battle_result_view BattleResultView", ben[1]);
+			Assert.DoesNotContain("Exception:", o[3]);
 		}
 
 		// The account id the login server gives a name (stubs/GameServer/LoginServer.cs), which the game shows as the player's ID.
