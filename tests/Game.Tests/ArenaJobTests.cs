@@ -57,12 +57,14 @@ namespace Game.Tests
 
 		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
 		[Fact]
-		public void A_faction_is_chosen_for_the_score_war_its_opponents_listed_and_refreshed_free_then_for_diamonds()
+		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores()
 		{
 			GameRun.Reset();
 			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
-				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show");
+				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
+				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show");
 			string[] war = o.Split("ui/server_war/jifen_view JifenView");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
 			Assert.Contains("nameLabel: Wei soldier", war[1]);
@@ -70,6 +72,9 @@ namespace Game.Tests
 			Assert.DoesNotContain("nameLabel: Shu soldier", war[1]);
 			Assert.Contains("diamondLabel: 100", war[0]);
 			Assert.Contains("diamondLabel: 90", war[1]);
+			// the fight against the first opponent, won: score and honour
+			Assert.Contains("bottomDescLabel: Honour 5   Score 10   Rank 1", war[3]);
+			Assert.Contains("labelRongyuB: 5", war[2]);
 		}
 
 		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.
