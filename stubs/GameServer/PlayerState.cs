@@ -59,6 +59,26 @@ namespace GameServer
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
 		// Players who asked to be friends.
 		public List<ulong> friendApplies = new List<ulong>();
+		public List<ulong> friends = new List<ulong>();
+		public List<ulong> blackList = new List<ulong>();
+		// Friends given energy, friends whose gift waits to be collected, and gifts collected.
+		public List<ulong> energyGiven = new List<ulong>();
+		public List<ulong> energyWaiting = new List<ulong>();
+		public List<ulong> energyTaken = new List<ulong>();
+		// The arena: the place (0 before the first visit), the best one, the defence line-up, the day's challenges, cooldown resets and purchases.
+		public uint arenaRank;
+		public uint arenaBest;
+		public List<uint> arenaDefence = new List<uint>();
+		public uint arenaTimes;
+		public uint arenaCdResets;
+		public uint arenaBuys;
+		// The cross-server war: the faction (ECountryType, 0 before the choice), the score, the day's challenges and refreshes.
+		public uint warCountry;
+		public uint warScore;
+		public uint warTimes;
+		public uint warRefreshes;
+		// The honour won in the cross-server team war.
+		public uint teamHonor;
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.

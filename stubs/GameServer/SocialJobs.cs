@@ -1,4 +1,4 @@
-// Social jobs of the stand-in server: mail, friends, chat, rankings and the server's notices.
+// Social jobs of the stand-in server: mail and rankings; friends (FriendJobs.cs), chat and the server's notices (ChatJobs.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,15 +14,14 @@ namespace GameServer
 
 		private void SocialJobs()
 		{
-			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); });
-			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, MailList);
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); Online(conn); });
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { MailList(conn); Online(conn); });
 			On<CLIENT2LOBBY_ReadMail_Req>(PacketDef.CLIENT2LOBBY_READMAIL_REQ, ReadMail);
 			On<CLIENT2LOBBY_DelMail_Req>(PacketDef.CLIENT2LOBBY_DELMAIL_REQ, DelMail);
-			On<CLIENT2LOBBY_ChatInfo>(PacketDef.CLIENT2LOBBY_CHAT_INFO_NTF, Chat);
-			On<CLIENT2LOBBY_GetFriendInfo_Req>(PacketDef.CLIENT2LOBBY_GET_FRIENDINFO_REQ, FriendList);
-			On<CLIENT2LOBBYRecommandFriendListReq>(PacketDef.CLIENT2LOBBY_RECOMMAND_FRIENDLIST_REQ, Recommend);
-			On<CLIENT2LOBBY_AddFriend_Req>(PacketDef.CLIENT2LOBBY_ADD_FRIEND_REQ, AddFriend);
+			ChatJobs();
+			FriendJobs();
 			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
+			On<CLIENT2LOBBY_GetRankHero_Req>(PacketDef.CLIENT2LOBBY_GETRANKHERO_REQ, RankHero);
 		}
 
 		private List<ClientMailInfo> Mails(PlayerState s)
@@ -95,66 +94,78 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_DELMAIL_RET, ret);
 		}
 
-		// A message comes back to its sender as the server's copy; a world message uses up a free one.
-		private void Chat(Connection conn, CLIENT2LOBBY_ChatInfo req)
-		{
-			PlayerState s = conn.player;
-			if (s == null)
-				return;
-			if (req.chattype == 1 && s.worldChatTimes > 0)
-			{
-				s.worldChatTimes--;
-				s.Save();
-			}
-			ClientChatInfo c = new ClientChatInfo();
-			c.chatType = req.chattype;
-			c.srcCharId = s.charId;
-			c.srcName = Encoding.UTF8.GetBytes(s.name);
-			c.srcPhoto = s.photo;
-			c.srcLevel = s.level;
-			c.vipLevel = s.vipLevel;
-			c.sendTime = Encoding.UTF8.GetBytes(DateTime.Now.ToString("HH:mm"));
-			c.chatTxt = req.chatTxt;
-			c.kind = req.kind;
-			if (!string.IsNullOrEmpty(req.name))
-				c.dstName = Encoding.UTF8.GetBytes(req.name);
-			LOBBY2CLIENT_ChatInfo ret = new LOBBY2CLIENT_ChatInfo();
-			ret.chatInfo = c;
-			Send(conn, PacketDef.LOBBY2CLIENT_CHAT_INFO_NTF, ret);
-		}
-	
-		// The level ranking holds every character on the server, highest level first; the other rankings keep no values here and stay empty.
+		// The rankings of what the server holds: the characters by level, by their best hero (its level) and the
+		// guilds by level; the other rankings (power, weapons, stars, crusade) rest on values the server does not keep, and stay empty.
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
 			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
 			ret.info = new ClientRankList();
 			ret.info.type = req.type;
-			if (req.type == ERankType.ERankType_PlayerLevel && conn.player != null)
-			{
-				List<PlayerState> all = AllPlayers();
-				all.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : a.createTime.CompareTo(b.createTime));
-				foreach (PlayerState p in all)
+			List<ClientRank> rows = new List<ClientRank>();
+			if (conn.player != null && (req.type == ERankType.ERankType_PlayerLevel || req.type == ERankType.ERankType_Hero))
+				foreach (PlayerState p in AllPlayers())
 				{
-					ClientRank r = new ClientRank();
-					r.type = req.type;
-					r.rank = (uint)ret.info.items.Count + 1;
-					r.charid = p.charId;
-					r.playerLev = p.level;
-					r.vipLev = p.vipLevel;
-					r.playerName = p.name;
-					r.playerGuild = "";
-					r.value = p.level;
-					ret.info.items.Add(r);
-					if (p.charId == conn.player.charId)
+					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
+					HeroState best = BestHero(p);
+					if (req.type == ERankType.ERankType_PlayerLevel)
+						r.value = p.level;
+					else if (best == null)
+						continue;
+					else
 					{
-						ret.info.myrank = r.rank;
-						ret.info.myvalue = p.level;
+						r.templateId = best.templateId;
+						r.instanceId = best.templateId;
+						r.value = best.level;
+						r.instanceValue = best.level;
 					}
+					rows.Add(r);
+				}
+			else if (conn.player != null && req.type == ERankType.ERankType_Guild)
+				lock (_guilds)
+					foreach (GuildState g in _guilds.Values)
+						rows.Add(new ClientRank { type = req.type, charid = g.info.leader, playerName = g.members.Find(m => m.charId == g.info.leader).name, playerGuild = g.info.name, value = g.info.level });
+			rows.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.charid.CompareTo(b.charid));
+			foreach (ClientRank r in rows)
+			{
+				r.rank = (uint)ret.info.items.Count + 1;
+				ret.info.items.Add(r);
+				bool mine = req.type == ERankType.ERankType_Guild ? GuildOf(conn.player) != null && GuildOf(conn.player).info.name == r.playerGuild : r.charid == conn.player.charId;
+				if (mine)
+				{
+					ret.info.myrank = r.rank;
+					ret.info.myvalue = (uint)r.value;
+					ret.info.templateId = r.templateId;
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
 		}
-	
+
+		private static HeroState BestHero(PlayerState p)
+		{
+			HeroState best = null;
+			foreach (HeroState h in p.heroes)
+				if (best == null || h.level > best.level || h.level == best.level && h.star > best.star)
+					best = h;
+			return best;
+		}
+
+		// A ranked player's hero, as the hero ranking's row asks for it.
+		private void RankHero(Connection conn, CLIENT2LOBBY_GetRankHero_Req req)
+		{
+			LOBBY2CLIENT_GetRankHero_Ret ret = new LOBBY2CLIENT_GetRankHero_Ret();
+			PlayerState p = AllPlayers().Find(x => x.charId == req.charId);
+			HeroState h = p == null ? null : p.heroes.Find(x => x.templateId == req.templateId);
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
+			else
+			{
+				ret.templateId = h.templateId;
+				ret.level = h.level;
+				ret.star = h.star;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKHERO_RET, ret);
+		}
+
 		private List<PlayerState> AllPlayers()
 		{
 			List<PlayerState> all = new List<PlayerState>();
@@ -165,69 +176,5 @@ namespace GameServer
 			return all;
 		}
 
-		private static ClientFriendInfo FriendInfo(PlayerState p)
-		{
-			ClientFriendInfo f = new ClientFriendInfo();
-			f.charId = p.charId;
-			f.charName = Encoding.UTF8.GetBytes(p.name);
-			f.photo = p.photo;
-			f.charLevel = p.level;
-			f.vipLevel = p.vipLevel;
-			f.guildName = new byte[0];
-			return f;
-		}
-
-		// The requests waiting for an answer; no friendships are kept yet.
-		private void FriendList(Connection conn, CLIENT2LOBBY_GetFriendInfo_Req req)
-		{
-			if (conn.player == null || !conn.player.HasCharacter)
-				return;
-			LOBBY2CLIENT_FriendList_Ret ret = new LOBBY2CLIENT_FriendList_Ret();
-			foreach (PlayerState p in AllPlayers())
-				if (conn.player.friendApplies.Contains(p.charId))
-					ret.applyList.Add(FriendInfo(p));
-			Send(conn, PacketDef.LOBBY2CLIENT_FRIENDLIST_RET, ret);
-		}
-
-		// Every other character on the server is suggested.
-		private void Recommend(Connection conn, CLIENT2LOBBYRecommandFriendListReq req)
-		{
-			LOBBY2CLIENTRecommandFriendListRet ret = new LOBBY2CLIENTRecommandFriendListRet();
-			ret.opt = req.opt;
-			foreach (PlayerState p in AllPlayers())
-				if (conn.player != null && p.charId != conn.player.charId)
-					ret.recommandList.Add(FriendInfo(p));
-			Send(conn, PacketDef.LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET, ret);
-		}
-
-		// The request waits in the other player's state until it is answered.
-		private void AddFriend(Connection conn, CLIENT2LOBBY_AddFriend_Req req)
-		{
-			LOBBY2CLIENT_AddFriend_Ret ret = new LOBBY2CLIENT_AddFriend_Ret();
-			ret.charId = req.charId;
-			PlayerState target = AllPlayers().Find(p => p.charId == req.charId);
-			if (conn.player == null || target == null)
-				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
-			else if (target.charId == conn.player.charId)
-				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_MYSELF;
-			else if (!target.friendApplies.Contains(conn.player.charId))
-			{
-				target.friendApplies.Add(conn.player.charId);
-				target.Save();
-			}
-			Send(conn, PacketDef.LOBBY2CLIENT_ADD_FRIEND_RET, ret);
-		}
-	
-		// The server's announcement, shown in the marquee once the player is in.
-		private static void Notice(Connection conn)
-		{
-			ClientNoticeInfo n = new ClientNoticeInfo();
-			n.id = 1;
-			n.type = eNoticeType.eNoticeType_Custom;
-			n.str.Add("Welcome to the server! Mind the daily events.");
-			LOBBY2CLIENT_Notice_Ntf ntf = new LOBBY2CLIENT_Notice_Ntf();
-			ntf.item.Add(n);
-			Send(conn, PacketDef.LOBBY2CLIENT_NOTICE_NTF, ntf);
-		}
 	}
 }

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J32 arena and J28 uncharted, from the program's start against the stand-in server.
+	// J32 arena, J33 cross-server war, J34 cross-server team war and J28 uncharted, from the program's start against the stand-in server.
 	public class ArenaJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -10,16 +10,88 @@ namespace Game.Tests
 			return GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines));
 		}
 
+		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup.
 		[Fact]
-		public void The_arena_lists_the_opponents_above_the_player_and_a_challenge_starts_the_battle()
+		public void The_arena_lists_the_opponents_above_the_player_and_a_won_challenge_takes_the_place()
 		{
 			GameRun.Reset();
 			string o = PlayFromHub("ares", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
-				"tap ArenaView ClickChallengeHandler enemy_0", "wait 60", "show");
-			Assert.Contains("labelRankNum: 100", o);
-			Assert.Contains("labelName: Guard 97", o);
-			Assert.Contains("labelName: Guard 99", o);
-			Assert.Contains("ui/battle/battle_view BattleView", o);
+				"tap ArenaView ClickChallengeHandler enemy_2", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait 150", "show");
+			Assert.DoesNotContain("Exception:", o);
+			string[] arena = o.Split("ui/battle/battle_result_view BattleResultView");
+			Assert.Contains("labelRankNum: 100", arena[0]);
+			Assert.Contains("labelName: Guard 97", arena[0]);
+			Assert.Contains("labelName: Guard 99", arena[0]);
+			Assert.Contains("countLabel: 10", arena[1]);
+			Assert.Contains("labelRankNum: 99", arena[1]);
+			Assert.Contains("labelName: Guard 96", arena[1]);
+			Assert.Contains("labelCurrentJinJi: 10", arena[1]);
+			Assert.Contains("ui/arena/arena_win_view ArenaWinView", arena[1]);
+			Assert.Contains("m_currentLabel: 99", arena[1]);
+		}
+
+		// ann takes the arena's place 100 first; ben, placed below her, finds her among his opponents, buys challenges (once, as
+		// vip 0 may), resets the cooldown and fights a guard five times over.
+		[Fact]
+		public void The_second_player_finds_the_first_above_him_buys_challenges_once_and_fights_five_times()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30"),
+				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
+					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+					"tap ArenaView ClickBuyHandler", "wait 10", "tap ArenaView ClickBuyHandler", "wait 10", "show", "tap ArenaView ClickResetHandler", "wait 10",
+					"tap ArenaView ClcickChallenge5TimesHandler enemy_0", "wait 60", "show"));
+			string[] ben = o[1].Split("ui/arena/arena_view ArenaView");
+			Assert.Contains("labelRankNum: 101", ben[1]);
+			Assert.Contains("labelName: Guard 98", ben[1]);
+			Assert.Contains("labelName: Bryn", ben[1]);
+			Assert.Contains("diamondLabel: 80", ben[1]);
+			Assert.Contains("label: [FFFFFF]No more today at your VIP level.[-]", ben[2]);
+			Assert.Contains("diamondLabel: 70", ben[2]);
+			Assert.Contains("labelCurrentEnergy: 90", ben[3]);
+			Assert.Contains("ui/arena/arena_continue_fight_view ArenaContinueFightView", ben[3]);
+			Assert.Contains("m_resultTipLabel: Victory", ben[3]);
+		}
+
+		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
+		[Fact]
+		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores()
+		{
+			GameRun.Reset();
+			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
+				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
+				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
+				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show");
+			string[] war = o.Split("ui/server_war/jifen_view JifenView");
+			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
+			Assert.Contains("nameLabel: Wei soldier", war[1]);
+			Assert.Contains("nameLabel: Wu soldier", war[1]);
+			Assert.DoesNotContain("nameLabel: Shu soldier", war[1]);
+			Assert.Contains("diamondLabel: 100", war[0]);
+			Assert.Contains("diamondLabel: 90", war[1]);
+			// the fight against the first opponent, won: score and honour
+			Assert.Contains("bottomDescLabel: Honour 5   Score 10   Rank 1", war[3]);
+			Assert.Contains("labelRongyuB: 5", war[2]);
+		}
+
+		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.
+		[Fact]
+		public void A_team_is_created_its_leader_sees_the_honour_ranking_and_leaves_it()
+		{
+			GameRun.Reset();
+			string o = PlayFromHub("tia", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15",
+				"tap ServerTeamMainView ClickReady", "wait 15", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show",
+				"tap ServerTeamWarRankingView ClickClose", "wait 15", "tap ServerTeamMainView ClickClose", "wait 10", "show", "tap SelectView ClickConfirm", "wait 15", "show");
+			string[] team = o.Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
+			Assert.Contains("lbRemainTimes: Rewards left today: 5", team[1]);
+			Assert.Contains("lbReady: Leader", team[1]);
+			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[2]);
+			Assert.Contains("m_MyRankingLabel: No. 1", team[2]);
+			Assert.Contains("contentLabel: Leave the team?", team[3]);
+			Assert.Contains("lbCreateTeamBtn: Create a team", team[4]);
 		}
 
 		[Fact]

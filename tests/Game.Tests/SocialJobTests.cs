@@ -19,7 +19,7 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1500", o);
 		}
 
-		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request.
+		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request, declines it and blocks Cassia from the suggestions.
 		[Fact]
 		public void A_friend_request_sent_from_the_suggestions_reaches_the_other_player()
 		{
@@ -28,10 +28,58 @@ namespace Game.Tests
 			string ben = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
 				"tap FriendView ClickRecommandFriend", "wait 5", "show", "tap FriendInfoTemplate ClickAddFriend", "wait 5"));
 			Assert.Contains("m_nameLabel: Bryn", ben);
-			string ann = GameRun.Play(GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSocial",
-				"wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "show"));
-			Assert.Contains("m_nameLabel: Cassia", ann);
-			Assert.Contains("m_argeeLabel: Accept", ann);
+			string ann = GameRun.Play(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial",
+				"wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickDisagree", "wait 5",
+				"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack",
+				"wait 5", "tap FriendView BlackFriendTabClick", "wait 5", "show"));
+			string[] parts = ann.Split("ui/friend/friend_view FriendView");
+			Assert.Contains("m_nameLabel: Cassia", parts[1]);
+			Assert.Contains("m_argeeLabel: Accept", parts[1]);
+			Assert.Contains("m_nameLabel: Cassia", parts[2]);
+			Assert.Contains("m_removeLabel: Unblock", parts[2]);
+		}
+
+		// ben adds ann by her id (after a wrong one); ann accepts and gives energy; ben collects it, ends the friendship, and challenges her to a duel.
+		[Fact]
+		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_is_removed_and_dueled()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
+				GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "type FriendView m_inputLabel 12345",
+					"tap FriendView ClickConfim", "wait 5", "show", "type FriendView m_inputLabel " + AccountId("ann"), "tap FriendView ClickConfim", "wait 5", "show"),
+				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
+					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show"),
+				GameRun.Concat(Enter("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendInfoTemplate ClickGetSuperEnergy", "wait 5", "show",
+					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show",
+					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBattle", "wait BattleView", "tap BattleView ClickChangeSpeed",
+					"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 30", "show"));
+			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
+			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
+			Assert.Contains("m_nameLabel: Cassia", o[2]);
+			Assert.Contains("m_giveSuperEnergyLabel: Given", o[2]);
+			string[] ben = o[3].Split("ui/friend/friend_info_view FriendInfoView");
+			Assert.Contains("m_getSuperEnergyLabel: Collected", ben[0]);
+			Assert.Contains("m_leftGetLabel: Gifts left today: 19", ben[0]);
+			Assert.Contains("label: [FFFFFF]Energy +2[-]", ben[0]);
+			Assert.Contains("m_removeFriendLabel: Remove friend", ben[1]);
+			Assert.Contains("m_friendCountLabel: Friends: 0/20", ben[1]);
+			// the duel with Bryn, from her profile, to its result
+			Assert.Contains("ui/battle/battle_result_view BattleResultView", ben[1]);
+			Assert.DoesNotContain("Exception:", o[3]);
+		}
+
+		// The account id the login server gives a name (stubs/GameServer/LoginServer.cs), which the game shows as the player's ID.
+		static uint AccountId(string account)
+		{
+			uint hash = 2166136261;
+			foreach (char c in account)
+				hash = (hash ^ c) * 16777619;
+			return (hash & 0x7FFFFFFF) | 1;
+		}
+
+		static string[] Enter(string account)
+		{
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15");
 		}
 
 		[Fact]
@@ -43,24 +91,57 @@ namespace Game.Tests
 			Assert.Contains("label(Clone): hello world", o);
 		}
 
+		// ben's world message and ann's private one reach the other when they come in; the red packet in the world channel goes to the first who claims it.
 		[Fact]
-		public void The_level_ranking_lists_the_characters_of_the_server()
+		public void World_and_private_messages_reach_the_other_player_and_the_red_packet_goes_to_the_first_claim()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
+				GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickChat", "wait ChatView", "wait 5", "type ChatView uiInputList_0 hello from ben",
+					"tap ChatView ClickSendHandler", "wait 10", "tap ChatOtherTemplateView ClickChatBtnView Reward templateOther(Clone)", "wait GetAwardView", "wait 10", "show"),
+				GameRun.Concat(Enter("ann"), "tap MainUIView ClickChat", "wait ChatView", "wait 5", "show", "tap ChatView ClickToggleHandler toggleList_1",
+					"type ChatView labelPrivateChatName Cassia", "type ChatView uiInputList_1 psst ben", "tap ChatView ClickSendHandler", "wait 10",
+					"tap ChatOtherTemplateView ClickChatBtnView Reward templateOther(Clone)", "wait 5", "show"),
+				GameRun.Concat(Enter("ben"), "tap MainUIView ClickChat", "wait ChatView", "wait 5", "show"));
+			Assert.Contains("label(Clone): hello from ben", o[1]);
+			Assert.Contains("diamondLabel: 150", o[1]);
+			Assert.Contains("labelName: Cassia", o[2]);
+			Assert.Contains("label(Clone): hello from ben", o[2]);
+			Assert.Contains("titleLabel: To Cassia:", o[2]);
+			Assert.Contains("label: [FFFFFF]The red packet is all claimed.[-]", o[2]);
+			Assert.Contains("labelName: From Bryn:", o[3]);
+			Assert.Contains("label(Clone): psst ben", o[3]);
+		}
+
+		[Fact]
+		public void The_level_and_hero_rankings_list_the_characters_of_the_server_and_a_row_shows_its_hero()
 		{
 			GameRun.Reset();
 			GameRun.Play(GameRun.Create("ann"));
-			string o = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "show"));
-			Assert.Contains("m_nameLabel: Bryn", o);
-			Assert.Contains("m_nameLabel: Cassia", o);
-			Assert.Contains("m_listLabelValue_0: My rank: 2", o);
+			string o = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "show",
+				"tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show", "tap RankTemplate2 ReleaseButton", "wait 10", "show"));
+			string[] tabs = o.Split("ui/rank/rank_view RankView");
+			Assert.Contains("m_nameLabel: Bryn", tabs[1]);
+			Assert.Contains("m_nameLabel: Cassia", tabs[1]);
+			Assert.Contains("m_listLabelValue_0: My rank: 2", tabs[1]);
+			Assert.Contains("m_contentLabel: Hero level: 1", tabs[2]);
+			Assert.Contains("m_listLabelValue_1: My best hero: [FFFFFF]Brina[-]", tabs[2]);
+			// Bryn's row shows her best hero
+			Assert.Contains("m_lbName: [FFFFFF]Arden[-]", tabs[3]);
 		}
 
-		// The marquee's opening tween ends in OpenFinshHandler, which the prefab wires; the line stands for it.
+		// The marquee's opening tween ends in OpenFinshHandler, and a notice's move in NoticeMoveFinshHandler, which the prefab wires; the lines stand for them.
+		// The second notice carries a red packet, claimed by tapping it.
 		[Fact]
-		public void The_server_notice_runs_in_the_marquee_on_the_main_screen()
+		public void The_server_notices_run_in_the_marquee_and_its_red_packet_is_claimed()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dan"), "wait NoticeView", "tap NoticeView OpenFinshHandler", "wait 30", "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dan"), "wait NoticeView", "tap NoticeView OpenFinshHandler", "wait 30", "show",
+				"tap NoticeView NoticeMoveFinshHandler templatePrefab", "wait 70", "show", "tap NoticeView ClickNoticeItemHandler templatePrefab", "wait GetAwardView", "wait 10", "show"));
 			Assert.Contains("noticeContent: Welcome to the server! Mind the daily events.", o);
+			Assert.Contains("labelRed: Claim", o);
+			Assert.Contains("noticeContent: A red packet for the server's opening: the first to claim it wins 50 diamonds!", o);
+			Assert.Contains("diamondLabel: 150", o);
 		}
 
 		// A second character on the server: the other gender, so that it draws another name than the first.
