@@ -1,4 +1,4 @@
-// Home jobs of the stand-in server: rename, daily sign-in and online-time gifts (rewards read from the game's own tables).
+// Home jobs of the stand-in server: the player's name, rename and avatar, daily sign-in and online-time gifts (rewards read from the game's own tables).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -7,6 +7,7 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.OnLinePrize.Model;
 using Zenlavio.Protocol;
+using Zenlavio.Refresh.Model;
 using Zenlavio.SignIn.Model;
 
 namespace GameServer
@@ -20,6 +21,8 @@ namespace GameServer
 		private void HomeJobs()
 		{
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, HomeLogin);
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) SendMainHero(conn); });
+			On<CLIENT2LOBBY_ChangePhotoReq>(PacketDef.CLIENT2LOBBY_CHANGEPHOTO_REQ, ChangePhoto);
 			On<CLIENT2LOBBY_ChangeNameReq>(PacketDef.CLIENT2LOBBY_CHANGENAME_REQ, ChangeName);
 			On<CLIENT2LOBBY_SignIn_Req>(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, SignIn);
 			Action<Connection, byte[]> otherPrize;
@@ -52,23 +55,81 @@ namespace GameServer
 				_onlineGot[conn] = new List<uint>();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, new LOBBY2CLIENT_PrizeInfoNtf());
+			if (!s.HasCharacter)
+				return;
+			SendRefreshTimes(conn, ERefershType.ChangeName, s.renameTimes);
+			SendRefreshTimes(conn, ERefershType.ChangePhoto, s.photoTimes);
 		}
 
-		private static void ChangeName(Connection conn, CLIENT2LOBBY_ChangeNameReq req)
+		private static void SendRefreshTimes(Connection conn, ERefershType type, uint times)
 		{
+			LOBBY2CLIENT_RefershTimes_Ntf ntf = new LOBBY2CLIENT_RefershTimes_Ntf();
+			ntf.type = (uint)type;
+			ntf.value = times;
+			Send(conn, PacketDef.LOBBY2CLIENT_REFERSHTIMES_NTF, ntf);
+		}
+
+		// The player's name is the main hero's (the hero of the chosen gender): it goes with that hero.
+		private ClientHeroInfo MainHeroNamed(PlayerState s, HeroState h)
+		{
+			ClientHeroInfo hero = HeroInfo(h);
+			if (s.gender > 0 && h.templateId == _start.heroIds[(int)s.gender - 1])
+				hero.heroName = Encoding.UTF8.GetBytes(s.name);
+			return hero;
+		}
+
+		private void SendMainHero(Connection conn)
+		{
+			PlayerState s = conn.player;
+			HeroState main = s.heroes.Find(h => h.templateId == _start.heroIds[(int)s.gender - 1]);
+			if (main == null)
+				return;
+			LOBBY2CLIENT_HeroInfoUpdate update = new LOBBY2CLIENT_HeroInfoUpdate();
+			update.heroInfo.Add(MainHeroNamed(s, main));
+			Send(conn, PacketDef.LOBBY2CLIENT_HEROINFO_UPDATE, update);
+		}
+
+		// A rename costs the diamonds of config/refresh row 10 at the number of renames made so far.
+		private void ChangeName(Connection conn, CLIENT2LOBBY_ChangeNameReq req)
+		{
+			PlayerState s = conn.player;
 			string name = Encoding.UTF8.GetString(req.newName ?? new byte[0]);
 			LOBBY2CLIENT_ChangeNameRet ret = new LOBBY2CLIENT_ChangeNameRet();
+			uint cost = RefreshData.GetRefreshData((uint)ERefershType.ChangeName).GetrefreshValueArrByIndex(s.renameTimes), diamonds;
+			s.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
 			if (name.Length == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_NAME_LEN_ERROR;
 			else if (PlayerState.NameTaken(name))
 				ret.ret = (uint)emLobby2ClientErr.L2C_NAME_REPEATED;
+			else if (diamonds < cost)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
-				conn.player.name = name;
-				ret.times = ++conn.player.renameTimes;
-				conn.player.Save();
+				s.name = name;
+				s.coins[CoinType.CoinType_Diamonds] = diamonds - cost;
+				ret.times = ++s.renameTimes;
+				s.Save();
+				if (cost > 0)
+					SendCoins(conn, CoinType.CoinType_Diamonds);
+				SendMainHero(conn);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_CHANGENAME_RET, ret);
+		}
+
+		// The avatar is one of the player's heroes.
+		private static void ChangePhoto(Connection conn, CLIENT2LOBBY_ChangePhotoReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ChangePhotoRet ret = new LOBBY2CLIENT_ChangePhotoRet();
+			if (!s.heroes.Exists(h => h.templateId == req.newPhoto))
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else
+			{
+				s.photo = ret.newPhoto = req.newPhoto;
+				ret.times = ++s.photoTimes;
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_CHANGEPHOTO_RET, ret);
 		}
 
 		private static ClientSource Source(GameResData res, uint times)
@@ -99,7 +160,7 @@ namespace GameServer
 				ret.sources.Add(Source(reward.resource, vip ? 2u : 1u));
 				s.signDays.Add((uint)(vip ? EsignInType.Vip : EsignInType.Normal));
 				s.signDate = Today();
-				s.Save();
+				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SIGNIN_RET, ret);
 		}
@@ -133,6 +194,8 @@ namespace GameServer
 			}
 			if (ntf.item.Count == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_ONLINETIME_NOT_ARRIVE;
+			else
+				Credit(conn, ret.sources);
 			ntf.onlinetime = online;
 			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, ntf);
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);

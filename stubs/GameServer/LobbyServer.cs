@@ -103,7 +103,7 @@ namespace GameServer
 			p.AwakeHeroes.AddRange(s.awakened);
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
-				p.heroBag.Add(HeroInfo(h));
+				p.heroBag.Add(MainHeroNamed(s, h));
 			foreach (KeyValuePair<CoinType, uint> coin in s.coins)
 			{
 				ClientBaseAttr attr = new ClientBaseAttr();

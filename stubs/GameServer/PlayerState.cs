@@ -39,9 +39,14 @@ namespace GameServer
 		public uint createTime;
 		public uint worldChatTimes;
 		public uint renameTimes;
+		public uint photoTimes;
 		// The last sign-in day (yyyyMMdd) and the month's sign-ins (EsignInType each).
 		public string signDate = "";
 		public List<uint> signDays = new List<uint>();
+		// The main screen's function rewards taken (function ids), and the day's score chests taken (their scores).
+		public List<uint> functionRewards = new List<uint>();
+		public string scoreChestDate = "";
+		public List<uint> scoreChests = new List<uint>();
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();

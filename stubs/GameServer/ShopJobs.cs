@@ -32,6 +32,7 @@ namespace GameServer
 			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
+			PrizeJobs();
 		}
 
 		// The shops and the recharge goods (sent with the server's settings), after the login data.
@@ -198,6 +199,41 @@ namespace GameServer
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYGOODS_RET, ret);
+		}
+
+		// Rewards credited to the player and sent as the coin and item notices: coins (type 1) and bag items (type 2).
+		private static void Credit(Connection conn, IEnumerable<ClientSource> sources)
+		{
+			PlayerState p = conn.player;
+			List<CoinType> coins = new List<CoinType>();
+			LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+			uint have;
+			foreach (ClientSource src in sources)
+			{
+				if (src.sourceType == 1)
+				{
+					CoinType coin = (CoinType)src.sourceId;
+					p.coins.TryGetValue(coin, out have);
+					p.coins[coin] = have + src.sourceNum;
+					if (!coins.Contains(coin))
+						coins.Add(coin);
+				}
+				else if (src.sourceType == 2)
+				{
+					p.items.TryGetValue(src.sourceId, out have);
+					p.items[src.sourceId] = have + src.sourceNum;
+					things.items.RemoveAll(i => i.templateid == src.sourceId);
+					Zenlavio.Protocol.ItemInfo item = new Zenlavio.Protocol.ItemInfo();
+					item.templateid = src.sourceId;
+					item.totalnum = p.items[src.sourceId];
+					things.items.Add(item);
+				}
+			}
+			p.Save();
+			if (coins.Count > 0)
+				SendCoins(conn, coins.ToArray());
+			if (things.items.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
 		}
 
 		private static void SendCoins(Connection conn, params CoinType[] types)

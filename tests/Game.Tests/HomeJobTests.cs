@@ -20,22 +20,58 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sam"), "tap MainUIView ClickSettings", "wait SettingView", "wait 2", "show",
-				"tap SettingItemTemplate ClickButton", "show"));
+				"tap SettingItemTemplate ClickButton", "tap SettingItemTemplate#9 ClickButton", "show", "tap SettingView ClickLanguage", "wait LanguageView", "wait 2", "show"));
 			int tap = o.IndexOf("m_labelTitle: Music\n  m_labenBtnName: Off");
 			Assert.True(tap > o.IndexOf("m_labelTitle: Music\n  m_labenBtnName: On"), o);
+			Assert.Contains("m_labelTitle: Dinner stamina\n  m_labenBtnName: Off", o);
+			Assert.Contains("titleLabel: Language", o);
+			Assert.Contains("nameLabel: English", o);
 		}
 
+		// The first rename is free and the second costs the 100 diamonds shown; an empty name is refused by the view.
 		[Fact]
-		public void The_profile_shows_the_player_and_a_new_name_is_kept()
+		public void The_profile_shows_the_player_s_own_name_and_a_paid_rename_is_kept()
 		{
 			GameRun.Reset();
 			string[] rename = { "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 2", "tap PlayerInfoView ClickChangeName", "wait ChangeNameView", "wait 2" };
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("pat"), rename), "tap ChangeNameView ClickRandName", "show", "tap ChangeNameView ClickBuy", "wait 30", "show"));
-			Assert.Contains("m_lvLabel: Level 1", o);
-			string name = Regex.Match(o, "m_inputLabel: (.*)").Groups[1].Value.Trim();
-			Assert.DoesNotContain("ChangeNameView", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("pat"), rename), "type ChangeNameView m_inputLabel", "tap ChangeNameView ClickBuy", "wait 5", "show",
+				"type ChangeNameView m_inputLabel Zed", "tap ChangeNameView ClickBuy", "wait 30"), GameRun.Concat(rename, "show", "type ChangeNameView m_inputLabel Yan", "tap ChangeNameView ClickBuy", "wait 30", "show")));
+			// the character's own name, not its hero's (Arden, Brina)
+			string created = Regex.Match(o, @"m_nameLabel: \[FFFFFF\](\w+)\[-\]").Groups[1].Value;
+			Assert.DoesNotContain(created, new[] { "", "Arden", "Brina" });
+			Assert.Contains("Please enter a name.", o);
+			Assert.Contains("m_needDiamondLabel: 100", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("label: [FFFFFF]Yan[-]", end);
+			Assert.Contains("diamondLabel: 0", end);
 			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("pat"), GameRun.Enter, "wait MainUIView"), rename), "show"));
-			Assert.Contains("m_inputLabel: " + name, again);
+			Assert.Contains("m_nameLabel: [FFFFFF]Yan[-]", again);
+			Assert.Contains("m_needDiamondLabel: 200", again);
+		}
+
+		[Fact]
+		public void The_avatar_is_changed_to_an_owned_hero_only()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("ava"), "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 2", "tap PlayerInfoView ClickChangePhoto",
+				"wait ChangePhotoView", "wait 2", "show", "tap ChangePhotoView ClickGridItem 3", "wait 30", "show", "tap ChangePhotoView ClickGridItem 1", "tap ChangePhotoView ClickGridItem 2", "wait 30", "show"));
+			Assert.Contains("m_titleLabel: Choose an avatar", o);
+			Assert.Contains("You do not have this hero.", o);
+			Assert.DoesNotContain("ChangePhotoView", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+		}
+
+		// Friends' reward is claimable at level 1; Voice Chat's waits for level 5.
+		[Fact]
+		public void The_next_function_s_reward_is_claimed_and_the_next_waits_for_its_level()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fun"), "tap MainUIView ClickGetFunctionReward", "wait FunctionOpenRewardView", "wait 3", "show",
+				"tap FunctionOpenRewardView ClickReceiveReward", "wait 30", "show", "tap FunctionOpenRewardView ClickReceiveReward", "wait 30", "show"));
+			Assert.Contains("lbName: Friends", o);
+			Assert.Contains("goldLabel: 1500", o);
+			Assert.Contains("lbFunctionOpenRequirement: Unlocks Voice Chat at level 5", o);
+			Assert.Contains("Your level is too low.", o);
+			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
 		[Fact]
@@ -47,6 +83,7 @@ namespace Game.Tests
 			Assert.Contains("signInCountLabel: Signed in 1 days this month", o);
 			Assert.Contains("btnSignInTipLabel: You have signed in today.", o);
 			Assert.Contains("count: 100", o.Substring(o.IndexOf("ui/get_award/get_award_view GetAwardView")));
+			Assert.Contains("goldLabel: 1100", o);
 		}
 
 		[Fact]
@@ -57,6 +94,8 @@ namespace Game.Tests
 				"tap OnLinePirzeView GetAllPrizeHandler", "wait 30", "show"));
 			Assert.Contains("timeLabel: After 0 minutes online", o);
 			Assert.Contains("count: 50", o.Substring(o.IndexOf("ui/get_award/get_award_view GetAwardView")));
+			Assert.Contains("goldLabel: 1050", o);
+			Assert.Contains("timeLabel: After 5 minutes online", o);
 		}
 	}
 }
