@@ -47,6 +47,9 @@ namespace GameServer
 		public List<uint> functionRewards = new List<uint>();
 		public string scoreChestDate = "";
 		public List<uint> scoreChests = new List<uint>();
+		// The day's shop refreshes (yyyyMMdd) by refresh kind (config/shop RefershType).
+		public string shopRefreshDate = "";
+		public Dictionary<uint, uint> shopRefreshes = new Dictionary<uint, uint>();
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();

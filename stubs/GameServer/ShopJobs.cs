@@ -1,9 +1,14 @@
-// Shop part of the stand-in server: the general shop, the recharge and diamond shops, the activity list (first top-up), the seven-day award and the first quest.
+// Shop part of the stand-in server: the shops of config/shop, the recharge and diamond shops, the activity list (first top-up), the seven-day award and the first quest.
 using System;
 using System.Collections.Generic;
 using System.Text;
 using GameBase.Protocol;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
+using Zenlavio.Refresh.Model;
+using Zenlavio.Shop.Model;
+using Zenlavio.Vip.Model;
 
 namespace GameServer
 {
@@ -19,8 +24,6 @@ namespace GameServer
 		private const uint SEVEN_AWARD = 1;
 		private static readonly HashSet<ulong> _sevenAwardsTaken = new HashSet<ulong>();
 		private static readonly Dictionary<ulong, uint> _potionsBought = new Dictionary<ulong, uint>();
-		// Refreshes made today per character (the general shop's batch of goods follows it).
-		private static readonly Dictionary<ulong, uint> _shopRefreshes = new Dictionary<ulong, uint>();
 
 		private void ShopJobs()
 		{
@@ -114,25 +117,49 @@ namespace GameServer
 			return s;
 		}
 
-		private static uint ShopRefreshes(PlayerState p)
+		// Today's refreshes of a refresh kind (config/shop RefershType); a shop's batch of goods follows it.
+		private static uint ShopRefreshes(PlayerState p, uint kind)
 		{
 			uint n;
-			lock (_shopRefreshes)
-				return p != null && _shopRefreshes.TryGetValue(p.charId, out n) ? n : 0;
+			if (p == null || p.shopRefreshDate != Today())
+				return 0;
+			return p.shopRefreshes.TryGetValue(kind, out n) ? n : 0;
 		}
 
-		// The general shop: each refresh brings the next batch, gold for diamonds and stamina for gold.
+		// The paid refreshes a VIP level allows, by shop type (free ones are global's ShopFreeRefresh).
+		private static uint PaidRefreshes(EShopType type, VipData vip)
+		{
+			switch (type)
+			{
+				case EShopType.RebelArmyShop: return vip.bossRefresh;
+				case EShopType.ArenaShop: return vip.PVPRefresh;
+				case EShopType.CrusadeShop: return vip.battleRefresh;
+				case EShopType.GuildShop: return vip.guildShopRefresh;
+				case EShopType.CrossServerWarShop: return vip.crossServerWarShopTimes;
+				case EShopType.SpanServerShop: return vip.spanServerTimes;
+				case EShopType.SearchDragonShop: return vip.searchDragonTimes;
+				case EShopType.UnchartedShop: return vip.unchartedShopRefreshTimes;
+				case EShopType.ServerTeamWarShop: return 0;
+				default: return vip.heroRefresh;
+			}
+		}
+
+		// Each shop of config/shop: each refresh brings the next batch, gold for the shop's coin (its CoinType's last) and stamina for gold.
 		private static LOBBY2CLIENT_GetShopInfo_Ret Shops(PlayerState p)
 		{
-			uint batch = ShopRefreshes(p);
-			ClientShopInfo shop = new ClientShopInfo();
-			shop.shopType = GENERAL_SHOP;
-			shop.goodsIndex = batch;
-			shop.refresh = 3600;
-			shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
-			shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
 			LOBBY2CLIENT_GetShopInfo_Ret ret = new LOBBY2CLIENT_GetShopInfo_Ret();
-			ret.shopList.Add(shop);
+			foreach (ShopData data in ShopData.GetShopDataDic().Values)
+			{
+				uint batch = ShopRefreshes(p, data.refershType);
+				GameResData coin = data.ShopCoinTypes[data.ShopCoinTypes.Length - 1];
+				ClientShopInfo shop = new ClientShopInfo();
+				shop.shopType = data.shopID;
+				shop.goodsIndex = batch;
+				shop.refresh = 3600;
+				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, coin.subId, 10)));
+				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
+				ret.shopList.Add(shop);
+			}
 			return ret;
 		}
 
@@ -145,28 +172,54 @@ namespace GameServer
 			return g;
 		}
 
-		// The reply's shop type is the shop id less one; the new batch follows it.
+		// A refresh is free while global's free refreshes last, then costs config/refresh (row: the refresh kind) at the
+		// refreshes made, in the shop's money, up to the VIP level's paid refreshes. The reply's shop type is the shop's less one.
 		private static void RefreshShop(Connection conn, CLIENT2LOBBY_RefreshShop_Req req)
 		{
+			PlayerState p = conn.player;
+			ShopData data = ShopData.GetShopData(req.shopType);
 			LOBBY2CLIENT_RefreshShop_Ret ret = new LOBBY2CLIENT_RefreshShop_Ret();
-			ret.shopType = req.shopType - 1;
-			if (conn.player == null || req.shopType != GENERAL_SHOP)
+			if (p == null || data == null)
+			{
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+				Send(conn, PacketDef.LOBBY2CLIENT_REFRESHSHOP_RET, ret);
+				return;
+			}
+			ret.shopType = (uint)data.shopType - 1;
+			uint done = ShopRefreshes(p, data.refershType), free, have;
+			GameData.GetGameData().shopFreeRefreshTimes.TryGetValue((ERefershType)data.refershType, out free);
+			RefreshData costs = RefreshData.GetRefreshData(data.refershType);
+			uint cost = done < free || costs == null ? 0 : costs.GetrefreshValueArrByIndex(done);
+			p.coins.TryGetValue((CoinType)data.moneyType, out have);
+			if (done >= free + PaidRefreshes((EShopType)data.shopType, VipData.GetVipData(p.vipLevel)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_LIMIT_ERROR;
+			else if (have < cost)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
-				lock (_shopRefreshes)
-					ret.refreshTimes = _shopRefreshes[conn.player.charId] = ShopRefreshes(conn.player) + 1;
+			{
+				if (p.shopRefreshDate != Today())
+				{
+					p.shopRefreshDate = Today();
+					p.shopRefreshes.Clear();
+				}
+				ret.refreshTimes = p.shopRefreshes[data.refershType] = done + 1;
+				p.coins[(CoinType)data.moneyType] = have - cost;
+				p.Save();
+				if (cost > 0)
+					SendCoins(conn, (CoinType)data.moneyType);
+			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REFRESHSHOP_RET, ret);
 			if (ret.ret != 0)
 				return;
-			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
-			bool done;
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(p));
+			bool quest;
 			lock (_questsHandedIn)
-				done = !_questsHandedIn.Contains(conn.player.charId) && _questsDone.Add(conn.player.charId);
-			if (done)
+				quest = req.shopType == GENERAL_SHOP && !_questsHandedIn.Contains(p.charId) && _questsDone.Add(p.charId);
+			if (quest)
 			{
-				LOBBY2CLIENT_QuestObj quest = new LOBBY2CLIENT_QuestObj();
-				quest.quest = Quest(true);
-				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, quest);
+				LOBBY2CLIENT_QuestObj obj = new LOBBY2CLIENT_QuestObj();
+				obj.quest = Quest(true);
+				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, obj);
 			}
 		}
 
@@ -178,9 +231,10 @@ namespace GameServer
 			ret.goodsIndx = req.goodsIndx;
 			ret.num = req.num;
 			PlayerState p = conn.player;
-			List<ClientGoodsInfo> goods = Shops(p).shopList[0].goodsList;
+			ClientShopInfo shop = Shops(p).shopList.Find(x => x.shopType == req.shopType);
+			List<ClientGoodsInfo> goods = shop == null ? new List<ClientGoodsInfo>() : shop.goodsList;
 			uint have;
-			if (p == null || req.shopType != GENERAL_SHOP || req.goodsIndx >= goods.Count || req.num == 0)
+			if (p == null || req.goodsIndx >= goods.Count || req.num == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
 			else
 			{

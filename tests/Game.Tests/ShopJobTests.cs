@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The shop jobs (J47 shops, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks), from the program's start against the stand-in server.
+	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks), from the program's start against the stand-in server.
 	public class ShopJobTests
 	{
 		[Fact]
@@ -19,6 +19,28 @@ namespace Game.Tests
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/alert/buy_success_tips_view BuySuccessTipsView", o);
 			Assert.Contains("goldLabel: 1200", o);
+		}
+
+		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown. The Arena shop lists its own goods.
+		[Fact]
+		public void A_paid_refresh_is_charged_the_day_s_refreshes_end_and_another_shop_lists_its_goods()
+		{
+			GameRun.Reset();
+			string[] refresh = { "tap ShopView ClickShopRefreshHandler", "wait 40" };
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
+				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30"), refresh), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show"))));
+			Assert.Contains("refreshCostLabel: 10", o);
+			Assert.Contains("diamondLabel: 90", o);
+			Assert.Contains("refreshTimesLabel: Refreshes left: 0", o);
+			Assert.Contains("You have no refreshes left today.", o);
+			Assert.Contains("count: 300", o);
+			Assert.DoesNotContain("count: 400", o);
+			Assert.DoesNotContain("4294967295", o);
+			string arena = o.Substring(o.LastIndexOf("ui/shop/shop_view"));
+			Assert.Contains("titleLabel: Arena Shop", arena);
+			Assert.Contains("costTypeNameLabels_1: Arena Coins", arena);
+			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", arena);
 		}
 
 		[Fact]
