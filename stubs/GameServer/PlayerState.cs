@@ -50,6 +50,10 @@ namespace GameServer
 		// The day's shop refreshes (yyyyMMdd) by refresh kind (config/shop RefershType).
 		public string shopRefreshDate = "";
 		public Dictionary<uint, uint> shopRefreshes = new Dictionary<uint, uint>();
+		// Quests (config/task ids): what each has counted, and those handed in; the daily ones' day (yyyyMMdd).
+		public Dictionary<uint, uint> questCounts = new Dictionary<uint, uint>();
+		public List<uint> questsHandedIn = new List<uint>();
+		public string questDate = "";
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();

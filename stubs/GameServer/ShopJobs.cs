@@ -8,6 +8,7 @@ using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Refresh.Model;
 using Zenlavio.Shop.Model;
+using Zenlavio.Task.Model;
 using Zenlavio.Vip.Model;
 
 namespace GameServer
@@ -15,9 +16,8 @@ namespace GameServer
 	public partial class LobbyServer
 	{
 		private const uint GENERAL_SHOP = 1;
-		// The one quest (config/task): refresh the general shop once, 100 gold when handed in.
-		private const uint FIRST_QUEST = 1001;
-		private static readonly HashSet<ulong> _questsDone = new HashSet<ulong>(), _questsHandedIn = new HashSet<ulong>();
+		// The quests of config/task count refreshes of the general shop (target 4, "take part"); daily ones start again each day.
+		private const ETaskTarget SHOP_QUEST_TARGET = ETaskTarget.ETaskTarget_FinishActivity;
 		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day.
 		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21;
 		// The seven-day event's one award (config/sevenday): the first day's login, 500 gold.
@@ -43,9 +43,8 @@ namespace GameServer
 		{
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
 			LOBBY2CLIENT_NewQuest quests = new LOBBY2CLIENT_NewQuest();
-			lock (_questsHandedIn)
-				if (!_questsHandedIn.Contains(conn.player.charId))
-					quests.newquest.Add(Quest(_questsDone.Contains(conn.player.charId)));
+			foreach (TaskData data in OpenQuests(conn.player))
+				quests.newquest.Add(Quest(conn.player, data));
 			Send(conn, PacketDef.LOBBY2CLIENT_NEW_QUEST_NTF, quests);
 			SendSeven(conn);
 			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
@@ -212,15 +211,8 @@ namespace GameServer
 			if (ret.ret != 0)
 				return;
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(p));
-			bool quest;
-			lock (_questsHandedIn)
-				quest = req.shopType == GENERAL_SHOP && !_questsHandedIn.Contains(p.charId) && _questsDone.Add(p.charId);
-			if (quest)
-			{
-				LOBBY2CLIENT_QuestObj obj = new LOBBY2CLIENT_QuestObj();
-				obj.quest = Quest(true);
-				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, obj);
-			}
+			if (req.shopType == GENERAL_SHOP)
+				QuestProgress(conn, SHOP_QUEST_TARGET);
 		}
 
 		// Pays the goods' price and hands over what it sells, num times.
@@ -303,31 +295,87 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, update);
 		}
 
-		private static ClientQuest Quest(bool done)
+		// Today's quest counts: daily quests start again each day.
+		private static void QuestDay(PlayerState p)
 		{
+			if (p.questDate == Today())
+				return;
+			p.questDate = Today();
+			foreach (TaskData data in TaskData.GetTaskDataDic().Values)
+				if (data.taskType == ETaskType.ETaskType_EverydayTask)
+				{
+					p.questCounts.Remove(data.id);
+					p.questsHandedIn.Remove(data.id);
+				}
+		}
+
+		// The quests of the player's level not yet handed in.
+		private static List<TaskData> OpenQuests(PlayerState p)
+		{
+			QuestDay(p);
+			List<TaskData> list = new List<TaskData>();
+			foreach (TaskData data in TaskData.GetTaskDataDic().Values)
+				if (p.level >= data.taskLV && !p.questsHandedIn.Contains(data.id))
+					list.Add(data);
+			return list;
+		}
+
+		private static ClientQuest Quest(PlayerState p, TaskData data)
+		{
+			uint count;
+			p.questCounts.TryGetValue(data.id, out count);
 			ClientQuest q = new ClientQuest();
-			q.questid = FIRST_QUEST;
+			q.questid = data.id;
 			q.isShow = 1;
-			q.complete = q.targetValue = done ? 1u : 0u;
+			q.targetValue = count;
+			q.complete = count >= data.targetVal2 ? 1u : 0u;
 			return q;
 		}
 
+		// One more of what the open quests of this target count; each that changes is sent.
+		private static void QuestProgress(Connection conn, ETaskTarget target)
+		{
+			PlayerState p = conn.player;
+			foreach (TaskData data in OpenQuests(p))
+			{
+				uint count;
+				p.questCounts.TryGetValue(data.id, out count);
+				if (data.taskTarget != target || count >= data.targetVal2)
+					continue;
+				p.questCounts[data.id] = count + 1;
+				LOBBY2CLIENT_QuestObj obj = new LOBBY2CLIENT_QuestObj();
+				obj.quest = Quest(p, data);
+				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, obj);
+			}
+			p.Save();
+		}
+
+		// A finished quest is handed in once for its config/task reward.
 		private static void CommitQuest(Connection conn, CLIENT2LOBBY_CommitQuestReq req)
 		{
+			PlayerState p = conn.player;
 			LOBBY2CLIENT_CommitQuestRet ret = new LOBBY2CLIENT_CommitQuestRet();
 			ret.questid = req.questid;
-			bool ok;
-			lock (_questsHandedIn)
-				ok = conn.player != null && req.questid == FIRST_QUEST && _questsDone.Contains(conn.player.charId) && _questsHandedIn.Add(conn.player.charId);
-			if (!ok)
+			TaskData data = TaskData.GetTaskData(req.questid);
+			uint count = 0;
+			if (p != null)
+			{
+				QuestDay(p);
+				p.questCounts.TryGetValue(req.questid, out count);
+			}
+			if (p == null || data == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (p.questsHandedIn.Contains(req.questid))
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (count < data.targetVal2)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
 			else
 			{
-				uint gold;
-				conn.player.coins.TryGetValue(CoinType.CoinType_Copper, out gold);
-				conn.player.coins[CoinType.CoinType_Copper] = gold + 100;
-				conn.player.Save();
-				SendCoins(conn, CoinType.CoinType_Copper);
+				p.questsHandedIn.Add(req.questid);
+				List<ClientSource> reward = new List<ClientSource>();
+				foreach (GameResData res in data.taskReward)
+					reward.Add(Source(res));
+				Credit(conn, reward);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_COMMIT_QUEST_RET, ret);
 		}

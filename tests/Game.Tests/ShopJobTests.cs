@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks), from the program's start against the stand-in server.
+	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
 	public class ShopJobTests
 	{
 		[Fact]
@@ -106,17 +106,23 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Gold", o);
 		}
 
-		// The open task view lists its quests once one of them changes: refreshing the shop completes the first quest.
+		// The open task view lists its quests once one of them changes: refreshing the shop completes the main and the daily quest.
+		// The daily one brings 25 points, which open the first score chest; the second (50) stays a preview.
 		[Fact]
-		public void A_quest_finished_in_the_shop_is_handed_in_from_the_task_view_for_its_gold()
+		public void Quests_finished_in_the_shop_are_handed_in_and_the_daily_points_open_a_score_chest()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickDailyTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
 				"wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 10", "tap ShopView ClickShopRefreshHandler", "wait 30",
-				"show", "tap TaskView ClickTaskHandler 1001", "wait GetAwardView", "wait 10", "show"));
-			Assert.Contains("describe: Refresh the general shop", o);
-			Assert.Contains("goldLabel: 1100", o);
-			Assert.DoesNotContain("describe:", o.Substring(o.LastIndexOf("ui/task/task_view")));
+				"show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30", "show",
+				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show"));
+			Assert.Contains("describe: Refresh the general shop\n", o);
+			Assert.Contains("describe: Refresh the general shop today", o);
+			Assert.Contains("labelMyScore: Today's points: 25", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("goldLabel: 1700", end);
+			Assert.DoesNotContain("describe: Refresh the general shop\n", end);
+			Assert.Contains("ui/map/chapter_chest_preview_view", end);
 		}
 	}
 }
