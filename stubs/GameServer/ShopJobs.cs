@@ -18,8 +18,9 @@ namespace GameServer
 		private const uint GENERAL_SHOP = 1;
 		// The quests of config/task count refreshes of the general shop (target 4, "take part"); daily ones start again each day.
 		private const ETaskTarget SHOP_QUEST_TARGET = ETaskTarget.ETaskTarget_FinishActivity;
-		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day.
-		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21;
+		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores
+		// the 60 stamina its description (10610104) names.
+		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60;
 		// The seven-day event's one award (config/sevenday): the first day's login, 500 gold.
 		private const uint SEVEN_AWARD = 1;
 		private static readonly HashSet<ulong> _sevenAwardsTaken = new HashSet<ulong>();
@@ -35,6 +36,7 @@ namespace GameServer
 			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
+			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, UseItem);
 			PrizeJobs();
 		}
 
@@ -404,9 +406,9 @@ namespace GameServer
 			if (ret.ret == 0)
 			{
 				p.coins[CoinType.CoinType_Diamonds] = diamonds - POTION_PRICE * req.number;
-				p.Save();
 				SendCoins(conn, CoinType.CoinType_Diamonds);
 				ret.source.Add(Source(2, POTION_ITEM, req.number));
+				Credit(conn, ret.source);
 				ClientChargeShop goods = new ClientChargeShop();
 				goods.shopId = POTION_GOODS;
 				goods.already = bought;
@@ -414,6 +416,42 @@ namespace GameServer
 				ret.chargeShop.Add(goods);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET, ret);
+		}
+
+		// Using bag items (compose type 2): the stamina potion; the bag's new count goes out as an item notice.
+		private static void UseItem(Connection conn, CLIENT2LOBBY_SynItemReq req)
+		{
+			PlayerState p = conn.player;
+			LOBBY2CLIENT_SynItemRet ret = new LOBBY2CLIENT_SynItemRet();
+			ret.type = req.composeType;
+			ret.useditemid = req.itemId;
+			uint have = 0;
+			if (p != null)
+				p.items.TryGetValue(req.itemId, out have);
+			if (p == null || req.composeType != 2 || req.itemId != POTION_ITEM || req.itemNum == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (have < req.itemNum)
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			if (ret.ret != 0)
+			{
+				// the reply carries its error as text, which the client shows as it is
+				ret.err_str = ret.ret == (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH ? "You do not have enough of this item." : "This item can not be used.";
+				Send(conn, PacketDef.LOBBY2CLIENT_SYN_ITEM_RET, ret);
+				return;
+			}
+			if (have == req.itemNum)
+				p.items.Remove(req.itemId);
+			else
+				p.items[req.itemId] = have - req.itemNum;
+			LOBBY2CLIENT_ReduceThings reduce = new LOBBY2CLIENT_ReduceThings();
+			Zenlavio.Protocol.ItemInfo left = new Zenlavio.Protocol.ItemInfo();
+			left.templateid = req.itemId;
+			left.totalnum = have - req.itemNum;
+			reduce.items.Add(left);
+			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, reduce);
+			ret.items.Add(Source(1, (uint)CoinType.CoinType_TiLi, POTION_STAMINA * req.itemNum));
+			Credit(conn, ret.items);
+			Send(conn, PacketDef.LOBBY2CLIENT_SYN_ITEM_RET, ret);
 		}
 
 		// The activity center's list, running a week from the server's opening: the first top-up reward

@@ -44,12 +44,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Quick_buying_a_stamina_potion_costs_diamonds_and_counts_against_the_daily_limit()
+		public void Quick_buying_a_stamina_potion_costs_diamonds_counts_against_the_daily_limit_and_the_potion_is_used()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("potions"), "tap MainUIView ClickTiLi", "wait BuyGameResTipsView", "wait 10",
-				"show", "tap BuyGameResTipsView ClickBuy", "wait GetAwardView", "wait 10", "show"));
+				"show", "tap BuyGameResTipsView ClickBuy", "wait GetAwardView", "wait 10", "show", "tap BuyGameResTipsView ClickUse", "wait 30", "show"));
 			Assert.Contains("labelCanBuy: Can buy today: 5", o);
+			Assert.Contains("labelOwn: Owned: 1", o);
+			Assert.Contains("tiLiLabel: 160/100", o);
+			Assert.Contains("labelOwn: Owned: 0", o.Substring(o.LastIndexOf("BuyGameResTipsView")));
 			Assert.Contains("labelCanBuy: Can buy today: 4", o);
 			Assert.Contains("diamondLabel: 80", o);
 			Assert.Contains("nameLabel: Stamina Potion", o);
