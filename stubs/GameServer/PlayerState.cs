@@ -54,6 +54,8 @@ namespace GameServer
 		public Dictionary<uint, uint> questCounts = new Dictionary<uint, uint>();
 		public List<uint> questsHandedIn = new List<uint>();
 		public string questDate = "";
+		// The seven-day awards claimed and half-price goods bought (config/sevenday ids).
+		public List<uint> sevenTaken = new List<uint>();
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();

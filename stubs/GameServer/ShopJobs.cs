@@ -7,6 +7,7 @@ using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 using Zenlavio.Refresh.Model;
+using Zenlavio.SevendaysAward.Model;
 using Zenlavio.Shop.Model;
 using Zenlavio.Task.Model;
 using Zenlavio.Vip.Model;
@@ -21,9 +22,9 @@ namespace GameServer
 		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores
 		// the 60 stamina its description (10610104) names.
 		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60;
-		// The seven-day event's one award (config/sevenday): the first day's login, 500 gold.
-		private const uint SEVEN_AWARD = 1;
-		private static readonly HashSet<ulong> _sevenAwardsTaken = new HashSet<ulong>();
+		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
+		// many of each the server has sold (GoodsExchange index -> sold).
+		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
 		private static readonly Dictionary<ulong, uint> _potionsBought = new Dictionary<ulong, uint>();
 
 		private void ShopJobs()
@@ -34,6 +35,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_ShopBuyGoods_Req>(PacketDef.CLIENT2LOBBY_SHOP_BUY_GOODS_REQ, ShopBuyGoods);
 			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, ActivityData);
 			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
+			On<CLIENT2LOBBYSevenHalfBuyReq>(PacketDef.CLIENT2LOBBY_SEVEN_HALF_BUY_REQ, SevenHalfBuy);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
 			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, UseItem);
@@ -53,6 +55,19 @@ namespace GameServer
 			// The client counts the seven-day event from this: the seconds since the server opened.
 			global.openServerTime = Now() - _openTime;
 			global.halfbuy = new HalfBuy();
+			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
+			{
+				if (data.tabId != HALF_PRICE_TAB)
+					continue;
+				global.goodList.Add(HalfPriceGoods(data.achieveId));
+				HalfBuyElement sold = new HalfBuyElement();
+				sold.index = data.sevendaysAwardId;
+				uint n;
+				lock (_halfPriceSold)
+					_halfPriceSold.TryGetValue(data.achieveId, out n);
+				sold.number = n;
+				global.halfbuy.halfBuyEle.Add(sold);
+			}
 			global.content = "";
 			global.shop.Add(ChargeGoods(1, 60, 600, "10610101"));
 			global.shop.Add(ChargeGoods(2, 300, 3000, "10610102"));
@@ -485,37 +500,91 @@ namespace GameServer
 			return a;
 		}
 
+		// The half-price tab of each day (config/seven TabId); its goods: 5000 gold at half of 100 diamonds.
+		private const uint HALF_PRICE_TAB = 4;
+
+		private static GoodsExchange HalfPriceGoods(uint index)
+		{
+			GoodsExchange g = new GoodsExchange();
+			g.index = index;
+			g.get.Add(Source(1, (uint)CoinType.CoinType_Copper, 5000));
+			g.cost.Add(Source(1, (uint)CoinType.CoinType_Diamonds, 50));
+			return g;
+		}
+
+		// Each award of config/sevenday: claimable (status 1) until taken (2); a half-price good counts step 1 once bought.
 		private static void SendSeven(Connection conn)
 		{
+			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
+				SendSeven(conn, data);
+		}
+
+		private static void SendSeven(Connection conn, SevendaysAwardData data)
+		{
+			bool taken = conn.player.sevenTaken.Contains(data.sevendaysAwardId);
 			LOBBY2CLIENTSevenNtf ntf = new LOBBY2CLIENTSevenNtf();
 			ntf.seven = new ClientSevenDayElement();
-			ntf.seven.index = SEVEN_AWARD;
-			ntf.seven.step = 1;
-			lock (_sevenAwardsTaken)
-				ntf.seven.status = conn.player != null && _sevenAwardsTaken.Contains(conn.player.charId) ? 2u : 1u;
+			ntf.seven.index = data.sevendaysAwardId;
+			ntf.seven.status = taken ? 2u : 1u;
+			ntf.seven.step = data.tabId == HALF_PRICE_TAB ? (taken ? 1u : 0u) : data.num;
 			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_NTF, ntf);
 		}
 
+		// An award's config/sevenday reward, once.
 		private static void SevenReward(Connection conn, CLIENT2LOBBYGetSevenRewardReq req)
 		{
+			PlayerState p = conn.player;
+			SevendaysAwardData data = SevendaysAwardData.GetSevendaysAwardData(req.index);
 			LOBBY2CLIENTGetSevenRewardRet ret = new LOBBY2CLIENTGetSevenRewardRet();
-			bool ok;
-			lock (_sevenAwardsTaken)
-				ok = conn.player != null && req.index == SEVEN_AWARD && _sevenAwardsTaken.Add(conn.player.charId);
-			if (!ok)
+			if (p == null || data == null || data.tabId == HALF_PRICE_TAB)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (p.sevenTaken.Contains(req.index))
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else
 			{
-				uint gold;
-				conn.player.coins.TryGetValue(CoinType.CoinType_Copper, out gold);
-				conn.player.coins[CoinType.CoinType_Copper] = gold + 500;
-				conn.player.Save();
-				SendCoins(conn, CoinType.CoinType_Copper);
-				ret.sources.Add(Source(1, (uint)CoinType.CoinType_Copper, 500));
+				p.sevenTaken.Add(req.index);
+				foreach (GameResData res in data.awards)
+					ret.sources.Add(Source(res));
+				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_SEVEN_REWARD_RET, ret);
-			if (ok)
-				SendSeven(conn);
+			if (ret.ret == 0)
+				SendSeven(conn, data);
+		}
+
+		// A half-price good, once per player, for its diamonds.
+		private static void SevenHalfBuy(Connection conn, CLIENT2LOBBYSevenHalfBuyReq req)
+		{
+			PlayerState p = conn.player;
+			SevendaysAwardData data = SevendaysAwardData.GetSevendaysAwardData(req.index);
+			LOBBY2CLIENTSevenHalfBuyRet ret = new LOBBY2CLIENTSevenHalfBuyRet();
+			ret.index = req.index;
+			uint diamonds = 0;
+			if (p != null)
+				p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
+			GoodsExchange goods = data == null ? null : HalfPriceGoods(data.achieveId);
+			if (p == null || data == null || data.tabId != HALF_PRICE_TAB)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (p.sevenTaken.Contains(req.index))
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (diamonds < goods.cost[0].sourceNum)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				p.sevenTaken.Add(req.index);
+				p.coins[CoinType.CoinType_Diamonds] = diamonds - goods.cost[0].sourceNum;
+				SendCoins(conn, CoinType.CoinType_Diamonds);
+				ret.sources.AddRange(goods.get);
+				Credit(conn, ret.sources);
+				lock (_halfPriceSold)
+				{
+					uint sold;
+					_halfPriceSold.TryGetValue(data.achieveId, out sold);
+					_halfPriceSold[data.achieveId] = sold + 1;
+				}
+				SendSeven(conn, data);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_HALF_BUY_RET, ret);
 		}
 	}
 }

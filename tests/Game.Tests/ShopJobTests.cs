@@ -97,16 +97,27 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 0", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
+		// The first day's award is claimed once (a second claim is refused); its half-price gold is bought for 50 diamonds, once.
 		[Fact]
-		public void The_seven_day_event_hands_out_the_first_day_s_gold_when_claimed()
+		public void The_seven_day_event_s_award_is_claimed_once_and_its_half_price_gold_bought_once()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
+			string[] buy = { "tap SevendaysAwardHalfSaleView ClickBuyBtn Server", "wait SelectView", "tap SelectView ClickConfirm", "wait 30" };
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
 				"tap SevendaysAwardView ClickDaysToggleHandler m_dayListToggle_0", "wait 10", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_0",
-				"wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show"));
+				"wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait 20",
+				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"), buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")));
 			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o);
 			Assert.Contains("goldLabel: 1500", o);
 			Assert.Contains("nameLabel: Gold", o);
+			Assert.Contains("You have already claimed this reward.", o);
+			Assert.Contains("m_nowPriceLabel: 50", o);
+			Assert.Contains("m_originalPriceLabel: 100", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("goldLabel: 6500", end);
+			Assert.Contains("diamondLabel: 50", end);
+			Assert.Contains("Bought", end);
+			Assert.DoesNotContain("diamondLabel: 0", end);
 		}
 
 		// The open task view lists its quests once one of them changes: refreshing the shop completes the main and the daily quest.
