@@ -56,6 +56,9 @@ namespace GameServer
 		public string questDate = "";
 		// The seven-day awards claimed and half-price goods bought (config/sevenday ids).
 		public List<uint> sevenTaken = new List<uint>();
+		// The diamond shop's goods bought (goods id -> count), the potion's on chargeDate (yyyyMMdd).
+		public string chargeDate = "";
+		public Dictionary<uint, uint> chargeBought = new Dictionary<uint, uint>();
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();

@@ -25,7 +25,10 @@ namespace GameServer
 		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
 		// many of each the server has sold (GoodsExchange index -> sold).
 		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
-		private static readonly Dictionary<ulong, uint> _potionsBought = new Dictionary<ulong, uint>();
+		// The diamond shop's goods: id, price in diamonds, limit, and what one gives (type, id, count): the potion and the VIP 0 gift.
+		private static readonly uint[][] DiamondGoods = {
+			new uint[] { POTION_GOODS, POTION_PRICE, POTION_LIMIT, 2, POTION_ITEM, 1 },
+			new uint[] { VIP0_GIFT, 50, 1, 1, (uint)CoinType.CoinType_Copper, 1000 } };
 
 		private void ShopJobs()
 		{
@@ -96,9 +99,8 @@ namespace GameServer
 				c.shopId = g[0];
 				c.price = g[1];
 				uint bought = 0;
-				lock (_potionsBought)
-					if (g[0] == POTION_GOODS && p != null)
-						_potionsBought.TryGetValue(p.charId, out bought);
+				if (p != null)
+					p.chargeBought.TryGetValue(g[0], out bought);
 				c.already = bought;
 				list.Add(c);
 			}
@@ -403,31 +405,34 @@ namespace GameServer
 			LOBBY2CLIENT_ShopBuyGoods_Ret ret = new LOBBY2CLIENT_ShopBuyGoods_Ret();
 			ret.shopid = req.shopid;
 			PlayerState p = conn.player;
+			uint[] g = Array.Find(DiamondGoods, x => x[0] == req.shopid);
 			uint bought = 0, diamonds = 0;
-			lock (_potionsBought)
+			if (p != null)
 			{
-				if (p != null)
+				// the potion's limit is a day's
+				if (p.chargeDate != Today())
 				{
-					_potionsBought.TryGetValue(p.charId, out bought);
-					p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
+					p.chargeDate = Today();
+					p.chargeBought.Remove(POTION_GOODS);
 				}
-				if (p == null || req.shopid != POTION_GOODS || req.number == 0 || bought + req.number > POTION_LIMIT)
-					ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
-				else if (diamonds < POTION_PRICE * req.number)
-					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
-				else
-					_potionsBought[p.charId] = bought += req.number;
+				p.chargeBought.TryGetValue(req.shopid, out bought);
+				p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
 			}
-			if (ret.ret == 0)
+			if (p == null || g == null || req.number == 0 || bought + req.number > g[2])
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (diamonds < g[1] * req.number)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
 			{
-				p.coins[CoinType.CoinType_Diamonds] = diamonds - POTION_PRICE * req.number;
+				p.chargeBought[req.shopid] = bought += req.number;
+				p.coins[CoinType.CoinType_Diamonds] = diamonds - g[1] * req.number;
 				SendCoins(conn, CoinType.CoinType_Diamonds);
-				ret.source.Add(Source(2, POTION_ITEM, req.number));
+				ret.source.Add(Source(g[3], g[4], g[5] * req.number));
 				Credit(conn, ret.source);
 				ClientChargeShop goods = new ClientChargeShop();
-				goods.shopId = POTION_GOODS;
+				goods.shopId = req.shopid;
 				goods.already = bought;
-				goods.price = POTION_PRICE;
+				goods.price = g[1];
 				ret.chargeShop.Add(goods);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET, ret);

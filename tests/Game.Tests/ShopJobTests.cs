@@ -98,6 +98,24 @@ namespace Game.Tests
 		}
 
 		// The first day's award is claimed once (a second claim is refused); its half-price gold is bought for 50 diamonds, once.
+		// The gift tab's VIP 0 gift costs 50 diamonds once; the VIP detail steps to the next level's gift and privileges.
+		[Fact]
+		public void The_recharge_shop_s_gift_is_bought_once_and_the_vip_detail_shows_each_level()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("vipper"), "tap MainUIView ClickRechargeShop", "wait RechargeShopView", "wait 10",
+				"tap RechargeShopView ClickTabToggleHandler m_toggleList_1", "wait 10", "show", "tap RechargeShopView ClickTabToggleHandler m_toggleList_2", "wait 10", "show",
+				"tap RechargeShopView ClickBuyBtnHandler template(Clone)", "wait BuyGoodChooseNumView", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show",
+				"tap RechargeShopView ClickPrivilege", "wait RechargeVipDetailView", "wait 10", "show", "tap RechargeVipDetailView ClickNextLevelHandler", "wait 10", "show"));
+			Assert.Contains("goodName: Stamina Potion x1", o);
+			Assert.Contains("goodName: Gold x1000", o);
+			Assert.Contains("goldLabel: 2000", o);
+			Assert.Contains("diamondLabel: 50", o);
+			Assert.DoesNotContain("goodName: Gold x1000", o.Substring(o.LastIndexOf("ui/recharge_shop/recharge_shop_view")));
+			Assert.Contains("content: One refresh of each shop a day.", o);
+			Assert.Contains("title: VIP 1 Privileges", o);
+		}
+
 		[Fact]
 		public void The_seven_day_event_s_award_is_claimed_once_and_its_half_price_gold_bought_once()
 		{
