@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The misc jobs (J60 help dialog, J07 share window), from the program's start against the stand-in server.
+	// The misc jobs (J60 help dialog, J07 share window, J59 how to obtain), from the program's start against the stand-in server.
 	public class MiscJobTests
 	{
 		[Fact]
@@ -13,6 +13,20 @@ namespace Game.Tests
 				"tap SignInView ClickExplainHandler", "wait HelpView", "wait 10", "show"));
 			Assert.Contains("labelTitle: Help", o);
 			Assert.Contains("labelContent: Sign in once a day to collect the day's reward.", o);
+		}
+
+		// A reward icon of the recharge shop opens the ways to get diamonds; the sign-in way's button opens the sign-in window.
+		[Fact]
+		public void The_ways_to_get_a_resource_are_listed_and_a_way_s_button_opens_its_window()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("seeker"), "tap MainUIView ClickRechargeShop", "wait RechargeShopView", "wait 10",
+				"tap GameResBigView ClickHandler", "wait AccessWayView", "wait 20", "show", "tap AccessWayItem#2 ClickGotoBtn", "wait SignInView", "wait 5", "show"));
+			Assert.Contains("m_titleLabel: How to Get", o);
+			Assert.Contains("m_itemDesLabel: Diamonds buy rare goods.", o);
+			Assert.Contains("m_itemNameLabel: Recharge\n  m_itemContentLabel: Top up to get diamonds.", o);
+			Assert.Contains("m_itemNameLabel: Daily Sign-in", o);
+			Assert.Contains("signinBtnLabel: Sign in", o);
 		}
 
 		[Fact]

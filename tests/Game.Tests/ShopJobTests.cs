@@ -17,7 +17,7 @@ namespace Game.Tests
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", o);
 			Assert.Contains("Free refreshes: 0/1", o);
 			Assert.Contains("count: 200", o);
-			Assert.Contains("ui/alert/buy_success_tips_view BuySuccessTipsView", o);
+			Assert.Contains("ui/alert/buy_success_tips_view BuySuccessTipsView\n  contentLabel: Bought successfully.", o);
 			Assert.Contains("goldLabel: 1200", o);
 		}
 
