@@ -51,6 +51,10 @@ namespace UnityEngine
                     // No video is shown: the player reports the end at once, as the device does when a video finishes.
                     SendToUnity("DeviceCallUnity", JsonSerializer.Serialize(new Dictionary<string, string> { { "function", "play_video_end" }, { "path", Arg(args, "path") ?? "" } }));
                     return null;
+                case "shareGame":
+                    // Nothing is posted: the device reports the share done, as the platform does once the player has shared.
+                    SendToUnity("DeviceCallUnity", JsonSerializer.Serialize(new Dictionary<string, string> { { "function", "share_complete" }, { "platform", Arg(args, "platform") ?? "0" }, { "err_code", "200" }, { "err_msg", "" } }));
+                    return null;
                 case "unitySaveData":
                     s_SavedData[Arg(args, "key") ?? ""] = Arg(args, "value") ?? "";
                     return null;
