@@ -56,6 +56,8 @@ namespace GameServer
 		public string questDate = "";
 		// The seven-day awards claimed and half-price goods bought (config/sevenday ids).
 		public List<uint> sevenTaken = new List<uint>();
+		// The activity tiers taken ("activity id:tier").
+		public List<string> activityTaken = new List<string>();
 		// The diamond shop's goods bought (goods id -> count), the potion's on chargeDate (yyyyMMdd).
 		public string chargeDate = "";
 		public Dictionary<uint, uint> chargeBought = new Dictionary<uint, uint>();

@@ -36,7 +36,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_RefreshShop_Req>(PacketDef.CLIENT2LOBBY_REFRESHSHOP_REQ, RefreshShop);
 			On<CLIENT2LOBBY_BuyGoods_Req>(PacketDef.CLIENT2LOBBY_BUYGOODS_REQ, BuyGoods);
 			On<CLIENT2LOBBY_ShopBuyGoods_Req>(PacketDef.CLIENT2LOBBY_SHOP_BUY_GOODS_REQ, ShopBuyGoods);
-			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, ActivityData);
+			ActivityJobs();
 			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
 			On<CLIENT2LOBBYSevenHalfBuyReq>(PacketDef.CLIENT2LOBBY_SEVEN_HALF_BUY_REQ, SevenHalfBuy);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
@@ -472,37 +472,6 @@ namespace GameServer
 			ret.items.Add(Source(1, (uint)CoinType.CoinType_TiLi, POTION_STAMINA * req.itemNum));
 			Credit(conn, ret.items);
 			Send(conn, PacketDef.LOBBY2CLIENT_SYN_ITEM_RET, ret);
-		}
-
-		// The activity center's list, running a week from the server's opening: the first top-up reward
-		// (id 1; value stays 0, nothing is ever paid here) and a share-for-stamina activity.
-		private void ActivityData(Connection conn, CLIENT2LOBBY_GetActivityData_Req req)
-		{
-			LOBBY2CLIENT_GetActivityData_Ret ret = new LOBBY2CLIENT_GetActivityData_Ret();
-			ClientActivity first = Activity(1, 7, "First Recharge", "firstpay");
-			SourceList reward = new SourceList();
-			reward.source.Add(Source(1, (uint)CoinType.CoinType_Diamonds, 200));
-			reward.source.Add(Source(1, (uint)CoinType.CoinType_Copper, 10000));
-			first.rewards.Add(reward);
-			ret.acts.Add(first);
-			ret.acts.Add(Activity(2, 4, "Share for Stamina", "share"));
-			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
-		}
-
-		private ClientActivity Activity(uint id, uint type, string name, string icon)
-		{
-			ClientActivity a = new ClientActivity();
-			a.id = id;
-			a.actype = type;
-			a.showBeginTime = a.beginTime = _openTime;
-			a.showEndTime = a.endTime = _openTime + 7 * 86400;
-			a.playerLev = 1;
-			a.name = a.desc = name;
-			a.name_l = new LString();
-			a.name_l.str = name;
-			a.desc_l = a.name_l;
-			a.icon = icon;
-			return a;
 		}
 
 		// The half-price tab of each day (config/seven TabId); its goods: 5000 gold at half of 100 diamonds.

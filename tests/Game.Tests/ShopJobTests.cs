@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
+	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center and its share reward, J52 discount offer, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
 	public class ShopJobTests
 	{
 		[Fact]
@@ -66,6 +66,36 @@ namespace Game.Tests
 				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "show"));
 			Assert.Contains("ui/activity/activity_view ActivityView", o);
 			Assert.Contains("toggleName: Share for Stamina", o);
+		}
+
+		// The share activity's tier is claimed once the platform reports the share; claimed, it is shown as such.
+		[Fact]
+		public void Sharing_from_the_activity_center_claims_the_share_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sharer2"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#2 2", "wait 10", "show", "tap ActivityShareTemplate ClickButton", "wait ShareView", "wait 5",
+				"tap ShareView ClickShareGameBtn sivWeiXin", "wait 30", "show"));
+			Assert.Contains("m_labelContent: Share the game with your friends.", o);
+			Assert.Contains("GetRewardLabel: Share", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("tiLiLabel: 120/100", end);
+			Assert.Contains("AlreadyGotLabel: Claimed", end);
+			Assert.Contains("Shared successfully.", end);
+		}
+
+		// The discount offer (activity type 30) shows its prices and pack; its reward waits for a payment, which never comes here.
+		[Fact]
+		public void The_discount_offer_shows_its_pack_and_refuses_the_reward_unpaid()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("strong"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickStrong", "wait StrongActivityMainView",
+				"wait 10", "show", "tap StrongActivityMainView ClickGetRewardHandler", "wait 20", "show"));
+			Assert.Contains("m_labelTitle: Power Pack", o);
+			Assert.Contains("m_labelDesc: Top up 30 for this pack.", o);
+			Assert.Contains("nameLabel: Stamina Potion\n  count: 2", o);
+			Assert.Contains("You have not met the condition yet.", o);
+			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
 		[Fact]

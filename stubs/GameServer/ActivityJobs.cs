@@ -1,0 +1,108 @@
+// Activity part of the stand-in server: the activity center's list, running a week from the server's opening, and the
+// claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
+// need a payment, which never comes here) and the share-for-stamina reward (the platform confirms the share).
+using System.Collections.Generic;
+using GameBase.Protocol;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		private const uint ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30;
+
+		private void ActivityJobs()
+		{
+			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, (conn, req) =>
+			{
+				LOBBY2CLIENT_GetActivityData_Ret ret = new LOBBY2CLIENT_GetActivityData_Ret();
+				ret.acts.AddRange(Activities(conn.player));
+				Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
+			});
+			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
+		}
+
+		private static SourceList Sources(params ClientSource[] sources)
+		{
+			SourceList list = new SourceList();
+			list.source.AddRange(sources);
+			return list;
+		}
+
+		private static LString Words(string text)
+		{
+			LString s = new LString();
+			s.str = text;
+			return s;
+		}
+
+		// The player's activities, with the tiers taken marked in rewardGot.
+		private List<ClientActivity> Activities(PlayerState p)
+		{
+			List<ClientActivity> acts = new List<ClientActivity>();
+			ClientActivity first = Activity(1, ACT_FIRST_PAY, "First Recharge", "firstpay");
+			first.values.Add(1);
+			first.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200), Source(1, (uint)CoinType.CoinType_Copper, 10000)));
+			acts.Add(first);
+			ClientActivity share = Activity(2, ACT_SHARE, "Share for Stamina", "share");
+			share.values.Add(1);
+			share.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_TiLi, 20)));
+			share.childDesc_l.Add(Words("Share the game with your friends."));
+			share.shareValues.Add(1);
+			share.shareTex.Add("Come and play with me!");
+			acts.Add(share);
+			// The discount offer: its price (values), the price before (getTimes), paid or not (everyDoneValues).
+			ClientActivity strong = Activity(3, ACT_STRONG, "Power Pack", "strong");
+			strong.values.Add(30);
+			strong.getTimes.Add(60);
+			strong.everyDoneValues.Add(0);
+			strong.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300), Source(2, POTION_ITEM, 2)));
+			strong.childDesc_l.Add(Words("Top up {0} for this pack."));
+			acts.Add(strong);
+			foreach (ClientActivity a in acts)
+				for (int i = 0; i < a.values.Count; i++)
+					a.rewardGot.Add(p != null && p.activityTaken.Contains(a.id + ":" + i) ? 1u : 0u);
+			return acts;
+		}
+
+		private ClientActivity Activity(uint id, uint type, string name, string icon)
+		{
+			ClientActivity a = new ClientActivity();
+			a.id = id;
+			a.actype = type;
+			a.showBeginTime = a.beginTime = _openTime;
+			a.showEndTime = a.endTime = _openTime + 7 * 86400;
+			a.playerLev = 1;
+			a.name = a.desc = name;
+			a.name_l = Words(name);
+			a.desc_l = a.name_l;
+			a.icon = icon;
+			return a;
+		}
+
+		// A tier (its value; the discount offer sends its index) once its condition is met.
+		private void ActivityReward(Connection conn, CLIENT2LOBBY_GetActivityReward_Req req)
+		{
+			PlayerState p = conn.player;
+			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
+			int i = act == null ? -1 : act.actype == ACT_STRONG ? (int)req.value : act.values.IndexOf(req.value);
+			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
+			if (act == null || i < 0 || i >= act.values.Count)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (act.rewardGot[i] > 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : act.actype != ACT_SHARE && act.value < act.values[i])
+				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
+			else
+			{
+				p.activityTaken.Add(act.id + ":" + i);
+				ret.sources.AddRange(act.rewards[i].source);
+				Credit(conn, ret.sources);
+				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+				ntf.acts.Add(Activities(p).Find(a => a.id == req.id));
+				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
+		}
+	}
+}
