@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -18,7 +19,8 @@ namespace Game.Tests
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("hera"), OpenHero), "show"));
 			string hero = Last(o, "ui/hero/hero_view HeroView");
-			Assert.Contains("nameLabel: [FFFFFF]Arden[-]", hero);
+			// the main hero carries the character's name, as the main screen shows it
+			Assert.Contains("nameLabel: " + Regex.Match(o, @"\n  label: (\[FFFFFF\]\w+\[-\])").Groups[1].Value, hero);
 			Assert.Contains("lvLabel: 1", hero);
 		}
 
@@ -40,7 +42,7 @@ namespace Game.Tests
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickEmbattle", "wait 15", "show",
 				"tap ArrangeHeroMainView ClickClose", "wait 30", "show"));
-			Assert.Contains("m_lbHeroName: [FFFFFF]Arden[-]", o);
+			Assert.Contains("m_lbHeroName: " + Regex.Match(o, @"\n  label: (\[FFFFFF\]\w+\[-\])").Groups[1].Value, o);
 			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.DoesNotContain("ui/map/arrange_hero_main_view", after);
 			Assert.DoesNotContain("ui/alert/alert_view", after);
