@@ -21,7 +21,7 @@ namespace GameServer
 		private const ETaskTarget SHOP_QUEST_TARGET = ETaskTarget.ETaskTarget_FinishActivity;
 		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores
 		// the 60 stamina its description (10610104) names.
-		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60;
+		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60, RECHARGE_OFFER = 31;
 		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
 		// many of each the server has sold (GoodsExchange index -> sold).
 		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
@@ -85,6 +85,15 @@ namespace GameServer
 			gift.buy[0] = Source(1, (uint)CoinType.CoinType_Copper, 1000);
 			gift.limitNumber = Encoding.UTF8.GetBytes("1");
 			global.shop.Add(gift);
+			// The recharge activity's offer for the week from the server's opening: a top-up with a gift, once (pay sign 1).
+			ClientChargeShopConf offer = ChargeGoods(RECHARGE_OFFER, 300, 300, "10610106");
+			offer.shopType = 5;
+			offer.platformtype = 1;
+			offer.buy.Add(Source(2, POTION_ITEM, 2));
+			offer.limitNumber = Encoding.UTF8.GetBytes("1");
+			offer.startTime = _openTime;
+			offer.endTime = _openTime + 7 * 86400;
+			global.shop.Add(offer);
 			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
 		}
 
@@ -92,7 +101,7 @@ namespace GameServer
 		private static List<ClientChargeShop> ChargeShops(PlayerState p)
 		{
 			List<ClientChargeShop> list = new List<ClientChargeShop>();
-			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 } };
+			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 }, new uint[] { RECHARGE_OFFER, 300 } };
 			foreach (uint[] g in goods)
 			{
 				ClientChargeShop c = new ClientChargeShop();

@@ -14,6 +14,19 @@ namespace Game.Tests
 			Assert.Contains("ui/create_player/create_player_view CreateView", o);
 		}
 
+		// The name field reads a label: an empty name is refused before it is sent, a typed one is the character's.
+		[Fact]
+		public void An_empty_name_is_refused_and_a_typed_name_creates_the_character()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Login("carol"), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName",
+				"tap CreateView ClickCreateHandler", "wait 5", "show", "type CreateView defPlayerName Carol", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "show"));
+			string before = o.Substring(0, o.IndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("ui/create_player/create_player_view CreateView", before);
+			Assert.Contains("A name has 1 to 7 characters.", before);
+			Assert.Contains("label: [FFFFFF]Carol[-]", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+		}
+
 		[Fact]
 		public void A_created_character_reaches_the_main_screen_and_logs_straight_in_the_next_time()
 		{

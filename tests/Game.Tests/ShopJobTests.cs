@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center and its share reward, J52 discount offer, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
+	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center and its share reward, J52 discount offer, J51 recharge activity, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
 	public class ShopJobTests
 	{
 		[Fact]
@@ -95,6 +95,21 @@ namespace Game.Tests
 			Assert.Contains("m_labelDesc: Top up 30 for this pack.", o);
 			Assert.Contains("nameLabel: Stamina Potion\n  count: 2", o);
 			Assert.Contains("You have not met the condition yet.", o);
+			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+		}
+
+		// The week's top-up offer lists its price, limit and pack; paying goes to the SDK, which grants nothing.
+		[Fact]
+		public void The_recharge_activity_lists_its_offer_and_previews_the_pack()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("offers"), "tap MainUIView ClickChargeActivity", "wait ChargeActivityMainView", "wait 10", "show",
+				"tap ChargeActivityMainView ClickShowRewardHandler activityTempView(Clone)", "wait ChargeRewardView", "wait 10", "show",
+				"tap ChargeRewardView ClickClose", "tap ChargeActivityMainView ClickBuyBtnHandler activityTempView(Clone)", "wait 60", "show"));
+			Assert.Contains("m_lbTitle: Top-up Offers", o);
+			Assert.Contains("m_lbBtnBuy: Top Up", o);
+			Assert.Contains("m_lbAlready: Left: 1", o);
+			Assert.Contains("nameLabel: Stamina Potion", o.Substring(o.IndexOf("ChargeRewardView")));
 			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
