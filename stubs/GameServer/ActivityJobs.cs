@@ -1,6 +1,7 @@
 // Activity part of the stand-in server: the activity center's list, running a week from the server's opening, and the
 // claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
-// need a payment, which never comes here) and the share-for-stamina reward (the platform confirms the share).
+// need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
+// confirms the share).
 using System.Collections.Generic;
 using GameBase.Protocol;
 using Zenlavio.Protocol;
@@ -9,7 +10,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30;
 
 		private void ActivityJobs()
 		{
@@ -51,6 +52,13 @@ namespace GameServer
 			share.shareValues.Add(1);
 			share.shareTex.Add("Come and play with me!");
 			acts.Add(share);
+			// Top-up milestones: the diamonds topped up (value) against each tier's.
+			ClientActivity pay = Activity(4, ACT_PAY, "Top-up Rewards", "pay");
+			pay.values.Add(60);
+			pay.values.Add(300);
+			pay.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 5000)));
+			pay.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 20000), Source(2, POTION_ITEM, 5)));
+			acts.Add(pay);
 			// The discount offer: its price (values), the price before (getTimes), paid or not (everyDoneValues).
 			ClientActivity strong = Activity(3, ACT_STRONG, "Power Pack", "strong");
 			strong.values.Add(30);
@@ -80,12 +88,12 @@ namespace GameServer
 			return a;
 		}
 
-		// A tier (its value; the discount offer sends its index) once its condition is met.
+		// A tier (the share reward names its value, the others their index) once its condition is met.
 		private void ActivityReward(Connection conn, CLIENT2LOBBY_GetActivityReward_Req req)
 		{
 			PlayerState p = conn.player;
 			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
-			int i = act == null ? -1 : act.actype == ACT_STRONG ? (int)req.value : act.values.IndexOf(req.value);
+			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : (int)req.value;
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
 			if (act == null || i < 0 || i >= act.values.Count)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;

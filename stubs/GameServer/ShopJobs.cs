@@ -1,4 +1,5 @@
-// Shop part of the stand-in server: the shops of config/shop, the recharge and diamond shops, the activity list (first top-up), the seven-day award and the first quest.
+// Shop part of the stand-in server: the shops of config/shop, the recharge and diamond shops and the recharge activity's offer,
+// using bag items, the seven-day event and the quests of config/task (the activities and prizes are registered from here).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -19,8 +20,8 @@ namespace GameServer
 		private const uint GENERAL_SHOP = 1;
 		// The quests of config/task count refreshes of the general shop (target 4, "take part"); daily ones start again each day.
 		private const ETaskTarget SHOP_QUEST_TARGET = ETaskTarget.ETaskTarget_FinishActivity;
-		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores
-		// the 60 stamina its description (10610104) names.
+		// The stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores the 60 stamina its description
+		// (10610104) names. The VIP 0 gift and the recharge activity's offer.
 		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60, RECHARGE_OFFER = 31;
 		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
 		// many of each the server has sold (GoodsExchange index -> sold).

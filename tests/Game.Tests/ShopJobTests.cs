@@ -58,17 +58,23 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Stamina Potion", o);
 		}
 
+		// The top-up milestones list their tiers against the diamonds topped up; a tier's reward waits for the top-up.
 		[Fact]
-		public void The_activity_center_fetches_the_running_activities_and_lists_them()
+		public void The_activity_center_lists_the_running_activities_and_a_panel_s_tiers()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("events"), "tap MainUIView ClickActivity", "wait 20",
-				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "show"));
+				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 4", "wait 10", "show",
+				"tap ActivityPayTemplate ClickButton", "wait 20", "show"));
 			Assert.Contains("ui/activity/activity_view ActivityView", o);
 			Assert.Contains("toggleName: Share for Stamina", o);
+			Assert.Contains("m_labelCurValue: Topped up: 0", o);
+			Assert.Contains("m_labelDiamond: 60\n  count: 5000\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("m_labelDiamond: 300", o);
+			Assert.Contains("You have not met the condition yet.", o);
+			Assert.Contains("goldLabel: 1000", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
-		// The share activity's tier is claimed once the platform reports the share; claimed, it is shown as such.
 		[Fact]
 		public void Sharing_from_the_activity_center_claims_the_share_reward()
 		{
