@@ -47,9 +47,28 @@ namespace GameServer
 		public uint createTime;
 		public uint worldChatTimes;
 		public uint renameTimes;
+		public uint photoTimes;
 		// The last sign-in day (yyyyMMdd) and the month's sign-ins (EsignInType each).
 		public string signDate = "";
 		public List<uint> signDays = new List<uint>();
+		// The main screen's function rewards taken (function ids), and the day's score chests taken (their scores).
+		public List<uint> functionRewards = new List<uint>();
+		public string scoreChestDate = "";
+		public List<uint> scoreChests = new List<uint>();
+		// The day's shop refreshes (yyyyMMdd) by refresh kind (config/shop RefershType).
+		public string shopRefreshDate = "";
+		public Dictionary<uint, uint> shopRefreshes = new Dictionary<uint, uint>();
+		// Quests (config/task ids): what each has counted, and those handed in; the daily ones' day (yyyyMMdd).
+		public Dictionary<uint, uint> questCounts = new Dictionary<uint, uint>();
+		public List<uint> questsHandedIn = new List<uint>();
+		public string questDate = "";
+		// The seven-day awards claimed and half-price goods bought (config/sevenday ids).
+		public List<uint> sevenTaken = new List<uint>();
+		// The activity tiers taken ("activity id:tier").
+		public List<string> activityTaken = new List<string>();
+		// The diamond shop's goods bought (goods id -> count), the potion's on chargeDate (yyyyMMdd).
+		public string chargeDate = "";
+		public Dictionary<uint, uint> chargeBought = new Dictionary<uint, uint>();
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();

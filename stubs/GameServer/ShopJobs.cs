@@ -1,26 +1,35 @@
-// Shop part of the stand-in server: the general shop, the recharge and diamond shops, the activity list (first top-up), the seven-day award and the first quest.
+// Shop part of the stand-in server: the shops of config/shop, the recharge and diamond shops and the recharge activity's offer,
+// using bag items, the seven-day event and the quests of config/task (the activities and prizes are registered from here).
 using System;
 using System.Collections.Generic;
 using System.Text;
 using GameBase.Protocol;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
+using Zenlavio.Refresh.Model;
+using Zenlavio.SevendaysAward.Model;
+using Zenlavio.Shop.Model;
+using Zenlavio.Task.Model;
+using Zenlavio.Vip.Model;
 
 namespace GameServer
 {
 	public partial class LobbyServer
 	{
 		private const uint GENERAL_SHOP = 1;
-		// The one quest (config/task): refresh the general shop once, 100 gold when handed in.
-		private const uint FIRST_QUEST = 1001;
-		private static readonly HashSet<ulong> _questsDone = new HashSet<ulong>(), _questsHandedIn = new HashSet<ulong>();
-		// The diamond shop's one good, the stamina potion of the quick-buy popup: 20 diamonds, 5 a day.
-		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21;
-		// The seven-day event's one award (config/sevenday): the first day's login, 500 gold.
-		private const uint SEVEN_AWARD = 1;
-		private static readonly HashSet<ulong> _sevenAwardsTaken = new HashSet<ulong>();
-		private static readonly Dictionary<ulong, uint> _potionsBought = new Dictionary<ulong, uint>();
-		// Refreshes made today per character (the general shop's batch of goods follows it).
-		private static readonly Dictionary<ulong, uint> _shopRefreshes = new Dictionary<ulong, uint>();
+		// The quests of config/task count refreshes of the general shop (target 4, "take part"); daily ones start again each day.
+		private const ETaskTarget SHOP_QUEST_TARGET = ETaskTarget.ETaskTarget_FinishActivity;
+		// The stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores the 60 stamina its description
+		// (10610104) names. The VIP 0 gift and the recharge activity's offer.
+		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60, RECHARGE_OFFER = 31;
+		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
+		// many of each the server has sold (GoodsExchange index -> sold).
+		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
+		// The diamond shop's goods: id, price in diamonds, limit, and what one gives (type, id, count): the potion and the VIP 0 gift.
+		private static readonly uint[][] DiamondGoods = {
+			new uint[] { POTION_GOODS, POTION_PRICE, POTION_LIMIT, 2, POTION_ITEM, 1 },
+			new uint[] { VIP0_GIFT, 50, 1, 1, (uint)CoinType.CoinType_Copper, 1000 } };
 
 		private void ShopJobs()
 		{
@@ -28,10 +37,13 @@ namespace GameServer
 			On<CLIENT2LOBBY_RefreshShop_Req>(PacketDef.CLIENT2LOBBY_REFRESHSHOP_REQ, RefreshShop);
 			On<CLIENT2LOBBY_BuyGoods_Req>(PacketDef.CLIENT2LOBBY_BUYGOODS_REQ, BuyGoods);
 			On<CLIENT2LOBBY_ShopBuyGoods_Req>(PacketDef.CLIENT2LOBBY_SHOP_BUY_GOODS_REQ, ShopBuyGoods);
-			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, ActivityData);
+			ActivityJobs();
 			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
+			On<CLIENT2LOBBYSevenHalfBuyReq>(PacketDef.CLIENT2LOBBY_SEVEN_HALF_BUY_REQ, SevenHalfBuy);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
+			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, UseItem);
+			PrizeJobs();
 		}
 
 		// The shops and the recharge goods (sent with the server's settings), after the login data.
@@ -39,15 +51,27 @@ namespace GameServer
 		{
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
 			LOBBY2CLIENT_NewQuest quests = new LOBBY2CLIENT_NewQuest();
-			lock (_questsHandedIn)
-				if (!_questsHandedIn.Contains(conn.player.charId))
-					quests.newquest.Add(Quest(_questsDone.Contains(conn.player.charId)));
+			foreach (TaskData data in OpenQuests(conn.player))
+				quests.newquest.Add(Quest(conn.player, data));
 			Send(conn, PacketDef.LOBBY2CLIENT_NEW_QUEST_NTF, quests);
 			SendSeven(conn);
 			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
 			// The client counts the seven-day event from this: the seconds since the server opened.
 			global.openServerTime = Now() - _openTime;
 			global.halfbuy = new HalfBuy();
+			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
+			{
+				if (data.tabId != HALF_PRICE_TAB)
+					continue;
+				global.goodList.Add(HalfPriceGoods(data.achieveId));
+				HalfBuyElement sold = new HalfBuyElement();
+				sold.index = data.sevendaysAwardId;
+				uint n;
+				lock (_halfPriceSold)
+					_halfPriceSold.TryGetValue(data.achieveId, out n);
+				sold.number = n;
+				global.halfbuy.halfBuyEle.Add(sold);
+			}
 			global.content = "";
 			global.shop.Add(ChargeGoods(1, 60, 600, "10610101"));
 			global.shop.Add(ChargeGoods(2, 300, 3000, "10610102"));
@@ -62,6 +86,15 @@ namespace GameServer
 			gift.buy[0] = Source(1, (uint)CoinType.CoinType_Copper, 1000);
 			gift.limitNumber = Encoding.UTF8.GetBytes("1");
 			global.shop.Add(gift);
+			// The recharge activity's offer for the week from the server's opening: a top-up with a gift, once (pay sign 1).
+			ClientChargeShopConf offer = ChargeGoods(RECHARGE_OFFER, 300, 300, "10610106");
+			offer.shopType = 5;
+			offer.platformtype = 1;
+			offer.buy.Add(Source(2, POTION_ITEM, 2));
+			offer.limitNumber = Encoding.UTF8.GetBytes("1");
+			offer.startTime = _openTime;
+			offer.endTime = _openTime + 7 * 86400;
+			global.shop.Add(offer);
 			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
 		}
 
@@ -69,16 +102,15 @@ namespace GameServer
 		private static List<ClientChargeShop> ChargeShops(PlayerState p)
 		{
 			List<ClientChargeShop> list = new List<ClientChargeShop>();
-			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 } };
+			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 }, new uint[] { RECHARGE_OFFER, 300 } };
 			foreach (uint[] g in goods)
 			{
 				ClientChargeShop c = new ClientChargeShop();
 				c.shopId = g[0];
 				c.price = g[1];
 				uint bought = 0;
-				lock (_potionsBought)
-					if (g[0] == POTION_GOODS && p != null)
-						_potionsBought.TryGetValue(p.charId, out bought);
+				if (p != null)
+					p.chargeBought.TryGetValue(g[0], out bought);
 				c.already = bought;
 				list.Add(c);
 			}
@@ -113,25 +145,49 @@ namespace GameServer
 			return s;
 		}
 
-		private static uint ShopRefreshes(PlayerState p)
+		// Today's refreshes of a refresh kind (config/shop RefershType); a shop's batch of goods follows it.
+		private static uint ShopRefreshes(PlayerState p, uint kind)
 		{
 			uint n;
-			lock (_shopRefreshes)
-				return p != null && _shopRefreshes.TryGetValue(p.charId, out n) ? n : 0;
+			if (p == null || p.shopRefreshDate != Today())
+				return 0;
+			return p.shopRefreshes.TryGetValue(kind, out n) ? n : 0;
 		}
 
-		// The general shop: each refresh brings the next batch, gold for diamonds and stamina for gold.
+		// The paid refreshes a VIP level allows, by shop type (free ones are global's ShopFreeRefresh).
+		private static uint PaidRefreshes(EShopType type, VipData vip)
+		{
+			switch (type)
+			{
+				case EShopType.RebelArmyShop: return vip.bossRefresh;
+				case EShopType.ArenaShop: return vip.PVPRefresh;
+				case EShopType.CrusadeShop: return vip.battleRefresh;
+				case EShopType.GuildShop: return vip.guildShopRefresh;
+				case EShopType.CrossServerWarShop: return vip.crossServerWarShopTimes;
+				case EShopType.SpanServerShop: return vip.spanServerTimes;
+				case EShopType.SearchDragonShop: return vip.searchDragonTimes;
+				case EShopType.UnchartedShop: return vip.unchartedShopRefreshTimes;
+				case EShopType.ServerTeamWarShop: return 0;
+				default: return vip.heroRefresh;
+			}
+		}
+
+		// Each shop of config/shop: each refresh brings the next batch, gold for the shop's coin (its CoinType's last) and stamina for gold.
 		private static LOBBY2CLIENT_GetShopInfo_Ret Shops(PlayerState p)
 		{
-			uint batch = ShopRefreshes(p);
-			ClientShopInfo shop = new ClientShopInfo();
-			shop.shopType = GENERAL_SHOP;
-			shop.goodsIndex = batch;
-			shop.refresh = 3600;
-			shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
-			shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
 			LOBBY2CLIENT_GetShopInfo_Ret ret = new LOBBY2CLIENT_GetShopInfo_Ret();
-			ret.shopList.Add(shop);
+			foreach (ShopData data in ShopData.GetShopDataDic().Values)
+			{
+				uint batch = ShopRefreshes(p, data.refershType);
+				GameResData coin = data.ShopCoinTypes[data.ShopCoinTypes.Length - 1];
+				ClientShopInfo shop = new ClientShopInfo();
+				shop.shopType = data.shopID;
+				shop.goodsIndex = batch;
+				shop.refresh = 3600;
+				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, coin.subId, 10)));
+				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
+				ret.shopList.Add(shop);
+			}
 			return ret;
 		}
 
@@ -144,29 +200,48 @@ namespace GameServer
 			return g;
 		}
 
-		// The reply's shop type is the shop id less one; the new batch follows it.
+		// A refresh is free while global's free refreshes last, then costs config/refresh (row: the refresh kind) at the
+		// refreshes made, in the shop's money, up to the VIP level's paid refreshes. The reply's shop type is the shop's less one.
 		private static void RefreshShop(Connection conn, CLIENT2LOBBY_RefreshShop_Req req)
 		{
+			PlayerState p = conn.player;
+			ShopData data = ShopData.GetShopData(req.shopType);
 			LOBBY2CLIENT_RefreshShop_Ret ret = new LOBBY2CLIENT_RefreshShop_Ret();
-			ret.shopType = req.shopType - 1;
-			if (conn.player == null || req.shopType != GENERAL_SHOP)
+			if (p == null || data == null)
+			{
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+				Send(conn, PacketDef.LOBBY2CLIENT_REFRESHSHOP_RET, ret);
+				return;
+			}
+			ret.shopType = (uint)data.shopType - 1;
+			uint done = ShopRefreshes(p, data.refershType), free, have;
+			GameData.GetGameData().shopFreeRefreshTimes.TryGetValue((ERefershType)data.refershType, out free);
+			RefreshData costs = RefreshData.GetRefreshData(data.refershType);
+			uint cost = done < free || costs == null ? 0 : costs.GetrefreshValueArrByIndex(done);
+			p.coins.TryGetValue((CoinType)data.moneyType, out have);
+			if (done >= free + PaidRefreshes((EShopType)data.shopType, VipData.GetVipData(p.vipLevel)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_LIMIT_ERROR;
+			else if (have < cost)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
-				lock (_shopRefreshes)
-					ret.refreshTimes = _shopRefreshes[conn.player.charId] = ShopRefreshes(conn.player) + 1;
+			{
+				if (p.shopRefreshDate != Today())
+				{
+					p.shopRefreshDate = Today();
+					p.shopRefreshes.Clear();
+				}
+				ret.refreshTimes = p.shopRefreshes[data.refershType] = done + 1;
+				p.coins[(CoinType)data.moneyType] = have - cost;
+				p.Save();
+				if (cost > 0)
+					SendCoins(conn, (CoinType)data.moneyType);
+			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REFRESHSHOP_RET, ret);
 			if (ret.ret != 0)
 				return;
-			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
-			bool done;
-			lock (_questsHandedIn)
-				done = !_questsHandedIn.Contains(conn.player.charId) && _questsDone.Add(conn.player.charId);
-			if (done)
-			{
-				LOBBY2CLIENT_QuestObj quest = new LOBBY2CLIENT_QuestObj();
-				quest.quest = Quest(true);
-				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, quest);
-			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(p));
+			if (req.shopType == GENERAL_SHOP)
+				QuestProgress(conn, SHOP_QUEST_TARGET);
 		}
 
 		// Pays the goods' price and hands over what it sells, num times.
@@ -177,9 +252,10 @@ namespace GameServer
 			ret.goodsIndx = req.goodsIndx;
 			ret.num = req.num;
 			PlayerState p = conn.player;
-			List<ClientGoodsInfo> goods = Shops(p).shopList[0].goodsList;
+			ClientShopInfo shop = Shops(p).shopList.Find(x => x.shopType == req.shopType);
+			List<ClientGoodsInfo> goods = shop == null ? new List<ClientGoodsInfo>() : shop.goodsList;
 			uint have;
-			if (p == null || req.shopType != GENERAL_SHOP || req.goodsIndx >= goods.Count || req.num == 0)
+			if (p == null || req.goodsIndx >= goods.Count || req.num == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
 			else
 			{
@@ -200,6 +276,41 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYGOODS_RET, ret);
 		}
 
+		// Rewards credited to the player and sent as the coin and item notices: coins (type 1) and bag items (type 2).
+		private static void Credit(Connection conn, IEnumerable<ClientSource> sources)
+		{
+			PlayerState p = conn.player;
+			List<CoinType> coins = new List<CoinType>();
+			LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+			uint have;
+			foreach (ClientSource src in sources)
+			{
+				if (src.sourceType == 1)
+				{
+					CoinType coin = (CoinType)src.sourceId;
+					p.coins.TryGetValue(coin, out have);
+					p.coins[coin] = have + src.sourceNum;
+					if (!coins.Contains(coin))
+						coins.Add(coin);
+				}
+				else if (src.sourceType == 2)
+				{
+					p.items.TryGetValue(src.sourceId, out have);
+					p.items[src.sourceId] = have + src.sourceNum;
+					things.items.RemoveAll(i => i.templateid == src.sourceId);
+					Zenlavio.Protocol.ItemInfo item = new Zenlavio.Protocol.ItemInfo();
+					item.templateid = src.sourceId;
+					item.totalnum = p.items[src.sourceId];
+					things.items.Add(item);
+				}
+			}
+			p.Save();
+			if (coins.Count > 0)
+				SendCoins(conn, coins.ToArray());
+			if (things.items.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+		}
+
 		private static void SendCoins(Connection conn, params CoinType[] types)
 		{
 			LOBBY2CLIENT_CharBaseInfoUpdate update = new LOBBY2CLIENT_CharBaseInfoUpdate();
@@ -213,31 +324,87 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, update);
 		}
 
-		private static ClientQuest Quest(bool done)
+		// Today's quest counts: daily quests start again each day.
+		private static void QuestDay(PlayerState p)
 		{
+			if (p.questDate == Today())
+				return;
+			p.questDate = Today();
+			foreach (TaskData data in TaskData.GetTaskDataDic().Values)
+				if (data.taskType == ETaskType.ETaskType_EverydayTask)
+				{
+					p.questCounts.Remove(data.id);
+					p.questsHandedIn.Remove(data.id);
+				}
+		}
+
+		// The quests of the player's level not yet handed in.
+		private static List<TaskData> OpenQuests(PlayerState p)
+		{
+			QuestDay(p);
+			List<TaskData> list = new List<TaskData>();
+			foreach (TaskData data in TaskData.GetTaskDataDic().Values)
+				if (p.level >= data.taskLV && !p.questsHandedIn.Contains(data.id))
+					list.Add(data);
+			return list;
+		}
+
+		private static ClientQuest Quest(PlayerState p, TaskData data)
+		{
+			uint count;
+			p.questCounts.TryGetValue(data.id, out count);
 			ClientQuest q = new ClientQuest();
-			q.questid = FIRST_QUEST;
+			q.questid = data.id;
 			q.isShow = 1;
-			q.complete = q.targetValue = done ? 1u : 0u;
+			q.targetValue = count;
+			q.complete = count >= data.targetVal2 ? 1u : 0u;
 			return q;
 		}
 
+		// One more of what the open quests of this target count; each that changes is sent.
+		private static void QuestProgress(Connection conn, ETaskTarget target)
+		{
+			PlayerState p = conn.player;
+			foreach (TaskData data in OpenQuests(p))
+			{
+				uint count;
+				p.questCounts.TryGetValue(data.id, out count);
+				if (data.taskTarget != target || count >= data.targetVal2)
+					continue;
+				p.questCounts[data.id] = count + 1;
+				LOBBY2CLIENT_QuestObj obj = new LOBBY2CLIENT_QuestObj();
+				obj.quest = Quest(p, data);
+				Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, obj);
+			}
+			p.Save();
+		}
+
+		// A finished quest is handed in once for its config/task reward.
 		private static void CommitQuest(Connection conn, CLIENT2LOBBY_CommitQuestReq req)
 		{
+			PlayerState p = conn.player;
 			LOBBY2CLIENT_CommitQuestRet ret = new LOBBY2CLIENT_CommitQuestRet();
 			ret.questid = req.questid;
-			bool ok;
-			lock (_questsHandedIn)
-				ok = conn.player != null && req.questid == FIRST_QUEST && _questsDone.Contains(conn.player.charId) && _questsHandedIn.Add(conn.player.charId);
-			if (!ok)
+			TaskData data = TaskData.GetTaskData(req.questid);
+			uint count = 0;
+			if (p != null)
+			{
+				QuestDay(p);
+				p.questCounts.TryGetValue(req.questid, out count);
+			}
+			if (p == null || data == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (p.questsHandedIn.Contains(req.questid))
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (count < data.targetVal2)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
 			else
 			{
-				uint gold;
-				conn.player.coins.TryGetValue(CoinType.CoinType_Copper, out gold);
-				conn.player.coins[CoinType.CoinType_Copper] = gold + 100;
-				conn.player.Save();
-				SendCoins(conn, CoinType.CoinType_Copper);
+				p.questsHandedIn.Add(req.questid);
+				List<ClientSource> reward = new List<ClientSource>();
+				foreach (GameResData res in data.taskReward)
+					reward.Add(Source(res));
+				Credit(conn, reward);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_COMMIT_QUEST_RET, ret);
 		}
@@ -248,98 +415,160 @@ namespace GameServer
 			LOBBY2CLIENT_ShopBuyGoods_Ret ret = new LOBBY2CLIENT_ShopBuyGoods_Ret();
 			ret.shopid = req.shopid;
 			PlayerState p = conn.player;
+			uint[] g = Array.Find(DiamondGoods, x => x[0] == req.shopid);
 			uint bought = 0, diamonds = 0;
-			lock (_potionsBought)
+			if (p != null)
 			{
-				if (p != null)
+				// the potion's limit is a day's
+				if (p.chargeDate != Today())
 				{
-					_potionsBought.TryGetValue(p.charId, out bought);
-					p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
+					p.chargeDate = Today();
+					p.chargeBought.Remove(POTION_GOODS);
 				}
-				if (p == null || req.shopid != POTION_GOODS || req.number == 0 || bought + req.number > POTION_LIMIT)
-					ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
-				else if (diamonds < POTION_PRICE * req.number)
-					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
-				else
-					_potionsBought[p.charId] = bought += req.number;
+				p.chargeBought.TryGetValue(req.shopid, out bought);
+				p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
 			}
-			if (ret.ret == 0)
+			if (p == null || g == null || req.number == 0 || bought + req.number > g[2])
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (diamonds < g[1] * req.number)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
 			{
-				p.coins[CoinType.CoinType_Diamonds] = diamonds - POTION_PRICE * req.number;
-				p.Save();
+				p.chargeBought[req.shopid] = bought += req.number;
+				p.coins[CoinType.CoinType_Diamonds] = diamonds - g[1] * req.number;
 				SendCoins(conn, CoinType.CoinType_Diamonds);
-				ret.source.Add(Source(2, POTION_ITEM, req.number));
+				ret.source.Add(Source(g[3], g[4], g[5] * req.number));
+				Credit(conn, ret.source);
 				ClientChargeShop goods = new ClientChargeShop();
-				goods.shopId = POTION_GOODS;
+				goods.shopId = req.shopid;
 				goods.already = bought;
-				goods.price = POTION_PRICE;
+				goods.price = g[1];
 				ret.chargeShop.Add(goods);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET, ret);
 		}
 
-		// The activity center's list, running a week from the server's opening: the first top-up reward
-		// (id 1; value stays 0, nothing is ever paid here) and a share-for-stamina activity.
-		private void ActivityData(Connection conn, CLIENT2LOBBY_GetActivityData_Req req)
+		// Using bag items (compose type 2): the stamina potion; the bag's new count goes out as an item notice.
+		private static void UseItem(Connection conn, CLIENT2LOBBY_SynItemReq req)
 		{
-			LOBBY2CLIENT_GetActivityData_Ret ret = new LOBBY2CLIENT_GetActivityData_Ret();
-			ClientActivity first = Activity(1, 7, "First Recharge", "firstpay");
-			SourceList reward = new SourceList();
-			reward.source.Add(Source(1, (uint)CoinType.CoinType_Diamonds, 200));
-			reward.source.Add(Source(1, (uint)CoinType.CoinType_Copper, 10000));
-			first.rewards.Add(reward);
-			ret.acts.Add(first);
-			ret.acts.Add(Activity(2, 4, "Share for Stamina", "share"));
-			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
+			PlayerState p = conn.player;
+			LOBBY2CLIENT_SynItemRet ret = new LOBBY2CLIENT_SynItemRet();
+			ret.type = req.composeType;
+			ret.useditemid = req.itemId;
+			uint have = 0;
+			if (p != null)
+				p.items.TryGetValue(req.itemId, out have);
+			if (p == null || req.composeType != 2 || req.itemId != POTION_ITEM || req.itemNum == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (have < req.itemNum)
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			if (ret.ret != 0)
+			{
+				// the reply carries its error as text, which the client shows as it is
+				ret.err_str = ret.ret == (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH ? "You do not have enough of this item." : "This item can not be used.";
+				Send(conn, PacketDef.LOBBY2CLIENT_SYN_ITEM_RET, ret);
+				return;
+			}
+			if (have == req.itemNum)
+				p.items.Remove(req.itemId);
+			else
+				p.items[req.itemId] = have - req.itemNum;
+			LOBBY2CLIENT_ReduceThings reduce = new LOBBY2CLIENT_ReduceThings();
+			Zenlavio.Protocol.ItemInfo left = new Zenlavio.Protocol.ItemInfo();
+			left.templateid = req.itemId;
+			left.totalnum = have - req.itemNum;
+			reduce.items.Add(left);
+			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, reduce);
+			ret.items.Add(Source(1, (uint)CoinType.CoinType_TiLi, POTION_STAMINA * req.itemNum));
+			Credit(conn, ret.items);
+			Send(conn, PacketDef.LOBBY2CLIENT_SYN_ITEM_RET, ret);
 		}
 
-		private ClientActivity Activity(uint id, uint type, string name, string icon)
+		// The half-price tab of each day (config/seven TabId); its goods: 5000 gold at half of 100 diamonds.
+		private const uint HALF_PRICE_TAB = 4;
+
+		private static GoodsExchange HalfPriceGoods(uint index)
 		{
-			ClientActivity a = new ClientActivity();
-			a.id = id;
-			a.actype = type;
-			a.showBeginTime = a.beginTime = _openTime;
-			a.showEndTime = a.endTime = _openTime + 7 * 86400;
-			a.playerLev = 1;
-			a.name = a.desc = name;
-			a.name_l = new LString();
-			a.name_l.str = name;
-			a.desc_l = a.name_l;
-			a.icon = icon;
-			return a;
+			GoodsExchange g = new GoodsExchange();
+			g.index = index;
+			g.get.Add(Source(1, (uint)CoinType.CoinType_Copper, 5000));
+			g.cost.Add(Source(1, (uint)CoinType.CoinType_Diamonds, 50));
+			return g;
 		}
 
+		// Each award of config/sevenday: claimable (status 1) until taken (2); a half-price good counts step 1 once bought.
 		private static void SendSeven(Connection conn)
 		{
+			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
+				SendSeven(conn, data);
+		}
+
+		private static void SendSeven(Connection conn, SevendaysAwardData data)
+		{
+			bool taken = conn.player.sevenTaken.Contains(data.sevendaysAwardId);
 			LOBBY2CLIENTSevenNtf ntf = new LOBBY2CLIENTSevenNtf();
 			ntf.seven = new ClientSevenDayElement();
-			ntf.seven.index = SEVEN_AWARD;
-			ntf.seven.step = 1;
-			lock (_sevenAwardsTaken)
-				ntf.seven.status = conn.player != null && _sevenAwardsTaken.Contains(conn.player.charId) ? 2u : 1u;
+			ntf.seven.index = data.sevendaysAwardId;
+			ntf.seven.status = taken ? 2u : 1u;
+			ntf.seven.step = data.tabId == HALF_PRICE_TAB ? (taken ? 1u : 0u) : data.num;
 			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_NTF, ntf);
 		}
 
+		// An award's config/sevenday reward, once.
 		private static void SevenReward(Connection conn, CLIENT2LOBBYGetSevenRewardReq req)
 		{
+			PlayerState p = conn.player;
+			SevendaysAwardData data = SevendaysAwardData.GetSevendaysAwardData(req.index);
 			LOBBY2CLIENTGetSevenRewardRet ret = new LOBBY2CLIENTGetSevenRewardRet();
-			bool ok;
-			lock (_sevenAwardsTaken)
-				ok = conn.player != null && req.index == SEVEN_AWARD && _sevenAwardsTaken.Add(conn.player.charId);
-			if (!ok)
+			if (p == null || data == null || data.tabId == HALF_PRICE_TAB)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (p.sevenTaken.Contains(req.index))
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else
 			{
-				uint gold;
-				conn.player.coins.TryGetValue(CoinType.CoinType_Copper, out gold);
-				conn.player.coins[CoinType.CoinType_Copper] = gold + 500;
-				conn.player.Save();
-				SendCoins(conn, CoinType.CoinType_Copper);
-				ret.sources.Add(Source(1, (uint)CoinType.CoinType_Copper, 500));
+				p.sevenTaken.Add(req.index);
+				foreach (GameResData res in data.awards)
+					ret.sources.Add(Source(res));
+				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_SEVEN_REWARD_RET, ret);
-			if (ok)
-				SendSeven(conn);
+			if (ret.ret == 0)
+				SendSeven(conn, data);
+		}
+
+		// A half-price good, once per player, for its diamonds.
+		private static void SevenHalfBuy(Connection conn, CLIENT2LOBBYSevenHalfBuyReq req)
+		{
+			PlayerState p = conn.player;
+			SevendaysAwardData data = SevendaysAwardData.GetSevendaysAwardData(req.index);
+			LOBBY2CLIENTSevenHalfBuyRet ret = new LOBBY2CLIENTSevenHalfBuyRet();
+			ret.index = req.index;
+			uint diamonds = 0;
+			if (p != null)
+				p.coins.TryGetValue(CoinType.CoinType_Diamonds, out diamonds);
+			GoodsExchange goods = data == null ? null : HalfPriceGoods(data.achieveId);
+			if (p == null || data == null || data.tabId != HALF_PRICE_TAB)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else if (p.sevenTaken.Contains(req.index))
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (diamonds < goods.cost[0].sourceNum)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				p.sevenTaken.Add(req.index);
+				p.coins[CoinType.CoinType_Diamonds] = diamonds - goods.cost[0].sourceNum;
+				SendCoins(conn, CoinType.CoinType_Diamonds);
+				ret.sources.AddRange(goods.get);
+				Credit(conn, ret.sources);
+				lock (_halfPriceSold)
+				{
+					uint sold;
+					_halfPriceSold.TryGetValue(data.achieveId, out sold);
+					_halfPriceSold[data.achieveId] = sold + 1;
+				}
+				SendSeven(conn, data);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_HALF_BUY_RET, ret);
 		}
 	}
 }

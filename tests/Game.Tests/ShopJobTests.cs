@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The shop jobs (J47 shops, J49 quick-buy, J53 activity center, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks), from the program's start against the stand-in server.
+	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center and its share reward, J52 discount offer, J51 recharge activity, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
 	public class ShopJobTests
 	{
 		[Fact]
@@ -17,30 +17,106 @@ namespace Game.Tests
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", o);
 			Assert.Contains("Free refreshes: 0/1", o);
 			Assert.Contains("count: 200", o);
-			Assert.Contains("ui/alert/buy_success_tips_view BuySuccessTipsView", o);
+			Assert.Contains("ui/alert/buy_success_tips_view BuySuccessTipsView\n  contentLabel: Bought successfully.", o);
 			Assert.Contains("goldLabel: 1200", o);
 		}
 
+		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown. The Arena shop lists its own goods.
 		[Fact]
-		public void Quick_buying_a_stamina_potion_costs_diamonds_and_counts_against_the_daily_limit()
+		public void A_paid_refresh_is_charged_the_day_s_refreshes_end_and_another_shop_lists_its_goods()
+		{
+			GameRun.Reset();
+			string[] refresh = { "tap ShopView ClickShopRefreshHandler", "wait 40" };
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
+				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30"), refresh), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show"))));
+			Assert.Contains("refreshCostLabel: 10", o);
+			Assert.Contains("diamondLabel: 90", o);
+			Assert.Contains("refreshTimesLabel: Refreshes left: 0", o);
+			Assert.Contains("You have no refreshes left today.", o);
+			Assert.Contains("count: 300", o);
+			Assert.DoesNotContain("count: 400", o);
+			Assert.DoesNotContain("4294967295", o);
+			string arena = o.Substring(o.LastIndexOf("ui/shop/shop_view"));
+			Assert.Contains("titleLabel: Arena Shop", arena);
+			Assert.Contains("costTypeNameLabels_1: Arena Coins", arena);
+			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", arena);
+		}
+
+		[Fact]
+		public void Quick_buying_a_stamina_potion_costs_diamonds_counts_against_the_daily_limit_and_the_potion_is_used()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("potions"), "tap MainUIView ClickTiLi", "wait BuyGameResTipsView", "wait 10",
-				"show", "tap BuyGameResTipsView ClickBuy", "wait GetAwardView", "wait 10", "show"));
+				"show", "tap BuyGameResTipsView ClickBuy", "wait GetAwardView", "wait 10", "show", "tap BuyGameResTipsView ClickUse", "wait 30", "show"));
 			Assert.Contains("labelCanBuy: Can buy today: 5", o);
+			Assert.Contains("labelOwn: Owned: 1", o);
+			Assert.Contains("tiLiLabel: 160/100", o);
+			Assert.Contains("labelOwn: Owned: 0", o.Substring(o.LastIndexOf("BuyGameResTipsView")));
 			Assert.Contains("labelCanBuy: Can buy today: 4", o);
 			Assert.Contains("diamondLabel: 80", o);
 			Assert.Contains("nameLabel: Stamina Potion", o);
 		}
 
+		// The top-up milestones list their tiers against the diamonds topped up; a tier's reward waits for the top-up.
 		[Fact]
-		public void The_activity_center_fetches_the_running_activities_and_lists_them()
+		public void The_activity_center_lists_the_running_activities_and_a_panel_s_tiers()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("events"), "tap MainUIView ClickActivity", "wait 20",
-				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "show"));
+				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 4", "wait 10", "show",
+				"tap ActivityPayTemplate ClickButton", "wait 20", "show"));
 			Assert.Contains("ui/activity/activity_view ActivityView", o);
 			Assert.Contains("toggleName: Share for Stamina", o);
+			Assert.Contains("m_labelCurValue: Topped up: 0", o);
+			Assert.Contains("m_labelDiamond: 60\n  count: 5000\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("m_labelDiamond: 300", o);
+			Assert.Contains("You have not met the condition yet.", o);
+			Assert.Contains("goldLabel: 1000", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+		}
+
+		[Fact]
+		public void Sharing_from_the_activity_center_claims_the_share_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sharer2"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#2 2", "wait 10", "show", "tap ActivityShareTemplate ClickButton", "wait ShareView", "wait 5",
+				"tap ShareView ClickShareGameBtn sivWeiXin", "wait 30", "show"));
+			Assert.Contains("m_labelContent: Share the game with your friends.", o);
+			Assert.Contains("GetRewardLabel: Share", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("tiLiLabel: 120/100", end);
+			Assert.Contains("AlreadyGotLabel: Claimed", end);
+			Assert.Contains("Shared successfully.", end);
+		}
+
+		// The discount offer (activity type 30) shows its prices and pack; its reward waits for a payment, which never comes here.
+		[Fact]
+		public void The_discount_offer_shows_its_pack_and_refuses_the_reward_unpaid()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("strong"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickStrong", "wait StrongActivityMainView",
+				"wait 10", "show", "tap StrongActivityMainView ClickGetRewardHandler", "wait 20", "show"));
+			Assert.Contains("m_labelTitle: Power Pack", o);
+			Assert.Contains("m_labelDesc: Top up 30 for this pack.", o);
+			Assert.Contains("nameLabel: Stamina Potion\n  count: 2", o);
+			Assert.Contains("You have not met the condition yet.", o);
+			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+		}
+
+		// The week's top-up offer lists its price, limit and pack; paying goes to the SDK, which grants nothing.
+		[Fact]
+		public void The_recharge_activity_lists_its_offer_and_previews_the_pack()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("offers"), "tap MainUIView ClickChargeActivity", "wait ChargeActivityMainView", "wait 10", "show",
+				"tap ChargeActivityMainView ClickShowRewardHandler activityTempView(Clone)", "wait ChargeRewardView", "wait 10", "show",
+				"tap ChargeRewardView ClickClose", "tap ChargeActivityMainView ClickBuyBtnHandler activityTempView(Clone)", "wait 60", "show"));
+			Assert.Contains("m_lbTitle: Top-up Offers", o);
+			Assert.Contains("m_lbBtnBuy: Top Up", o);
+			Assert.Contains("m_lbAlready: Left: 1", o);
+			Assert.Contains("nameLabel: Stamina Potion", o.Substring(o.IndexOf("ChargeRewardView")));
+			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
 		[Fact]
@@ -72,29 +148,64 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 0", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
+		// The first day's award is claimed once (a second claim is refused); its half-price gold is bought for 50 diamonds, once.
+		// The gift tab's VIP 0 gift costs 50 diamonds once; the VIP detail steps to the next level's gift and privileges.
 		[Fact]
-		public void The_seven_day_event_hands_out_the_first_day_s_gold_when_claimed()
+		public void The_recharge_shop_s_gift_is_bought_once_and_the_vip_detail_shows_each_level()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("vipper"), "tap MainUIView ClickRechargeShop", "wait RechargeShopView", "wait 10",
+				"tap RechargeShopView ClickTabToggleHandler m_toggleList_1", "wait 10", "show", "tap RechargeShopView ClickTabToggleHandler m_toggleList_2", "wait 10", "show",
+				"tap RechargeShopView ClickBuyBtnHandler template(Clone)", "wait BuyGoodChooseNumView", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show",
+				"tap RechargeShopView ClickPrivilege", "wait RechargeVipDetailView", "wait 10", "show", "tap RechargeVipDetailView ClickNextLevelHandler", "wait 10", "show"));
+			Assert.Contains("goodName: Stamina Potion x1", o);
+			Assert.Contains("goodName: Gold x1000", o);
+			Assert.Contains("goldLabel: 2000", o);
+			Assert.Contains("diamondLabel: 50", o);
+			Assert.DoesNotContain("goodName: Gold x1000", o.Substring(o.LastIndexOf("ui/recharge_shop/recharge_shop_view")));
+			Assert.Contains("content: One refresh of each shop a day.", o);
+			Assert.Contains("title: VIP 1 Privileges", o);
+		}
+
+		[Fact]
+		public void The_seven_day_event_s_award_is_claimed_once_and_its_half_price_gold_bought_once()
+		{
+			GameRun.Reset();
+			string[] buy = { "tap SevendaysAwardHalfSaleView ClickBuyBtn Server", "wait SelectView", "tap SelectView ClickConfirm", "wait 30" };
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
 				"tap SevendaysAwardView ClickDaysToggleHandler m_dayListToggle_0", "wait 10", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_0",
-				"wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show"));
+				"wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait 20",
+				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"), buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")));
 			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o);
 			Assert.Contains("goldLabel: 1500", o);
 			Assert.Contains("nameLabel: Gold", o);
+			Assert.Contains("You have already claimed this reward.", o);
+			Assert.Contains("m_nowPriceLabel: 50", o);
+			Assert.Contains("m_originalPriceLabel: 100", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("goldLabel: 6500", end);
+			Assert.Contains("diamondLabel: 50", end);
+			Assert.Contains("Bought", end);
+			Assert.DoesNotContain("diamondLabel: 0", end);
 		}
 
-		// The open task view lists its quests once one of them changes: refreshing the shop completes the first quest.
+		// The open task view lists its quests once one of them changes: refreshing the shop completes the main and the daily quest.
+		// The daily one brings 25 points, which open the first score chest; the second (50) stays a preview.
 		[Fact]
-		public void A_quest_finished_in_the_shop_is_handed_in_from_the_task_view_for_its_gold()
+		public void Quests_finished_in_the_shop_are_handed_in_and_the_daily_points_open_a_score_chest()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickDailyTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
 				"wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 10", "tap ShopView ClickShopRefreshHandler", "wait 30",
-				"show", "tap TaskView ClickTaskHandler 1001", "wait GetAwardView", "wait 10", "show"));
-			Assert.Contains("describe: Refresh the general shop", o);
-			Assert.Contains("goldLabel: 1100", o);
-			Assert.DoesNotContain("describe:", o.Substring(o.LastIndexOf("ui/task/task_view")));
+				"show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30", "show",
+				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show"));
+			Assert.Contains("describe: Refresh the general shop\n", o);
+			Assert.Contains("describe: Refresh the general shop today", o);
+			Assert.Contains("labelMyScore: Today's points: 25", o);
+			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("goldLabel: 1700", end);
+			Assert.DoesNotContain("describe: Refresh the general shop\n", end);
+			Assert.Contains("ui/map/chapter_chest_preview_view", end);
 		}
 	}
 }
