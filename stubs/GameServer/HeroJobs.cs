@@ -18,6 +18,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_SaleItemReq>(PacketDef.CLIENT2LOBBY_SALE_ITEM_REQ, SaleItem);
 			On<CLIENT2LOBBY_ResolveReq>(PacketDef.CLIENT2LOBBY_RESOLVEREQ, Resolve);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, SendBag);
+			HeroGrowJobs();
 		}
 
 		private static HeroState Hero(Connection conn, uint templateId)
@@ -120,8 +121,9 @@ namespace GameServer
 			foreach (Zenlavio.Protocol.ItemInfo item in items)
 			{
 				s.items[item.templateid] -= item.totalnum;
+				// the client reads the count left
+				taken.items.Add(Item(item.templateid, s.items[item.templateid]));
 				if (s.items[item.templateid] == 0) s.items.Remove(item.templateid);
-				taken.items.Add(Item(item.templateid, item.totalnum));
 			}
 			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
 			foreach (KeyValuePair<CoinType, uint> coin in coins)

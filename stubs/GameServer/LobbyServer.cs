@@ -123,6 +123,7 @@ namespace GameServer
 			hero.exp = h.exp;
 			hero.evolutionLevel = h.star;
 			hero.wingslevel = h.wings;
+			hero.forceLevel = h.force;
 			return hero;
 		}
 

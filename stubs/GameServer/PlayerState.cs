@@ -15,6 +15,8 @@ namespace GameServer
 		public uint exp;
 		public uint star = 1;
 		public uint wings;
+		// The break level.
+		public uint force;
 	}
 
 	public class PlayerState

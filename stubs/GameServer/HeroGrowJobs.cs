@@ -1,0 +1,156 @@
+// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold).
+using System.Collections.Generic;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
+using Zenlavio.Hero.Model;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		private void HeroGrowJobs()
+		{
+			On<CLIENT2LOBBY_UseExpItem_Req>(PacketDef.CLIENT2LOBBY_USE_EXPITEM_REQ, UseExpItem);
+			On<CLIENT2LOBBY_HeroForce_Req>(PacketDef.CLIENT2LOBBY_HERO_FORCE_REQ, HeroForce);
+			On<CLIENT2LOBBY_HeroEvolution_Req>(PacketDef.CLIENT2LOBBY_HERO_EVOLUTION_REQ, HeroEvolution);
+		}
+
+		// True when the player holds every cost (coins and bag items); then they are taken and the client told of what is left.
+		private static bool Pay(Connection conn, IEnumerable<GameResData> costs)
+		{
+			PlayerState s = conn.player;
+			Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+			Dictionary<uint, uint> items = new Dictionary<uint, uint>();
+			foreach (GameResData c in costs)
+			{
+				Dictionary<uint, uint> held = c.eGameResType == EGameResType.ITEM ? s.items : null;
+				uint have = 0, sum;
+				if (c.eGameResType == EGameResType.RES)
+				{
+					s.coins.TryGetValue((CoinType)c.subId, out have);
+					coins.TryGetValue((CoinType)c.subId, out sum);
+					coins[(CoinType)c.subId] = sum + c.count;
+				}
+				else if (held != null)
+				{
+					held.TryGetValue(c.subId, out have);
+					items.TryGetValue(c.subId, out sum);
+					items[c.subId] = sum + c.count;
+				}
+				else
+					return false;
+			}
+			foreach (KeyValuePair<CoinType, uint> c in coins)
+			{
+				uint have;
+				if (!s.coins.TryGetValue(c.Key, out have) || have < c.Value)
+					return false;
+			}
+			foreach (KeyValuePair<uint, uint> c in items)
+			{
+				uint have;
+				if (!s.items.TryGetValue(c.Key, out have) || have < c.Value)
+					return false;
+			}
+			LOBBY2CLIENT_ReduceThings taken = new LOBBY2CLIENT_ReduceThings();
+			foreach (KeyValuePair<uint, uint> c in items)
+			{
+				s.items[c.Key] -= c.Value;
+				taken.items.Add(Item(c.Key, s.items[c.Key]));
+				if (s.items[c.Key] == 0)
+					s.items.Remove(c.Key);
+			}
+			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+			foreach (KeyValuePair<CoinType, uint> c in coins)
+			{
+				s.coins[c.Key] -= c.Value;
+				ClientBaseAttr attr = new ClientBaseAttr();
+				attr.attrType = c.Key;
+				attr.attrVal = s.coins[c.Key];
+				upd.attrList.Add(attr);
+			}
+			s.Save();
+			if (taken.items.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, taken);
+			if (upd.attrList.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+			return true;
+		}
+
+		private static GameResData Res(EGameResType type, uint id, uint count)
+		{
+			return new GameResData { eGameResType = type, subId = id, count = count };
+		}
+
+		// The items' exp (config/global TrainingItemList) raises the hero's level, up to the player level's HeroLvLimit.
+		private static void UseExpItem(Connection conn, CLIENT2LOBBY_UseExpItem_Req req)
+		{
+			LOBBY2CLIENT_UseExpItemRet ret = new LOBBY2CLIENT_UseExpItemRet();
+			HeroState h = Hero(conn, req.heroTemplateId);
+			GameResData exp = System.Array.Find(GameData.GetGameData().TrainingItemList, r => r.subId == req.itemTemplateId);
+			uint max = conn.player == null ? 0 : PlayerExpData.GetPlayerExpData(conn.player.level).heroLvMax;
+			ret.heroId = req.heroTemplateId;
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (exp == null || req.itemNum == 0 || h.level >= max || !Pay(conn, new[] { Res(EGameResType.ITEM, req.itemTemplateId, req.itemNum) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				h.exp += exp.count * req.itemNum;
+				while (h.level < max && h.exp >= HeroExpData.GetHeroExp(h.level))
+					h.exp -= HeroExpData.GetHeroExp(h.level++);
+				conn.player.Save();
+			}
+			if (h != null)
+			{
+				ret.newLevel = h.level;
+				ret.newExp = h.exp;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_USE_EXPITEM_RET, ret);
+		}
+
+		// The next break pays the Cost of the hero's AdvancedID for its break level, once the hero has its HeroLv.
+		private static void HeroForce(Connection conn, CLIENT2LOBBY_HeroForce_Req req)
+		{
+			LOBBY2CLIENT_HeroForce_Ret ret = new LOBBY2CLIENT_HeroForce_Ret();
+			HeroState h = Hero(conn, req.templateId);
+			ret.templateId = req.templateId;
+			AdvancedData next = h == null ? null : AdvancedData.GetAdvancedData(HeroData.GetHeroData(h.templateId).GetStrengthenIdByStrengthenLevel((ushort)h.force));
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (next == null || h.level < next.heroLv)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LEVEL_NOT_ENOUGH;
+			else if (!Pay(conn, next.resArr))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+			else
+			{
+				h.force++;
+				conn.player.Save();
+			}
+			ret.newLevel = h == null ? 0 : h.force;
+			Send(conn, PacketDef.LOBBY2CLIENT_HERO_FORCE_RET, ret);
+		}
+
+		// The next star pays the hero's SoulMaterial for its star: souls (HeroSoulID) and gold.
+		private static void HeroEvolution(Connection conn, CLIENT2LOBBY_HeroEvolution_Req req)
+		{
+			LOBBY2CLIENT_HeroEvolution_Ret ret = new LOBBY2CLIENT_HeroEvolution_Ret();
+			HeroState h = Hero(conn, req.templateId);
+			HeroData data = h == null ? null : HeroData.GetHeroData(h.templateId);
+			ret.templateId = req.templateId;
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (h.star >= data.starMax || !Pay(conn, new[] { Res(EGameResType.ITEM, data.heroSoulID, data.GetUpgradeStarSoulNumByStar((byte)(h.star - 1))),
+				Res(EGameResType.RES, (uint)CoinType.CoinType_Copper, data.GetUpgradeStarGoldNumByStar((byte)(h.star - 1))) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				h.star++;
+				conn.player.Save();
+			}
+			ret.newLevel = h == null ? 0 : h.star;
+			Send(conn, PacketDef.LOBBY2CLIENT_HERO_EVOLUTION_RET, ret);
+		}
+	}
+}
