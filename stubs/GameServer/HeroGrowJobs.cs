@@ -1,4 +1,4 @@
-// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold).
+// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold), fashion.
 using System.Collections.Generic;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -14,6 +14,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_UseExpItem_Req>(PacketDef.CLIENT2LOBBY_USE_EXPITEM_REQ, UseExpItem);
 			On<CLIENT2LOBBY_HeroForce_Req>(PacketDef.CLIENT2LOBBY_HERO_FORCE_REQ, HeroForce);
 			On<CLIENT2LOBBY_HeroEvolution_Req>(PacketDef.CLIENT2LOBBY_HERO_EVOLUTION_REQ, HeroEvolution);
+			On<CLIENT2LOBBY_PutFashion_Req>(PacketDef.CLIENT2LOBBY_PUTFASHION_REQ, PutFashion);
 		}
 
 		// True when the player holds every cost (coins and bag items); then they are taken and the client told of what is left.
@@ -151,6 +152,26 @@ namespace GameServer
 			}
 			ret.newLevel = h == null ? 0 : h.star;
 			Send(conn, PacketDef.LOBBY2CLIENT_HERO_EVOLUTION_RET, ret);
+		}
+	
+		// A hero puts on its fashion (config/fashion, by the hero's FashionID) while the player holds the fashion's item, or takes it off.
+		private static void PutFashion(Connection conn, CLIENT2LOBBY_PutFashion_Req req)
+		{
+			LOBBY2CLIENT_PutFashion_Ret ret = new LOBBY2CLIENT_PutFashion_Ret();
+			HeroState h = Hero(conn, req.heroId);
+			FashionData fashion = h == null ? null : FashionData.GetFashionData(HeroData.GetHeroData(h.templateId).fashionID);
+			ret.heroId = req.heroId;
+			ret.flag = req.flag;
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (req.flag != 0 && (fashion == null || !conn.player.items.ContainsKey(fashion.itemID)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				h.fashion = req.flag != 0 ? fashion.fashionID : 0;
+				conn.player.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_PUTFASHION_RET, ret);
 		}
 	}
 }

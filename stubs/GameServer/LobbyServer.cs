@@ -124,6 +124,7 @@ namespace GameServer
 			hero.evolutionLevel = h.star;
 			hero.wingslevel = h.wings;
 			hero.forceLevel = h.force;
+			hero.fashionId = h.fashion;
 			return hero;
 		}
 

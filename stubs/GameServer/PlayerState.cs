@@ -17,6 +17,8 @@ namespace GameServer
 		public uint wings;
 		// The break level.
 		public uint force;
+		// The fashion worn (config/fashion id; 0: none).
+		public uint fashion;
 	}
 
 	public class PlayerState
