@@ -1,4 +1,4 @@
-// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold), fashion.
+// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold), fashion, deification (config/herohuashen).
 using System.Collections.Generic;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -15,6 +15,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_HeroForce_Req>(PacketDef.CLIENT2LOBBY_HERO_FORCE_REQ, HeroForce);
 			On<CLIENT2LOBBY_HeroEvolution_Req>(PacketDef.CLIENT2LOBBY_HERO_EVOLUTION_REQ, HeroEvolution);
 			On<CLIENT2LOBBY_PutFashion_Req>(PacketDef.CLIENT2LOBBY_PUTFASHION_REQ, PutFashion);
+			On<CLIENT2LOBBY_HeroDeification_Req>(PacketDef.CLIENT2LOBBY_HERO_DEIFICATION_REQ, HeroDeification);
 		}
 
 		// True when the player holds every cost (coins and bag items); then they are taken and the client told of what is left.
@@ -172,6 +173,33 @@ namespace GameServer
 				conn.player.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_PUTFASHION_RET, ret);
+		}
+	
+		// The hero's next deification row (config/herohuashen) is paid once the hero has the level and break that config/global asks; its HeroStar is the hero's star from then on, when higher.
+		private static void HeroDeification(Connection conn, CLIENT2LOBBY_HeroDeification_Req req)
+		{
+			LOBBY2CLIENT_HeroDeification_Ret ret = new LOBBY2CLIENT_HeroDeification_Ret();
+			HeroState h = Hero(conn, req.templateId);
+			HuaShenData next = h == null ? null : HuaShenData.GetHuaShenData(h.templateId, h.deification + 1);
+			ret.templateId = req.templateId;
+			if (h == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (next == null || h.level < GameData.GetGameData().huaShenLevel || h.force < GameData.GetGameData().huaShenStrengthenLevel)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LEVEL_NOT_ENOUGH;
+			else if (!Pay(conn, next.useResList))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				h.deification++;
+				h.star = System.Math.Max(h.star, next.heroStar);
+				conn.player.Save();
+			}
+			if (h != null)
+			{
+				ret.newLevel = h.deification;
+				ret.star = h.star;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_HERO_DEIFICATION_RET, ret);
 		}
 	}
 }

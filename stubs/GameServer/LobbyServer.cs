@@ -125,6 +125,7 @@ namespace GameServer
 			hero.wingslevel = h.wings;
 			hero.forceLevel = h.force;
 			hero.fashionId = h.fashion;
+			hero.deificationlevel = h.deification;
 			return hero;
 		}
 

@@ -19,6 +19,8 @@ namespace GameServer
 		public uint force;
 		// The fashion worn (config/fashion id; 0: none).
 		public uint fashion;
+		// The deification level.
+		public uint deification;
 	}
 
 	public class PlayerState

@@ -23,13 +23,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Training_breaking_and_a_fashion_raise_the_hero_and_a_star_short_of_gold_shows_where_to_get_it()
+		public void Training_breaking_deifying_and_a_fashion_raise_the_hero_and_a_star_short_of_gold_shows_where_to_get_it()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("tom"), OpenHero),
 				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
 				"tap HeroViewTrain Release", "wait 30", "show",
 				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 90", "show",
+				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroViewHuaShen ClickHuaShenHandler", "wait 90", "show",
 				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
 				"tap AccessWayView ClickClose", "wait 10", "tap HeroView OpenFashion", "tap HeroViewFashion ActivateFashionHandler", "wait 30", "show"));
 			string trained = o.Substring(o.IndexOf("expContentLabel"));
@@ -37,7 +38,8 @@ namespace Game.Tests
 			Assert.Contains("lvLabel: 3", trained);
 			string broken = Last(o, "currHeroName: [FFFFFF]Arden");
 			Assert.Contains("currHeroName: [FFFFFF]Arden +1[-]", broken);
-			Assert.Contains("goldLabel: 900", Last(o, "ui/mainui/main_ui_view MainUIView"));
+			Assert.Contains("currHuaShenLevel: Deification 1-1", o);
+			Assert.Contains("goldLabel: 700", Last(o, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("ui/access_way/access_way_view AccessWayView", o);
 			Assert.Contains("activateBtnLabel: Take off", Last(o, "ui/mainui/main_ui_view MainUIView"));
 		}
