@@ -1,8 +1,9 @@
-// Hero jobs of the stand-in server: hero wings, formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items).
+// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items).
 using System;
 using System.Collections.Generic;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
+using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
 using Zenlavio.Protocol;
 
@@ -26,13 +27,18 @@ namespace GameServer
 			return conn.player == null ? null : conn.player.heroes.Find(h => h.templateId == templateId);
 		}
 
-		// Each request raises the hero's wings one level (level 1 activates them).
+		// Each request raises the hero's wings one level (level 1 activates them), paying the UpNeed of its wings' row (config/wings, by the hero's WingsID) up to the last row.
 		private static void UpWings(Connection conn, CLIENT2LOBBY_HeroUpWings_Req req)
 		{
 			LOBBY2CLIENT_HeroUpWings_Ret ret = new LOBBY2CLIENT_HeroUpWings_Ret();
 			HeroState h = Hero(conn, req.templateId);
+			List<uint> rows = h == null ? null : HeroData.GetHeroData(h.templateId).wingsID;
 			if (h == null)
 				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (h.wings >= rows.Count)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_LEVEL_MAX;
+			else if (h.wings > 0 && !Pay(conn, WingsData.GetWingsData(rows[(int)h.wings - 1]).upNeedResList))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
 			else
 			{
 				h.wings++;

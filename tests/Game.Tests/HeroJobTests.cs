@@ -45,15 +45,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Activating_a_heros_wings_opens_the_wings_screen()
+		public void Activating_a_heros_wings_opens_the_wings_screen_where_they_upgrade_to_the_last_level()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("wendy"), OpenHero),
-				"tap HeroView ClickWings", "wait 15", "tap WingsActivateView ActivateWings", "wait 30", "show"));
-			string shown = Last(o, "ui/mainui/main_ui_view MainUIView");
-			Assert.Contains("Wings activated", shown);
-			Assert.Contains("ui/hero/wings_view HeroWingsView", shown);
-			Assert.DoesNotContain("ui/hero/wings_activate_view", shown);
+				"tap HeroView ClickWings", "wait 15", "tap WingsActivateView ActivateWings", "wait 30", "show",
+				"tap HeroWingUpView UpgradeWings", "wait 30", "tap HeroWingUpView UpgradeWings", "wait 30", "show"));
+			Assert.Contains("Wings activated", o);
+			Assert.Contains("currWingName: [FFFFFF]Feather Wings Lv1[-]", o);
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.DoesNotContain("ui/hero/wings_activate_view", after);
+			Assert.Contains("currWingName: [00DE4C]Storm Wings Lv2[-]", after);
+			Assert.Contains("goldLabel: 900", after);
+			Assert.Contains("Already at the highest level.", after);
 		}
 
 		[Fact]
