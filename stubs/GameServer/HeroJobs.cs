@@ -20,6 +20,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_ResolveReq>(PacketDef.CLIENT2LOBBY_RESOLVEREQ, Resolve);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, SendBag);
 			HeroGrowJobs();
+			ItemJobs();
 		}
 
 		private static HeroState Hero(Connection conn, uint templateId)

@@ -61,15 +61,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Closing_the_formation_screen_keeps_the_line_up_without_an_error()
+		public void A_hero_combined_from_souls_joins_the_line_up_and_stays_there_when_the_formation_screen_reopens()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickEmbattle", "wait 15", "show",
-				"tap ArrangeHeroMainView ClickClose", "wait 30", "show"));
-			Assert.Contains("m_lbHeroName: [FFFFFF]Arden[-]", o);
-			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
-			Assert.DoesNotContain("ui/map/arrange_hero_main_view", after);
-			Assert.DoesNotContain("ui/alert/alert_view", after);
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickCombine", "wait 15",
+				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
+				"tap MainUIView ClickEmbattle", "wait 15", "show", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap MainUIView ClickEmbattle", "wait 15", "show"));
+			Assert.Contains("ui/itembag/get_hero_view GetHeroView", o);
+			string first = o.Substring(o.IndexOf("ui/map/arrange_hero_main_view"));
+			Assert.Contains("m_lbHeroName: [FFFFFF]Brina[-]", first);
+			Assert.DoesNotContain("m_lbHeroName: [FFFFFF]Arden[-]", first);
+			string reopened = Last(o, "ui/map/arrange_hero_main_view");
+			Assert.Contains("m_lbTheGenerals: Heroes", reopened);
+			Assert.DoesNotContain("m_lbHeroName", reopened);
+			Assert.DoesNotContain("Put at least one hero", o);
 		}
 
 		[Fact]

@@ -1,0 +1,84 @@
+// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal).
+using System.Collections.Generic;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
+using Zenlavio.Item.Model;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		private void ItemJobs()
+		{
+			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, SynItem);
+		}
+
+		// Gives the player heroes and bag items, telling the client of them; a hero already owned is not given again.
+		private static void Give(Connection conn, IEnumerable<GameResData> things, List<ClientSource> given)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_SendThings sent = new LOBBY2CLIENT_SendThings();
+			foreach (GameResData g in things)
+			{
+				if (g.eGameResType == EGameResType.HERO && !s.heroes.Exists(h => h.templateId == g.subId))
+				{
+					HeroState hero = new HeroState();
+					hero.templateId = g.subId;
+					s.heroes.Add(hero);
+					sent.heros.Add(HeroInfo(hero));
+				}
+				else if (g.eGameResType == EGameResType.ITEM)
+				{
+					uint have;
+					s.items.TryGetValue(g.subId, out have);
+					s.items[g.subId] = have + g.count;
+					sent.items.Add(Item(g.subId, have + g.count));
+				}
+				else
+					continue;
+				ClientSource src = new ClientSource();
+				src.sourceType = (uint)g.eGameResType;
+				src.sourceId = g.subId;
+				src.sourceNum = g.count;
+				given.Add(src);
+			}
+			s.Save();
+			if (sent.heros.Count > 0 || sent.items.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, sent);
+		}
+
+		// Combining (composeType 1): PointComItemVal of the item (and its ComposeCost) make what its PointComItemID names, itemNum times.
+		private static void SynItem(Connection conn, CLIENT2LOBBY_SynItemReq req)
+		{
+			LOBBY2CLIENT_SynItemRet ret = new LOBBY2CLIENT_SynItemRet();
+			ItemData data = ItemData.GetItemData(req.itemId);
+			ret.type = req.composeType;
+			ret.useditemid = req.itemId;
+			List<GameResData> cost = new List<GameResData>();
+			List<GameResData> made = new List<GameResData>();
+			if (conn.player != null && data != null && req.composeType == 1 && data._pointComItemIDArr != null && data.pointComItemVal > 0 && req.itemNum > 0)
+			{
+				cost.Add(Res(EGameResType.ITEM, req.itemId, data.pointComItemVal * req.itemNum));
+				for (int i = 0; i < data.GetComposeCostCount(); i++)
+					cost.Add(Res(data.GetComposeCostByIdx(i).eGameResType, data.GetComposeCostByIdx(i).subId, data.GetComposeCostByIdx(i).count * req.itemNum));
+				foreach (GameResData g in data._pointComItemIDArr)
+					made.Add(Res(g.eGameResType, g.subId, g.count * req.itemNum));
+			}
+			if (made.Count == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else if (made.Exists(g => g.eGameResType == EGameResType.HERO && Hero(conn, g.subId) != null))
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_EXIST;
+			else if (!Pay(conn, cost))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+				Give(conn, made, ret.items);
+			// the client shows the reply's own text
+			if (ret.ret == (uint)emLobby2ClientErr.L2C_HERO_EXIST)
+				ret.err_str = "You already have this hero.";
+			else if (ret.ret != 0)
+				ret.err_str = "Not enough items.";
+			Send(conn, PacketDef.LOBBY2CLIENT_SYN_ITEM_RET, ret);
+		}
+	}
+}
