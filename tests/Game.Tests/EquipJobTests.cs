@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J15 equipment bag, J18 recruiting, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	// J15 equipment bag, J18 recruiting (gold and diamond boxes), J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
 	public class EquipJobTests
 	{
 		[Fact]
@@ -14,6 +14,28 @@ namespace Game.Tests
 				"tap LotteryView ClickLotteryStateHandler objEasy", "tap LotteryView CallOne", "wait 60", "tap LotteryView CallOne", "wait 60", "show"));
 			Assert.Contains("goldLabel: 900", o);
 			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), o);
+		}
+
+		[Fact]
+		public void The_diamond_boxs_free_then_paid_draw_recruit_and_a_ten_draw_short_of_diamonds_is_refused()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dia"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
+				"tap LotteryView ClickLotteryStateHandler objNormal", "tap LotteryView CallOne", "wait 60", "show",
+				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
+				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show"));
+			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
+			string free = shows[shows.Length - 3];
+			Assert.Contains("diamondLabel: 100", free);
+			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), free);
+			string last = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("diamondLabel: 50", last);
+			Assert.Contains("Not enough diamonds.", last);
+		}
+
+		static string Last(string output, string marker)
+		{
+			return output.Substring(output.LastIndexOf(marker));
 		}
 
 		[Fact]
