@@ -17,18 +17,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_diamond_boxs_free_then_paid_draw_recruit_and_a_ten_draw_short_of_diamonds_is_refused()
+		public void The_diamond_boxs_free_then_paid_draw_recruit_a_ten_draw_short_of_diamonds_is_refused_and_the_catalogue_lists_the_heroes()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dia"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
 				"tap LotteryView ClickLotteryStateHandler objNormal", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
-				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show"));
+				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show",
+				"tap LotteryView ClickRecruitPreview", "wait 30", "show"));
+			Assert.Contains("nameLabel: Corvin", Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
 			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
-			string free = shows[shows.Length - 3];
+			string free = shows[shows.Length - 4];
 			Assert.Contains("diamondLabel: 100", free);
 			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), free);
-			string last = Last(o, "ui/mainui/main_ui_view MainUIView");
+			string last = shows[shows.Length - 2];
 			Assert.Contains("diamondLabel: 50", last);
 			Assert.Contains("Not enough diamonds.", last);
 		}
