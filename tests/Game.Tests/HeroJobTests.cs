@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J16 item bag, J17 recycle, from the program's start against the stand-in server.
+	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J16 item bag, J17 recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
 	public class HeroJobTests
 	{
 		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
@@ -114,6 +114,20 @@ namespace Game.Tests
 			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
 			Assert.Contains("nameLabel: Hero Souls", award);
 			Assert.Contains("count: 10", award);
+		}
+
+		[Fact]
+		public void The_recycle_screen_resolves_the_recruit_tokens_it_adds_into_hero_souls()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickRecycleHandler", "wait 30",
+				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
+				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("nameLabel: Recruit Token: Brina", o);
+			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
+			Assert.Contains("nameLabel: Hero Souls", award);
+			Assert.Contains("count: 40", award);
+			Assert.DoesNotContain("not exist eBaseResType", o);
 		}
 	}
 }
