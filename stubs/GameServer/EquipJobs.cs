@@ -1,4 +1,4 @@
-// Equip-area jobs of the stand-in server: official rank, recruiting.
+// Equip-area jobs of the stand-in server: official rank, recruiting, god weapons.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +13,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_UpPosition_Req>(PacketDef.CLIENT2LOBBY_UPPOSITION_REQ, EqUpPosition);
 			On<CLIENT2LOBBY_GetOpenBoxInfo_Req>(PacketDef.CLIENT2LOBBY_GETOPENBOXINFO_REQ, EqBoxInfo);
 			On<CLIENT2LOBBY_OpenBox_Req>(PacketDef.CLIENT2LOBBY_OPEN_BOX_REQ, EqOpenBox);
+			On<CLIENT2LOBBYHandBookStrengthReq>(PacketDef.CLIENT2LOBBY_HANDBOOK_STRENGTH_REQ, EqGodWeapon);
 		}
 
 		// Free draws taken (copper box) and when each free box was last opened, by character.
@@ -163,6 +164,31 @@ namespace GameServer
 					Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_OPEN_BOX_RET, ret);
+		}
+	
+		// A god weapon's next level (config/godweapon) pays its materialnum and materialid.
+		private static void EqGodWeapon(Connection conn, CLIENT2LOBBYHandBookStrengthReq req)
+		{
+			PlayerState s = conn.player;
+			if (s == null)
+				return;
+			LOBBY2CLIENTHandBookStrengthRet ret = new LOBBY2CLIENTHandBookStrengthRet();
+			uint level;
+			s.godWeapons.TryGetValue(req.weaponIndex, out level);
+			Zenlavio.GodWeapon.Model.GodWeaponData next = Zenlavio.GodWeapon.Model.GodWeaponData.GetWeaponDataByIdAndLevel(req.weaponIndex, (byte)(level + 1));
+			if (next == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_LEVEL_MAX;
+			else if (!Pay(conn, System.Linq.Enumerable.Concat(next.promoteBaseCost, next.promoteItemCost)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				s.godWeapons[req.weaponIndex] = ++level;
+				s.Save();
+			}
+			ret.charid = s.charId;
+			ret.weaponIndex = req.weaponIndex;
+			ret.weaponLv = level;
+			Send(conn, PacketDef.LOBBY2CLIENT_HANDBOOK_STRENGTH_RET, ret);
 		}
 	}
 }

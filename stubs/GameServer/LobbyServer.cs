@@ -104,6 +104,8 @@ namespace GameServer
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
 				p.heroBag.Add(HeroInfo(h));
+			foreach (KeyValuePair<uint, uint> w in s.godWeapons)
+				p.handbook.Add(new ClientHandBook { key = w.Key, val = w.Value });
 			foreach (KeyValuePair<CoinType, uint> coin in s.coins)
 			{
 				ClientBaseAttr attr = new ClientBaseAttr();

@@ -57,6 +57,8 @@ namespace GameServer
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
 		// Players who asked to be friends.
 		public List<ulong> friendApplies = new List<ulong>();
+		// God weapon levels: weapon id -> level.
+		public Dictionary<uint, uint> godWeapons = new Dictionary<uint, uint>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J15 equipment bag, J18 recruiting (gold and diamond boxes), J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	// J15 equipment bag, J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
 	public class EquipJobTests
 	{
 		[Fact]
@@ -33,6 +33,21 @@ namespace Game.Tests
 			string last = shows[shows.Length - 2];
 			Assert.Contains("diamondLabel: 50", last);
 			Assert.Contains("Not enough diamonds.", last);
+		}
+
+		[Fact]
+		public void A_god_weapon_upgrades_twice_paying_gold_and_godstones_to_its_highest_level()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("thor"), "tap MainUIView ClickGodWeapon", "wait 30", "show",
+				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30",
+				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show"));
+			Assert.Contains("lbCount: Godstones 3/1", o);
+			string last = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 700", last);
+			Assert.Contains("lbLevel: 2", last);
+			Assert.Contains("lbProp: HP +100", last);
+			Assert.Contains("lbReachedMaxHint: Highest level reached!", last);
 		}
 
 		static string Last(string output, string marker)
