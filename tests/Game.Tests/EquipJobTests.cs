@@ -76,13 +76,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_get_stronger_guide_shows_the_ideal_power_and_its_go_button_opens_recruiting()
+		public void The_get_stronger_guide_shows_the_ideal_power_and_each_rows_target_and_its_go_button_opens_recruiting()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("strong"), "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
 				"show", "tap StrongerItemView GotoBtnClickHandler", "wait LotteryView", "show"));
 			Assert.Contains("idealPowerLabel: Ideal power at level 1: 1000", o);
 			Assert.Contains("progressLabel: Blue heroes in formation: 0/5", o);
+			Assert.Contains("progressLabel: Train heroes to level 5: 1/5", o);
+			Assert.Contains("progressLabel: Break heroes through to level 1: 0/1", o);
 			Assert.Contains("ui/lottery/lottery_view LotteryView", o);
 		}
 	}
