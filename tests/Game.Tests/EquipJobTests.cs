@@ -66,13 +66,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Promoting_the_official_rank_pays_its_gold_and_shows_the_next_cost()
+		public void Promoting_the_official_rank_pays_its_gold_adds_its_bonus_and_shows_the_next_cost()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rankie"), "tap MainUIView ClickOfficialRank", "wait OfficialRankView",
 				"wait 10", "tap OfficialRankView ClickPromote", "wait 60", "show"));
 			Assert.Contains("goldLabel: 500", o);
 			Assert.Contains("promoteCostLabel: Cost: Gold 500/3000", o);
+			string promoted = o.Substring(o.LastIndexOf("ui/official_rank/official_rank_view"));
+			Assert.Contains("nameLabel: Sergeant", promoted);
+			Assert.Contains("propNameLabel: Attack\n  propValueLabel: 30", promoted.Replace("\r", ""));
 		}
 
 		[Fact]
