@@ -1,4 +1,4 @@
-// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal).
+// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal), opening pick-one boxes (4select1).
 using System.Collections.Generic;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -14,7 +14,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, SynItem);
 		}
 
-		// Gives the player heroes and bag items, telling the client of them; a hero already owned is not given again.
+		// Gives the player heroes, coins and bag items, telling the client of them; a hero already owned is not given again.
 		private static void Give(Connection conn, IEnumerable<GameResData> things, List<ClientSource> given)
 		{
 			PlayerState s = conn.player;
@@ -27,6 +27,18 @@ namespace GameServer
 					hero.templateId = g.subId;
 					s.heroes.Add(hero);
 					sent.heros.Add(HeroInfo(hero));
+				}
+				else if (g.eGameResType == EGameResType.RES)
+				{
+					uint have;
+					s.coins.TryGetValue((CoinType)g.subId, out have);
+					s.coins[(CoinType)g.subId] = have + g.count;
+					LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+					ClientBaseAttr attr = new ClientBaseAttr();
+					attr.attrType = (CoinType)g.subId;
+					attr.attrVal = have + g.count;
+					upd.attrList.Add(attr);
+					Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
 				}
 				else if (g.eGameResType == EGameResType.ITEM)
 				{
@@ -64,6 +76,13 @@ namespace GameServer
 					cost.Add(Res(data.GetComposeCostByIdx(i).eGameResType, data.GetComposeCostByIdx(i).subId, data.GetComposeCostByIdx(i).count * req.itemNum));
 				foreach (GameResData g in data._pointComItemIDArr)
 					made.Add(Res(g.eGameResType, g.subId, g.count * req.itemNum));
+			}
+			// Using (composeType 2) a pick-one box: itemNum boxes give the chosen (useGotIdx, from 1) of its 4select1 rewards each.
+			else if (conn.player != null && data != null && req.composeType == 2 && data.multiResData != null && req.useGotIdx >= 1 && req.useGotIdx <= data.multiResData.Count && req.itemNum > 0)
+			{
+				GameResData g = data.multiResData[(int)req.useGotIdx - 1];
+				cost.Add(Res(EGameResType.ITEM, req.itemId, req.itemNum));
+				made.Add(Res(g.eGameResType, g.subId, g.count * req.itemNum));
 			}
 			if (made.Count == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;

@@ -129,5 +129,20 @@ namespace Game.Tests
 			Assert.Contains("count: 40", award);
 			Assert.DoesNotContain("not exist eBaseResType", o);
 		}
+
+		[Fact]
+		public void A_pick_one_chest_from_the_bag_gives_the_chosen_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("chet"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20", "show",
+				"tap GetSelectAwardView ClickToggleHandler template(Clone)#3", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("m_lbItemName: Chest of Choice", o);
+			Assert.Contains("nameLabel: Exp Potion", Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1300", after);
+			Assert.Contains("nameLabel: Chest of Choice\n  count: 1", after.Replace("\r", ""));
+			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
+		}
 	}
 }
