@@ -14,6 +14,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_GetOpenBoxInfo_Req>(PacketDef.CLIENT2LOBBY_GETOPENBOXINFO_REQ, EqBoxInfo);
 			On<CLIENT2LOBBY_OpenBox_Req>(PacketDef.CLIENT2LOBBY_OPEN_BOX_REQ, EqOpenBox);
 			On<CLIENT2LOBBYHandBookStrengthReq>(PacketDef.CLIENT2LOBBY_HANDBOOK_STRENGTH_REQ, EqGodWeapon);
+			EquipNewJobs();
 		}
 
 		// Free draws taken (copper box) and when each free box was last opened, by character.

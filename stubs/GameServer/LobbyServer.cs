@@ -103,7 +103,15 @@ namespace GameServer
 			p.AwakeHeroes.AddRange(s.awakened);
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
-				p.heroBag.Add(HeroInfo(h));
+			{
+				ClientHeroInfo hero = HeroInfo(h);
+				foreach (EquipState e in s.equips)
+					if (e.hero == h.templateId)
+						hero.equipNew.Add(e.id);
+				p.heroBag.Add(hero);
+			}
+			foreach (EquipState e in s.equips)
+				p.equipNewBag.Add(EquipNew(e));
 			foreach (KeyValuePair<uint, uint> w in s.godWeapons)
 				p.handbook.Add(new ClientHandBook { key = w.Key, val = w.Value });
 			foreach (KeyValuePair<CoinType, uint> coin in s.coins)

@@ -23,6 +23,16 @@ namespace GameServer
 		public uint deification;
 	}
 
+	// A piece of equipment: its instance id, config/equipnew id, levels and the hero wearing it (0: none).
+	public class EquipState
+	{
+		public ulong id;
+		public uint templateId;
+		public uint streng;
+		public uint refine;
+		public uint hero;
+	}
+
 	public class PlayerState
 	{
 		private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true, Converters = { new JsonStringEnumConverter() } };
@@ -55,6 +65,8 @@ namespace GameServer
 		public List<uint> awakened = new List<uint>();
 		// Bag items: item id -> count.
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
+		// Equipment (the new system).
+		public List<EquipState> equips = new List<EquipState>();
 		// Players who asked to be friends.
 		public List<ulong> friendApplies = new List<ulong>();
 		// God weapon levels: weapon id -> level.
@@ -85,6 +97,8 @@ namespace GameServer
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Dictionary<CoinType, uint>(start.coins);
 			s.items = new Dictionary<uint, uint>(start.items);
+			foreach (uint e in start.equips)
+				s.equips.Add(new EquipState { id = (ulong)s.equips.Count + 1, templateId = e });
 			return s;
 		}
 

@@ -26,6 +26,8 @@ namespace GameServer
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		// Bag items: item id (config/item) -> count.
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
+		// Equipment: config/equipnew ids, one piece each.
+		public List<uint> equips = new List<uint>();
 	}
 
 	public class Settings

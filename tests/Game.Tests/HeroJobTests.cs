@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J16 item bag, J17 recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
+	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J14 new equipment, J16 item bag, J17 recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
 	public class HeroJobTests
 	{
 		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
@@ -143,6 +143,20 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1300", after);
 			Assert.Contains("nameLabel: Chest of Choice\n  count: 1", after.Replace("\r", ""));
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
+		}
+
+		[Fact]
+		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_and_adds_its_attack()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("smith"), OpenHero), "show",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "show", "tap SelectItemView SelectHandler 1", "wait 30", "show"));
+			Assert.Contains("heroPropertyList_1: 112", o);
+			Assert.Contains("nameLabel: Iron Sword", Last(o, "ui/recycle/select_item_view SelectItemView"));
+			string after = Last(o, "ui/hero/hero_view HeroView");
+			Assert.Contains("heroPropertyList_1: 142", after);
+			Assert.Contains("Attack +30", after);
+			Assert.DoesNotContain("select_item_view", after);
 		}
 	}
 }
