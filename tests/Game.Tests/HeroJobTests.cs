@@ -146,17 +146,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_and_adds_its_attack()
+		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_adds_its_attack_and_strengthens_for_gold()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("smith"), OpenHero), "show",
-				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "show", "tap SelectItemView SelectHandler 1", "wait 30", "show"));
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "show", "tap SelectItemView SelectHandler 1", "wait 30", "show",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_0",
+				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show"));
 			Assert.Contains("heroPropertyList_1: 112", o);
 			Assert.Contains("nameLabel: Iron Sword", Last(o, "ui/recycle/select_item_view SelectItemView"));
-			string after = Last(o, "ui/hero/hero_view HeroView");
-			Assert.Contains("heroPropertyList_1: 142", after);
-			Assert.Contains("Attack +30", after);
-			Assert.DoesNotContain("select_item_view", after);
+			string worn = o.Substring(o.IndexOf("heroPropertyList_1: 142"));
+			Assert.Contains("Attack +30", worn);
+			string strengthened = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 950", strengthened);
+			Assert.Contains("currEquipName: Iron Sword +1", strengthened);
+			Assert.DoesNotContain("select_item_view", strengthened);
 		}
 	}
 }
