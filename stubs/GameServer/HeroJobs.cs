@@ -1,4 +1,4 @@
-// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items).
+// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items and equipment).
 using System;
 using System.Collections.Generic;
 using Zenlavio.Game;
@@ -148,16 +148,29 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
 		}
 
-		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins.
+		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward.
 		private static void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ResolveRet ret = new LOBBY2CLIENT_ResolveRet();
 			List<Zenlavio.Protocol.ItemInfo> items = new List<Zenlavio.Protocol.ItemInfo>();
 			Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+			List<EquipState> equips = new List<EquipState>();
 			foreach (ResolveItem r in req.items)
 			{
 				uint have = 0, old;
+				// a piece of equipment not worn gives its config/equipnew RecyclingReward coins
+				EquipState e = r.type == EResolveType.EResolveType_Equip ? Equip(conn, r.id) : null;
+				if (e != null && e.hero == 0 && !equips.Contains(e))
+				{
+					equips.Add(e);
+					foreach (GameResData g in Zenlavio.EquipNew.Model.EquipNewData.GetEquipNewData(e.templateId)._recyclingReward)
+					{
+						coins.TryGetValue((CoinType)g.subId, out old);
+						coins[(CoinType)g.subId] = old + g.count;
+					}
+					continue;
+				}
 				ItemData data = r.type == EResolveType.EResolveType_HeroCard ? ItemData.GetItemData((uint)r.id) : null;
 				if (s == null || data == null || data._reclaimSoul == null || r.num == 0 || !s.items.TryGetValue((uint)r.id, out have) || have < r.num
 					|| Array.Exists(data._reclaimSoul, g => g.eGameResType != EGameResType.RES))
@@ -172,8 +185,16 @@ namespace GameServer
 					coins[(CoinType)g.subId] = old + g.count * r.num;
 				}
 			}
-			if (ret.ret == 0 && items.Count > 0)
+			if (ret.ret == 0 && (items.Count > 0 || equips.Count > 0))
 			{
+				LOBBY2CLIENT_ReduceThings gone = new LOBBY2CLIENT_ReduceThings();
+				foreach (EquipState e in equips)
+				{
+					s.equips.Remove(e);
+					gone.equipNew.Add(EquipNew(e));
+				}
+				if (equips.Count > 0)
+					Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, gone);
 				TakeItemsGiveCoins(conn, items, coins);
 				foreach (KeyValuePair<CoinType, uint> coin in coins)
 				{

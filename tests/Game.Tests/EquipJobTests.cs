@@ -56,13 +56,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs()
+		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show",
+				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show"));
 			Assert.Contains("m_lbTitle: Equipment Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
+			string equipment = Last(o, "ui/equip/equip_bag_view EquipBagView");
+			Assert.Contains("nameLabel: Iron Sword", equipment);
+			Assert.Contains("nameLabel: Iron Helmet", equipment);
 		}
 
 		[Fact]

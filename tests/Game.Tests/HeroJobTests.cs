@@ -162,5 +162,18 @@ namespace Game.Tests
 			Assert.Contains("currEquipName: Iron Sword +1", strengthened);
 			Assert.DoesNotContain("select_item_view", strengthened);
 		}
+
+		[Fact]
+		public void The_recycle_screen_resolves_the_equipment_not_worn_into_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rey"), "tap MainUIView ClickRecycleHandler", "wait 30",
+				"tap RecycleView ClickToggleHandler toggleList_0", "wait 10", "tap RecycleResViewEquipNew ClickAutoAddHandler", "wait 10",
+				"tap RecycleResViewEquipNew ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("nameLabel: Iron Helmet", o);
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1100", after);
+			Assert.Contains("nameLabel: Gold\n  count: 100", after.Replace("\r", ""));
+		}
 	}
 }
