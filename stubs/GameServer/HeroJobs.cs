@@ -1,8 +1,9 @@
-// Hero jobs of the stand-in server: hero wings, formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items).
+// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items and equipment).
 using System;
 using System.Collections.Generic;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
+using Zenlavio.Hero.Model;
 using Zenlavio.Item.Model;
 using Zenlavio.Protocol;
 
@@ -18,6 +19,8 @@ namespace GameServer
 			On<CLIENT2LOBBY_SaleItemReq>(PacketDef.CLIENT2LOBBY_SALE_ITEM_REQ, SaleItem);
 			On<CLIENT2LOBBY_ResolveReq>(PacketDef.CLIENT2LOBBY_RESOLVEREQ, Resolve);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, SendBag);
+			HeroGrowJobs();
+			ItemJobs();
 		}
 
 		private static HeroState Hero(Connection conn, uint templateId)
@@ -25,13 +28,18 @@ namespace GameServer
 			return conn.player == null ? null : conn.player.heroes.Find(h => h.templateId == templateId);
 		}
 
-		// Each request raises the hero's wings one level (level 1 activates them).
+		// Each request raises the hero's wings one level (level 1 activates them), paying the UpNeed of its wings' row (config/wings, by the hero's WingsID) up to the last row.
 		private static void UpWings(Connection conn, CLIENT2LOBBY_HeroUpWings_Req req)
 		{
 			LOBBY2CLIENT_HeroUpWings_Ret ret = new LOBBY2CLIENT_HeroUpWings_Ret();
 			HeroState h = Hero(conn, req.templateId);
+			List<uint> rows = h == null ? null : HeroData.GetHeroData(h.templateId).wingsID;
 			if (h == null)
 				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (h.wings >= rows.Count)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_LEVEL_MAX;
+			else if (h.wings > 0 && !Pay(conn, WingsData.GetWingsData(rows[(int)h.wings - 1]).upNeedResList))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
 			else
 			{
 				h.wings++;
@@ -120,8 +128,9 @@ namespace GameServer
 			foreach (Zenlavio.Protocol.ItemInfo item in items)
 			{
 				s.items[item.templateid] -= item.totalnum;
+				// the client reads the count left
+				taken.items.Add(Item(item.templateid, s.items[item.templateid]));
 				if (s.items[item.templateid] == 0) s.items.Remove(item.templateid);
-				taken.items.Add(Item(item.templateid, item.totalnum));
 			}
 			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
 			foreach (KeyValuePair<CoinType, uint> coin in coins)
@@ -139,16 +148,29 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
 		}
 
-		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins.
+		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward.
 		private static void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ResolveRet ret = new LOBBY2CLIENT_ResolveRet();
 			List<Zenlavio.Protocol.ItemInfo> items = new List<Zenlavio.Protocol.ItemInfo>();
 			Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+			List<EquipState> equips = new List<EquipState>();
 			foreach (ResolveItem r in req.items)
 			{
 				uint have = 0, old;
+				// a piece of equipment not worn gives its config/equipnew RecyclingReward coins
+				EquipState e = r.type == EResolveType.EResolveType_Equip ? Equip(conn, r.id) : null;
+				if (e != null && e.hero == 0 && !equips.Contains(e))
+				{
+					equips.Add(e);
+					foreach (GameResData g in Zenlavio.EquipNew.Model.EquipNewData.GetEquipNewData(e.templateId)._recyclingReward)
+					{
+						coins.TryGetValue((CoinType)g.subId, out old);
+						coins[(CoinType)g.subId] = old + g.count;
+					}
+					continue;
+				}
 				ItemData data = r.type == EResolveType.EResolveType_HeroCard ? ItemData.GetItemData((uint)r.id) : null;
 				if (s == null || data == null || data._reclaimSoul == null || r.num == 0 || !s.items.TryGetValue((uint)r.id, out have) || have < r.num
 					|| Array.Exists(data._reclaimSoul, g => g.eGameResType != EGameResType.RES))
@@ -163,8 +185,16 @@ namespace GameServer
 					coins[(CoinType)g.subId] = old + g.count * r.num;
 				}
 			}
-			if (ret.ret == 0 && items.Count > 0)
+			if (ret.ret == 0 && (items.Count > 0 || equips.Count > 0))
 			{
+				LOBBY2CLIENT_ReduceThings gone = new LOBBY2CLIENT_ReduceThings();
+				foreach (EquipState e in equips)
+				{
+					s.equips.Remove(e);
+					gone.equipNew.Add(EquipNew(e));
+				}
+				if (equips.Count > 0)
+					Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, gone);
 				TakeItemsGiveCoins(conn, items, coins);
 				foreach (KeyValuePair<CoinType, uint> coin in coins)
 				{

@@ -104,7 +104,17 @@ namespace GameServer
 			p.chapterBox.AddRange(ChapterBoxes(s));
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)
-				p.heroBag.Add(MainHeroNamed(s, h));
+			{
+				ClientHeroInfo hero = MainHeroNamed(s, h);
+				foreach (EquipState e in s.equips)
+					if (e.hero == h.templateId)
+						hero.equipNew.Add(e.id);
+				p.heroBag.Add(hero);
+			}
+			foreach (EquipState e in s.equips)
+				p.equipNewBag.Add(EquipNew(e));
+			foreach (KeyValuePair<uint, uint> w in s.godWeapons)
+				p.handbook.Add(new ClientHandBook { key = w.Key, val = w.Value });
 			foreach (KeyValuePair<CoinType, uint> coin in s.coins)
 			{
 				ClientBaseAttr attr = new ClientBaseAttr();
@@ -124,6 +134,9 @@ namespace GameServer
 			hero.exp = h.exp;
 			hero.evolutionLevel = h.star;
 			hero.wingslevel = h.wings;
+			hero.forceLevel = h.force;
+			hero.fashionId = h.fashion;
+			hero.deificationlevel = h.deification;
 			return hero;
 		}
 

@@ -15,6 +15,22 @@ namespace GameServer
 		public uint exp;
 		public uint star = 1;
 		public uint wings;
+		// The break level.
+		public uint force;
+		// The fashion worn (config/fashion id; 0: none).
+		public uint fashion;
+		// The deification level.
+		public uint deification;
+	}
+
+	// A piece of equipment: its instance id, config/equipnew id, levels and the hero wearing it (0: none).
+	public class EquipState
+	{
+		public ulong id;
+		public uint templateId;
+		public uint streng;
+		public uint refine;
+		public uint hero;
 	}
 
 	// A campaign stage: best stars, tries today, resets bought today.
@@ -76,6 +92,8 @@ namespace GameServer
 		public List<uint> awakened = new List<uint>();
 		// Bag items: item id -> count.
 		public Dictionary<uint, uint> items = new Dictionary<uint, uint>();
+		// Equipment (the new system).
+		public List<EquipState> equips = new List<EquipState>();
 		// Players who asked to be friends.
 		public List<ulong> friendApplies = new List<ulong>();
 		public List<ulong> friends = new List<ulong>();
@@ -98,6 +116,8 @@ namespace GameServer
 		public uint warRefreshes;
 		// The honour won in the cross-server team war.
 		public uint teamHonor;
+		// God weapon levels: weapon id -> level.
+		public Dictionary<uint, uint> godWeapons = new Dictionary<uint, uint>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.
@@ -130,6 +150,8 @@ namespace GameServer
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Dictionary<CoinType, uint>(start.coins);
 			s.items = new Dictionary<uint, uint>(start.items);
+			foreach (uint e in start.equips)
+				s.equips.Add(new EquipState { id = (ulong)s.equips.Count + 1, templateId = e });
 			return s;
 		}
 

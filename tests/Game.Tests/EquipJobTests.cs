@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J15 equipment bag, J18 recruiting, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	// J15 equipment bag, J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
 	public class EquipJobTests
 	{
 		[Fact]
@@ -17,33 +17,81 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs()
+		public void The_diamond_boxs_free_then_paid_draw_recruit_a_ten_draw_short_of_diamonds_is_refused_and_the_catalogue_lists_the_heroes()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show"));
-			Assert.Contains("m_lbTitle: Equipment Bag", o);
-			Assert.Contains("m_listToggle_0: Fragments", o);
-			Assert.Contains("m_listToggle_1: Equipment", o);
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dia"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
+				"tap LotteryView ClickLotteryStateHandler objNormal", "tap LotteryView CallOne", "wait 60", "show",
+				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
+				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show",
+				"tap LotteryView ClickRecruitPreview", "wait 30", "show"));
+			Assert.Contains("nameLabel: Corvin", Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
+			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
+			string free = shows[shows.Length - 4];
+			Assert.Contains("diamondLabel: 100", free);
+			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), free);
+			string last = shows[shows.Length - 2];
+			Assert.Contains("diamondLabel: 50", last);
+			Assert.Contains("Not enough diamonds.", last);
 		}
 
 		[Fact]
-		public void Promoting_the_official_rank_pays_its_gold_and_shows_the_next_cost()
+		public void A_god_weapon_upgrades_twice_paying_gold_and_godstones_to_its_highest_level()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("thor"), "tap MainUIView ClickGodWeapon", "wait 30", "show",
+				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30",
+				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show"));
+			Assert.Contains("lbCount: Godstones 3/1", o);
+			string last = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 700", last);
+			Assert.Contains("lbLevel: 2", last);
+			Assert.Contains("lbProp: HP +100", last);
+			Assert.Contains("lbReachedMaxHint: Highest level reached!", last);
+		}
+
+		static string Last(string output, string marker)
+		{
+			return output.Substring(output.LastIndexOf(marker));
+		}
+
+		[Fact]
+		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show",
+				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show"));
+			Assert.Contains("m_lbTitle: Equipment Bag", o);
+			Assert.Contains("m_listToggle_0: Fragments", o);
+			Assert.Contains("m_listToggle_1: Equipment", o);
+			string equipment = Last(o, "ui/equip/equip_bag_view EquipBagView");
+			Assert.Contains("nameLabel: Iron Sword", equipment);
+			Assert.Contains("nameLabel: Iron Helmet", equipment);
+		}
+
+		[Fact]
+		public void Promoting_the_official_rank_pays_its_gold_adds_its_bonus_and_shows_the_next_cost()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rankie"), "tap MainUIView ClickOfficialRank", "wait OfficialRankView",
 				"wait 10", "tap OfficialRankView ClickPromote", "wait 60", "show"));
 			Assert.Contains("goldLabel: 500", o);
 			Assert.Contains("promoteCostLabel: Cost: Gold 500/3000", o);
+			string promoted = o.Substring(o.LastIndexOf("ui/official_rank/official_rank_view"));
+			Assert.Contains("nameLabel: Sergeant", promoted);
+			Assert.Contains("propNameLabel: Attack\n  propValueLabel: 30", promoted.Replace("\r", ""));
 		}
 
 		[Fact]
-		public void The_get_stronger_guide_shows_the_ideal_power_and_its_go_button_opens_recruiting()
+		public void The_get_stronger_guide_shows_the_ideal_power_and_each_rows_target_and_its_go_button_opens_recruiting()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("strong"), "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
 				"show", "tap StrongerItemView GotoBtnClickHandler", "wait LotteryView", "show"));
 			Assert.Contains("idealPowerLabel: Ideal power at level 1: 1000", o);
 			Assert.Contains("progressLabel: Blue heroes in formation: 0/5", o);
+			Assert.Contains("progressLabel: Train heroes to level 5: 1/5", o);
+			Assert.Contains("progressLabel: Break heroes through to level 1: 0/1", o);
 			Assert.Contains("ui/lottery/lottery_view LotteryView", o);
 		}
 	}

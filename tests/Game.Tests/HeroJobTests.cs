@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J16 item bag, J17 recycle, from the program's start against the stand-in server.
+	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J14 new equipment, J16 item bag, J17 recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
 	public class HeroJobTests
 	{
 		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
@@ -25,27 +25,60 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Activating_a_heros_wings_opens_the_wings_screen()
+		public void Training_breaking_deifying_and_a_fashion_raise_the_hero_and_a_star_short_of_gold_shows_where_to_get_it()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("wendy"), OpenHero),
-				"tap HeroView ClickWings", "wait 15", "tap WingsActivateView ActivateWings", "wait 30", "show"));
-			string shown = Last(o, "ui/mainui/main_ui_view MainUIView");
-			Assert.Contains("Wings activated", shown);
-			Assert.Contains("ui/hero/wings_view HeroWingsView", shown);
-			Assert.DoesNotContain("ui/hero/wings_activate_view", shown);
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("tom"), OpenHero),
+				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
+				"tap HeroViewTrain Release", "wait 30", "show",
+				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 90", "show",
+				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroViewHuaShen ClickHuaShenHandler", "wait 90", "show",
+				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
+				"tap AccessWayView ClickClose", "wait 10", "tap HeroView OpenFashion", "tap HeroViewFashion ActivateFashionHandler", "wait 30", "show"));
+			string trained = o.Substring(o.IndexOf("expContentLabel"));
+			Assert.Contains("expContentLabel: 200/300", trained);
+			Assert.Contains("lvLabel: 3", trained);
+			string broken = Last(o, "currHeroName: [FFFFFF]Arden");
+			Assert.Contains("currHeroName: [FFFFFF]Arden +1[-]", broken);
+			Assert.Contains("currHuaShenLevel: Deification 1-1", o);
+			Assert.Contains("goldLabel: 700", Last(o, "ui/mainui/main_ui_view MainUIView"));
+			Assert.Contains("ui/access_way/access_way_view AccessWayView", o);
+			Assert.Contains("activateBtnLabel: Take off", Last(o, "ui/mainui/main_ui_view MainUIView"));
 		}
 
 		[Fact]
-		public void Closing_the_formation_screen_keeps_the_line_up_without_an_error()
+		public void Activating_a_heros_wings_opens_the_wings_screen_where_they_upgrade_to_the_last_level()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickEmbattle", "wait 15", "show",
-				"tap ArrangeHeroMainView ClickClose", "wait 30", "show"));
-			Assert.Contains("m_lbHeroName: " + Regex.Match(o, @"\n  label: (\[FFFFFF\]\w+\[-\])").Groups[1].Value, o);
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("wendy"), OpenHero),
+				"tap HeroView ClickWings", "wait 15", "tap WingsActivateView ActivateWings", "wait 30", "show",
+				"tap HeroWingUpView UpgradeWings", "wait 30", "tap HeroWingUpView UpgradeWings", "wait 30", "show"));
+			Assert.Contains("Wings activated", o);
+			Assert.Contains("currWingName: [FFFFFF]Feather Wings Lv1[-]", o);
 			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
-			Assert.DoesNotContain("ui/map/arrange_hero_main_view", after);
-			Assert.DoesNotContain("ui/alert/alert_view", after);
+			Assert.DoesNotContain("ui/hero/wings_activate_view", after);
+			Assert.Contains("currWingName: [00DE4C]Storm Wings Lv2[-]", after);
+			Assert.Contains("goldLabel: 900", after);
+			Assert.Contains("Already at the highest level.", after);
+		}
+
+		[Fact]
+		public void A_hero_combined_from_souls_joins_the_line_up_and_stays_there_when_the_formation_screen_reopens()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickCombine", "wait 15",
+				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
+				"tap MainUIView ClickEmbattle", "wait 15", "show", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap MainUIView ClickEmbattle", "wait 15", "show"));
+			Assert.Contains("ui/itembag/get_hero_view GetHeroView", o);
+			string first = o.Substring(o.IndexOf("ui/map/arrange_hero_main_view"));
+			Assert.Contains("m_lbHeroName: [FFFFFF]Brina[-]", first);
+			Assert.DoesNotContain("m_lbHeroName: [FFFFFF]Arden[-]", first);
+			string reopened = Last(o, "ui/map/arrange_hero_main_view");
+			Assert.Contains("m_lbTheGenerals: Heroes", reopened);
+			Assert.DoesNotContain("m_lbHeroName", reopened);
+			Assert.DoesNotContain("Put at least one hero", o);
 		}
 
 		[Fact]
@@ -83,6 +116,66 @@ namespace Game.Tests
 			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
 			Assert.Contains("nameLabel: Hero Souls", award);
 			Assert.Contains("count: 10", award);
+		}
+
+		[Fact]
+		public void The_recycle_screen_resolves_the_recruit_tokens_it_adds_into_hero_souls()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickRecycleHandler", "wait 30",
+				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
+				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("nameLabel: Recruit Token: Brina", o);
+			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
+			Assert.Contains("nameLabel: Hero Souls", award);
+			Assert.Contains("count: 40", award);
+			Assert.DoesNotContain("not exist eBaseResType", o);
+		}
+
+		[Fact]
+		public void A_pick_one_chest_from_the_bag_gives_the_chosen_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("chet"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20", "show",
+				"tap GetSelectAwardView ClickToggleHandler template(Clone)#3", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("m_lbItemName: Chest of Choice", o);
+			Assert.Contains("nameLabel: Exp Potion", Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1300", after);
+			Assert.Contains("nameLabel: Chest of Choice\n  count: 1", after.Replace("\r", ""));
+			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
+		}
+
+		[Fact]
+		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_adds_its_attack_and_strengthens_for_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("smith"), OpenHero), "show",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "show", "tap SelectItemView SelectHandler 1", "wait 30", "show",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_0",
+				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show"));
+			Assert.Contains("heroPropertyList_1: 112", o);
+			Assert.Contains("nameLabel: Iron Sword", Last(o, "ui/recycle/select_item_view SelectItemView"));
+			string worn = o.Substring(o.IndexOf("heroPropertyList_1: 142"));
+			Assert.Contains("Attack +30", worn);
+			string strengthened = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 950", strengthened);
+			Assert.Contains("currEquipName: Iron Sword +1", strengthened);
+			Assert.DoesNotContain("select_item_view", strengthened);
+		}
+
+		[Fact]
+		public void The_recycle_screen_resolves_the_equipment_not_worn_into_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rey"), "tap MainUIView ClickRecycleHandler", "wait 30",
+				"tap RecycleView ClickToggleHandler toggleList_0", "wait 10", "tap RecycleResViewEquipNew ClickAutoAddHandler", "wait 10",
+				"tap RecycleResViewEquipNew ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("nameLabel: Iron Helmet", o);
+			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1100", after);
+			Assert.Contains("nameLabel: Gold\n  count: 100", after.Replace("\r", ""));
 		}
 	}
 }
