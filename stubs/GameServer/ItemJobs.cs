@@ -63,6 +63,11 @@ namespace GameServer
 		// Combining (composeType 1): PointComItemVal of the item (and its ComposeCost) make what its PointComItemID names, itemNum times.
 		private static void SynItem(Connection conn, CLIENT2LOBBY_SynItemReq req)
 		{
+			if (req.composeType == 2 && req.itemId == POTION_ITEM)
+			{
+				UseItem(conn, req);
+				return;
+			}
 			LOBBY2CLIENT_SynItemRet ret = new LOBBY2CLIENT_SynItemRet();
 			ItemData data = ItemData.GetItemData(req.itemId);
 			ret.type = req.composeType;

@@ -42,7 +42,6 @@ namespace GameServer
 			On<CLIENT2LOBBYSevenHalfBuyReq>(PacketDef.CLIENT2LOBBY_SEVEN_HALF_BUY_REQ, SevenHalfBuy);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
-			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, UseItem);
 			PrizeJobs();
 		}
 
@@ -448,7 +447,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SHOP_BUY_GOODS_RET, ret);
 		}
 
-		// Using bag items (compose type 2): the stamina potion; the bag's new count goes out as an item notice.
+		// Using bag items (compose type 2, from ItemJobs' SynItem): the stamina potion; the bag's new count goes out as an item notice.
 		private static void UseItem(Connection conn, CLIENT2LOBBY_SynItemReq req)
 		{
 			PlayerState p = conn.player;

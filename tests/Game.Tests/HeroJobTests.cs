@@ -38,8 +38,10 @@ namespace Game.Tests
 			string trained = o.Substring(o.IndexOf("expContentLabel"));
 			Assert.Contains("expContentLabel: 200/300", trained);
 			Assert.Contains("lvLabel: 3", trained);
-			string broken = Last(o, "currHeroName: [FFFFFF]Arden");
-			Assert.Contains("currHeroName: [FFFFFF]Arden +1[-]", broken);
+			// the main hero carries the character's name, as the main screen shows it
+			string name = Regex.Match(o, @"\n  label: \[FFFFFF\](\w+)\[-\]").Groups[1].Value;
+			string broken = Last(o, "currHeroName: [FFFFFF]" + name);
+			Assert.Contains("currHeroName: [FFFFFF]" + name + " +1[-]", broken);
 			Assert.Contains("currHuaShenLevel: Deification 1-1", o);
 			Assert.Contains("goldLabel: 700", Last(o, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("ui/access_way/access_way_view AccessWayView", o);
