@@ -1,4 +1,5 @@
 // Battle area of the stand-in server: stage challenges, bought attempts and the crusade reset.
+using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
 
@@ -52,12 +53,35 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_RESET_EXPEDITION_RET, ret);
 		}
 
-		// The reply carries how many attempts of that type the character has bought.
+		// VIP column that limits the purchases of a price type; a type without one is not limited.
+		private static readonly Dictionary<eRefershType, string> BuyLimitColumn = new Dictionary<eRefershType, string>
+		{
+			{ eRefershType.ePriceType_SourceMapTimes, "herobuytimes" },
+			{ eRefershType.ePriceType_GodMapTimes, "herobuytimes" },
+			{ eRefershType.ePriceType_SecretHoleTimes, "unchartedbattletimes" },
+		};
+
+		// One more attempt of that type: the price is config/refresh's row of the type at the count bought so far, paid
+		// in diamonds; the VIP level's column caps the count. The reply carries the new count.
 		private void BuyPriceTimes(Connection conn, CLIENT2LOBBY_BuyPriceTimes_Req req)
 		{
 			LOBBY2CLIENT_BuyPriceTimes_Ret ret = new LOBBY2CLIENT_BuyPriceTimes_Ret();
 			ret.type = (uint)req.type;
-			ret.value = Count(conn, req.type.ToString());
+			uint bought;
+			conn.player.bought.TryGetValue(req.type, out bought);
+			string column;
+			string[] prices = (EqCell("refresh", (uint)req.type, "RefreshValue") ?? "0").Split('|');
+			uint price = uint.Parse(prices[Math.Min(bought, (uint)prices.Length - 1)]);
+			if (BuyLimitColumn.TryGetValue(req.type, out column) && bought >= uint.Parse(EqCell("vip", conn.player.vipLevel, column)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_BUYMAPTIMES_LIMIT;
+			else if (!EqPay(conn, "1;" + (uint)CoinType.CoinType_Diamonds + ";" + price))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				conn.player.bought[req.type] = ++bought;
+				conn.player.Save();
+			}
+			ret.value = bought;
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYPRICETIMES_RET, ret);
 		}
 
