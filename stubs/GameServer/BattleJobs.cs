@@ -15,6 +15,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChallengeInstanceReq>(PacketDef.CLIENT2LOBBY_CHALLENGE_INSTANCE_REQ, ChallengeInstance);
 			On<CLIENT2LOBBY_ResetExpedition_Req>(PacketDef.CLIENT2LOBBY_RESET_EXPEDITION_REQ, ResetExpedition);
 			On<CLIENT2LOBBY_BuyPriceTimes_Req>(PacketDef.CLIENT2LOBBY_BUYPRICETIMES_REQ, BuyPriceTimes);
+			ModeJobs();
 		}
 
 		// The battle is played by the client: the reply carries the player's formation as its side.

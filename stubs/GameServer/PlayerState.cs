@@ -53,6 +53,8 @@ namespace GameServer
 		public List<ulong> friendApplies = new List<ulong>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
+		// Crusade stages cleared since the last reset.
+		public uint crusade;
 		// Attempts bought per price type.
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 
