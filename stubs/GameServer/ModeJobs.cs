@@ -13,6 +13,12 @@ namespace GameServer
 		{
 			On<CLIENT2LOBBY_GetRobotEffect_Req>(PacketDef.CLIENT2LOBBY_GETROBOTEFFECT_REQ, RobotEffects);
 			On<CLIENT2LOBBY_GetExpeditionBattlePlayer_Req>(PacketDef.CLIENT2LOBBY_GETEXPEDITIONBATTLEPLAYER_REQ, CrusadeOpponent);
+			On<CLIENT2LOBBY_GetSearchTombInfo_Req>(PacketDef.CLIENT2LOBBY_GETSEARCHTOMBINFO_REQ, (conn, req) => TombInfo(conn, null, false));
+			On<CLIENT2LOBBY_SearchTombGo_Req>(PacketDef.CLIENT2LOBBY_SEARCHTOMBGO_REQ, TombGo);
+			On<CLIENT2LOBBY_SearchTombEventDone_Req>(PacketDef.CLIENT2LOBBY_SEARCHTOMBEVENTDONE_REQ, TombEventDone);
+			// The hunt's state comes with the login data, and with a new character.
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) TombInfo(conn, null, false); });
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) TombInfo(conn, null, false); });
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
@@ -86,6 +92,79 @@ namespace GameServer
 				ret.battle_player = MdMe(conn.player);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_START_RET, ret);
+		}
+	
+		// Adds coins and sends their new values.
+		private static void MdGive(Connection conn, CoinType coin, uint n)
+		{
+			uint have;
+			conn.player.coins.TryGetValue(coin, out have);
+			conn.player.coins[coin] = have + n;
+			conn.player.Save();
+			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+			upd.attrList.Add(new ClientBaseAttr { attrType = coin, attrVal = have + n });
+			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+		}
+
+		// The hunt (one chapter, config/xunlong 1): the squares passed, the event waiting, the one just done with its rewards.
+		private static void TombInfo(Connection conn, LOBBY2CLIENT_GetSearchTombInfo_Ntf ret, bool moved)
+		{
+			PlayerState s = conn.player;
+			ret = ret ?? new LOBBY2CLIENT_GetSearchTombInfo_Ntf();
+			ret.id = 1;
+			ret.step = 1;
+			ret.rate = s.tombRate;
+			ret.@event = s.tombEvent;
+			ret.isgo = moved;
+			ret.self = MdMe(s);
+			if (EqCell("xunlongevent", s.tombEvent, "eventtype") == "2")
+				ret.opponent = new ClientBattlePlayer { charId = 2, charName = "Tomb Raider", charLevel = s.level, photo = s.photo, isRobot = 1, effect = 300 };
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSEARCHTOMBINFO_NTF, ret);
+		}
+
+		// A move costs a move point and passes a square; the event of that square (config/xunlongevent, by square) waits there.
+		private static void TombGo(Connection conn, CLIENT2LOBBY_SearchTombGo_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_GetSearchTombInfo_Ntf ret = new LOBBY2CLIENT_GetSearchTombInfo_Ntf();
+			if (s.tombEvent != 0 || s.tombRate >= uint.Parse(EqCell("xunlong", 1, "total")))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!EqPay(conn, "1;" + (uint)CoinType.CoinType_TombMovePoint + ";1"))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ENERY_NOT_ENOUGH;
+			else
+			{
+				s.tombRate++;
+				s.tombEvent = EqCell("xunlongevent", s.tombRate, "id") == null ? 0 : s.tombRate;
+				s.Save();
+			}
+			TombInfo(conn, ret, ret.ret == 0);
+		}
+
+		// Choice 1 meets the event (a trap takes its key item; a fight counts when won) and moves on its success squares with
+		// 100 gold; choice 2 runs away with its fail squares.
+		private static void TombEventDone(Connection conn, CLIENT2LOBBY_SearchTombEventDone_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_GetSearchTombInfo_Ntf ret = new LOBBY2CLIENT_GetSearchTombInfo_Ntf { iswin = req.iswin };
+			string key = EqCell("xunlongevent", s.tombEvent, "keyitem");
+			bool met = req.choose == 1 && req.iswin;
+			if (key == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (met && key != "0" && !EqPay(conn, key))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				ret.done_event = s.tombEvent;
+				s.tombRate += uint.Parse(EqCell("xunlongevent", s.tombEvent, met ? "jindusuccess" : "jindufail"));
+				s.tombEvent = 0;
+				if (met)
+				{
+					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 100 });
+					MdGive(conn, CoinType.CoinType_Copper, 100);
+				}
+				s.Save();
+			}
+			TombInfo(conn, ret, false);
 		}
 	}
 }

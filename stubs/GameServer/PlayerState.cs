@@ -55,6 +55,9 @@ namespace GameServer
 		public uint secretHole;
 		// Crusade stages cleared since the last reset.
 		public uint crusade;
+		// Dragon hunt: the chapter's squares passed and the event waiting on the square (config/xunlongevent, 0: none).
+		public uint tombRate;
+		public uint tombEvent;
 		// Attempts bought per price type.
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 
