@@ -2,7 +2,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J22 battle hub, J23 campaign stages, J24 challenge copies and J27 crusade, from the main screen.
+	// J22 battle hub, J23 campaign stages, J24 challenge copies, J27 crusade, J28 uncharted, J29 dragon hunt and J30 world boss,
+	// from the main screen.
 	public class BattleJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -29,15 +30,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_challenge_copies_sell_one_more_try_and_open_a_copy()
+		public void The_challenge_copies_sell_one_more_try_for_diamonds_up_to_the_VIP_limit_and_open_a_copy()
 		{
 			string o = PlayFromHub("jon", "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
+				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)", "show");
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
 			int before = o.IndexOf("m_TotalRemainTimesLabel: 1/1");
 			Assert.True(before >= 0, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 2/1") > before, o);
+			Assert.DoesNotContain("m_TotalRemainTimesLabel: 3/1", o);
+			Assert.Contains("No more tries can be bought today.", o);
+			Assert.Contains("diamondLabel: 90", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 			Assert.Contains("ui/map/chapter_info_view ChapterInfoView", o);
 		}
 
@@ -49,6 +54,61 @@ namespace Game.Tests
 			int before = o.IndexOf("todayCount: Resets left today: 1");
 			Assert.True(before >= 0, o);
 			Assert.True(o.IndexOf("todayCount: Resets left today: 0") > before, o);
+		}
+
+		[Fact]
+		public void The_crusade_ladder_shows_its_robot_opponents_with_their_power_and_the_next_one_s_line_up()
+		{
+			string o = PlayFromHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
+				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show");
+			Assert.Contains("currProgress: Stage 1/3", o);
+			Assert.Contains("levelName: Crypt Knight", o);
+			Assert.Contains("fightValue: Power 1000", o);
+			Assert.Contains("ui/crusade/crusade_defense_view CrusadeDefenseView", o);
+			Assert.Contains("defendPlayerName: Crypt Guard", o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
+		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties()
+		{
+			string o = PlayFromHub("una", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
+				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show");
+			Assert.Contains("lbName: Haunted Crypt", o);
+			Assert.Contains("lbEnemyName: Crypt Guard", o);
+			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
+			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 1: Crypt Guard", o);
+			Assert.Equal(3, o.Split("lbDiffName:").Length - 1);
+			Assert.Contains("lbDiffName: Hard", o);
+			Assert.Contains("lbCoinCount: 300", o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
+		public void The_dragon_hunt_moves_for_a_move_point_and_a_trap_is_disarmed_with_a_tool_for_gold()
+		{
+			string o = PlayFromHub("drake", "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
+				"tap SearchDragonGetGoldView ClickChapterHandler 1", "wait 10", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
+				"tap SearchDragonGearView FightHandler", "wait 90", "show");
+			Assert.Contains("actionPoint: Moves 9/10", o);
+			Assert.Contains("gearDesc: A trap blocks the way. Disarm it with a tool?", o);
+			Assert.Contains("fightPoint: 9/10", o);
+			Assert.Contains("progressValueTitile: Progress 50%", o);
+			Assert.Contains("goldLabel: 1100", o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
+		public void The_world_boss_found_by_the_player_opens_its_detail_with_the_attack_costs()
+		{
+			string o = PlayFromHub("wolf", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
+				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show");
+			Assert.Contains("labelDiscovererName: Found by", o);
+			Assert.Contains("ui/world_boss/world_boss_detail_view WorldBossDetailView", o);
+			Assert.Contains("bossHPLabel: HP 10000/10000", o);
+			Assert.Contains("punitiveTokenCountLabel: 3/3", o);
+			Assert.Contains("fullForceAttackCostLabel: x3", o);
+			Assert.DoesNotContain("Exception:", o);
 		}
 	}
 }
