@@ -9,6 +9,15 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
+		// Team battle rooms by leader: the raid (config/raid id) and the members' links, leader first.
+		private class RaidRoom
+		{
+			public uint raid;
+			public readonly List<Connection> members = new List<Connection>();
+		}
+
+		private readonly Dictionary<ulong, RaidRoom> _raidRooms = new Dictionary<ulong, RaidRoom>();
+
 		private void ModeJobs()
 		{
 			On<CLIENT2LOBBY_GetRobotEffect_Req>(PacketDef.CLIENT2LOBBY_GETROBOTEFFECT_REQ, RobotEffects);
@@ -19,6 +28,9 @@ namespace GameServer
 			// The hunt's state comes with the login data, and with a new character.
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) TombInfo(conn, null, false); });
 			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) TombInfo(conn, null, false); });
+			On<CLIENT2LOBBYGetRaidTeamReq>(PacketDef.CLIENT2LOBBY_GET_RAID_TEAM_REQ, RaidTeams);
+			On<CLIENT2LOBBYCreateRaidTeamReq>(PacketDef.CLIENT2LOBBY_CREATE_RAID_TEAM_REQ, CreateRaidTeam);
+			On<CLIENT2LOBBYOptRaidTeamReq>(PacketDef.CLIENT2LOBBY_OPT_RAID_TEAM_REQ, OptRaidTeam);
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
@@ -165,6 +177,117 @@ namespace GameServer
 				s.Save();
 			}
 			TombInfo(conn, ret, false);
+		}
+	
+		private static ClientRaidTeamArmy RaidArmy(ulong leader, RaidRoom room)
+		{
+			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = RaidTeamStatus.RTS_READY };
+			foreach (Connection m in room.members)
+			{
+				PlayerState p = m.player;
+				ClientRaidTeamInfo info = new ClientRaidTeamInfo { charId = p.charId, charName = System.Text.Encoding.UTF8.GetBytes(p.name), photo = p.photo, charLevel = p.level, vipLevel = p.vipLevel };
+				uint pos = 0;
+				foreach (HeroState h in p.heroes)
+					if (p.formation.Contains(h.templateId))
+						info.hero.Add(new ClientRaidTeamHeroInfo { heroIndex = h.templateId, evolutionLevel = h.star, position = pos++ });
+				army.player.Add(info);
+			}
+			return army;
+		}
+
+		// Tells each member (and the one who left or was removed) what changed in the room.
+		private static void RaidNotice(RaidRoom room, ulong leader, RaidTeamNtf what, ulong who, ulong dst, IEnumerable<Connection> also)
+		{
+			List<Connection> to = new List<Connection>(room.members);
+			to.AddRange(also);
+			foreach (Connection m in to)
+				if (!m.closed)
+					Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, new LOBBY2CLIENTRaidTeamNtf { opt = what, charId = who, dstCharId = dst, team = RaidArmy(leader, room) });
+		}
+
+		private void RaidTeams(Connection conn, CLIENT2LOBBYGetRaidTeamReq req)
+		{
+			LOBBY2CLIENTGetRaidTeamRet ret = new LOBBY2CLIENTGetRaidTeamRet();
+			lock (_raidRooms)
+			{
+				foreach (KeyValuePair<ulong, RaidRoom> r in _raidRooms)
+					ret.team.Add(RaidArmy(r.Key, r.Value));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_RAID_TEAM_RET, ret);
+		}
+
+		// A player leads one room of a raid of config/raid that the level reaches.
+		private void CreateRaidTeam(Connection conn, CLIENT2LOBBYCreateRaidTeamReq req)
+		{
+			LOBBY2CLIENTCreateRaidTeamRet ret = new LOBBY2CLIENTCreateRaidTeamRet();
+			string need = EqCell("raid", req.index, "needlv");
+			lock (_raidRooms)
+			{
+				if (need == null || conn.player.level < uint.Parse(need) || InRaidRoom(conn.player.charId) != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_CREATE_RAID_TEAM_RET, ret);
+				if (ret.ret != 0)
+					return;
+				RaidRoom room = new RaidRoom { raid = req.index };
+				room.members.Add(conn);
+				_raidRooms[conn.player.charId] = room;
+				RaidNotice(room, conn.player.charId, RaidTeamNtf.RTN_ENTER, conn.player.charId, 0, new Connection[0]);
+			}
+		}
+
+		// The leader of the room the player is in (0: none).
+		private ulong InRaidRoom(ulong charId)
+		{
+			foreach (KeyValuePair<ulong, RaidRoom> r in _raidRooms)
+				if (r.Value.members.Exists(m => m.player.charId == charId))
+					return r.Key;
+			return 0;
+		}
+
+		// Entering a room with a free place, leaving it (the leader's leaving disbands it), and the leader removing a member.
+		private void OptRaidTeam(Connection conn, CLIENT2LOBBYOptRaidTeamReq req)
+		{
+			LOBBY2CLIENTOptRaidTeamRet ret = new LOBBY2CLIENTOptRaidTeamRet { opt = (uint)req.opt };
+			ulong me = conn.player.charId;
+			lock (_raidRooms)
+			{
+				RaidRoom room;
+				_raidRooms.TryGetValue(req.leaderId, out room);
+				Connection target = room == null ? null : room.members.Find(m => m.player.charId == req.charId);
+				if (room == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && (me != req.leaderId || target == null || target == conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_CANCEL && !room.members.Contains(conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt != RaidTeamOpt.RTO_ENTER && req.opt != RaidTeamOpt.RTO_KICK_PERSON && req.opt != RaidTeamOpt.RTO_CANCEL)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_OPT_RAID_TEAM_RET, ret);
+				if (ret.ret != 0)
+					return;
+				if (req.opt == RaidTeamOpt.RTO_ENTER)
+				{
+					room.members.Add(conn);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_ENTER, me, 0, new Connection[0]);
+				}
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON)
+				{
+					room.members.Remove(target);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_KICK_PERSON, me, target.player.charId, new[] { target });
+				}
+				else if (me == req.leaderId)
+				{
+					_raidRooms.Remove(req.leaderId);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_TEAM_CANCEL, me, 0, new Connection[0]);
+				}
+				else
+				{
+					room.members.Remove(conn);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_PERSON_CANCEL, me, 0, new[] { conn });
+				}
+			}
 		}
 	}
 }

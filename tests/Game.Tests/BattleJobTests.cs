@@ -110,5 +110,21 @@ namespace Game.Tests
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
 			Assert.DoesNotContain("Exception:", o);
 		}
+
+		[Fact]
+		public void A_team_battle_room_is_created_for_a_raid_with_its_leader_and_disbanded_when_the_leader_leaves()
+		{
+			string o = PlayFromHub("tess", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30", "tap TeamBattleMainView ClickCreateRoomHandler",
+				"wait 15", "show", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30", "show",
+				"tap TeamBattleRoomView ClickExitBtn", "wait 5", "tap SelectView ClickConfirm", "wait 30", "show");
+			Assert.Contains("m_lbBattleName: Ogre Den", o);
+			Assert.Contains("ui/team_battle/team_battle_room_view TeamBattleRoomView", o);
+			Assert.Contains("m_lbExitBtn: Disband", o);
+			Assert.Equal(2, o.Split("m_memberName: Open slot").Length - 1);
+			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.DoesNotContain("team_battle_room_view", after);
+			Assert.Contains("ui/map/select_battle_type_view", after);
+			Assert.DoesNotContain("Exception:", o);
+		}
 	}
 }
