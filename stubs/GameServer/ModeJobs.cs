@@ -31,6 +31,11 @@ namespace GameServer
 			On<CLIENT2LOBBYGetRaidTeamReq>(PacketDef.CLIENT2LOBBY_GET_RAID_TEAM_REQ, RaidTeams);
 			On<CLIENT2LOBBYCreateRaidTeamReq>(PacketDef.CLIENT2LOBBY_CREATE_RAID_TEAM_REQ, CreateRaidTeam);
 			On<CLIENT2LOBBYOptRaidTeamReq>(PacketDef.CLIENT2LOBBY_OPT_RAID_TEAM_REQ, OptRaidTeam);
+			On<CLIENT2LOBBYRobPlayerReq>(PacketDef.CLIENT2LOBBY_ROBPLAYER_REQ, RobPlayers);
+			On<CLIENT2LOBBYRobTreasureBattleStartReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_START_REQ, RobStart);
+			On<CLIENT2LOBBYRobTreasureBattleEndReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_END_REQ, RobEnd);
+			On<CLIENT2LOBBYTreasureCombineReq>(PacketDef.CLIENT2LOBBY_TREASURE_COMBINE_REQ, TreasureCombine);
+			On<CLIENT2LOBBYUseItemSpecialReq>(PacketDef.CLIENT2LOBBY_USE_ITEM_SPECAIL_REQ, UseTruce);
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
@@ -288,6 +293,145 @@ namespace GameServer
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_PERSON_CANCEL, me, 0, new[] { conn });
 				}
 			}
+		}
+	
+		// A robot's name (config/playerrobot/<id>, its first language).
+		private static string RobotName(uint robotId)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "playerrobot", robotId + ".asset.json");
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				return doc.RootElement.GetProperty("nameLangugageList")[0].GetProperty("robotName").GetString();
+		}
+
+		// Whether config/treasure's treasure is combined from this fragment ("type;id;count|..." Compose).
+		private static bool IsFragmentOf(uint treasure, uint item)
+		{
+			string compose = EqCell("treasure", treasure, "Compose");
+			return compose != null && Array.Exists(compose.Split('|'), c => c.Split(';')[1] == item.ToString());
+		}
+
+		// Gives bag items, telling the client.
+		private static void MdGiveItem(Connection conn, uint item, uint n)
+		{
+			uint have;
+			conn.player.items.TryGetValue(item, out have);
+			conn.player.items[item] = have + n;
+			LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+			things.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+		}
+
+		// Takes bag items, telling the client; false when there are too few.
+		private static bool MdTakeItem(Connection conn, uint item, uint n)
+		{
+			uint have;
+			if (!conn.player.items.TryGetValue(item, out have) || have < n)
+				return false;
+			if ((conn.player.items[item] = have - n) == 0)
+				conn.player.items.Remove(item);
+			LOBBY2CLIENT_ReduceThings taken = new LOBBY2CLIENT_ReduceThings();
+			taken.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, taken);
+			return true;
+		}
+
+		// The fragment's holders: the robot players (config/playerrobot 1 to 3).
+		private static void RobPlayers(Connection conn, CLIENT2LOBBYRobPlayerReq req)
+		{
+			LOBBY2CLIENTRobPlayerRet ret = new LOBBY2CLIENTRobPlayerRet();
+			if (!IsFragmentOf(req.treasureId, req.itemId))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+				for (uint id = 1; id <= 3; id++)
+				{
+					ClientBattlePlayer robot = MdRobot(id);
+					robot.charName = RobotName(id);
+					robot.charLevel = RobotPower(id) / 100;
+					ret.player.Add(robot);
+				}
+			Send(conn, PacketDef.LOBBY2CLIENT_ROBPLAYER_RET, ret);
+		}
+
+		// A raid costs the treasure's energy (JingLi), five raids five times as much.
+		private static void RobStart(Connection conn, CLIENT2LOBBYRobTreasureBattleStartReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENTRobTreasureBattleStartRet ret = new LOBBY2CLIENTRobTreasureBattleStartRet { opt = req.opt, treasureId = req.treasureId, itemId = req.itemId };
+			string energy = EqCell("treasure", req.treasureId, "JingLi");
+			if (req.opt > 1 || !IsFragmentOf(req.treasureId, req.itemId) || req.charId < 1 || req.charId > 3)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!EqPay(conn, "1;" + (uint)CoinType.CoinType_Energy + ";" + uint.Parse(energy) * (req.opt == 1 ? 5 : 1)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ENERY_NOT_ENOUGH;
+			else
+			{
+				s.robTreasure = req.treasureId;
+				s.robItem = req.itemId;
+				s.robOpt = req.opt;
+				s.Save();
+				ret.battle_player = MdMe(s);
+				ret.enemy_player = MdRobot((uint)req.charId);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET, ret);
+		}
+
+		// Each raid won brings 100 gold; the fragment comes with the raid that ends the begun raids (the fifth of five).
+		private static void RobEnd(Connection conn, CLIENT2LOBBYRobTreasureBattleEndReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENTRobTreasureBattleEndRet ret = new LOBBY2CLIENTRobTreasureBattleEndRet { opt = req.opt, itemId = req.itemId, iswin = req.iswin, isSkip = req.isSkip };
+			if (s.robTreasure == 0 || req.opt != s.robOpt || req.itemId != s.robItem)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (req.iswin == 1)
+			{
+				int raids = s.robOpt == 1 ? 5 : 1;
+				for (int i = 0; i < raids; i++)
+				{
+					RobPrize prize = new RobPrize();
+					prize.@base.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 100 });
+					if (i == raids - 1)
+						prize.@base.Add(new ClientSource { sourceType = 2, sourceId = s.robItem, sourceNum = 1 });
+					ret.prize.Add(prize);
+				}
+				MdGive(conn, CoinType.CoinType_Copper, 100 * (uint)raids);
+				MdGiveItem(conn, s.robItem, 1);
+			}
+			s.robTreasure = s.robItem = s.robOpt = 0;
+			s.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET, ret);
+		}
+
+		// Combining takes one of each fragment and gives the treasure.
+		private static void TreasureCombine(Connection conn, CLIENT2LOBBYTreasureCombineReq req)
+		{
+			LOBBY2CLIENTTreasureCombineRet ret = new LOBBY2CLIENTTreasureCombineRet { treasureIndex = req.treasureIndex };
+			string compose = EqCell("treasure", req.treasureIndex, "Compose");
+			List<uint> parts = new List<uint>();
+			foreach (string c in (compose ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
+				parts.Add(uint.Parse(c.Split(';')[1]));
+			uint have;
+			if (parts.Count == 0 || !parts.TrueForAll(p => conn.player.items.TryGetValue(p, out have) && have > 0))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				foreach (uint p in parts)
+					MdTakeItem(conn, p, 1);
+				string[] treasure = EqCell("treasure", req.treasureIndex, "TreasureCon").Split(';');
+				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+				things.equipNew.Add(new HeroEquipNew { instanceId = (ulong)DateTime.UtcNow.Ticks, templateId = uint.Parse(treasure[1]) });
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+				conn.player.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET, ret);
+		}
+
+		// A truce flag is used up: the normal one (125000190) or the advanced one (125000200).
+		private static void UseTruce(Connection conn, CLIENT2LOBBYUseItemSpecialReq req)
+		{
+			LOBBY2CLIENTUseItemSpecialRet ret = new LOBBY2CLIENTUseItemSpecialRet();
+			if (!MdTakeItem(conn, req.value == (uint)Zenlavio.Game.eFreeWar.advanced ? 125000200u : 125000190u, 1))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			conn.player.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET, ret);
 		}
 	}
 }

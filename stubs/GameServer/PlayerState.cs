@@ -58,6 +58,10 @@ namespace GameServer
 		// Dragon hunt: the chapter's squares passed and the event waiting on the square (config/xunlongevent, 0: none).
 		public uint tombRate;
 		public uint tombEvent;
+		// The treasure raid begun: its treasure (config/treasure), fragment, and raid kind (0 one, 1 five); 0: none.
+		public uint robTreasure;
+		public uint robItem;
+		public uint robOpt;
 		// Attempts bought per price type.
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// J22 battle hub, J23 campaign stages, J24 challenge copies, J27 crusade, J28 uncharted, J29 dragon hunt and J30 world boss,
-	// from the main screen.
+	// J31 team battle and J58 treasure raid, from the main screen.
 	public class BattleJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -124,6 +124,26 @@ namespace Game.Tests
 			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("team_battle_room_view", after);
 			Assert.Contains("ui/map/select_battle_type_view", after);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
+		[Fact]
+		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
+		{
+			string o = PlayFromHub("rob", "tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
+				"tap TreasureMainUiView ClickTreasureBtnView m_tempTreasure(Clone)", "wait 10",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "show",
+				"tap TreasureListView ClickFiveWarHandler 1", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
+				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
+				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show");
+			Assert.Contains("m_lbPlayerName: Crypt Knight", o);
+			Assert.Contains("m_lbTimes: Raid 5", o);
+			Assert.Contains("m_lbDebrisName: Left Half of the Jade Seal", o);
+			Assert.Contains("goldLabel: 2000", o);
+			Assert.Contains("ui/get_award/get_award_view GetAwardView", o);
+			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
 			Assert.DoesNotContain("Exception:", o);
 		}
 	}
