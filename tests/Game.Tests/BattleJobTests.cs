@@ -30,13 +30,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_challenge_copies_sell_one_more_try_for_diamonds_up_to_the_VIP_limit_and_open_a_copy()
+		public void The_challenge_copies_sell_one_more_try_for_diamonds_up_to_the_VIP_limit_and_the_hero_trials_list_their_own()
 		{
 			string o = PlayFromHub("jon", "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
-				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)", "show");
+				"tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15", "show",
+				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show");
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
+			Assert.DoesNotContain("Trial of Arden", o.Substring(0, o.IndexOf("lbTitle: Hero Trials")));
+			Assert.Contains("m_labelActivityName1: Trial of Arden", o.Substring(o.IndexOf("lbTitle: Hero Trials")));
 			int before = o.IndexOf("m_TotalRemainTimesLabel: 1/1");
 			Assert.True(before >= 0, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 2/1") > before, o);
@@ -44,6 +47,7 @@ namespace Game.Tests
 			Assert.Contains("No more tries can be bought today.", o);
 			Assert.Contains("diamondLabel: 90", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 			Assert.Contains("ui/map/chapter_info_view ChapterInfoView", o);
+			Assert.Contains("m_lbMapName: Arden's Trial", o);
 		}
 
 		[Fact]
