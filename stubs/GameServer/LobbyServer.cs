@@ -31,8 +31,8 @@ namespace GameServer
 			HeroJobs();
 			EquipJobs();
 			ShopJobs();
-			BattleJobs();
 			ArenaJobs();
+			BattleJobs();
 		}
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)

@@ -36,6 +36,12 @@ namespace GameServer
 			On<CLIENT2LOBBYRobTreasureBattleEndReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_END_REQ, RobEnd);
 			On<CLIENT2LOBBYTreasureCombineReq>(PacketDef.CLIENT2LOBBY_TREASURE_COMBINE_REQ, TreasureCombine);
 			On<CLIENT2LOBBYUseItemSpecialReq>(PacketDef.CLIENT2LOBBY_USE_ITEM_SPECAIL_REQ, UseTruce);
+			On<CLIENT2LOBBY_ExpeditionResult>(PacketDef.CLIENT2LOBBY_EXPEDITION_RESULT, CrusadeResult);
+			On<CLIENT2LOBBY_AttackSecretHole_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLE_REQ, HoleAttack);
+			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
+			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
+			// Leaving the uncharted chapter ends its run.
+			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = 0; conn.player.Save(); } });
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
@@ -115,8 +121,13 @@ namespace GameServer
 		private static void MdGive(Connection conn, CoinType coin, uint n)
 		{
 			uint have;
-			conn.player.coins.TryGetValue(coin, out have);
-			conn.player.coins[coin] = have + n;
+			if (coin == CoinType.CoinType_Exp)
+				have = (conn.player.exp += n) - n;
+			else
+			{
+				conn.player.coins.TryGetValue(coin, out have);
+				conn.player.coins[coin] = have + n;
+			}
 			conn.player.Save();
 			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
 			upd.attrList.Add(new ClientBaseAttr { attrType = coin, attrVal = have + n });
@@ -432,6 +443,99 @@ namespace GameServer
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
 			conn.player.Save();
 			Send(conn, PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET, ret);
+		}
+	
+		// A crusade stage won moves the ladder on with 50 gold; a sweep wins the next stage only up to the most ever cleared.
+		private static void CrusadeResult(Connection conn, CLIENT2LOBBY_ExpeditionResult req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ExpeditionResult_Ret ret = new LOBBY2CLIENT_ExpeditionResult_Ret { chapterId = req.chapterId, bSweep = req.bSweep, isSkip = req.isSkip };
+			bool win = req.bSweep ? s.crusade < s.crusadeMax : req.bWin;
+			if (req.chapterId != s.crusade + 1 || EqCell("crusade", req.chapterId, "RobotID") == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CRUSADE_MAX_NOT_ENOUGH;
+			else if (win)
+			{
+				s.crusade++;
+				s.crusadeMax = Math.Max(s.crusadeMax, s.crusade);
+				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 50 });
+				MdGive(conn, CoinType.CoinType_Copper, 50);
+			}
+			ret.iswin = win;
+			s.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_EXPEDITIONRESULT_RET, ret);
+		}
+
+		// An attack on the next floor of the chapter entered, at a difficulty (1 to 3): the floor's robot of that difficulty
+		// (config/damijing chanllenge, floors split by '#', difficulties by '|').
+		private static void HoleAttack(Connection conn, CLIENT2LOBBY_AttackSecretHole_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_AttackSecretHole_Ret ret = new LOBBY2CLIENT_AttackSecretHole_Ret();
+			string[] floors = (EqCell("damijing", req.id, "chanllenge") ?? "").Split('#', StringSplitOptions.RemoveEmptyEntries);
+			if (s.secretHole == 0 || req.id != s.secretHole || req.floor != s.holeFloor + 1 || req.floor > floors.Length || req.choose < 1 || req.choose > 3)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				s.holeChoose = req.choose;
+				s.Save();
+				ret.self = MdMe(s);
+				ret.enemy = MdRobot(uint.Parse(floors[req.floor - 1].Split('|')[req.choose - 1]));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKSECRETHOLE_RET, ret);
+		}
+
+		// A floor won gives stars as many as its difficulty and the difficulty's reward (config/damijing diff1..3).
+		private static void HoleResult(Connection conn, CLIENT2LOBBY_AttackSecretHoleResult_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_AttackSecretHoleResult_Ret ret = new LOBBY2CLIENT_AttackSecretHoleResult_Ret { id = s.secretHole, iswin = req.iswin };
+			if (s.holeChoose == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				if (req.iswin)
+				{
+					ret.floor_star = s.holeChoose;
+					s.holeStars += s.holeChoose;
+					s.holeFloor++;
+					string[] reward = EqCell("damijing", s.secretHole, "diff" + s.holeChoose).Split(';');
+					ret.sources.Add(new ClientSource { sourceType = uint.Parse(reward[0]), sourceId = uint.Parse(reward[1]), sourceNum = uint.Parse(reward[2]) });
+					if (reward[0] == "1")
+						MdGive(conn, (CoinType)uint.Parse(reward[1]), uint.Parse(reward[2]));
+				}
+				ret.floor = s.holeFloor;
+				ret.stars = ret.totalstar = s.holeStars;
+				s.holeChoose = 0;
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKSECRETHOLERESULT_RET, ret);
+		}
+
+		// The damage dealt counts toward the day's damage, and one exploit a hundred damage, credited.
+		private static void WorldBossEnd(Connection conn, CLIENT2LOBBYRebelArmyBattleEndReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENTRebelArmyBattleEndRet ret = new LOBBY2CLIENTRebelArmyBattleEndRet();
+			RebelArmyBoss boss = WorldBosses(conn).Find(b => b.ownerUserId == req.ownerUserId);
+			if (boss == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				uint harm = (uint)Math.Min(req.harm, boss.curHealth);
+				uint exploits = harm / 100;
+				s.bossHarm += harm;
+				s.bossExploits += exploits;
+				boss.curHealth -= harm;
+				ret.boss = boss;
+				ret.rebelarmy = new RebelArmyInfo { dayHarm = s.bossHarm, dayExploits = s.bossExploits };
+				if (exploits > 0)
+				{
+					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Exploits, sourceNum = exploits });
+					MdGive(conn, CoinType.CoinType_Exploits, exploits);
+				}
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_END_RET, ret);
 		}
 	}
 }

@@ -53,8 +53,16 @@ namespace GameServer
 		public List<ulong> friendApplies = new List<ulong>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
-		// Crusade stages cleared since the last reset.
+		// Crusade stages cleared since the last reset, and the most ever cleared.
 		public uint crusade;
+		public uint crusadeMax;
+		// The uncharted chapter's floors cleared, its stars, and the difficulty of the attack begun (0: none).
+		public uint holeFloor;
+		public uint holeStars;
+		public uint holeChoose;
+		// The world boss's damage and exploits of the day.
+		public uint bossHarm;
+		public uint bossExploits;
 		// Dragon hunt: the chapter's squares passed and the event waiting on the square (config/xunlongevent, 0: none).
 		public uint tombRate;
 		public uint tombEvent;
