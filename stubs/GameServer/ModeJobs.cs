@@ -40,6 +40,16 @@ namespace GameServer
 			On<CLIENT2LOBBY_AttackSecretHole_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLE_REQ, HoleAttack);
 			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
 			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
+			// The modes' rankings; the other rankings stay with the handler before.
+			Action<Connection, byte[]> ranks = handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ] = (conn, body) =>
+			{
+				CLIENT2LOBBY_GetRankData_Req req = (CLIENT2LOBBY_GetRankData_Req)GameBase.Protocol.ProtocolPacket.Deserialize(typeof(CLIENT2LOBBY_GetRankData_Req), body);
+				if (ModeRankValue(req.type, conn.player) == null)
+					ranks(conn, body);
+				else
+					ModeRank(conn, req.type);
+			};
 			// Leaving the uncharted chapter ends its run.
 			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = 0; conn.player.Save(); } });
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
@@ -536,6 +546,40 @@ namespace GameServer
 				s.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_END_RET, ret);
+		}
+	
+		// A player's value in a mode's ranking: exploits and damage of the day, best crusade stage, uncharted stars; null for other rankings.
+		private static uint? ModeRankValue(ERankType type, PlayerState p)
+		{
+			switch (type)
+			{
+				case ERankType.ERankType_Exploits: return p.bossExploits;
+				case ERankType.ERankType_Harm: return p.bossHarm;
+				case ERankType.ERankType_Crusade: return p.crusadeMax;
+				case ERankType.ERankType_SecretHoleStar: return p.holeStars;
+				default: return null;
+			}
+		}
+
+		// The characters with a value in that ranking, highest first.
+		private void ModeRank(Connection conn, ERankType type)
+		{
+			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
+			ret.info = new ClientRankList { type = type };
+			List<PlayerState> all = AllPlayers().FindAll(p => ModeRankValue(type, p) > 0);
+			all.Sort((a, b) => ModeRankValue(type, b).Value.CompareTo(ModeRankValue(type, a).Value));
+			foreach (PlayerState p in all)
+			{
+				ClientRank r = new ClientRank { type = type, rank = (uint)ret.info.items.Count + 1, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel,
+					playerName = p.name, playerGuild = "", value = ModeRankValue(type, p).Value };
+				ret.info.items.Add(r);
+				if (p.charId == conn.player.charId)
+				{
+					ret.info.myrank = r.rank;
+					ret.info.myvalue = (uint)r.value;
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
 		}
 	}
 }
