@@ -86,10 +86,23 @@ namespace GameServer
 			return me;
 		}
 
-		// A robot's side: the client builds its heroes from config/playerrobot.
+		// A robot's side: its heroes (config/playerrobot/<id> HeroRobotID_1..6, each config/herorobot/<id>).
 		private static ClientBattlePlayer MdRobot(uint robotId)
 		{
-			return new ClientBattlePlayer { charId = robotId, isRobot = 1, effect = RobotPower(robotId) };
+			ClientBattlePlayer robot = new ClientBattlePlayer { charId = robotId, isRobot = 1, effect = RobotPower(robotId) };
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "playerrobot", robotId + ".asset.json");
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				for (uint i = 1; i <= 6; i++)
+				{
+					JsonElement id;
+					if (!doc.RootElement.TryGetProperty("heroRobotID_" + i, out id) || id.GetUInt32() == 0)
+						continue;
+					string heroFile = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "herorobot", id.GetUInt32() + ".asset.json");
+					using (JsonDocument hero = JsonDocument.Parse(File.ReadAllText(heroFile)))
+						robot.hero.Add(new ClientBattleHero { templateId = hero.RootElement.GetProperty("heroId").GetUInt32(),
+							level = hero.RootElement.GetProperty("heroLv").GetUInt32(), evolutionLevel = hero.RootElement.GetProperty("star").GetUInt32(), postion = i - 1 });
+				}
+			return robot;
 		}
 
 		// The next crusade stage's opponent: config/crusade's robot of the stage after those cleared.

@@ -74,10 +74,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties()
+		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties_and_a_fight_with_its_robot()
 		{
 			string o = PlayFromHub("una", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
-				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show");
+				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
+				"tap UnchartedChooseDiffView ClickDiff 0", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait 120", "show");
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
@@ -85,6 +88,9 @@ namespace Game.Tests
 			Assert.Equal(3, o.Split("lbDiffName:").Length - 1);
 			Assert.Contains("lbDiffName: Hard", o);
 			Assert.Contains("lbCoinCount: 300", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("ui/uncharted/uncharted_main_view", result) > result, o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -102,16 +108,24 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// The boss outlives the 90 seconds of the fight: the damage dealt counts, one exploit a hundred damage.
 		[Fact]
-		public void The_world_boss_found_by_the_player_opens_its_detail_with_the_attack_costs()
+		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
 			string o = PlayFromHub("wolf", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
-				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show");
-			Assert.Contains("labelDiscovererName: Found by", o);
-			Assert.Contains("ui/world_boss/world_boss_detail_view WorldBossDetailView", o);
+				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
+				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
+				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
 			Assert.Contains("punitiveTokenCountLabel: 3/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("bossShangHaiLabel: Damage ", result) > result, o);
+			int back = o.IndexOf("ui/world_boss/world_boss_main_view", result);
+			Assert.True(back > result, o);
+			Assert.Matches("labelTodayExploitInTotalValue: [1-9][0-9]*", o.Substring(back));
+			Assert.Contains("labelMyExploitRankingValue: 1", o.Substring(back));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
