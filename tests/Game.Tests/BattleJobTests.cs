@@ -61,15 +61,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_crusade_ladder_shows_its_robot_opponents_with_their_power_and_the_next_one_s_line_up()
+		public void The_crusade_ladder_shows_its_robot_opponents_with_their_power_and_the_next_one_is_fought_to_its_result()
 		{
 			string o = PlayFromHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
-				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show");
+				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
+				"tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
 			Assert.Contains("ui/crusade/crusade_defense_view CrusadeDefenseView", o);
 			Assert.Contains("defendPlayerName: Crypt Guard", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("ui/crusade/crusade_view CrusadeView", result) > result, o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
