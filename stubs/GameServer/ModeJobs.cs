@@ -169,7 +169,12 @@ namespace GameServer
 			ret.isgo = moved;
 			ret.self = MdMe(s);
 			if (EqCell("xunlongevent", s.tombEvent, "eventtype") == "2")
-				ret.opponent = new ClientBattlePlayer { charId = 2, charName = "Tomb Raider", charLevel = s.level, photo = s.photo, isRobot = 1, effect = 300 };
+			{
+				// The rival hunter: a robot player (config/playerrobot 2).
+				ret.opponent = MdRobot(2);
+				ret.opponent.charName = RobotName(2);
+				ret.opponent.charLevel = RobotPower(2) / 100;
+			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSEARCHTOMBINFO_NTF, ret);
 		}
 

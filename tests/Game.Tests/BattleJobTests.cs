@@ -100,16 +100,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_dragon_hunt_moves_for_a_move_point_and_a_trap_is_disarmed_with_a_tool_for_gold()
+		public void The_dragon_hunt_moves_for_a_move_point_a_trap_is_disarmed_with_a_tool_for_gold_and_a_rival_hunter_is_fought()
 		{
 			string o = PlayFromHub("drake", "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
 				"tap SearchDragonGetGoldView ClickChapterHandler 1", "wait 10", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
-				"tap SearchDragonGearView FightHandler", "wait 90", "show");
+				"tap SearchDragonGearView FightHandler", "wait 90", "show", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
+				"tap SearchDragonPlayerView FightToPlayer", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait 150", "show");
 			Assert.Contains("actionPoint: Moves 9/10", o);
 			Assert.Contains("gearDesc: A trap blocks the way. Disarm it with a tool?", o);
 			Assert.Contains("fightPoint: 9/10", o);
 			Assert.Contains("progressValueTitile: Progress 50%", o);
 			Assert.Contains("goldLabel: 1100", o);
+			Assert.Contains("playerName: Crypt Knight", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("ui/search_dragon_get_gold/search_dragon_get_gold_view", result) > result, o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
