@@ -34,6 +34,7 @@ namespace GameServer
 			On<CLIENT2LOBBYRobPlayerReq>(PacketDef.CLIENT2LOBBY_ROBPLAYER_REQ, RobPlayers);
 			On<CLIENT2LOBBYRobTreasureBattleStartReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_START_REQ, RobStart);
 			On<CLIENT2LOBBYRobTreasureBattleEndReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_END_REQ, RobEnd);
+			On<CLIENT2LOBBYRobOpenBoxReq>(PacketDef.CLIENT2LOBBY_ROB_OPEN_BOX_REQ, RobOpenBox);
 			On<CLIENT2LOBBYTreasureCombineReq>(PacketDef.CLIENT2LOBBY_TREASURE_COMBINE_REQ, TreasureCombine);
 			On<CLIENT2LOBBYUseItemSpecialReq>(PacketDef.CLIENT2LOBBY_USE_ITEM_SPECAIL_REQ, UseTruce);
 			On<CLIENT2LOBBY_ExpeditionResult>(PacketDef.CLIENT2LOBBY_EXPEDITION_RESULT, CrusadeResult);
@@ -434,6 +435,7 @@ namespace GameServer
 				MdGive(conn, CoinType.CoinType_Copper, 100 * (uint)raids);
 				MdGiveItem(conn, s.robItem, 1);
 			}
+			s.robBox = s.robOpt == 0 && s.robTreasure != 0;
 			s.robTreasure = s.robItem = s.robOpt = 0;
 			s.Save();
 			Send(conn, PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET, ret);
@@ -598,6 +600,21 @@ namespace GameServer
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
+		}
+	
+		// The box after a single raid opens once, with 50 gold.
+		private static void RobOpenBox(Connection conn, CLIENT2LOBBYRobOpenBoxReq req)
+		{
+			LOBBY2CLIENTRobOpenBoxRet ret = new LOBBY2CLIENTRobOpenBoxRet();
+			if (!conn.player.robBox)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				conn.player.robBox = false;
+				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 50 });
+				MdGive(conn, CoinType.CoinType_Copper, 50);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET, ret);
 		}
 	}
 }

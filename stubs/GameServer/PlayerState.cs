@@ -78,6 +78,8 @@ namespace GameServer
 		public uint robTreasure;
 		public uint robItem;
 		public uint robOpt;
+		// The box after a single raid, not yet opened.
+		public bool robBox;
 		// Attempts bought per price type.
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.
