@@ -120,6 +120,27 @@ namespace GameServer
 		public Dictionary<uint, uint> godWeapons = new Dictionary<uint, uint>();
 		// The uncharted chapter being run (0: none).
 		public uint secretHole;
+		// Crusade stages cleared since the last reset, and the most ever cleared.
+		public uint crusade;
+		public uint crusadeMax;
+		// The uncharted chapter's floors cleared, its stars, and the difficulty of the attack begun (0: none).
+		public uint holeFloor;
+		public uint holeStars;
+		public uint holeChoose;
+		// The world boss's damage and exploits of the day.
+		public uint bossHarm;
+		public uint bossExploits;
+		// Dragon hunt: the chapter's squares passed and the event waiting on the square (config/xunlongevent, 0: none).
+		public uint tombRate;
+		public uint tombEvent;
+		// The treasure raid begun: its treasure (config/treasure), fragment, and raid kind (0 one, 1 five); 0: none.
+		public uint robTreasure;
+		public uint robItem;
+		public uint robOpt;
+		// The box after a single raid, not yet opened.
+		public bool robBox;
+		// Attempts bought per price type.
+		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.
 		public Dictionary<uint, StageState> stages = new Dictionary<uint, StageState>();
 		public uint stageFighting;

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J32 arena, J33 cross-server war, J34 cross-server team war and J28 uncharted, from the program's start against the stand-in server.
+	// J32 arena, J33 cross-server war and J34 cross-server team war, from the program's start against the stand-in server.
 	public class ArenaJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -92,19 +92,6 @@ namespace Game.Tests
 			Assert.Contains("m_MyRankingLabel: No. 1", team[2]);
 			Assert.Contains("contentLabel: Leave the team?", team[3]);
 			Assert.Contains("lbCreateTeamBtn: Create a team", team[4]);
-		}
-
-		[Fact]
-		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties()
-		{
-			GameRun.Reset();
-			string o = PlayFromHub("una", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
-				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show");
-			Assert.Contains("lbName: Haunted Crypt", o);
-			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
-			Assert.Contains("lbDiffName: Easy", o);
-			Assert.Contains("lbDiffName: Hard", o);
-			Assert.Contains("lbCoinCount: 300", o);
 		}
 	}
 }

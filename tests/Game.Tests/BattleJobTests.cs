@@ -2,7 +2,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J22 battle hub, J23 campaign stages, J24 challenge copies and J27 crusade, from the main screen.
+	// J22 battle hub, J23 campaign stages, J24 challenge copies, J27 crusade, J28 uncharted, J29 dragon hunt and J30 world boss,
+	// J31 team battle and J58 treasure raid, from the main screen.
 	public class BattleJobTests
 	{
 		static string PlayFromHub(string account, params string[] lines)
@@ -29,16 +30,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_challenge_copies_sell_one_more_try_and_open_a_copy()
+		public void The_challenge_copies_sell_one_more_try_for_diamonds_up_to_the_VIP_limit_and_the_hero_trials_list_their_own()
 		{
 			string o = PlayFromHub("jon", "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
-				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)", "show");
+				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
+				"tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15", "show",
+				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show");
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
+			Assert.DoesNotContain("Trial of Arden", o.Substring(0, o.IndexOf("lbTitle: Hero Trials")));
+			Assert.Contains("m_labelActivityName1: Trial of Arden", o.Substring(o.IndexOf("lbTitle: Hero Trials")));
 			int before = o.IndexOf("m_TotalRemainTimesLabel: 1/1");
 			Assert.True(before >= 0, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 2/1") > before, o);
+			Assert.DoesNotContain("m_TotalRemainTimesLabel: 3/1", o);
+			Assert.Contains("No more tries can be bought today.", o);
+			Assert.Contains("diamondLabel: 90", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 			Assert.Contains("ui/map/chapter_info_view ChapterInfoView", o);
+			Assert.Contains("m_lbMapName: Arden's Trial", o);
 		}
 
 		[Fact]
@@ -49,6 +58,123 @@ namespace Game.Tests
 			int before = o.IndexOf("todayCount: Resets left today: 1");
 			Assert.True(before >= 0, o);
 			Assert.True(o.IndexOf("todayCount: Resets left today: 0") > before, o);
+		}
+
+		[Fact]
+		public void The_crusade_ladder_shows_its_robot_opponents_with_their_power_and_the_next_one_is_fought_to_its_result()
+		{
+			string o = PlayFromHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
+				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
+				"tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
+			Assert.Contains("currProgress: Stage 1/3", o);
+			Assert.Contains("levelName: Crypt Knight", o);
+			Assert.Contains("fightValue: Power 1000", o);
+			Assert.Contains("ui/crusade/crusade_defense_view CrusadeDefenseView", o);
+			Assert.Contains("defendPlayerName: Crypt Guard", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("ui/crusade/crusade_view CrusadeView", result) > result, o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
+		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties_and_a_fight_with_its_robot()
+		{
+			string o = PlayFromHub("una", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
+				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
+				"tap UnchartedChooseDiffView ClickDiff 0", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait 120", "show");
+			Assert.Contains("lbName: Haunted Crypt", o);
+			Assert.Contains("lbEnemyName: Crypt Guard", o);
+			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
+			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 1: Crypt Guard", o);
+			Assert.Equal(3, o.Split("lbDiffName:").Length - 1);
+			Assert.Contains("lbDiffName: Hard", o);
+			Assert.Contains("lbCoinCount: 300", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("ui/uncharted/uncharted_main_view", result) > result, o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
+		public void The_dragon_hunt_moves_for_a_move_point_a_trap_is_disarmed_with_a_tool_for_gold_and_a_rival_hunter_is_fought()
+		{
+			string o = PlayFromHub("drake", "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
+				"tap SearchDragonGetGoldView ClickChapterHandler 1", "wait 10", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
+				"tap SearchDragonGearView FightHandler", "wait 90", "show", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
+				"tap SearchDragonPlayerView FightToPlayer", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait 150", "show");
+			Assert.Contains("actionPoint: Moves 9/10", o);
+			Assert.Contains("gearDesc: A trap blocks the way. Disarm it with a tool?", o);
+			Assert.Contains("fightPoint: 9/10", o);
+			Assert.Contains("progressValueTitile: Progress 50%", o);
+			Assert.Contains("goldLabel: 1100", o);
+			Assert.Contains("playerName: Crypt Knight", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("ui/search_dragon_get_gold/search_dragon_get_gold_view", result) > result, o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// The boss outlives the 90 seconds of the fight: the damage dealt counts, one exploit a hundred damage.
+		[Fact]
+		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
+		{
+			string o = PlayFromHub("wolf", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
+				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
+				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
+				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
+			Assert.Contains("bossHPLabel: HP 10000/10000", o);
+			Assert.Contains("punitiveTokenCountLabel: 3/3", o);
+			Assert.Contains("fullForceAttackCostLabel: x3", o);
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(result >= 0, o);
+			Assert.True(o.IndexOf("bossShangHaiLabel: Damage ", result) > result, o);
+			int back = o.IndexOf("ui/world_boss/world_boss_main_view", result);
+			Assert.True(back > result, o);
+			Assert.Matches("labelTodayExploitInTotalValue: [1-9][0-9]*", o.Substring(back));
+			Assert.Contains("labelMyExploitRankingValue: 1", o.Substring(back));
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
+		public void A_team_battle_room_is_created_for_a_raid_with_its_leader_and_disbanded_when_the_leader_leaves()
+		{
+			string o = PlayFromHub("tess", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30", "tap TeamBattleMainView ClickCreateRoomHandler",
+				"wait 15", "show", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30", "show",
+				"tap TeamBattleRoomView ClickExitBtn", "wait 5", "tap SelectView ClickConfirm", "wait 30", "show");
+			Assert.Contains("m_lbBattleName: Ogre Den", o);
+			Assert.Contains("ui/team_battle/team_battle_room_view TeamBattleRoomView", o);
+			Assert.Contains("m_lbExitBtn: Disband", o);
+			Assert.Equal(2, o.Split("m_memberName: Open slot").Length - 1);
+			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.DoesNotContain("team_battle_room_view", after);
+			Assert.Contains("ui/map/select_battle_type_view", after);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
+		[Fact]
+		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
+		{
+			string o = PlayFromHub("rob", "tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
+				"tap TreasureMainUiView ClickTreasureBtnView m_tempTreasure(Clone)", "wait 10",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "show",
+				"tap TreasureListView ClickFiveWarHandler 1", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
+				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
+				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show");
+			Assert.Contains("m_lbPlayerName: Crypt Knight", o);
+			Assert.Contains("m_lbTimes: Raid 5", o);
+			Assert.Contains("m_lbDebrisName: Left Half of the Jade Seal", o);
+			Assert.Contains("goldLabel: 2000", o);
+			Assert.Contains("ui/get_award/get_award_view GetAwardView", o);
+			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
+			Assert.DoesNotContain("Exception:", o);
 		}
 	}
 }

@@ -1,0 +1,620 @@
+// Battle modes of the stand-in server: the crusade's robots and opponents, and the fights of the other modes of the battle hub.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using Zenlavio.Protocol;
+
+namespace GameServer
+{
+	public partial class LobbyServer
+	{
+		// Team battle rooms by leader: the raid (config/raid id) and the members' links, leader first.
+		private class RaidRoom
+		{
+			public uint raid;
+			public readonly List<Connection> members = new List<Connection>();
+		}
+
+		private readonly Dictionary<ulong, RaidRoom> _raidRooms = new Dictionary<ulong, RaidRoom>();
+
+		private void ModeJobs()
+		{
+			On<CLIENT2LOBBY_GetRobotEffect_Req>(PacketDef.CLIENT2LOBBY_GETROBOTEFFECT_REQ, RobotEffects);
+			On<CLIENT2LOBBY_GetExpeditionBattlePlayer_Req>(PacketDef.CLIENT2LOBBY_GETEXPEDITIONBATTLEPLAYER_REQ, CrusadeOpponent);
+			On<CLIENT2LOBBY_GetSearchTombInfo_Req>(PacketDef.CLIENT2LOBBY_GETSEARCHTOMBINFO_REQ, (conn, req) => TombInfo(conn, null, false));
+			On<CLIENT2LOBBY_SearchTombGo_Req>(PacketDef.CLIENT2LOBBY_SEARCHTOMBGO_REQ, TombGo);
+			On<CLIENT2LOBBY_SearchTombEventDone_Req>(PacketDef.CLIENT2LOBBY_SEARCHTOMBEVENTDONE_REQ, TombEventDone);
+			// The hunt's state comes with the login data, and with a new character.
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) TombInfo(conn, null, false); });
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) TombInfo(conn, null, false); });
+			On<CLIENT2LOBBYGetRaidTeamReq>(PacketDef.CLIENT2LOBBY_GET_RAID_TEAM_REQ, RaidTeams);
+			On<CLIENT2LOBBYCreateRaidTeamReq>(PacketDef.CLIENT2LOBBY_CREATE_RAID_TEAM_REQ, CreateRaidTeam);
+			On<CLIENT2LOBBYOptRaidTeamReq>(PacketDef.CLIENT2LOBBY_OPT_RAID_TEAM_REQ, OptRaidTeam);
+			On<CLIENT2LOBBYRobPlayerReq>(PacketDef.CLIENT2LOBBY_ROBPLAYER_REQ, RobPlayers);
+			On<CLIENT2LOBBYRobTreasureBattleStartReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_START_REQ, RobStart);
+			On<CLIENT2LOBBYRobTreasureBattleEndReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_END_REQ, RobEnd);
+			On<CLIENT2LOBBYRobOpenBoxReq>(PacketDef.CLIENT2LOBBY_ROB_OPEN_BOX_REQ, RobOpenBox);
+			On<CLIENT2LOBBYTreasureCombineReq>(PacketDef.CLIENT2LOBBY_TREASURE_COMBINE_REQ, TreasureCombine);
+			On<CLIENT2LOBBYUseItemSpecialReq>(PacketDef.CLIENT2LOBBY_USE_ITEM_SPECAIL_REQ, UseTruce);
+			On<CLIENT2LOBBY_ExpeditionResult>(PacketDef.CLIENT2LOBBY_EXPEDITION_RESULT, CrusadeResult);
+			On<CLIENT2LOBBY_AttackSecretHole_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLE_REQ, HoleAttack);
+			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
+			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
+			// The modes' rankings; the other rankings stay with the handler before.
+			Action<Connection, byte[]> ranks = handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ] = (conn, body) =>
+			{
+				CLIENT2LOBBY_GetRankData_Req req = (CLIENT2LOBBY_GetRankData_Req)GameBase.Protocol.ProtocolPacket.Deserialize(typeof(CLIENT2LOBBY_GetRankData_Req), body);
+				if (ModeRankValue(req.type, conn.player) == null)
+					ranks(conn, body);
+				else
+					ModeRank(conn, req.type);
+			};
+			// Leaving the uncharted chapter ends its run.
+			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = 0; conn.player.Save(); } });
+			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
+			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
+				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
+		}
+
+		// A robot's power: its level (config/playerrobot/<id>) times 100.
+		private static uint RobotPower(uint robotId)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "playerrobot", robotId + ".asset.json");
+			if (!File.Exists(file))
+				return 0;
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				return doc.RootElement.GetProperty("playerRobotLv").GetUInt32() * 100;
+		}
+
+		private static void RobotEffects(Connection conn, CLIENT2LOBBY_GetRobotEffect_Req req)
+		{
+			LOBBY2CLIENT_GetRobotEffect_Ret ret = new LOBBY2CLIENT_GetRobotEffect_Ret();
+			foreach (uint id in req.robotid)
+				ret.item.Add(new RobotEffect { id = id, effect = RobotPower(id) });
+			Send(conn, PacketDef.LOBBY2CLIENT_GetRobotEffect_RET, ret);
+		}
+
+		// The player's side: the heroes of the formation.
+		private static ClientBattlePlayer MdMe(PlayerState s)
+		{
+			ClientBattlePlayer me = new ClientBattlePlayer { charId = s.charId, charName = s.name, charLevel = s.level, photo = s.photo, vipLevel = s.vipLevel, position = s.position };
+			uint pos = 0;
+			foreach (HeroState h in s.heroes)
+				if (s.formation.Contains(h.templateId))
+					me.hero.Add(new ClientBattleHero { templateId = h.templateId, level = h.level, evolutionLevel = h.star, postion = pos++ });
+			return me;
+		}
+
+		// A robot's side: its heroes (config/playerrobot/<id> HeroRobotID_1..6, each config/herorobot/<id>).
+		private static ClientBattlePlayer MdRobot(uint robotId)
+		{
+			ClientBattlePlayer robot = new ClientBattlePlayer { charId = robotId, isRobot = 1, effect = RobotPower(robotId) };
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "playerrobot", robotId + ".asset.json");
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				for (uint i = 1; i <= 6; i++)
+				{
+					JsonElement id;
+					if (!doc.RootElement.TryGetProperty("heroRobotID_" + i, out id) || id.GetUInt32() == 0)
+						continue;
+					string heroFile = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "herorobot", id.GetUInt32() + ".asset.json");
+					using (JsonDocument hero = JsonDocument.Parse(File.ReadAllText(heroFile)))
+						robot.hero.Add(new ClientBattleHero { templateId = hero.RootElement.GetProperty("heroId").GetUInt32(),
+							level = hero.RootElement.GetProperty("heroLv").GetUInt32(), evolutionLevel = hero.RootElement.GetProperty("star").GetUInt32(), postion = i - 1 });
+				}
+			return robot;
+		}
+
+		// The next crusade stage's opponent: config/crusade's robot of the stage after those cleared.
+		private static void CrusadeOpponent(Connection conn, CLIENT2LOBBY_GetExpeditionBattlePlayer_Req req)
+		{
+			LOBBY2CLIENT_GetExpeditionBattlePlayer_Ret ret = new LOBBY2CLIENT_GetExpeditionBattlePlayer_Ret();
+			ret.chapterId = conn.player.crusade + 1;
+			string robot = EqCell("crusade", ret.chapterId, "RobotID");
+			if (robot == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CRUSADE_MAX_NOT_ENOUGH;
+			else
+			{
+				ret.battle_player = MdMe(conn.player);
+				ret.enemy_player = MdRobot(uint.Parse(robot));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETEXPEDITIONBATTLEPLAYER_RET, ret);
+		}
+	
+		// An attack on a found boss costs its tokens (config/global BossNormalAttackResource, BossToBlowResource: 1 or 3).
+		private static void WorldBossAttack(Connection conn, CLIENT2LOBBYRebelArmyBattleStartReq req)
+		{
+			LOBBY2CLIENTRebelArmyBattleStartRet ret = new LOBBY2CLIENTRebelArmyBattleStartRet { attackType = req.attackType };
+			RebelArmyBoss boss = WorldBosses(conn).Find(b => b.ownerUserId == req.ownerUserId);
+			string cost = EqCell("global", null, req.attackType == 0 ? "BossNormalAttackResource" : "BossToBlowResource");
+			if (boss == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!EqPay(conn, cost))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				conn.player.Save();
+				ret.boss = boss;
+				ret.battle_player = MdMe(conn.player);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_START_RET, ret);
+		}
+	
+		// Adds coins and sends their new values.
+		private static void MdGive(Connection conn, CoinType coin, uint n)
+		{
+			uint have;
+			if (coin == CoinType.CoinType_Exp)
+				have = (conn.player.exp += n) - n;
+			else
+			{
+				conn.player.coins.TryGetValue(coin, out have);
+				conn.player.coins[coin] = have + n;
+			}
+			conn.player.Save();
+			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+			upd.attrList.Add(new ClientBaseAttr { attrType = coin, attrVal = have + n });
+			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+		}
+
+		// The hunt (one chapter, config/xunlong 1): the squares passed, the event waiting, the one just done with its rewards.
+		private static void TombInfo(Connection conn, LOBBY2CLIENT_GetSearchTombInfo_Ntf ret, bool moved)
+		{
+			PlayerState s = conn.player;
+			ret = ret ?? new LOBBY2CLIENT_GetSearchTombInfo_Ntf();
+			ret.id = 1;
+			ret.step = 1;
+			ret.rate = s.tombRate;
+			ret.@event = s.tombEvent;
+			ret.isgo = moved;
+			ret.self = MdMe(s);
+			if (EqCell("xunlongevent", s.tombEvent, "eventtype") == "2")
+			{
+				// The rival hunter: a robot player (config/playerrobot 2).
+				ret.opponent = MdRobot(2);
+				ret.opponent.charName = RobotName(2);
+				ret.opponent.charLevel = RobotPower(2) / 100;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSEARCHTOMBINFO_NTF, ret);
+		}
+
+		// A move costs a move point and passes a square; the event of that square (config/xunlongevent, by square) waits there.
+		private static void TombGo(Connection conn, CLIENT2LOBBY_SearchTombGo_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_GetSearchTombInfo_Ntf ret = new LOBBY2CLIENT_GetSearchTombInfo_Ntf();
+			if (s.tombEvent != 0 || s.tombRate >= uint.Parse(EqCell("xunlong", 1, "total")))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!EqPay(conn, "1;" + (uint)CoinType.CoinType_TombMovePoint + ";1"))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ENERY_NOT_ENOUGH;
+			else
+			{
+				s.tombRate++;
+				s.tombEvent = EqCell("xunlongevent", s.tombRate, "id") == null ? 0 : s.tombRate;
+				s.Save();
+			}
+			TombInfo(conn, ret, ret.ret == 0);
+		}
+
+		// Choice 1 meets the event (a trap takes its key item; a fight counts when won) and moves on its success squares with
+		// 100 gold; choice 2 runs away with its fail squares.
+		private static void TombEventDone(Connection conn, CLIENT2LOBBY_SearchTombEventDone_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_GetSearchTombInfo_Ntf ret = new LOBBY2CLIENT_GetSearchTombInfo_Ntf { iswin = req.iswin };
+			string key = EqCell("xunlongevent", s.tombEvent, "keyitem");
+			bool met = req.choose == 1 && req.iswin;
+			if (key == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (met && key != "0" && !EqPay(conn, key))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				ret.done_event = s.tombEvent;
+				s.tombRate += uint.Parse(EqCell("xunlongevent", s.tombEvent, met ? "jindusuccess" : "jindufail"));
+				s.tombEvent = 0;
+				if (met)
+				{
+					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 100 });
+					MdGive(conn, CoinType.CoinType_Copper, 100);
+				}
+				s.Save();
+			}
+			TombInfo(conn, ret, false);
+		}
+	
+		private static ClientRaidTeamArmy RaidArmy(ulong leader, RaidRoom room)
+		{
+			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = RaidTeamStatus.RTS_READY };
+			foreach (Connection m in room.members)
+			{
+				PlayerState p = m.player;
+				ClientRaidTeamInfo info = new ClientRaidTeamInfo { charId = p.charId, charName = System.Text.Encoding.UTF8.GetBytes(p.name), photo = p.photo, charLevel = p.level, vipLevel = p.vipLevel };
+				uint pos = 0;
+				foreach (HeroState h in p.heroes)
+					if (p.formation.Contains(h.templateId))
+						info.hero.Add(new ClientRaidTeamHeroInfo { heroIndex = h.templateId, evolutionLevel = h.star, position = pos++ });
+				army.player.Add(info);
+			}
+			return army;
+		}
+
+		// Tells each member (and the one who left or was removed) what changed in the room.
+		private static void RaidNotice(RaidRoom room, ulong leader, RaidTeamNtf what, ulong who, ulong dst, IEnumerable<Connection> also)
+		{
+			List<Connection> to = new List<Connection>(room.members);
+			to.AddRange(also);
+			foreach (Connection m in to)
+				if (!m.closed)
+					Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, new LOBBY2CLIENTRaidTeamNtf { opt = what, charId = who, dstCharId = dst, team = RaidArmy(leader, room) });
+		}
+
+		private void RaidTeams(Connection conn, CLIENT2LOBBYGetRaidTeamReq req)
+		{
+			LOBBY2CLIENTGetRaidTeamRet ret = new LOBBY2CLIENTGetRaidTeamRet();
+			lock (_raidRooms)
+			{
+				foreach (KeyValuePair<ulong, RaidRoom> r in _raidRooms)
+					ret.team.Add(RaidArmy(r.Key, r.Value));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_RAID_TEAM_RET, ret);
+		}
+
+		// A player leads one room of a raid of config/raid that the level reaches.
+		private void CreateRaidTeam(Connection conn, CLIENT2LOBBYCreateRaidTeamReq req)
+		{
+			LOBBY2CLIENTCreateRaidTeamRet ret = new LOBBY2CLIENTCreateRaidTeamRet();
+			string need = EqCell("raid", req.index, "needlv");
+			lock (_raidRooms)
+			{
+				if (need == null || conn.player.level < uint.Parse(need) || InRaidRoom(conn.player.charId) != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_CREATE_RAID_TEAM_RET, ret);
+				if (ret.ret != 0)
+					return;
+				RaidRoom room = new RaidRoom { raid = req.index };
+				room.members.Add(conn);
+				_raidRooms[conn.player.charId] = room;
+				RaidNotice(room, conn.player.charId, RaidTeamNtf.RTN_ENTER, conn.player.charId, 0, new Connection[0]);
+			}
+		}
+
+		// The leader of the room the player is in (0: none).
+		private ulong InRaidRoom(ulong charId)
+		{
+			foreach (KeyValuePair<ulong, RaidRoom> r in _raidRooms)
+				if (r.Value.members.Exists(m => m.player.charId == charId))
+					return r.Key;
+			return 0;
+		}
+
+		// Entering a room with a free place, leaving it (the leader's leaving disbands it), and the leader removing a member.
+		private void OptRaidTeam(Connection conn, CLIENT2LOBBYOptRaidTeamReq req)
+		{
+			LOBBY2CLIENTOptRaidTeamRet ret = new LOBBY2CLIENTOptRaidTeamRet { opt = (uint)req.opt };
+			ulong me = conn.player.charId;
+			lock (_raidRooms)
+			{
+				RaidRoom room;
+				_raidRooms.TryGetValue(req.leaderId, out room);
+				Connection target = room == null ? null : room.members.Find(m => m.player.charId == req.charId);
+				if (room == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && (me != req.leaderId || target == null || target == conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_CANCEL && !room.members.Contains(conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt != RaidTeamOpt.RTO_ENTER && req.opt != RaidTeamOpt.RTO_KICK_PERSON && req.opt != RaidTeamOpt.RTO_CANCEL)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_OPT_RAID_TEAM_RET, ret);
+				if (ret.ret != 0)
+					return;
+				if (req.opt == RaidTeamOpt.RTO_ENTER)
+				{
+					room.members.Add(conn);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_ENTER, me, 0, new Connection[0]);
+				}
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON)
+				{
+					room.members.Remove(target);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_KICK_PERSON, me, target.player.charId, new[] { target });
+				}
+				else if (me == req.leaderId)
+				{
+					_raidRooms.Remove(req.leaderId);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_TEAM_CANCEL, me, 0, new Connection[0]);
+				}
+				else
+				{
+					room.members.Remove(conn);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_PERSON_CANCEL, me, 0, new[] { conn });
+				}
+			}
+		}
+	
+		// A robot's name (config/playerrobot/<id>, its first language).
+		private static string RobotName(uint robotId)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "playerrobot", robotId + ".asset.json");
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+				return doc.RootElement.GetProperty("nameLangugageList")[0].GetProperty("robotName").GetString();
+		}
+
+		// Whether config/treasure's treasure is combined from this fragment ("type;id;count|..." Compose).
+		private static bool IsFragmentOf(uint treasure, uint item)
+		{
+			string compose = EqCell("treasure", treasure, "Compose");
+			return compose != null && Array.Exists(compose.Split('|'), c => c.Split(';')[1] == item.ToString());
+		}
+
+		// Gives bag items, telling the client.
+		private static void MdGiveItem(Connection conn, uint item, uint n)
+		{
+			uint have;
+			conn.player.items.TryGetValue(item, out have);
+			conn.player.items[item] = have + n;
+			LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+			things.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+		}
+
+		// Takes bag items, telling the client; false when there are too few.
+		private static bool MdTakeItem(Connection conn, uint item, uint n)
+		{
+			uint have;
+			if (!conn.player.items.TryGetValue(item, out have) || have < n)
+				return false;
+			if ((conn.player.items[item] = have - n) == 0)
+				conn.player.items.Remove(item);
+			LOBBY2CLIENT_ReduceThings taken = new LOBBY2CLIENT_ReduceThings();
+			taken.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, taken);
+			return true;
+		}
+
+		// The fragment's holders: the robot players (config/playerrobot 1 to 3).
+		private static void RobPlayers(Connection conn, CLIENT2LOBBYRobPlayerReq req)
+		{
+			LOBBY2CLIENTRobPlayerRet ret = new LOBBY2CLIENTRobPlayerRet();
+			if (!IsFragmentOf(req.treasureId, req.itemId))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+				for (uint id = 1; id <= 3; id++)
+				{
+					ClientBattlePlayer robot = MdRobot(id);
+					robot.charName = RobotName(id);
+					robot.charLevel = RobotPower(id) / 100;
+					ret.player.Add(robot);
+				}
+			Send(conn, PacketDef.LOBBY2CLIENT_ROBPLAYER_RET, ret);
+		}
+
+		// A raid costs the treasure's energy (JingLi), five raids five times as much.
+		private static void RobStart(Connection conn, CLIENT2LOBBYRobTreasureBattleStartReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENTRobTreasureBattleStartRet ret = new LOBBY2CLIENTRobTreasureBattleStartRet { opt = req.opt, treasureId = req.treasureId, itemId = req.itemId };
+			string energy = EqCell("treasure", req.treasureId, "JingLi");
+			if (req.opt > 1 || !IsFragmentOf(req.treasureId, req.itemId) || req.charId < 1 || req.charId > 3)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!EqPay(conn, "1;" + (uint)CoinType.CoinType_Energy + ";" + uint.Parse(energy) * (req.opt == 1 ? 5 : 1)))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ENERY_NOT_ENOUGH;
+			else
+			{
+				s.robTreasure = req.treasureId;
+				s.robItem = req.itemId;
+				s.robOpt = req.opt;
+				s.Save();
+				ret.battle_player = MdMe(s);
+				ret.enemy_player = MdRobot((uint)req.charId);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_START_RET, ret);
+		}
+
+		// Each raid won brings 100 gold; the fragment comes with the raid that ends the begun raids (the fifth of five).
+		private static void RobEnd(Connection conn, CLIENT2LOBBYRobTreasureBattleEndReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENTRobTreasureBattleEndRet ret = new LOBBY2CLIENTRobTreasureBattleEndRet { opt = req.opt, itemId = req.itemId, iswin = req.iswin, isSkip = req.isSkip };
+			if (s.robTreasure == 0 || req.opt != s.robOpt || req.itemId != s.robItem)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (req.iswin == 1)
+			{
+				int raids = s.robOpt == 1 ? 5 : 1;
+				for (int i = 0; i < raids; i++)
+				{
+					RobPrize prize = new RobPrize();
+					prize.@base.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 100 });
+					if (i == raids - 1)
+						prize.@base.Add(new ClientSource { sourceType = 2, sourceId = s.robItem, sourceNum = 1 });
+					ret.prize.Add(prize);
+				}
+				MdGive(conn, CoinType.CoinType_Copper, 100 * (uint)raids);
+				MdGiveItem(conn, s.robItem, 1);
+			}
+			s.robBox = s.robOpt == 0 && s.robTreasure != 0;
+			s.robTreasure = s.robItem = s.robOpt = 0;
+			s.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_ROB_TREASURE_BATTLE_END_RET, ret);
+		}
+
+		// Combining takes one of each fragment and gives the treasure.
+		private static void TreasureCombine(Connection conn, CLIENT2LOBBYTreasureCombineReq req)
+		{
+			LOBBY2CLIENTTreasureCombineRet ret = new LOBBY2CLIENTTreasureCombineRet { treasureIndex = req.treasureIndex };
+			string compose = EqCell("treasure", req.treasureIndex, "Compose");
+			List<uint> parts = new List<uint>();
+			foreach (string c in (compose ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
+				parts.Add(uint.Parse(c.Split(';')[1]));
+			uint have;
+			if (parts.Count == 0 || !parts.TrueForAll(p => conn.player.items.TryGetValue(p, out have) && have > 0))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				foreach (uint p in parts)
+					MdTakeItem(conn, p, 1);
+				string[] treasure = EqCell("treasure", req.treasureIndex, "TreasureCon").Split(';');
+				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+				things.equipNew.Add(new HeroEquipNew { instanceId = (ulong)DateTime.UtcNow.Ticks, templateId = uint.Parse(treasure[1]) });
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+				conn.player.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET, ret);
+		}
+
+		// A truce flag is used up: the normal one (125000190) or the advanced one (125000200).
+		private static void UseTruce(Connection conn, CLIENT2LOBBYUseItemSpecialReq req)
+		{
+			LOBBY2CLIENTUseItemSpecialRet ret = new LOBBY2CLIENTUseItemSpecialRet();
+			if (!MdTakeItem(conn, req.value == (uint)Zenlavio.Game.eFreeWar.advanced ? 125000200u : 125000190u, 1))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			conn.player.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET, ret);
+		}
+	
+		// A crusade stage won moves the ladder on with 50 gold; a sweep wins the next stage only up to the most ever cleared.
+		private static void CrusadeResult(Connection conn, CLIENT2LOBBY_ExpeditionResult req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ExpeditionResult_Ret ret = new LOBBY2CLIENT_ExpeditionResult_Ret { chapterId = req.chapterId, bSweep = req.bSweep, isSkip = req.isSkip };
+			bool win = req.bSweep ? s.crusade < s.crusadeMax : req.bWin;
+			if (req.chapterId != s.crusade + 1 || EqCell("crusade", req.chapterId, "RobotID") == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_CRUSADE_MAX_NOT_ENOUGH;
+			else if (win)
+			{
+				s.crusade++;
+				s.crusadeMax = Math.Max(s.crusadeMax, s.crusade);
+				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 50 });
+				MdGive(conn, CoinType.CoinType_Copper, 50);
+			}
+			ret.iswin = win;
+			s.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_EXPEDITIONRESULT_RET, ret);
+		}
+
+		// An attack on the next floor of the chapter entered, at a difficulty (1 to 3): the floor's robot of that difficulty
+		// (config/damijing chanllenge, floors split by '#', difficulties by '|').
+		private static void HoleAttack(Connection conn, CLIENT2LOBBY_AttackSecretHole_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_AttackSecretHole_Ret ret = new LOBBY2CLIENT_AttackSecretHole_Ret();
+			string[] floors = (EqCell("damijing", req.id, "chanllenge") ?? "").Split('#', StringSplitOptions.RemoveEmptyEntries);
+			if (s.secretHole == 0 || req.id != s.secretHole || req.floor != s.holeFloor + 1 || req.floor > floors.Length || req.choose < 1 || req.choose > 3)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				s.holeChoose = req.choose;
+				s.Save();
+				ret.self = MdMe(s);
+				ret.enemy = MdRobot(uint.Parse(floors[req.floor - 1].Split('|')[req.choose - 1]));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKSECRETHOLE_RET, ret);
+		}
+
+		// A floor won gives stars as many as its difficulty and the difficulty's reward (config/damijing diff1..3).
+		private static void HoleResult(Connection conn, CLIENT2LOBBY_AttackSecretHoleResult_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_AttackSecretHoleResult_Ret ret = new LOBBY2CLIENT_AttackSecretHoleResult_Ret { id = s.secretHole, iswin = req.iswin };
+			if (s.holeChoose == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				if (req.iswin)
+				{
+					ret.floor_star = s.holeChoose;
+					s.holeStars += s.holeChoose;
+					s.holeFloor++;
+					string[] reward = EqCell("damijing", s.secretHole, "diff" + s.holeChoose).Split(';');
+					ret.sources.Add(new ClientSource { sourceType = uint.Parse(reward[0]), sourceId = uint.Parse(reward[1]), sourceNum = uint.Parse(reward[2]) });
+					if (reward[0] == "1")
+						MdGive(conn, (CoinType)uint.Parse(reward[1]), uint.Parse(reward[2]));
+				}
+				ret.floor = s.holeFloor;
+				ret.stars = ret.totalstar = s.holeStars;
+				s.holeChoose = 0;
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKSECRETHOLERESULT_RET, ret);
+		}
+
+		// The damage dealt counts toward the day's damage, and one exploit a hundred damage, credited.
+		private static void WorldBossEnd(Connection conn, CLIENT2LOBBYRebelArmyBattleEndReq req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENTRebelArmyBattleEndRet ret = new LOBBY2CLIENTRebelArmyBattleEndRet();
+			RebelArmyBoss boss = WorldBosses(conn).Find(b => b.ownerUserId == req.ownerUserId);
+			if (boss == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				uint harm = (uint)Math.Min(req.harm, boss.curHealth);
+				uint exploits = harm / 100;
+				s.bossHarm += harm;
+				s.bossExploits += exploits;
+				boss.curHealth -= harm;
+				ret.boss = boss;
+				ret.rebelarmy = new RebelArmyInfo { dayHarm = s.bossHarm, dayExploits = s.bossExploits };
+				if (exploits > 0)
+				{
+					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Exploits, sourceNum = exploits });
+					MdGive(conn, CoinType.CoinType_Exploits, exploits);
+				}
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_END_RET, ret);
+		}
+	
+		// A player's value in a mode's ranking: exploits and damage of the day, best crusade stage, uncharted stars; null for other rankings.
+		private static uint? ModeRankValue(ERankType type, PlayerState p)
+		{
+			switch (type)
+			{
+				case ERankType.ERankType_Exploits: return p.bossExploits;
+				case ERankType.ERankType_Harm: return p.bossHarm;
+				case ERankType.ERankType_Crusade: return p.crusadeMax;
+				case ERankType.ERankType_SecretHoleStar: return p.holeStars;
+				default: return null;
+			}
+		}
+
+		// The characters with a value in that ranking, highest first.
+		private void ModeRank(Connection conn, ERankType type)
+		{
+			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
+			ret.info = new ClientRankList { type = type };
+			List<PlayerState> all = AllPlayers().FindAll(p => ModeRankValue(type, p) > 0);
+			all.Sort((a, b) => ModeRankValue(type, b).Value.CompareTo(ModeRankValue(type, a).Value));
+			foreach (PlayerState p in all)
+			{
+				ClientRank r = new ClientRank { type = type, rank = (uint)ret.info.items.Count + 1, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel,
+					playerName = p.name, playerGuild = "", value = ModeRankValue(type, p).Value };
+				ret.info.items.Add(r);
+				if (p.charId == conn.player.charId)
+				{
+					ret.info.myrank = r.rank;
+					ret.info.myvalue = (uint)r.value;
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
+		}
+	
+		// The box after a single raid opens once, with 50 gold.
+		private static void RobOpenBox(Connection conn, CLIENT2LOBBYRobOpenBoxReq req)
+		{
+			LOBBY2CLIENTRobOpenBoxRet ret = new LOBBY2CLIENTRobOpenBoxRet();
+			if (!conn.player.robBox)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				conn.player.robBox = false;
+				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 50 });
+				MdGive(conn, CoinType.CoinType_Copper, 50);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET, ret);
+		}
+	}
+}
