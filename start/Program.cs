@@ -112,12 +112,16 @@ namespace Start
 			foreach (Transform t in ui.root) if (ui.uiCamera == null || t != ui.uiCamera.transform) yield return t.gameObject;
 		}
 
+		// "Name#2" is the second of that name, as rows cloned from one template are.
 		static MonoBehaviour FindView(string name)
 		{
+			int hash = name.LastIndexOf('#'), n;
+			if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) n = 1;
+			else name = name.Substring(0, hash);
 			List<GameObject> views = OpenViews().Where(v => v.activeInHierarchy).Reverse().ToList();
 			Func<MonoBehaviour, bool> named = mb => mb.GetType().Name == name || mb.GetType().FullName == name;
-			return views.SelectMany(v => v.GetComponents<MonoBehaviour>()).FirstOrDefault(named)
-				?? views.SelectMany(v => v.GetComponentsInChildren<MonoBehaviour>()).FirstOrDefault(named);
+			return views.SelectMany(v => v.GetComponents<MonoBehaviour>()).Where(named).Skip(n - 1).FirstOrDefault()
+				?? views.SelectMany(v => v.GetComponentsInChildren<MonoBehaviour>()).Where(named).Skip(n - 1).FirstOrDefault();
 		}
 
 		// A tap calls the handler the button is wired to: a public method of the view, with its arguments (a missing one passes its default).
