@@ -1,76 +1,234 @@
-// Guild requests of the stand-in server: the guilds live in this process's memory, their members are the players' states.
+// Guild requests of the stand-in server: the guilds are kept in state/guild/guilds.json beside the program, their members are the players' states.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
+using Zenlavio.Guild.Model;
 using Zenlavio.Protocol;
 
 namespace GameServer
 {
+	public class GuildMemberState
+	{
+		public ulong charId;
+		// eGuildJob: 1 leader, 2 deputy, 3 elite, 4 member.
+		public uint job = 4;
+	}
+
+	public class GuildRitualState
+	{
+		// The day (yyyyMMdd) of the last ritual, the option then held (1-3), the days held, the chests opened (a bit each), the 7-day reward taken.
+		public string date = "";
+		public uint ritual;
+		public uint days;
+		public uint chests;
+		public bool sevenDayTaken;
+	}
+
+	public class GuildNewsState
+	{
+		public eGuildStateType type;
+		public uint job;
+		public string name = "";
+		public string name2 = "";
+		public uint value;
+	}
+
 	public class GuildState
 	{
-		public GuildInfo info = new GuildInfo();
-		public readonly List<PlayerState> members = new List<PlayerState>();
-		// Each member's ritual of the day, by character id.
-		public readonly Dictionary<ulong, ClientGuildRitual> rituals = new Dictionary<ulong, ClientGuildRitual>();
+		public uint id;
+		public uint level = 1;
+		public uint exp;
+		public uint photo;
+		public string name = "";
+		public string notice = "";
+		public string manifesto = "";
+		public ulong creator;
+		public uint createTime;
+		// The ritual progress of the day (ritualDate, yyyyMMdd).
+		public uint ritual;
+		public string ritualDate = "";
+		public uint techLevel;
+		public uint techExp;
+		public List<uint> unlockedSkills = new List<uint>();
+		public List<GuildMemberState> members = new List<GuildMemberState>();
+		public List<ulong> applicants = new List<ulong>();
+		public Dictionary<ulong, GuildRitualState> rituals = new Dictionary<ulong, GuildRitualState>();
 		// Each member's guild skill levels, by character id then skill id.
-		public readonly Dictionary<ulong, Dictionary<uint, uint>> skills = new Dictionary<ulong, Dictionary<uint, uint>>();
-		// The guild chosen to fight in the war, 0 before one is chosen.
+		public Dictionary<ulong, Dictionary<uint, uint>> skills = new Dictionary<ulong, Dictionary<uint, uint>>();
+		// Tech-level rewards taken, by character id: the tech levels whose reward was taken.
+		public Dictionary<ulong, List<uint>> techRewards = new Dictionary<ulong, List<uint>>();
+		public List<GuildNewsState> news = new List<GuildNewsState>();
+		// The guild chosen to fight in the war, 0 before one is chosen; the war exp won.
 		public uint enemy;
+		public uint warExp;
 		// The stage chapter the guild attacks, 0 before one is chosen.
 		public uint chapter;
+
+		public GuildMemberState Member(ulong charId)
+		{
+			return members.FirstOrDefault(m => m.charId == charId);
+		}
+
+		public ulong Leader
+		{
+			get { return members.Where(m => m.job == 1).Select(m => m.charId).FirstOrDefault(); }
+		}
 	}
 
 	public partial class LobbyServer
 	{
 		private const int GUILD_PAGE = 10;
-		private const uint GUILD_MEMBER_MAX = 30;
-		private readonly Dictionary<uint, GuildState> _guilds = new Dictionary<uint, GuildState>();
-		private uint _nextGuildId = 1;
+		private const uint GUILD_LEADER = (uint)eGuildJob.eGuildJob_Leader, GUILD_DEPUTY = (uint)eGuildJob.eGuildJob_Deputy, GUILD_MEMBER = (uint)eGuildJob.eGuildJob_Member, GUILD_DEPUTY_MAX = 2;
+		private static readonly string GuildFile = Path.Combine(AppContext.BaseDirectory, "state", "guild", "guilds.json");
+		private static readonly JsonSerializerOptions GuildJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+		private List<GuildState> _guilds;
 
 		private void GuildJobs()
 		{
+			_guilds = File.Exists(GuildFile) ? JsonSerializer.Deserialize<List<GuildState>>(File.ReadAllText(GuildFile), GuildJson) : new List<GuildState>();
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, GuildLogin);
 			On<CLIENT2LOBBY_GetGuildList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDLIST_REQ, GuildList);
 			On<CLIENT2LOBBY_CreateGuild_Req>(PacketDef.CLIENT2LOBBY_CREATEGUILD_REQ, CreateGuild);
+			On<CLIENT2LOBBY_ApplyGuild_Req>(PacketDef.CLIENT2LOBBY_APPLYGUILD_REQ, ApplyGuild);
+			On<CLIENT2LOBBY_GetGuildApplyList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDAPPLYLIST_REQ, GuildApplicants);
+			On<CLIENT2LOBBY_ApplyGuildRespond_Req>(PacketDef.CLIENT2LOBBY_APPLyGUILDRESPOND_REQ, RespondApplication);
 			On<CLIENT2LOBBY_QuitGuild_Req>(PacketDef.CLIENT2LOBBY_QUITGUILD_REQ, QuitGuild);
 			On<CLIENT2LOBBY_GetGuildMemberList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDMEMBERLIST_REQ, GuildMembers);
-			On<CLIENT2LOBBY_GetGuildState_Req>(PacketDef.CLIENT2LOBBY_GETGUILDSTATE_REQ, (conn, req) =>
-				Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDSTATE_RET, new LOBBY2CLIENT_GetGuildState_Ret()));
+			On<CLIENT2LOBBY_OperateGuildMember_Req>(PacketDef.CLIENT2LOBBY_OPERATEGUILDMEMBER_REQ, OperateMember);
+			On<CLIENT2LOBBY_ModifyGuildText_Req>(PacketDef.CLIENT2LOBBY_MODIFYGUILDTEXT_REQ, ModifyGuildText);
+			On<CLIENT2LOBBY_GetGuildState_Req>(PacketDef.CLIENT2LOBBY_GETGUILDSTATE_REQ, GuildNews);
 			On<CLIENT2LOBBY_GuildRitual_Req>(PacketDef.CLIENT2LOBBY_GUILDRITUAL_REQ, Ritual);
 			On<CLIENT2LOBBY_GetGuildRitualRateReward_Req>(PacketDef.CLIENT2LOBBY_GETGUILDRITUALRATEREWARD_REQ, RitualChest);
-			On<CLIENT2LOBBY_GetGuildRitual7DayReward_Req>(PacketDef.CLIENT2LOBBY_GETGUILDRITUAL7DAYREWARD_REQ, (conn, req) =>
-				Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDRITUAL7DAYREWARD_RET, new LOBBY2CLIENT_GetGuildRitual7DayReward_Ret { ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR }));
+			On<CLIENT2LOBBY_GetGuildRitual7DayReward_Req>(PacketDef.CLIENT2LOBBY_GETGUILDRITUAL7DAYREWARD_REQ, RitualSevenDays);
 			On<CLIENT2LOBBY_UnlockGuildSkill_Req>(PacketDef.CLIENT2LOBBY_UNLOCKGUILDSKILL_REQ, UnlockGuildSkill);
 			On<CLIENT2LOBBY_UpGuildSkill_Req>(PacketDef.CLIENT2LOBBY_UPGUILDSKILL_REQ, UpGuildSkill);
 			On<CLIENT2LOBBY_GetGuildWarInfo_Req>(PacketDef.CLIENT2LOBBY_GETGUILDWARINFO_REQ, GuildWarInfo);
 			On<CLIENT2LOBBY_GetGuildWarEnemyList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDWARENEMYLIST_REQ, GuildWarEnemies);
+			On<CLIENT2LOBBY_ShowGuildWarEnemyMembers_Req>(PacketDef.CLIENT2LOBBY_SHOWGUILDWARENEMYMEMBERS_REQ, GuildWarEnemyMembers);
 			On<CLIENT2LOBBY_SelectGuildWarEnemy_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDWARENEMY_REQ, SelectGuildWarEnemy);
 			On<CLIENT2LOBBY_SelectGuildChapter_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDCHAPTER_REQ, SelectGuildChapter);
-			On<CLIENT2LOBBY_GetGuildApplyList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDAPPLYLIST_REQ, (conn, req) =>
-				Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDAPPLYLIST_RET, new LOBBY2CLIENT_GetGuildApplyList_Ret()));
+			Prize(ePrizeGet.ePrizeGet_GuildTechnologyReward, TechReward);
+		}
+
+		private void SaveGuilds()
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(GuildFile));
+			File.WriteAllText(GuildFile, JsonSerializer.Serialize(_guilds, GuildJson));
 		}
 
 		private GuildState GuildOf(PlayerState p)
 		{
-			lock (_guilds)
-				return p == null ? null : _guilds.Values.FirstOrDefault(g => g.members.Any(m => m.charId == p.charId));
+			return p == null ? null : _guilds.FirstOrDefault(g => g.Member(p.charId) != null);
 		}
 
-		private static ClientGuildInfo GuildView(GuildState g, PlayerState p)
+		private GuildState GuildById(uint id)
 		{
+			return _guilds.FirstOrDefault(g => g.id == id);
+		}
+
+		// A member's saved character; the one on this link is the live one.
+		private PlayerState Player(Connection conn, ulong charId)
+		{
+			return conn.player != null && conn.player.charId == charId ? conn.player : PlayerState.Load(charId, _start);
+		}
+
+		private static uint GuildMemberMax(GuildState g)
+		{
+			GuildData data;
+			return GuildData.GetGuildDataDic().TryGetValue(g.level, out data) ? data.guildMemberLimit : 0;
+		}
+
+		private ClientGuildInfo GuildView(GuildState g, Connection conn)
+		{
+			Zenlavio.Protocol.GuildInfo info = new Zenlavio.Protocol.GuildInfo();
+			info.id = g.id;
+			info.level = g.level;
+			info.exp = g.exp;
+			info.photo = g.photo;
+			info.name = g.name;
+			info.notice = g.notice;
+			info.manifesto = g.manifesto;
+			info.creater = g.creator;
+			info.leader = g.Leader;
+			info.createtime = g.createTime;
+			info.ritual = g.ritualDate == Today() ? g.ritual : 0;
+			info.technology_level = g.techLevel;
+			info.technology_exp = g.techExp;
+			info.unlocked_skill.AddRange(g.unlockedSkills);
+			info.guildwar_enemy_exp = g.warExp;
 			ClientGuildInfo c = new ClientGuildInfo();
-			c.info = g.info;
+			c.info = info;
 			c.membernum = (uint)g.members.Count;
-			c.membermax = GUILD_MEMBER_MAX;
-			c.leadername = g.members.First(m => m.charId == g.info.leader).name;
-			c.myjob = p != null && g.members.Any(m => m.charId == p.charId) ? (p.charId == g.info.leader ? 1u : 3u) : 0;
+			c.membermax = GuildMemberMax(g);
+			c.leadername = Player(conn, g.Leader).name;
+			GuildMemberState me = conn.player == null ? null : g.Member(conn.player.charId);
+			c.myjob = me == null ? 0 : me.job;
+			c.isapply = conn.player != null && g.applicants.Contains(conn.player.charId) ? 1u : 0;
 			return c;
 		}
 
-		private static void SendGuildInfo(Connection conn, GuildState g)
+		private ClientGuildMember MemberView(Connection conn, ulong charId, uint job)
 		{
-			LOBBY2CLIENT_GuildInfo_Ntf ntf = new LOBBY2CLIENT_GuildInfo_Ntf();
-			ntf.info = GuildView(g, conn.player);
-			Send(conn, PacketDef.LOBBY2CLIENT_GUILDINFO_NTF, ntf);
+			PlayerState m = Player(conn, charId);
+			ClientGuildMember c = new ClientGuildMember();
+			c.charid = m.charId;
+			c.name = m.name;
+			c.photo = m.photo;
+			c.level = m.level;
+			c.vip = m.vipLevel;
+			c.online = 1;
+			c.job = job;
+			uint devote;
+			m.coins.TryGetValue(CoinType.CoinType_GuildDevote, out devote);
+			c.devote = devote;
+			return c;
+		}
+
+		private void SendGuildInfo(Connection conn, GuildState g)
+		{
+			Send(conn, PacketDef.LOBBY2CLIENT_GUILDINFO_NTF, new LOBBY2CLIENT_GuildInfo_Ntf { info = GuildView(g, conn) });
+		}
+
+		private static void SendGuildTech(Connection conn, GuildState g)
+		{
+			ClientGuildTechnology tech = new ClientGuildTechnology();
+			tech.technology_level = g.techLevel;
+			tech.technology_exp = g.techExp;
+			tech.unlocked_skill.AddRange(g.unlockedSkills);
+			Send(conn, PacketDef.LOBBY2CLIENT_GUILDTECHNOLOGY_NTF, new LOBBY2CLIENT_GuildTechnology_Ntf { data = tech });
+		}
+
+		// A member's contribution is a coin of theirs; it is there (0) from the day they join.
+		private static void GiveDevote(Connection conn, uint amount)
+		{
+			uint have;
+			conn.player.coins.TryGetValue(CoinType.CoinType_GuildDevote, out have);
+			conn.player.coins[CoinType.CoinType_GuildDevote] = have + amount;
+			conn.player.Save();
+			SendCoins(conn, CoinType.CoinType_GuildDevote);
+		}
+
+		// What a member sees of their guild as they log in.
+		private void GuildLogin(Connection conn)
+		{
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					return;
+				SendGuildInfo(conn, g);
+				SendRitual(conn, g);
+				SendGuildTech(conn, g);
+			}
+		}
+
+		private void AddNews(GuildState g, eGuildStateType type, uint job, string name, string name2, uint value)
+		{
+			g.news.Add(new GuildNewsState { type = type, job = job, name = name, name2 = name2 ?? "", value = value });
 		}
 
 		// Page 0 asks for the first page.
@@ -81,43 +239,139 @@ namespace GameServer
 			{
 				ret.totalpage = (uint)Math.Max(1, (_guilds.Count + GUILD_PAGE - 1) / GUILD_PAGE);
 				ret.page = Math.Min(Math.Max(req.page, 1), ret.totalpage);
-				foreach (GuildState g in _guilds.Values.Skip((int)(ret.page - 1) * GUILD_PAGE).Take(GUILD_PAGE))
-					ret.items.Add(GuildView(g, conn.player));
+				foreach (GuildState g in _guilds.Skip((int)(ret.page - 1) * GUILD_PAGE).Take(GUILD_PAGE))
+					ret.items.Add(GuildView(g, conn));
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDLIST_RET, ret);
 		}
 
+		// Founding costs config/global's CreateGuildCost in diamonds.
 		private void CreateGuild(Connection conn, CLIENT2LOBBY_CreateGuild_Req req)
 		{
 			LOBBY2CLIENT_CreateGuild_Ret ret = new LOBBY2CLIENT_CreateGuild_Ret();
 			GuildState g = null;
+			uint cost = GameData.GetGameData().createGuildCost, have = 0;
 			lock (_guilds)
 			{
+				if (conn.player != null)
+					conn.player.coins.TryGetValue(CoinType.CoinType_Diamonds, out have);
 				if (conn.player == null || GuildOf(conn.player) != null)
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
-				else if (string.IsNullOrEmpty(req.name) || _guilds.Values.Any(x => x.info.name == req.name))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_ALREADY_EXIST;
+				else if (string.IsNullOrEmpty(req.name))
+					ret.ret = (uint)emLobby2ClientErr.L2C_NAME_LEN_ERROR;
+				else if (_guilds.Any(x => x.name == req.name))
 					ret.ret = (uint)emLobby2ClientErr.L2C_NAME_REPEATED;
+				else if (have < cost)
+					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 				else
 				{
+					conn.player.coins[CoinType.CoinType_Diamonds] = have - cost;
+					SendCoins(conn, CoinType.CoinType_Diamonds);
 					g = new GuildState();
-					g.info.id = _nextGuildId++;
-					g.info.level = 1;
-					g.info.name = req.name;
-					g.info.photo = req.photo;
-					g.info.manifesto = req.manifesto ?? "";
-					g.info.notice = "";
-					g.info.creater = g.info.leader = conn.player.charId;
-					g.info.createtime = Now();
-					g.members.Add(conn.player);
-					_guilds[g.info.id] = g;
+					g.id = _guilds.Count == 0 ? 1 : _guilds.Max(x => x.id) + 1;
+					g.name = req.name;
+					g.photo = req.photo;
+					g.manifesto = req.manifesto ?? "";
+					g.creator = conn.player.charId;
+					g.createTime = Now();
+					g.members.Add(new GuildMemberState { charId = conn.player.charId, job = GUILD_LEADER });
+					foreach (GuildState other in _guilds)
+						other.applicants.Remove(conn.player.charId);
+					_guilds.Add(g);
+					SaveGuilds();
+					GiveDevote(conn, 0);
+				}
+				if (g != null)
+				{
+					SendGuildInfo(conn, g);
+					SendRitual(conn, g);
 				}
 			}
-			if (g != null)
-			{
-				SendGuildInfo(conn, g);
-				SendRitual(conn, g);
-			}
 			Send(conn, PacketDef.LOBBY2CLIENT_CREATEGUILD_RET, ret);
+		}
+
+		// A player outside any guild asks to join one; its leader or a deputy answers.
+		private void ApplyGuild(Connection conn, CLIENT2LOBBY_ApplyGuild_Req req)
+		{
+			LOBBY2CLIENT_ApplyGuild_Ret ret = new LOBBY2CLIENT_ApplyGuild_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildById(req.guildid);
+				if (conn.player == null || GuildOf(conn.player) != null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_ALREADY_EXIST;
+				else if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (g.members.Count >= GuildMemberMax(g))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_FULL;
+				else if (!g.applicants.Contains(conn.player.charId))
+				{
+					g.applicants.Add(conn.player.charId);
+					SaveGuilds();
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_APPLYGUILD_RET, ret);
+		}
+
+		private static bool CanManage(GuildState g, PlayerState p)
+		{
+			GuildMemberState me = g == null || p == null ? null : g.Member(p.charId);
+			return me != null && me.job <= GUILD_DEPUTY;
+		}
+
+		private void GuildApplicants(Connection conn, CLIENT2LOBBY_GetGuildApplyList_Req req)
+		{
+			LOBBY2CLIENT_GetGuildApplyList_Ret ret = new LOBBY2CLIENT_GetGuildApplyList_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else
+					foreach (ulong id in g.applicants)
+						ret.member.Add(MemberView(conn, id, 0));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDAPPLYLIST_RET, ret);
+		}
+
+		// isagree 1 takes the applicant in (if they joined no other guild meanwhile); anything else turns them away.
+		private void RespondApplication(Connection conn, CLIENT2LOBBY_ApplyGuildRespond_Req req)
+		{
+			LOBBY2CLIENT_ApplyGuildRespond_Ret ret = new LOBBY2CLIENT_ApplyGuildRespond_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else if (!g.applicants.Contains(req.charid))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_NOT_EXIST;
+				else if (req.isagree == 1 && _guilds.Any(x => x.Member(req.charid) != null))
+				{
+					g.applicants.Remove(req.charid);
+					SaveGuilds();
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_ALREADY_EXIST;
+				}
+				else if (req.isagree == 1 && g.members.Count >= GuildMemberMax(g))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_FULL;
+				else
+				{
+					g.applicants.Remove(req.charid);
+					if (req.isagree == 1)
+					{
+						foreach (GuildState other in _guilds)
+							other.applicants.Remove(req.charid);
+						g.members.Add(new GuildMemberState { charId = req.charid, job = GUILD_MEMBER });
+						AddNews(g, eGuildStateType.eGuildStateType_NewMember, GUILD_MEMBER, Player(conn, req.charid).name, null, 0);
+						SendGuildMember(conn, req.charid, GUILD_MEMBER, eGuildMemberType.eGuildMemberType_New);
+						SendGuildInfo(conn, g);
+					}
+					SaveGuilds();
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_APPLYGUILDRESPOND_RET, ret);
 		}
 
 		// The last member to leave disbands the guild; a leader leaving hands the guild to the next member.
@@ -128,14 +382,16 @@ namespace GameServer
 			{
 				GuildState g = GuildOf(conn.player);
 				if (g == null)
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
 				else
 				{
-					g.members.RemoveAll(m => m.charId == conn.player.charId);
+					GuildMemberState me = g.Member(conn.player.charId);
+					g.members.Remove(me);
 					if (g.members.Count == 0)
-						_guilds.Remove(g.info.id);
-					else if (g.info.leader == conn.player.charId)
-						g.info.leader = g.members[0].charId;
+						_guilds.Remove(g);
+					else if (me.job == GUILD_LEADER)
+						g.members[0].job = GUILD_LEADER;
+					SaveGuilds();
 					ret.type = 1;
 				}
 			}
@@ -148,96 +404,286 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				if (g != null)
-					foreach (PlayerState m in g.members)
-					{
-						ClientGuildMember c = new ClientGuildMember();
-						c.charid = m.charId;
-						c.name = m.name;
-						c.photo = m.photo;
-						c.level = m.level;
-						c.vip = m.vipLevel;
-						c.online = 1;
-						c.job = m.charId == g.info.leader ? 1u : 3u;
-						ret.member.Add(c);
-					}
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else
+					foreach (GuildMemberState m in g.members)
+						ret.member.Add(MemberView(conn, m.charId, m.job));
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDMEMBERLIST_RET, ret);
 		}
 
-		// The ritual's options as config/global's GuildRitual and GuildBoxRate give them: progress and guild exp per option, the chests' thresholds.
-		private static readonly uint[] RitualGain = { 10, 30, 60 };
-		private static readonly CoinType[] RitualCoin = { CoinType.CoinType_Copper, CoinType.CoinType_Diamonds, CoinType.CoinType_Diamonds };
-		private static readonly uint[] RitualCost = { 100, 20, 50 };
-		private static readonly uint[] RitualChestRate = { 30, 60, 90, 120 };
-
-		private static ClientGuildRitual RitualOf(GuildState g, ulong charId)
+		// EGuildMemberOperate, by the leader: promote a rank (up to deputy), demote a rank, hand the leadership over; expel, by the leader or a deputy, one of lower rank.
+		private void OperateMember(Connection conn, CLIENT2LOBBY_OperateGuildMember_Req req)
 		{
-			ClientGuildRitual mine;
+			LOBBY2CLIENT_OperateGuildMember_Ret ret = new LOBBY2CLIENT_OperateGuildMember_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildMemberState me = g == null ? null : g.Member(conn.player.charId), target = g == null ? null : g.Member(req.charid);
+				EGuildMemberOperate op = (EGuildMemberOperate)req.type;
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (target == null || target == me)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_NOT_EXIST;
+				else if (me.job >= target.job || (op != EGuildMemberOperate.Expel && me.job != GUILD_LEADER)
+					|| (op == EGuildMemberOperate.Promote && target.job <= GUILD_DEPUTY) || (op == EGuildMemberOperate.Degrade && target.job >= GUILD_MEMBER)
+					|| op < EGuildMemberOperate.Promote || op > EGuildMemberOperate.Expel)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else if (op == EGuildMemberOperate.Promote && target.job - 1 == GUILD_DEPUTY && g.members.Count(m => m.job == GUILD_DEPUTY) >= GUILD_DEPUTY_MAX)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_DEPUTY_FULL;
+				else
+				{
+					string name = Player(conn, target.charId).name;
+					switch (op)
+					{
+						case EGuildMemberOperate.Promote:
+						case EGuildMemberOperate.Degrade:
+							target.job = op == EGuildMemberOperate.Promote ? target.job - 1 : target.job + 1;
+							AddNews(g, eGuildStateType.eGuildStateType_JobChange, target.job, name, null, op == EGuildMemberOperate.Promote ? 1u : 2u);
+							break;
+						case EGuildMemberOperate.HandLeader:
+							target.job = GUILD_LEADER;
+							me.job = GUILD_MEMBER;
+							AddNews(g, eGuildStateType.eGuildStateType_LeaderChange, GUILD_LEADER, conn.player.name, name, 0);
+							break;
+						default:
+							g.members.Remove(target);
+							break;
+					}
+					SaveGuilds();
+					if (op == EGuildMemberOperate.HandLeader)
+						SendGuildMember(conn, me.charId, me.job, eGuildMemberType.eGuildMemberType_Update);
+					SendGuildMember(conn, target.charId, target.job, op == EGuildMemberOperate.Expel ? eGuildMemberType.eGuildMemberType_Quit : eGuildMemberType.eGuildMemberType_Update);
+					SendGuildInfo(conn, g);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_OPERATEGUILDMEMBER_RET, ret);
+		}
+
+		private void SendGuildMember(Connection conn, ulong charId, uint job, eGuildMemberType type)
+		{
+			ClientGuildMember member = MemberView(conn, charId, job);
+			member.type = type;
+			Send(conn, PacketDef.LOBBY2CLIENT_GUILDMEMBER_NTF, new LOBBY2CLIENT_GuildMember_Ntf { member = member });
+		}
+
+		// The leader or a deputy edits the notice or the manifesto (the request carries the one edited).
+		private void ModifyGuildText(Connection conn, CLIENT2LOBBY_ModifyGuildText_Req req)
+		{
+			LOBBY2CLIENT_ModifyGuildText_Ret ret = new LOBBY2CLIENT_ModifyGuildText_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else
+				{
+					if (req.notice != null)
+						g.notice = req.notice;
+					if (req.manifesto != null)
+						g.manifesto = req.manifesto;
+					SaveGuilds();
+					SendGuildInfo(conn, g);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_MODIFYGUILDTEXT_RET, ret);
+		}
+
+		private void GuildNews(Connection conn, CLIENT2LOBBY_GetGuildState_Req req)
+		{
+			LOBBY2CLIENT_GetGuildState_Ret ret = new LOBBY2CLIENT_GetGuildState_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else
+					foreach (GuildNewsState n in g.news)
+						ret.item.Add(new ClientGuildState { type = n.type, job = n.job, name = n.name, name2 = n.name2, value = n.value });
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDSTATE_RET, ret);
+		}
+
+		private static GuildRitualState RitualOf(GuildState g, ulong charId)
+		{
+			GuildRitualState mine;
 			if (!g.rituals.TryGetValue(charId, out mine))
-				g.rituals[charId] = mine = new ClientGuildRitual();
+				g.rituals[charId] = mine = new GuildRitualState();
+			if (mine.date != Today())
+			{
+				mine.ritual = 0;
+				mine.chests = 0;
+			}
 			return mine;
 		}
 
 		private static void SendRitual(Connection conn, GuildState g)
 		{
-			ClientGuildRitual mine = RitualOf(g, conn.player.charId);
-			mine.rate = g.info.ritual;
-			mine.guildlevel = g.info.level;
-			mine.guildexp = g.info.exp;
-			Send(conn, PacketDef.LOBBY2CLIENT_GUILDRITUAL_NTF, new LOBBY2CLIENT_GuildRitual_Ntf { data = mine });
+			GuildRitualState mine = RitualOf(g, conn.player.charId);
+			ClientGuildRitual data = new ClientGuildRitual();
+			data.rate = g.ritualDate == Today() ? g.ritual : 0;
+			data.ritual = mine.ritual;
+			data.days = mine.days;
+			data.ratereward = mine.chests;
+			data.rewardgot = mine.sevenDayTaken ? 1u : 0;
+			data.guildlevel = g.level;
+			data.guildexp = g.exp;
+			Send(conn, PacketDef.LOBBY2CLIENT_GUILDRITUAL_NTF, new LOBBY2CLIENT_GuildRitual_Ntf { data = data });
 		}
 
-		// One ritual a day: option type (1-3) adds its progress and exp to the guild.
+		// One ritual a day: option type (1-3, config/global's GuildRitual) costs its price and gives the member contribution and the guild
+		// exp and the day's progress. The contribution also goes to the guild's tech exp.
 		private void Ritual(Connection conn, CLIENT2LOBBY_GuildRitual_Req req)
 		{
 			LOBBY2CLIENT_GuildRitual_Ret ret = new LOBBY2CLIENT_GuildRitual_Ret();
+			List<GuildRitualData> options = GameData.GetGameData().GuildRitualData;
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				ClientGuildRitual mine = g == null ? null : RitualOf(g, conn.player.charId);
+				GuildRitualState mine = g == null ? null : RitualOf(g, conn.player.charId);
+				GuildRitualData option = req.type >= 1 && req.type <= options.Count ? options[(int)req.type - 1] : null;
+				CoinType coin = option == null ? 0 : (CoinType)option.costType;
 				uint have = 0;
-				if (mine == null || req.type < 1 || req.type > RitualGain.Length || mine.ritual != 0)
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
-				else if (!conn.player.coins.TryGetValue(RitualCoin[req.type - 1], out have) || have < RitualCost[req.type - 1])
-					ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+				if (option != null && conn.player != null)
+					conn.player.coins.TryGetValue(coin, out have);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (option == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (mine.ritual != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_RITUAL_DONE;
+				else if (have < option.cost)
+					ret.ret = coin == CoinType.CoinType_Diamonds ? (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH : (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
 				else
 				{
-					conn.player.coins[RitualCoin[req.type - 1]] = have - RitualCost[req.type - 1];
+					conn.player.coins[coin] = have - option.cost;
 					conn.player.Save();
-					SendCoins(conn, RitualCoin[req.type - 1]);
+					SendCoins(conn, coin);
+					GiveDevote(conn, option.contribution);
 					mine.ritual = req.type;
+					mine.date = Today();
 					mine.days++;
-					g.info.ritual += RitualGain[req.type - 1];
-					g.info.exp += RitualGain[req.type - 1];
+					if (g.ritualDate != Today())
+						g.ritual = 0;
+					g.ritualDate = Today();
+					g.ritual += option.ritualProgress;
+					g.exp += option.guildExp;
+					GuildData bar;
+					while (GuildData.GetGuildDataDic().TryGetValue(g.level, out bar) && bar.guildExp > 0 && g.exp >= bar.guildExp && GuildData.GetGuildDataDic().ContainsKey(g.level + 1))
+					{
+						g.exp -= bar.guildExp;
+						g.level++;
+					}
+					AddTechExp(g, option.contribution);
+					GuildMemberState me = g.Member(conn.player.charId);
+					AddNews(g, eGuildStateType.eGuildStateType_Ritual, me.job, conn.player.name, null, req.type);
+					SaveGuilds();
 					SendRitual(conn, g);
+					SendGuildInfo(conn, g);
+					SendGuildTech(conn, g);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GUILDRITUAL_RET, ret);
 		}
 
-		// Chest boxindex (1-4) opens once the guild's progress reaches its threshold.
+		// Tech exp fills the tech level's bar (config/guildtechnology) and goes on to the next level.
+		private static void AddTechExp(GuildState g, uint exp)
+		{
+			g.techExp += exp;
+			GuildTechData data = GuildTechData.GetGuildTechDataByLevel(g.techLevel);
+			while (data != null && data.requireExp > 0 && g.techExp >= data.requireExp && GuildTechData.GetGuildTechDataByLevel(g.techLevel + 1) != null)
+			{
+				g.techExp -= data.requireExp;
+				g.techLevel++;
+				data = GuildTechData.GetGuildTechDataByLevel(g.techLevel);
+			}
+		}
+
+		// Credits what a reward gives: coins and bag items; sent as the coin and item notices the client reads.
+		private static ClientSource Credit(Connection conn, GameResData res)
+		{
+			PlayerState p = conn.player;
+			ClientSource src = new ClientSource { sourceType = (uint)res.eGameResType, sourceId = res.subId, sourceNum = res.count };
+			uint have;
+			if (res.eGameResType == EGameResType.ITEM)
+			{
+				p.items.TryGetValue(res.subId, out have);
+				p.items[res.subId] = have + res.count;
+				p.Save();
+				SendBag(conn);
+			}
+			else
+			{
+				CoinType coin = (CoinType)res.subId;
+				p.coins.TryGetValue(coin, out have);
+				p.coins[coin] = have + res.count;
+				p.Save();
+				SendCoins(conn, coin);
+			}
+			return src;
+		}
+
+		// Chest boxindex (1-4) opens once the guild's progress of the day reaches its threshold (config/global's GuildBoxRate and GuildBoxReward).
 		private void RitualChest(Connection conn, CLIENT2LOBBY_GetGuildRitualRateReward_Req req)
 		{
 			LOBBY2CLIENT_GetGuildRitualRateReward_Ret ret = new LOBBY2CLIENT_GetGuildRitualRateReward_Ret();
+			GameData data = GameData.GetGameData();
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				ClientGuildRitual mine = null;
-				uint bit = req.boxindex >= 1 && req.boxindex <= RitualChestRate.Length ? 1u << (int)(req.boxindex - 1) : 0;
-				if (g == null || bit == 0 || !g.rituals.TryGetValue(conn.player.charId, out mine) || (mine.ratereward & bit) != 0 || g.info.ritual < RitualChestRate[req.boxindex - 1])
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				GuildRitualState mine = g == null ? null : RitualOf(g, conn.player.charId);
+				bool known = req.boxindex >= 1 && req.boxindex <= data.guildRitualChestRateArr.Length && req.boxindex <= data.GuildRitualReward.Count;
+				uint bit = known ? 1u << (int)(req.boxindex - 1) : 0;
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!known)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if ((mine.chests & bit) != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_GOT;
+				else if (g.ritualDate != Today() || g.ritual < data.guildRitualChestRateArr[req.boxindex - 1])
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_NOT_ENOUGH;
 				else
 				{
-					mine.ratereward |= bit;
-					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 500 * req.boxindex });
+					mine.chests |= bit;
+					mine.date = Today();
+					SaveGuilds();
+					foreach (GameResData res in data.GuildRitualReward[(int)req.boxindex - 1])
+						ret.sources.Add(Credit(conn, res));
 					SendRitual(conn, g);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDRITUALRATEREWARD_RET, ret);
 		}
 
-		// The leader or a deputy unlocks a guild skill (config/guildskill ids) for the whole guild.
+		// After seven days of rituals a member takes config/global's Guild7DayDevote in contribution, once.
+		private void RitualSevenDays(Connection conn, CLIENT2LOBBY_GetGuildRitual7DayReward_Req req)
+		{
+			LOBBY2CLIENT_GetGuildRitual7DayReward_Ret ret = new LOBBY2CLIENT_GetGuildRitual7DayReward_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildRitualState mine = g == null ? null : RitualOf(g, conn.player.charId);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (mine.sevenDayTaken)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_GOT;
+				else if (mine.days < 7)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_NOT_ENOUGH;
+				else
+				{
+					mine.sevenDayTaken = true;
+					SaveGuilds();
+					GiveDevote(conn, GameData.GetGameData().guildSevenDayReward);
+					SendRitual(conn, g);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDRITUAL7DAYREWARD_RET, ret);
+		}
+
+		// The leader or a deputy unlocks a guild skill (config/guildskill ids) for the whole guild, paid in guild tech exp.
 		private void UnlockGuildSkill(Connection conn, CLIENT2LOBBY_UnlockGuildSkill_Req req)
 		{
 			LOBBY2CLIENT_UnlockGuildSkill_Ret ret = new LOBBY2CLIENT_UnlockGuildSkill_Ret();
@@ -245,15 +691,29 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				if (g == null || g.info.leader != conn.player.charId || req.skillid == 0 || g.info.unlocked_skill.Contains(req.skillid))
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				GuildSkillData data = req.skillid == 0 || req.skillid > byte.MaxValue ? null : GuildSkillData.GetSkillDataByIDAndLevel((byte)req.skillid, 0);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else if (data == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (g.unlockedSkills.Contains(req.skillid))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_SKILL_UNLOCKED;
+				else if (g.techExp < data.unlockCost)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TECHNOLOGY_EXP_NOT_ENOUGH;
 				else
-					g.info.unlocked_skill.Add(req.skillid);
+				{
+					g.techExp -= data.unlockCost;
+					g.unlockedSkills.Add(req.skillid);
+					SaveGuilds();
+					SendGuildTech(conn, g);
+				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_UNLOCKGUILDSKILL_RET, ret);
 		}
 
-		// A member raises their own level of an unlocked skill by one.
+		// A member raises their own level of an unlocked skill by one, paying the next level's LvUpCost.
 		private void UpGuildSkill(Connection conn, CLIENT2LOBBY_UpGuildSkill_Req req)
 		{
 			LOBBY2CLIENT_UpGuildSkill_Ret ret = new LOBBY2CLIENT_UpGuildSkill_Ret();
@@ -261,19 +721,71 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				if (g == null || !g.info.unlocked_skill.Contains(req.skillid))
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				Dictionary<uint, uint> mine = null;
+				uint level = 0;
+				if (g != null && !g.skills.TryGetValue(conn.player.charId, out mine))
+					g.skills[conn.player.charId] = mine = new Dictionary<uint, uint>();
+				if (mine != null)
+					mine.TryGetValue(req.skillid, out level);
+				GuildSkillData next = g == null || req.skillid > byte.MaxValue ? null : GuildSkillData.GetSkillDataByIDAndLevel((byte)req.skillid, (int)level);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!g.unlockedSkills.Contains(req.skillid))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_SKILL_LOCKED;
+				else if (next == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_SKILL_LV_MAX;
+				else if (next.levelUpCost.Any(c => Have(conn.player, c) < c.count))
+					ret.ret = next.levelUpCost.Any(c => c.subId == (uint)CoinType.CoinType_Diamonds && Have(conn.player, c) < c.count) ? (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH : (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
 				else
 				{
-					Dictionary<uint, uint> mine;
-					if (!g.skills.TryGetValue(conn.player.charId, out mine))
-						g.skills[conn.player.charId] = mine = new Dictionary<uint, uint>();
-					uint level;
-					mine.TryGetValue(req.skillid, out level);
+					foreach (GameResData c in next.levelUpCost)
+					{
+						conn.player.coins[(CoinType)c.subId] = Have(conn.player, c) - c.count;
+						SendCoins(conn, (CoinType)c.subId);
+					}
+					conn.player.Save();
 					ret.skilllevel = mine[req.skillid] = level + 1;
+					SaveGuilds();
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_UPGUILDSKILL_RET, ret);
+		}
+
+		private static uint Have(PlayerState p, GameResData coin)
+		{
+			uint have;
+			p.coins.TryGetValue((CoinType)coin.subId, out have);
+			return have;
+		}
+
+		// Each tech level's reward (config/guildtechnology Reward) once per member, up to the guild's tech level.
+		private void TechReward(Connection conn, CLIENT2LOBBYGetPrizeReq req)
+		{
+			LOBBY2CLIENTGetPrizeRet ret = new LOBBY2CLIENTGetPrizeRet();
+			ret.choose = req.choose;
+			ret.para = req.para;
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				List<uint> taken = null;
+				if (g != null && !g.techRewards.TryGetValue(conn.player.charId, out taken))
+					g.techRewards[conn.player.charId] = taken = new List<uint>();
+				GuildTechData data = g == null ? null : GuildTechData.GetGuildTechDataByLevel(g.techLevel);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (taken.Contains(g.techLevel))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_GOT;
+				else if (data == null || data.techRewards == null || data.techRewards.Length == 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TECHNOLOGY_LEVEL_NOT_ENOUGH;
+				else
+				{
+					taken.Add(g.techLevel);
+					SaveGuilds();
+					foreach (GameResData res in data.techRewards)
+						ret.sources.Add(Credit(conn, res));
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);
 		}
 
 		// The war runs until the end of the day (UTC); the opponent is the guild chosen for it, if any.
@@ -287,9 +799,10 @@ namespace GameServer
 					return;
 				ret.opening = true;
 				ret.seconds = 86400 - Now() % 86400;
-				ret.total_exp = g.info.guildwar_enemy_exp;
-				if (_guilds.TryGetValue(g.enemy, out enemy))
-					ret.enemyGuild = GuildView(enemy, conn.player);
+				ret.total_exp = g.warExp;
+				enemy = GuildById(g.enemy);
+				if (enemy != null)
+					ret.enemyGuild = GuildView(enemy, conn);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDWARINFO_RET, ret);
 		}
@@ -300,11 +813,26 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				foreach (GuildState other in _guilds.Values)
+				foreach (GuildState other in _guilds)
 					if (other != g)
-						ret.item.Add(GuildView(other, conn.player));
+						ret.item.Add(GuildView(other, conn));
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDWARENEMYLIST_RET, ret);
+		}
+
+		private void GuildWarEnemyMembers(Connection conn, CLIENT2LOBBY_ShowGuildWarEnemyMembers_Req req)
+		{
+			LOBBY2CLIENT_ShowGuildWarEnemyMembers_Ret ret = new LOBBY2CLIENT_ShowGuildWarEnemyMembers_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildById(req.guildid);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else
+					foreach (GuildMemberState m in g.members)
+						ret.item.Add(MemberView(conn, m.charId, m.job));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SHOWGUILDWARENEMYMEMBERS_RET, ret);
 		}
 
 		private void SelectGuildWarEnemy(Connection conn, CLIENT2LOBBY_SelectGuildWarEnemy_Req req)
@@ -314,10 +842,19 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				if (g == null || g.info.leader != conn.player.charId || g.info.id == req.guildid || !_guilds.ContainsKey(req.guildid))
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else if (g.enemy != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_WAR_ENEMY_SELECTED;
+				else if (g.id == req.guildid || GuildById(req.guildid) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_WAR_ENEMY_CANT_SELECT;
 				else
+				{
 					g.enemy = req.guildid;
+					SaveGuilds();
+				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SELECTGUILDWARENEMY_RET, ret);
 		}
@@ -330,11 +867,18 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
-				if (g == null || g.info.leader != conn.player.charId || req.chapterId == 0 || g.chapter != 0)
-					ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else if (g.chapter != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_SELECT_DONE;
+				else if (req.chapterId == 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_SELECT_ERROR;
 				else
 				{
 					g.chapter = req.chapterId;
+					SaveGuilds();
 					map = new GuildMapInfo { select_chapterid = req.chapterId };
 				}
 			}

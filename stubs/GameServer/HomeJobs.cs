@@ -22,12 +22,11 @@ namespace GameServer
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, HomeLogin);
 			On<CLIENT2LOBBY_ChangeNameReq>(PacketDef.CLIENT2LOBBY_CHANGENAME_REQ, ChangeName);
 			On<CLIENT2LOBBY_SignIn_Req>(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, SignIn);
-			Action<Connection, byte[]> otherPrize;
-			handlers.TryGetValue((uint)PacketDef.CLIENT2LOBBY_GET_PRIZE_REQ, out otherPrize);
+			Prize(ePrizeGet.ePrizeGet_OnlineGift, OnlineGift);
 			On<CLIENT2LOBBYGetPrizeReq>(PacketDef.CLIENT2LOBBY_GET_PRIZE_REQ, (conn, req) =>
 			{
-				if (req.choose == ePrizeGet.ePrizeGet_OnlineGift) OnlineGift(conn, req);
-				else if (otherPrize != null) otherPrize(conn, ProtocolPacket.Serialize(req));
+				Action<Connection, CLIENT2LOBBYGetPrizeReq> prize;
+				if (_prizes.TryGetValue(req.choose, out prize)) prize(conn, req);
 			});
 		}
 

@@ -47,6 +47,14 @@ namespace GameServer
 			handlers[(uint)id] = (conn, body) => { first(conn, body); send(conn); };
 		}
 
+		// The prize request (CLIENT2LOBBY_GET_PRIZE_REQ) asks for one kind of prize: each job area registers the kinds it hands out.
+		private readonly Dictionary<ePrizeGet, Action<Connection, CLIENT2LOBBYGetPrizeReq>> _prizes = new Dictionary<ePrizeGet, Action<Connection, CLIENT2LOBBYGetPrizeReq>>();
+
+		private void Prize(ePrizeGet choose, Action<Connection, CLIENT2LOBBYGetPrizeReq> handler)
+		{
+			_prizes[choose] = handler;
+		}
+
 		public static void Send(Connection conn, PacketDef id, object msg)
 		{
 			conn.Send((uint)id, ProtocolPacket.Serialize(msg));

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -7,8 +8,34 @@ namespace Game.Tests
 	{
 		static string[] FoundGuild(string account, string guild)
 		{
-			return GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "show",
+			return GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "show", "tap GuildListView ClickOpenCreateView",
 				"type GuildCreateView inputGuildName " + guild, "tap GuildCreateView ClickCreate", "wait GuildView");
+		}
+
+		// A new account named `name` on a device of its own.
+		static string[] NewPlayer(string account, string name)
+		{
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName " + name,
+				"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+		}
+
+		static string[] Returning(string account)
+		{
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15");
+		}
+
+		// Another game run on a fresh device: the server's saved accounts and guilds stay.
+		static string PlayNext(params string[] lines)
+		{
+			foreach (string d in new[] { "PersistentData" })
+				if (Directory.Exists(Path.Combine(System.AppContext.BaseDirectory, d))) Directory.Delete(Path.Combine(System.AppContext.BaseDirectory, d), true);
+			File.Delete(Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.txt"));
+			return GameRun.Play(lines);
+		}
+
+		static string After(string o, string marker)
+		{
+			return o.Substring(o.LastIndexOf(marker));
 		}
 
 		[Fact]
@@ -21,9 +48,40 @@ namespace Game.Tests
 			Assert.Contains("guildNameLabel: Wolves", o);
 			Assert.Contains("guildMemberCountLabel: Members: 1/30", o);
 			Assert.Contains("positionLabel: Leader", o);
-			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			string after = After(o, "ui/mainui/main_ui_view");
 			Assert.Contains("You left the guild.", after);
 			Assert.DoesNotContain("GuildView", after);
+		}
+
+		[Fact]
+		public void A_second_player_applies_to_a_founded_guild_whose_leader_takes_them_in_promotes_them_and_edits_the_notice()
+		{
+			GameRun.Reset();
+			string first = PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "show", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickEmblem 2",
+				"tap GuildCreateView ClickCreate", "wait GuildView", "wait 10", "show"));
+			Assert.Contains("costLabel: Cost: 50 diamonds", first);
+			Assert.Contains("diamondLabel: 50", After(first, "ui/mainui/main_ui_view"));
+
+			string second = PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait 10", "show",
+				"tap GuildListTemplate ClickApply", "wait 10", "show"));
+			Assert.Contains("guildLeaderNameLabel: Leader: Ann", second);
+			Assert.Contains("This name is already taken.", second);
+			Assert.Contains("guildApplyStateLabel: Applied", After(second, "ui/guild/guild_list_view"));
+
+			string third = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20", "show",
+				"tap GuildApplicationTemplate ClickApprove", "wait 20", "tap GuildInfoView ClickOpenMemberList", "wait 20",
+				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "tap GuildMemberInfoView ClickPromote", "wait SelectView",
+				"tap SelectView ClickConfirm", "wait 20", "show", "tap GuildInfoView ClickOpenNews", "wait 20",
+				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20", "show"));
+			Assert.Contains("nameLabel: Bob", third);
+			string after = After(third, "ui/guild/guild_info_view");
+			Assert.Contains("guildMemberCountLabel: Members: 2/30", after);
+			Assert.Contains("Bob joined the guild.", after);
+			Assert.Contains("Bob was promoted from Member to Elite.", after);
+			Assert.Contains("guildAnnouncementLabel: Hunt at dawn", after);
 		}
 
 		[Fact]
