@@ -223,7 +223,23 @@ namespace GameServer
 				SendGuildInfo(conn, g);
 				SendRitual(conn, g);
 				SendGuildTech(conn, g);
+				if (!conn.player.coins.ContainsKey(CoinType.CoinType_GuildDevote))
+					GiveDevote(conn, 0);
+				List<uint> taken;
+				if (g.techRewards.TryGetValue(conn.player.charId, out taken) && taken.Contains(g.techLevel))
+					SendTechRewardTaken(conn, g.techLevel);
 			}
+		}
+
+		// The tech level whose reward the member took, as the client keeps it among the prizes (the notice carries the time online too).
+		private void SendTechRewardTaken(Connection conn, uint techLevel)
+		{
+			LOBBY2CLIENT_PrizeInfoNtf ntf = new LOBBY2CLIENT_PrizeInfoNtf();
+			uint since;
+			lock (_onlineGot)
+				ntf.onlinetime = _onlineSince.TryGetValue(conn, out since) ? Now() - since : 0;
+			ntf.item.Add(new PrizeInfo { type = (int)ePrizeGet.ePrizeGet_GuildTechnologyReward, got = 1, value = (int)techLevel });
+			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, ntf);
 		}
 
 		private void AddNews(GuildState g, eGuildStateType type, uint job, string name, string name2, uint value)
@@ -783,6 +799,7 @@ namespace GameServer
 					SaveGuilds();
 					foreach (GameResData res in data.techRewards)
 						ret.sources.Add(Credit(conn, res));
+					SendTechRewardTaken(conn, g.techLevel);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);

@@ -85,17 +85,42 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_member_holds_the_days_ritual_which_costs_gold_and_raises_the_guilds_progress()
+		public void A_guild_member_holds_the_days_ritual_and_opens_the_chests_the_guilds_progress_reached_but_not_the_seven_day_reward()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(FoundGuild("rita", "Owls"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10", "show",
-				"tap GuildRitualView ClickRitual ritualOptions_0", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30", "show"));
+				"tap GuildRitualView ClickRitual ritualOptions_2", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
+				"tap GuildRitualView ClickChest chestTemplate(Clone)", "wait GuildRitualRewardView", "tap GuildRitualRewardView ClickReceive", "wait 20", "show",
+				"tap GuildRitualView ClickGetSevenDayReward", "wait 10", "show"));
 			Assert.Contains("guildProgressLabel: Guild progress today: 0", o);
-			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
-			Assert.Contains("guildProgressLabel: Guild progress today: 10", after);
-			Assert.Contains("sevenDayProgressLabel: Ritual days: 1/7", after);
-			Assert.Contains("alreadyRitualedLabel: Done today", after);
-			Assert.Contains("goldLabel: 900", after);
+			string ritual = o.Substring(o.IndexOf("Ritual done"));
+			Assert.Contains("guildProgressLabel: Guild progress today: 60", ritual);
+			Assert.Contains("sevenDayProgressLabel: Ritual days: 1/7", ritual);
+			Assert.Contains("alreadyRitualedLabel: Done today", ritual);
+			Assert.Contains("diamondLabel: 0", ritual);
+			string chest = o.Substring(o.IndexOf("ui/get_award/get_award_view"));
+			Assert.Contains("goldLabel: 1500", chest);
+			Assert.Contains("The guild has not reached this reward yet.", chest);
+		}
+
+		[Fact]
+		public void A_guild_leader_unlocks_a_tech_skill_with_the_guilds_tech_exp_levels_it_with_contribution_and_claims_the_tech_level_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(FoundGuild("tess", "Foxes"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10",
+				"tap GuildRitualView ClickRitual ritualOptions_2", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30",
+				"tap GuildView ClickTech", "wait GuildTechView", "wait 10", "show",
+				"tap GuildTechItemTemplate ClickSkill", "wait GuildUnlockSkillConfirmView", "tap GuildUnlockSkillConfirmView ClickConfirm", "wait 20", "show",
+				"tap GuildTechItemTemplate ClickSkill", "wait GuildLvUpSkillConfirmView", "tap GuildLvUpSkillConfirmView ClickConfirm", "wait 20", "show",
+				"tap GuildTechView ClickGetTechReward", "wait 20", "show"));
+			string tech = o.Substring(o.IndexOf("ui/guild/guild_tech_view"));
+			Assert.Contains("lbCurrentTechLv: Tech level 1", tech);
+			Assert.Contains("lbTechExp: Tech exp 10/3000", tech);
+			Assert.Contains("lbCurrentGuildCoinValue: 60", tech);
+			string unlocked = tech.Substring(tech.IndexOf("Skill unlocked."));
+			Assert.Contains("lbTechExp: Tech exp 0/3000", unlocked);
+			Assert.Contains("lbCurrentGuildCoinValue: 10\n  lbSkillName: Vitality\n  lbLevel: Lv.1", unlocked);
+			Assert.Contains("lbCurrentGuildCoinValue: 110", After(unlocked, "ui/guild/guild_tech_view"));
 		}
 
 		[Fact]
