@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using GameBase.Protocol;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Guild.Model;
@@ -112,6 +113,15 @@ namespace GameServer
 			On<CLIENT2LOBBY_SelectGuildWarEnemy_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDWARENEMY_REQ, SelectGuildWarEnemy);
 			On<CLIENT2LOBBY_SelectGuildChapter_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDCHAPTER_REQ, SelectGuildChapter);
 			Prize(ePrizeGet.ePrizeGet_GuildTechnologyReward, TechReward);
+			// The guild war's ranking comes through the ranking request that the social area answers for the other rankings.
+			Action<Connection, byte[]> otherRanks;
+			handlers.TryGetValue((uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, out otherRanks);
+			handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ] = (conn, body) =>
+			{
+				CLIENT2LOBBY_GetRankData_Req req = (CLIENT2LOBBY_GetRankData_Req)ProtocolPacket.Deserialize(typeof(CLIENT2LOBBY_GetRankData_Req), body);
+				if (req.type == ERankType.ERankType_GuildWar) GuildWarRanking(conn, req);
+				else if (otherRanks != null) otherRanks(conn, body);
+			};
 		}
 
 		private void SaveGuilds()
@@ -850,6 +860,35 @@ namespace GameServer
 						ret.item.Add(MemberView(conn, m.charId, m.job));
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SHOWGUILDWARENEMYMEMBERS_RET, ret);
+		}
+
+		// Guilds by the war exp they won, most first.
+		private void GuildWarRanking(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
+		{
+			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
+			ret.info = new ClientRankList();
+			ret.info.type = req.type;
+			lock (_guilds)
+			{
+				GuildState mine = GuildOf(conn.player);
+				foreach (GuildState g in _guilds.Where(x => x.warExp > 0).OrderByDescending(x => x.warExp).ThenBy(x => x.id))
+				{
+					ClientRank r = new ClientRank();
+					r.type = req.type;
+					r.rank = (uint)ret.info.items.Count + 1;
+					r.playerGuild = g.name;
+					r.playerName = Player(conn, g.Leader).name;
+					r.photo = g.photo;
+					r.value = g.warExp;
+					ret.info.items.Add(r);
+					if (g == mine)
+					{
+						ret.info.myrank = r.rank;
+						ret.info.myvalue = g.warExp;
+					}
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
 		}
 
 		private void SelectGuildWarEnemy(Connection conn, CLIENT2LOBBY_SelectGuildWarEnemy_Req req)

@@ -124,15 +124,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_leader_opens_the_guild_war_and_goes_on_to_choose_an_opponent()
+		public void A_guild_leader_opens_the_war_sees_the_other_guild_and_its_members_and_chooses_it_as_the_opponent()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(FoundGuild("walt", "Bears"), "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30",
-				"tap GuildWarView ClickChooseOpponent", "wait GuildChooseWarOpponentView", "wait 10", "show"));
-			Assert.Contains("lbMyGuildName: Bears", o);
-			Assert.Contains("lbMyGuildLeader: Leader ", o);
+			PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10"));
+			string o = PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Bears", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10",
+				"tap GuildView ClickWar", "wait GuildWarView", "wait 30", "tap GuildWarView ClickOpenRanking", "wait 10",
+				"tap GuildWarView ClickChooseOpponent", "wait GuildChooseWarOpponentView", "wait 10",
+				"tap GuildChooseWarOpponentView ClickShowMembers 1", "wait GuildWarOpponentMemberView", "wait 10", "show",
+				"tap GuildWarOpponentMemberView ClickClose", "wait 5", "tap GuildWarOpponentListTemplate ClickConfirm", "wait SelectView",
+				"tap SelectView ClickConfirm", "wait 30", "show"));
+			Assert.Contains("lbMyGuildLeader: Leader Bob", o);
 			Assert.Contains("lbRemainTime: War ends in ", o);
-			Assert.Contains("ui/guild/guild_choose_war_opponent_view GuildChooseWarOpponentView", o);
+			Assert.Contains("No guild has won war exp yet.", o);
+			string members = o.Substring(o.IndexOf("ui/guild/guild_choose_war_opponent_view"));
+			Assert.Contains("lbName: Wolves", members);
+			Assert.Contains("lbLeaderName: Leader: Ann", members);
+			Assert.Contains("nameLabel: Ann", members.Substring(members.IndexOf("ui/guild/guild_war_opponent_member_view")));
+			string chosen = After(o, "ui/guild/guild_war_view");
+			Assert.Contains("lbOppGuildName: Wolves", chosen);
+			Assert.Contains("lbOppGuildLeader: Leader Ann", chosen);
 		}
 	}
 }
