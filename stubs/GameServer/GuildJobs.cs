@@ -38,6 +38,29 @@ namespace GameServer
 		public uint value;
 	}
 
+	public class GuildRewardState
+	{
+		public uint type;
+		public uint id;
+		public uint num;
+	}
+
+	// A territory a member patrols: the hero sent, when, and what the patrol brings back.
+	public class GuildPatrolState
+	{
+		public uint chapter;
+		public uint hero;
+		public uint begin;
+		public List<GuildRewardState> sources = new List<GuildRewardState>();
+	}
+
+	// A member's territories: config/guildTerritory chapters up to the last one won are theirs.
+	public class GuildTerritoryState
+	{
+		public uint passed;
+		public List<GuildPatrolState> patrols = new List<GuildPatrolState>();
+	}
+
 	public class GuildState
 	{
 		public uint id;
@@ -68,6 +91,8 @@ namespace GameServer
 		public uint warExp;
 		// The stage chapter the guild attacks, 0 before one is chosen.
 		public uint chapter;
+		// Each member's territories, by character id.
+		public Dictionary<ulong, GuildTerritoryState> territories = new Dictionary<ulong, GuildTerritoryState>();
 
 		public GuildMemberState Member(ulong charId)
 		{
@@ -113,6 +138,15 @@ namespace GameServer
 			On<CLIENT2LOBBY_SelectGuildWarEnemy_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDWARENEMY_REQ, SelectGuildWarEnemy);
 			On<CLIENT2LOBBY_SelectGuildChapter_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDCHAPTER_REQ, SelectGuildChapter);
 			Prize(ePrizeGet.ePrizeGet_GuildTechnologyReward, TechReward);
+			On<CLIENT2LOBBY_ShowGuildMapRewardList_Req>(PacketDef.CLIENT2LOBBY_SHOWGUILDMAPREWARDLIST_REQ, StageRewardPreview);
+			On<CLIENT2LOBBY_GetGuildTerritoryInfo_Req>(PacketDef.CLIENT2LOBBY_GETGUILDTERRITORYINFO_REQ, TerritoryInfo);
+			On<CLIENT2LOBBY_GetGuildMembersTerritoryList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDMEMBERSTERRITORYLIST_REQ, MembersTerritories);
+			On<CLIENT2LOBBY_GetGuildMemberTerritoryInfo_Req>(PacketDef.CLIENT2LOBBY_GETGUILDMEMBERTERRITORYINFO_REQ, MemberTerritoryInfo);
+			On<CLIENT2LOBBY_PatrolGuildTerritory_Req>(PacketDef.CLIENT2LOBBY_PATROLGUILDTERRITORY_REQ, PatrolTerritory);
+			On<CLIENT2LOBBY_GetGuildTerritoryReward_Req>(PacketDef.CLIENT2LOBBY_GETGUILDTERRITORYREWARD_REQ, PatrolReward);
+			On<CLIENT2LOBBY_SuppressGuildMemberTerritory_Req>(PacketDef.CLIENT2LOBBY_SUPPRESSGUILDMEMBERTERRITORY_REQ, SuppressTerritory);
+			On<CLIENT2LOBBY_GetGuildTerritoryBattlePlayer_Req>(PacketDef.CLIENT2LOBBY_GETGUILDTERRITORYBATTLEPLAYER_REQ, TerritoryBattlePlayer);
+			On<CLIENT2LOBBY_AttackGuildTerritoryResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDTERRITORYRESULT_REQ, TerritoryBattleResult);
 			// The guild war's ranking comes through the ranking request that the social area answers for the other rankings.
 			Action<Connection, byte[]> otherRanks;
 			handlers.TryGetValue((uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, out otherRanks);
@@ -941,6 +975,248 @@ namespace GameServer
 			if (map != null)
 				Send(conn, PacketDef.LOBBY2CLIENT_GUILDMAPINFO_NTF, new LOBBY2CLIENT_GuildMapInfo_Ntf { info = map });
 			Send(conn, PacketDef.LOBBY2CLIENT_SELECTGUILDCHAPTER_RET, ret);
+		}
+
+		// What clearing the guild's target chapter (or the first one, before one is chosen) gives each member: its items, heroes and guild coins.
+		private void StageRewardPreview(Connection conn, CLIENT2LOBBY_ShowGuildMapRewardList_Req req)
+		{
+			LOBBY2CLIENT_ShowGuildMapRewardList_Ret ret = new LOBBY2CLIENT_ShowGuildMapRewardList_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildTerritoryData data = g == null ? null : GuildTerritoryData.GetTerritoryData(g.chapter != 0 ? g.chapter : GuildTerritoryData.GetGuildTerritoryDataDic().Keys.Min());
+				if (data != null)
+				{
+					foreach (GameResData res in data.itemRewards.Concat(data.heroRewards))
+						ret.sources.Add(new ClientSource { sourceType = (uint)res.eGameResType, sourceId = res.subId, sourceNum = res.count });
+					if (data.clearRewardGuildCoin > 0)
+						ret.sources.Add(new ClientSource { sourceType = (uint)EGameResType.RES, sourceId = (uint)CoinType.CoinType_GuildDevote, sourceNum = data.clearRewardGuildCoin });
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SHOWGUILDMAPREWARDLIST_RET, ret);
+		}
+
+		private static GuildTerritoryState TerritoriesOf(GuildState g, ulong charId)
+		{
+			GuildTerritoryState t;
+			if (!g.territories.TryGetValue(charId, out t))
+				g.territories[charId] = t = new GuildTerritoryState();
+			return t;
+		}
+
+		private static GuildTerritoryChapter PatrolView(GuildPatrolState patrol)
+		{
+			GuildTerritoryChapter c = new GuildTerritoryChapter { chapter_id = patrol.chapter, hero_id = patrol.hero, begin_time = patrol.begin, source_rate = 100 };
+			foreach (GuildRewardState r in patrol.sources)
+				c.sources.Add(new ClientSource { sourceType = r.type, sourceId = r.id, sourceNum = r.num });
+			return c;
+		}
+
+		private static GuildTerritoryInfo TerritoryView(GuildTerritoryState t)
+		{
+			GuildTerritoryInfo info = new GuildTerritoryInfo { passed_chapterid = t.passed };
+			foreach (GuildPatrolState patrol in t.patrols)
+				info.item.Add(PatrolView(patrol));
+			return info;
+		}
+
+		private void TerritoryInfo(Connection conn, CLIENT2LOBBY_GetGuildTerritoryInfo_Req req)
+		{
+			LOBBY2CLIENT_GetGuildTerritoryInfo_Ret ret = new LOBBY2CLIENT_GetGuildTerritoryInfo_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else
+					ret.info = TerritoryView(TerritoriesOf(g, conn.player.charId));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET, ret);
+		}
+
+		// The other members and how many territories each holds (riots are not kept here: none is rioting).
+		private void MembersTerritories(Connection conn, CLIENT2LOBBY_GetGuildMembersTerritoryList_Req req)
+		{
+			LOBBY2CLIENT_GetGuildMembersTerritoryList_Ret ret = new LOBBY2CLIENT_GetGuildMembersTerritoryList_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else
+					foreach (GuildMemberState m in g.members.Where(x => x.charId != conn.player.charId))
+					{
+						PlayerState p = Player(conn, m.charId);
+						GuildTerritoryState t;
+						g.territories.TryGetValue(m.charId, out t);
+						ret.item.Add(new GuildMemberTerritoryInfo { charid = p.charId, name = p.name, level = p.level, photo = p.photo, territoryCount = t == null ? 0 : t.passed });
+					}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET, ret);
+		}
+
+		private void MemberTerritoryInfo(Connection conn, CLIENT2LOBBY_GetGuildMemberTerritoryInfo_Req req)
+		{
+			LOBBY2CLIENT_GetGuildMemberTerritoryInfo_Ret ret = new LOBBY2CLIENT_GetGuildMemberTerritoryInfo_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (g.Member(req.charid) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_NOT_EXIST;
+				else
+				{
+					GuildTerritoryState t;
+					g.territories.TryGetValue(req.charid, out t);
+					ret.info = TerritoryView(t ?? new GuildTerritoryState());
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDMEMBERTERRITORYINFO_RET, ret);
+		}
+
+		// A hero of the member's patrols one of their territories; it brings back the territory's items (config/guildTerritory ItemReward).
+		private void PatrolTerritory(Connection conn, CLIENT2LOBBY_PatrolGuildTerritory_Req req)
+		{
+			LOBBY2CLIENT_PatrolGuildTerritory_Ret ret = new LOBBY2CLIENT_PatrolGuildTerritory_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildTerritoryState t = g == null ? null : TerritoriesOf(g, conn.player.charId);
+				GuildTerritoryData data = GuildTerritoryData.GetTerritoryData(req.chapterid);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (data == null || req.chapterid > t.passed)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_EXIST;
+				else if (t.patrols.Any(x => x.chapter == req.chapterid))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_PATROLED;
+				else if (!conn.player.heroes.Any(h => h.templateId == req.heroid))
+					ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+				else if (t.patrols.Any(x => x.hero == req.heroid))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_HERO_PATROLING;
+				else
+				{
+					GuildPatrolState patrol = new GuildPatrolState { chapter = req.chapterid, hero = req.heroid, begin = Now() };
+					foreach (GameResData res in data.itemRewards)
+						patrol.sources.Add(new GuildRewardState { type = (uint)res.eGameResType, id = res.subId, num = res.count });
+					t.patrols.Add(patrol);
+					SaveGuilds();
+					ret.item = PatrolView(patrol);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_PATROLGUILDTERRITORY_RET, ret);
+		}
+
+		// Once the patrol's time (config/global's GuildPatrolTime) is over, what it brought back is credited and the territory is free again.
+		private void PatrolReward(Connection conn, CLIENT2LOBBY_GetGuildTerritoryReward_Req req)
+		{
+			LOBBY2CLIENT_GetGuildTerritoryReward_Ret ret = new LOBBY2CLIENT_GetGuildTerritoryReward_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildPatrolState patrol = g == null ? null : TerritoriesOf(g, conn.player.charId).patrols.FirstOrDefault(x => x.chapter == req.chapterid);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (patrol == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_EXIST;
+				else if (Now() - patrol.begin < GameData.GetGameData().guildPatrolTime)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_FINISHED;
+				else
+				{
+					TerritoriesOf(g, conn.player.charId).patrols.Remove(patrol);
+					SaveGuilds();
+					foreach (GuildRewardState r in patrol.sources)
+						ret.sources.Add(Credit(conn, new GameResData { eGameResType = (EGameResType)r.type, subId = r.id, count = r.num }));
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET, ret);
+		}
+
+		// Riots are not kept by this server, so a member's territory never needs suppressing.
+		private void SuppressTerritory(Connection conn, CLIENT2LOBBY_SuppressGuildMemberTerritory_Req req)
+		{
+			LOBBY2CLIENT_SuppressGuildMemberTerritory_Ret ret = new LOBBY2CLIENT_SuppressGuildMemberTerritory_Ret();
+			ret.chapterid = req.chapterid;
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (g.Member(req.charid) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_NOT_EXIST;
+				else
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_RIOTING;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET, ret);
+		}
+
+		// The player's side in a fight: the heroes of their formation.
+		private static ClientBattlePlayer GuildBattlePlayer(PlayerState s)
+		{
+			ClientBattlePlayer me = new ClientBattlePlayer();
+			me.charId = s.charId;
+			me.charName = s.name;
+			me.charLevel = s.level;
+			me.photo = s.photo;
+			me.vipLevel = s.vipLevel;
+			me.position = s.position;
+			uint pos = 0;
+			foreach (HeroState h in s.heroes)
+				if (s.formation.Contains(h.templateId))
+				{
+					ClientBattleHero hero = new ClientBattleHero();
+					hero.templateId = h.templateId;
+					hero.level = h.level;
+					hero.evolutionLevel = h.star;
+					hero.postion = pos++;
+					me.hero.Add(hero);
+				}
+			return me;
+		}
+
+		private void TerritoryBattlePlayer(Connection conn, CLIENT2LOBBY_GetGuildTerritoryBattlePlayer_Req req)
+		{
+			LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret ret = new LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else
+				{
+					ret.chapter_id = TerritoriesOf(g, conn.player.charId).passed + 1;
+					ret.battle_player = GuildBattlePlayer(conn.player);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET, ret);
+		}
+
+		// Winning the fight for the territory after the last one held makes it the member's, with its items.
+		private void TerritoryBattleResult(Connection conn, CLIENT2LOBBY_AttackGuildTerritoryResult_Req req)
+		{
+			LOBBY2CLIENT_AttackGuildTerritoryResult_Ret ret = new LOBBY2CLIENT_AttackGuildTerritoryResult_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildTerritoryState t = g == null ? null : TerritoriesOf(g, conn.player.charId);
+				GuildTerritoryData data = GuildTerritoryData.GetTerritoryData(req.chapterid);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (data == null || req.chapterid != t.passed + 1)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_EXIST;
+				else if (g.level < data.requireGuildLv)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_LEVEL_NOT_ENOUGH;
+				else if (req.iswin)
+				{
+					t.passed = req.chapterid;
+					SaveGuilds();
+					foreach (GameResData res in data.itemRewards)
+						ret.sources.Add(Credit(conn, res));
+				}
+				if (t != null)
+					ret.passed_chapterid = t.passed;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDTERRITORYRESULT_RET, ret);
 		}
 	}
 }

@@ -84,6 +84,30 @@ namespace Game.Tests
 			Assert.Contains("guildAnnouncementLabel: Hunt at dawn", after);
 		}
 
+		// The stage and territory views still show their boss without monster data (config/monster, from the battle core).
+		[Fact]
+		public void A_guild_leader_previews_the_stage_clear_rewards_and_visits_the_territories_of_a_member_who_holds_none()
+		{
+			GameRun.Reset();
+			PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10"));
+			PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "tap GuildListTemplate ClickApply", "wait 10"));
+			string o = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20",
+				"tap GuildApplicationTemplate ClickApprove", "wait 20", "tap GuildView ClickGuildStage", "wait GuildTerritoryListView", "wait 20",
+				"tap GuildTerritoryListView ClickReward", "wait GuildBattleRewardPreviewView", "wait 10", "show",
+				"tap GuildBattleRewardPreviewView ClickConfirm", "wait 5", "tap GuildView ClickTerritory", "wait 20",
+				"tap GuildTerritorySubView ClickVisit", "wait GuildMemberTerritoryListView", "wait 10", "show",
+				"tap GuildMemberTerritoryListView ClickEnterTerritory template(Clone)", "wait 20", "show"));
+			string preview = o.Substring(o.IndexOf("ui/guild/guild_battle_reward_preview_view"));
+			Assert.Contains("count: 500", preview);
+			Assert.Contains("count: 100", preview);
+			string visit = o.Substring(o.IndexOf("ui/guild/guild_member_territory_list_view"));
+			Assert.Contains("nameLabel: Bob", visit);
+			Assert.Contains("territoryStatusLabel: Territories 0  In riot 0", visit);
+			Assert.Contains("This member holds no territory yet.", After(o, "ui/alert/alert_view"));
+		}
+
 		[Fact]
 		public void A_guild_member_holds_the_days_ritual_and_opens_the_chests_the_guilds_progress_reached_but_not_the_seven_day_reward()
 		{
