@@ -89,8 +89,20 @@ namespace GameServer
 		// The guild chosen to fight in the war, 0 before one is chosen; the war exp won.
 		public uint enemy;
 		public uint warExp;
-		// The stage chapter the guild attacks, 0 before one is chosen.
+		// The stage chapter the guild attacks, 0 before one is chosen; the chapters cleared, the map under attack and its monsters' hp
+		// (monster id, hp; none before the first fight), whether the chapter is cleared.
 		public uint chapter;
+		public uint passedChapter;
+		public uint mapId;
+		public Dictionary<uint, uint> monsters = new Dictionary<uint, uint>();
+		public bool chapterCleared;
+		public uint clearTime;
+		// The chapter's clear rewards, one for each member to take: what it is and who took it (0: nobody yet).
+		public List<GuildRewardState> clearRewards = new List<GuildRewardState>();
+		public List<ulong> clearRewardTakers = new List<ulong>();
+		// Each member's stage fights today (the day in attacksDate).
+		public Dictionary<ulong, uint> attacks = new Dictionary<ulong, uint>();
+		public string attacksDate = "";
 		// Each member's territories, by character id.
 		public Dictionary<ulong, GuildTerritoryState> territories = new Dictionary<ulong, GuildTerritoryState>();
 
@@ -138,6 +150,10 @@ namespace GameServer
 			On<CLIENT2LOBBY_SelectGuildWarEnemy_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDWARENEMY_REQ, SelectGuildWarEnemy);
 			On<CLIENT2LOBBY_SelectGuildChapter_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDCHAPTER_REQ, SelectGuildChapter);
 			Prize(ePrizeGet.ePrizeGet_GuildTechnologyReward, TechReward);
+			On<CLIENT2LOBBY_AttackGuildMap_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDMAP_REQ, AttackStage);
+			On<CLIENT2LOBBY_AttackGuildMapResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDMAPRESULT_REQ, StageResult);
+			On<CLIENT2LOBBY_GetGuildMapRewardList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDMAPREWARDLIST_REQ, StageRewards);
+			Prize(ePrizeGet.ePrizeGet_GuildMapReward, TakeStageReward);
 			On<CLIENT2LOBBY_ShowGuildMapRewardList_Req>(PacketDef.CLIENT2LOBBY_SHOWGUILDMAPREWARDLIST_REQ, StageRewardPreview);
 			On<CLIENT2LOBBY_GetGuildTerritoryInfo_Req>(PacketDef.CLIENT2LOBBY_GETGUILDTERRITORYINFO_REQ, TerritoryInfo);
 			On<CLIENT2LOBBY_GetGuildMembersTerritoryList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDMEMBERSTERRITORYLIST_REQ, MembersTerritories);
@@ -267,6 +283,7 @@ namespace GameServer
 				SendGuildInfo(conn, g);
 				SendRitual(conn, g);
 				SendGuildTech(conn, g);
+				SendStage(conn, g);
 				if (!conn.player.coins.ContainsKey(CoinType.CoinType_GuildDevote))
 					GiveDevote(conn, 0);
 				List<uint> taken;
@@ -949,32 +966,202 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SELECTGUILDWARENEMY_RET, ret);
 		}
 
-		// The leader or a deputy picks the chapter the guild attacks; its first map is the one under attack.
+		// The leader or a deputy picks the chapter the guild attacks, the one after the last cleared; its first map is the one under attack.
 		private void SelectGuildChapter(Connection conn, CLIENT2LOBBY_SelectGuildChapter_Req req)
 		{
 			LOBBY2CLIENT_SelectGuildChapter_Ret ret = new LOBBY2CLIENT_SelectGuildChapter_Ret();
-			GuildMapInfo map = null;
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildTerritoryData data = GuildTerritoryData.GetTerritoryData(req.chapterId);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!CanManage(g, conn.player))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
+				else if (g.chapter != 0 && !g.chapterCleared)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_SELECT_DONE;
+				else if (data == null || req.chapterId != g.passedChapter + 1)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_SELECT_ERROR;
+				else if (g.level < data.requireGuildLv)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_LEVEL_NOT_ENOUGH;
+				else
+				{
+					g.chapter = req.chapterId;
+					g.mapId = MapAt(data, 0);
+					g.monsters.Clear();
+					g.chapterCleared = false;
+					g.clearRewards.Clear();
+					g.clearRewardTakers.Clear();
+					SaveGuilds();
+					SendStage(conn, g);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SELECTGUILDCHAPTER_RET, ret);
+		}
+
+		private static void SendStage(Connection conn, GuildState g)
+		{
+			GuildMapInfo map = new GuildMapInfo { passed_chapterid = g.passedChapter, select_chapterid = g.chapter, map_id = g.mapId, is_map_pass = g.chapterCleared, pass_time = g.clearTime };
+			Send(conn, PacketDef.LOBBY2CLIENT_GUILDMAPINFO_NTF, new LOBBY2CLIENT_GuildMapInfo_Ntf { info = map });
+		}
+
+		private static uint StageAttacks(GuildState g, ulong charId)
+		{
+			uint n;
+			if (g.attacksDate != Today())
+			{
+				g.attacks.Clear();
+				g.attacksDate = Today();
+			}
+			g.attacks.TryGetValue(charId, out n);
+			return n;
+		}
+
+		// A member fights the map under attack, config/global's GuildBattleTime times a day; the monsters keep the hp earlier fights left them.
+		private void AttackStage(Connection conn, CLIENT2LOBBY_AttackGuildMap_Req req)
+		{
+			LOBBY2CLIENT_AttackGuildMap_Ret ret = new LOBBY2CLIENT_AttackGuildMap_Ret();
+			uint limit = GameData.GetGameData().guildBattleDailyTimes;
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
 				if (g == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
-				else if (!CanManage(g, conn.player))
-					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
-				else if (g.chapter != 0)
-					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_SELECT_DONE;
-				else if (req.chapterId == 0)
+				else if (g.chapter == 0)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_SELECT_ERROR;
+				else if (g.chapterCleared)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_PASSED;
+				else if (req.mapId != g.mapId)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_ERROR;
+				else if (StageAttacks(g, conn.player.charId) >= limit)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_ATTACK_LIMIT;
 				else
 				{
-					g.chapter = req.chapterId;
+					ret.attacked_times = g.attacks[conn.player.charId] = StageAttacks(g, conn.player.charId) + 1;
 					SaveGuilds();
-					map = new GuildMapInfo { select_chapterid = req.chapterId };
+					ret.battle_player = GuildBattlePlayer(conn.player);
+					foreach (KeyValuePair<uint, uint> m in g.monsters)
+						ret.monster.Add(new GuildMapMonster { monster_id = m.Key, hp_per = m.Value });
 				}
 			}
-			if (map != null)
-				Send(conn, PacketDef.LOBBY2CLIENT_GUILDMAPINFO_NTF, new LOBBY2CLIENT_GuildMapInfo_Ntf { info = map });
-			Send(conn, PacketDef.LOBBY2CLIENT_SELECTGUILDCHAPTER_RET, ret);
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDMAP_RET, ret);
+		}
+
+		// The fight's end: the monsters' hp is kept; a won map gives way to the chapter's next, and the last one clears the chapter:
+		// its clear rewards wait for the members and the winner gets the chapter's guild coins.
+		private void StageResult(Connection conn, CLIENT2LOBBY_AttackGuildMapResult_Req req)
+		{
+			LOBBY2CLIENT_AttackGuildMapResult_Ret ret = new LOBBY2CLIENT_AttackGuildMapResult_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				GuildTerritoryData data = g == null ? null : GuildTerritoryData.GetTerritoryData(g.chapter);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (data == null || g.chapterCleared || req.mapId != g.mapId)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_ERROR;
+				else
+				{
+					g.monsters.Clear();
+					if (req.iswin)
+					{
+						int next = 0;
+						while (MapAt(data, next) != 0 && MapAt(data, next) != g.mapId)
+							next++;
+						g.mapId = MapAt(data, next + 1);
+						if (g.mapId == 0)
+						{
+							g.mapId = req.mapId;
+							g.chapterCleared = true;
+							g.clearTime = Now();
+							g.passedChapter = g.chapter;
+							foreach (GameResData res in data.itemRewards.Concat(data.heroRewards))
+								foreach (GuildMemberState m in g.members)
+								{
+									g.clearRewards.Add(new GuildRewardState { type = (uint)res.eGameResType, id = res.subId, num = res.count });
+									g.clearRewardTakers.Add(0);
+								}
+							if (data.clearRewardGuildCoin > 0)
+								ret.sources.Add(Credit(conn, new GameResData { eGameResType = EGameResType.RES, subId = (uint)CoinType.CoinType_GuildDevote, count = data.clearRewardGuildCoin }));
+						}
+					}
+					else
+						foreach (GuildMapMonster m in req.monster)
+							if (m.monster_id != 0)
+								g.monsters[m.monster_id] = m.hp_per;
+					SaveGuilds();
+					SendStage(conn, g);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDMAPRESULT_RET, ret);
+		}
+
+		// The chapter's i-th map (config/guildTerritory MapID), 0 past its last.
+		private static uint MapAt(GuildTerritoryData data, int i)
+		{
+			try
+			{
+				return data.GetMapID(i);
+			}
+			catch (IndexOutOfRangeException)
+			{
+				return 0;
+			}
+		}
+
+		private GuildMapItem StageRewardView(Connection conn, GuildState g, int i)
+		{
+			GuildRewardState r = g.clearRewards[i];
+			GuildMapItem item = new GuildMapItem { source = new ClientSource { sourceType = r.type, sourceId = r.id, sourceNum = r.num } };
+			if (g.clearRewardTakers[i] != 0)
+			{
+				PlayerState p = Player(conn, g.clearRewardTakers[i]);
+				item.charid = p.charId;
+				item.name = p.name;
+				item.photo = p.photo;
+			}
+			return item;
+		}
+
+		private void StageRewards(Connection conn, CLIENT2LOBBY_GetGuildMapRewardList_Req req)
+		{
+			LOBBY2CLIENT_GetGuildMapRewardList_Ret ret = new LOBBY2CLIENT_GetGuildMapRewardList_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g != null)
+					for (int i = 0; i < g.clearRewards.Count; i++)
+						ret.item.Add(StageRewardView(conn, g, i));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDMAPREWARDLIST_RET, ret);
+		}
+
+		// A member takes one of the cleared chapter's rewards (para: its index), one for each member.
+		private void TakeStageReward(Connection conn, CLIENT2LOBBYGetPrizeReq req)
+		{
+			LOBBY2CLIENTGetPrizeRet ret = new LOBBY2CLIENTGetPrizeRet();
+			ret.choose = req.choose;
+			ret.para = req.para;
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (!g.chapterCleared || req.para >= g.clearRewards.Count)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_NOT_ENOUGH;
+				else if (g.clearRewardTakers.Contains(conn.player.charId))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_REWARD_GOT;
+				else if (g.clearRewardTakers[(int)req.para] != 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_REWARD_OTHER;
+				else
+				{
+					g.clearRewardTakers[(int)req.para] = conn.player.charId;
+					SaveGuilds();
+					GuildRewardState r = g.clearRewards[(int)req.para];
+					ret.sources.Add(Credit(conn, new GameResData { eGameResType = (EGameResType)r.type, subId = r.id, count = r.num }));
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);
 		}
 
 		// What clearing the guild's target chapter (or the first one, before one is chosen) gives each member: its items, heroes and guild coins.
