@@ -86,9 +86,13 @@ namespace GameServer
 		// Tech-level rewards taken, by character id: the tech levels whose reward was taken.
 		public Dictionary<ulong, List<uint>> techRewards = new Dictionary<ulong, List<uint>>();
 		public List<GuildNewsState> news = new List<GuildNewsState>();
-		// The guild chosen to fight in the war, 0 before one is chosen; the war exp won.
+		// The guild chosen to fight in the war, 0 before one is chosen; the war exp won; each member's war attacks today (the day in
+		// warAttacksDate) and the opponent's member each one is matched with.
 		public uint enemy;
 		public uint warExp;
+		public Dictionary<ulong, uint> warAttacks = new Dictionary<ulong, uint>();
+		public string warAttacksDate = "";
+		public Dictionary<ulong, ulong> warMatches = new Dictionary<ulong, ulong>();
 		// The stage chapter the guild attacks, 0 before one is chosen; the chapters cleared, the map under attack and its monsters' hp
 		// (monster id, hp; none before the first fight), whether the chapter is cleared.
 		public uint chapter;
@@ -150,6 +154,8 @@ namespace GameServer
 			On<CLIENT2LOBBY_SelectGuildWarEnemy_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDWARENEMY_REQ, SelectGuildWarEnemy);
 			On<CLIENT2LOBBY_SelectGuildChapter_Req>(PacketDef.CLIENT2LOBBY_SELECTGUILDCHAPTER_REQ, SelectGuildChapter);
 			Prize(ePrizeGet.ePrizeGet_GuildTechnologyReward, TechReward);
+			On<CLIENT2LOBBY_AttackGuildWarEnemy_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDWARENEMY_REQ, AttackWarEnemy);
+			On<CLIENT2LOBBY_AttackGuildWarEnemyResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDWARENEMYRESULT_REQ, WarResult);
 			On<CLIENT2LOBBY_AttackGuildMap_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDMAP_REQ, AttackStage);
 			On<CLIENT2LOBBY_AttackGuildMapResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDMAPRESULT_REQ, StageResult);
 			On<CLIENT2LOBBY_GetGuildMapRewardList_Req>(PacketDef.CLIENT2LOBBY_GETGUILDMAPREWARDLIST_REQ, StageRewards);
@@ -940,6 +946,83 @@ namespace GameServer
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
+		}
+
+		private static uint WarAttacks(GuildState g, ulong charId)
+		{
+			uint n;
+			if (g.warAttacksDate != Today())
+			{
+				g.warAttacks.Clear();
+				g.warAttacksDate = Today();
+			}
+			g.warAttacks.TryGetValue(charId, out n);
+			return n;
+		}
+
+		// A member attacks the chosen opponent, as many times a day as their VIP level's guildwartimes: matched with one of its members.
+		private void AttackWarEnemy(Connection conn, CLIENT2LOBBY_AttackGuildWarEnemy_Req req)
+		{
+			LOBBY2CLIENT_AttackGuildWarEnemy_Ret ret = new LOBBY2CLIENT_AttackGuildWarEnemy_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player), enemy = g == null ? null : GuildById(g.enemy);
+				Zenlavio.Vip.Model.VipData vip = conn.player == null ? null : Zenlavio.Vip.Model.VipData.GetVipData(conn.player.vipLevel);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (enemy == null || enemy.members.Count == 0)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_WAR_ENEMY_NOT_SELECT;
+				else if (vip == null || WarAttacks(g, conn.player.charId) >= vip.guildWarTimes)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_WAR_ATTACK_LIMIT;
+				else
+				{
+					GuildMemberState foe = enemy.members[(int)(WarAttacks(g, conn.player.charId) % enemy.members.Count)];
+					g.warMatches[conn.player.charId] = foe.charId;
+					SaveGuilds();
+					ret.battle_player = GuildBattlePlayer(conn.player);
+					ret.battle_player.guild_job = g.Member(conn.player.charId).job;
+					ret.enemy_player = GuildBattlePlayer(Player(conn, foe.charId));
+					ret.enemy_player.guild_job = foe.job;
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDWARENEMY_RET, ret);
+		}
+
+		// The attack's end: it counts among the day's attacks; a win brings the guild war exp, the opponent guild's level.
+		private void WarResult(Connection conn, CLIENT2LOBBY_AttackGuildWarEnemyResult_Req req)
+		{
+			LOBBY2CLIENT_AttackGuildWarEnemyResult_Ret ret = new LOBBY2CLIENT_AttackGuildWarEnemyResult_Ret();
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player), enemy = g == null ? null : GuildById(g.enemy);
+				ulong foe;
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (enemy == null || !g.warMatches.TryGetValue(conn.player.charId, out foe))
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_WAR_OPPONENT_ERROR;
+				else
+				{
+					g.warMatches.Remove(conn.player.charId);
+					ret.attacked_times = g.warAttacks[conn.player.charId] = WarAttacks(g, conn.player.charId) + 1;
+					ClientGuildWarMsg msg = new ClientGuildWarMsg();
+					msg.is_attack = true;
+					msg.is_attacker_win = req.iswin;
+					msg.attacker_name = conn.player.name;
+					msg.defender_name = Player(conn, foe).name;
+					msg.enemy_guild_name = enemy.name;
+					if (req.iswin)
+					{
+						msg.exp = enemy.level;
+						g.warExp += enemy.level;
+					}
+					msg.total_exp = g.warExp;
+					SaveGuilds();
+					LOBBY2CLIENT_GuildWarMsg_Ntf ntf = new LOBBY2CLIENT_GuildWarMsg_Ntf();
+					ntf.msg.Add(msg);
+					Send(conn, PacketDef.LOBBY2CLIENT_GUILDWARMSG_NTF, ntf);
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDWARENEMYRESULT_RET, ret);
 		}
 
 		private void SelectGuildWarEnemy(Connection conn, CLIENT2LOBBY_SelectGuildWarEnemy_Req req)

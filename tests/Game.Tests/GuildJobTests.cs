@@ -170,7 +170,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_leader_opens_the_war_sees_the_other_guild_and_its_members_and_chooses_it_as_the_opponent()
+		public void A_guild_leader_opens_the_war_sees_the_other_guild_and_its_members_chooses_it_and_fights_a_matched_member()
 		{
 			GameRun.Reset();
 			PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
@@ -181,7 +181,11 @@ namespace Game.Tests
 				"tap GuildWarView ClickChooseOpponent", "wait GuildChooseWarOpponentView", "wait 10",
 				"tap GuildChooseWarOpponentView ClickShowMembers 1", "wait GuildWarOpponentMemberView", "wait 10", "show",
 				"tap GuildWarOpponentMemberView ClickClose", "wait 5", "tap GuildWarOpponentListTemplate ClickConfirm", "wait SelectView",
-				"tap SelectView ClickConfirm", "wait 30", "show"));
+				"tap SelectView ClickConfirm", "wait 30", "show",
+				"tap GuildWarView ClickFight", "wait GuildGotOpponentMemberView", "show", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait GuildWarView", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
 			Assert.Contains("lbMyGuildLeader: Leader Bob", o);
 			Assert.Contains("lbRemainTime: War ends in ", o);
 			Assert.Contains("No guild has won war exp yet.", o);
@@ -189,9 +193,14 @@ namespace Game.Tests
 			Assert.Contains("lbName: Wolves", members);
 			Assert.Contains("lbLeaderName: Leader: Ann", members);
 			Assert.Contains("nameLabel: Ann", members.Substring(members.IndexOf("ui/guild/guild_war_opponent_member_view")));
-			string chosen = After(o, "ui/guild/guild_war_view");
-			Assert.Contains("lbOppGuildName: Wolves", chosen);
+			string chosen = o.Substring(o.IndexOf("lbOppGuildName: Wolves"));
 			Assert.Contains("lbOppGuildLeader: Leader Ann", chosen);
+			Assert.Contains("lbRemainTimes: Attacks left: 1", chosen);
+			string matched = chosen.Substring(chosen.IndexOf("ui/guild/guild_got_opponent_member_view"));
+			Assert.Contains("lbName: Ann", matched);
+			string after = After(matched, "ui/guild/guild_war_view");
+			Assert.Contains("ui/battle/battle_result_view", matched);
+			Assert.Contains("lbRemainTimes: Attacks left: 0", after);
 		}
 	}
 }
