@@ -691,7 +691,19 @@ namespace GameServer
 			PlayerState p = conn.player;
 			ClientSource src = new ClientSource { sourceType = (uint)res.eGameResType, sourceId = res.subId, sourceNum = res.count };
 			uint have;
-			if (res.eGameResType == EGameResType.ITEM)
+			if (res.eGameResType == EGameResType.HERO)
+			{
+				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
+				for (uint i = 0; i < res.count && !p.heroes.Exists(h => h.templateId == res.subId); i++)
+				{
+					HeroState hero = new HeroState { templateId = res.subId };
+					p.heroes.Add(hero);
+					things.heros.Add(HeroInfo(hero));
+				}
+				p.Save();
+				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+			}
+			else if (res.eGameResType == EGameResType.ITEM)
 			{
 				p.items.TryGetValue(res.subId, out have);
 				p.items[res.subId] = have + res.count;
@@ -1461,7 +1473,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET, ret);
 		}
 
-		// Winning the fight for the territory after the last one held makes it the member's, with its items.
+		// Winning the fight for the territory after the last one held makes it the member's, with its items and heroes.
 		private void TerritoryBattleResult(Connection conn, CLIENT2LOBBY_AttackGuildTerritoryResult_Req req)
 		{
 			LOBBY2CLIENT_AttackGuildTerritoryResult_Ret ret = new LOBBY2CLIENT_AttackGuildTerritoryResult_Ret();
@@ -1480,7 +1492,7 @@ namespace GameServer
 				{
 					t.passed = req.chapterid;
 					SaveGuilds();
-					foreach (GameResData res in data.itemRewards)
+					foreach (GameResData res in data.itemRewards.Concat(data.heroRewards))
 						ret.sources.Add(Credit(conn, res));
 				}
 				if (t != null)

@@ -106,7 +106,26 @@ namespace Game.Tests
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
 		}
 
-		// The stage and territory views still show their boss without monster data (config/monster, from the battle core).
+		[Fact]
+		public void A_guild_member_wins_a_territory_fight_sends_the_hero_it_brought_on_patrol_and_claims_what_the_patrol_brought_back()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(FoundGuild("tara", "Lynx"), "wait 10", "tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20",
+				"tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30",
+				"tap GuildTerritorySubView ClickOpenChooseHeroView", "wait GuildChoosePatrolHeroView", "wait 10",
+				"tap GuildChoosePatrolHeroView ClickHero game_res_big_view(Clone)", "wait 5", "tap GuildChoosePatrolHeroView ClickConfirm", "wait 30", "show",
+				"wait 90", "tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			string result = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
+			Assert.Contains("countLabel: 500", result);
+			string patrol = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
+			Assert.Contains("lbEnemyName: [FFE400]Corvin[-]", patrol);
+			Assert.Contains("Corvin[-] set out on patrol.", patrol);
+			Assert.Contains("count: 500", After(o, "ui/get_award/get_award_view"));
+		}
+
 		[Fact]
 		public void A_guild_leader_previews_the_stage_clear_rewards_and_visits_the_territories_of_a_member_who_holds_none()
 		{
