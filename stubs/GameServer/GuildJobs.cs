@@ -104,8 +104,9 @@ namespace GameServer
 		// The chapter's clear rewards, one for each member to take: what it is and who took it (0: nobody yet).
 		public List<GuildRewardState> clearRewards = new List<GuildRewardState>();
 		public List<ulong> clearRewardTakers = new List<ulong>();
-		// Each member's stage fights today (the day in attacksDate).
+		// Each member's stage fights today and the extra fights bought today (the day in attacksDate).
 		public Dictionary<ulong, uint> attacks = new Dictionary<ulong, uint>();
+		public Dictionary<ulong, uint> attacksBought = new Dictionary<ulong, uint>();
 		public string attacksDate = "";
 		// Each member's territories, by character id.
 		public Dictionary<ulong, GuildTerritoryState> territories = new Dictionary<ulong, GuildTerritoryState>();
@@ -169,6 +170,15 @@ namespace GameServer
 			On<CLIENT2LOBBY_SuppressGuildMemberTerritory_Req>(PacketDef.CLIENT2LOBBY_SUPPRESSGUILDMEMBERTERRITORY_REQ, SuppressTerritory);
 			On<CLIENT2LOBBY_GetGuildTerritoryBattlePlayer_Req>(PacketDef.CLIENT2LOBBY_GETGUILDTERRITORYBATTLEPLAYER_REQ, TerritoryBattlePlayer);
 			On<CLIENT2LOBBY_AttackGuildTerritoryResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKGUILDTERRITORYRESULT_REQ, TerritoryBattleResult);
+			// Extra stage fights are bought through the purchase request that the battle area answers for the other kinds.
+			Action<Connection, byte[]> otherPurchases;
+			handlers.TryGetValue((uint)PacketDef.CLIENT2LOBBY_BUYPRICETIMES_REQ, out otherPurchases);
+			handlers[(uint)PacketDef.CLIENT2LOBBY_BUYPRICETIMES_REQ] = (conn, body) =>
+			{
+				CLIENT2LOBBY_BuyPriceTimes_Req req = (CLIENT2LOBBY_BuyPriceTimes_Req)ProtocolPacket.Deserialize(typeof(CLIENT2LOBBY_BuyPriceTimes_Req), body);
+				if (req.type == eRefershType.ePriceType_AttackGuildMapTimes) BuyStageAttack(conn, req);
+				else if (otherPurchases != null) otherPurchases(conn, body);
+			};
 			// The guild war's ranking comes through the ranking request that the social area answers for the other rankings.
 			Action<Connection, byte[]> otherRanks;
 			handlers.TryGetValue((uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, out otherRanks);
@@ -1106,10 +1116,51 @@ namespace GameServer
 			if (g.attacksDate != Today())
 			{
 				g.attacks.Clear();
+				g.attacksBought.Clear();
 				g.attacksDate = Today();
 			}
 			g.attacks.TryGetValue(charId, out n);
 			return n;
+		}
+
+		private static uint StageAttacksBought(GuildState g, ulong charId)
+		{
+			uint n;
+			StageAttacks(g, charId);
+			g.attacksBought.TryGetValue(charId, out n);
+			return n;
+		}
+
+		// An extra stage fight, as many a day as the VIP level's guildbattleaddtimes, for the diamonds config/refresh's row 20 asks for
+		// the purchases made so far.
+		private void BuyStageAttack(Connection conn, CLIENT2LOBBY_BuyPriceTimes_Req req)
+		{
+			LOBBY2CLIENT_BuyPriceTimes_Ret ret = new LOBBY2CLIENT_BuyPriceTimes_Ret();
+			ret.type = (uint)req.type;
+			lock (_guilds)
+			{
+				GuildState g = GuildOf(conn.player);
+				Zenlavio.Vip.Model.VipData vip = conn.player == null ? null : Zenlavio.Vip.Model.VipData.GetVipData(conn.player.vipLevel);
+				Zenlavio.Refresh.Model.RefreshData prices = Zenlavio.Refresh.Model.RefreshData.GetRefreshData(20);
+				uint bought = g == null ? 0 : StageAttacksBought(g, conn.player.charId), price = prices == null ? 0 : prices.GetrefreshValueArrByIndex(bought), have = 0;
+				if (conn.player != null)
+					conn.player.coins.TryGetValue(CoinType.CoinType_Diamonds, out have);
+				if (g == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
+				else if (vip == null || prices == null || bought >= vip.guildBattleAddTimes)
+					ret.ret = (uint)emLobby2ClientErr.L2C_BUYMAPTIMES_LIMIT;
+				else if (have < price)
+					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+				else
+				{
+					conn.player.coins[CoinType.CoinType_Diamonds] = have - price;
+					conn.player.Save();
+					SendCoins(conn, CoinType.CoinType_Diamonds);
+					ret.value = g.attacksBought[conn.player.charId] = bought + 1;
+					SaveGuilds();
+				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYPRICETIMES_RET, ret);
 		}
 
 		// A member fights the map under attack, config/global's GuildBattleTime times a day; the monsters keep the hp earlier fights left them.
@@ -1128,7 +1179,7 @@ namespace GameServer
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_PASSED;
 				else if (req.mapId != g.mapId)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_ERROR;
-				else if (StageAttacks(g, conn.player.charId) >= limit)
+				else if (StageAttacks(g, conn.player.charId) >= limit + StageAttacksBought(g, conn.player.charId))
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MAP_ATTACK_LIMIT;
 				else
 				{

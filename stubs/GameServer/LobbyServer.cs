@@ -27,12 +27,13 @@ namespace GameServer
 			On<CLIENT2LOBBY_GetChatRecord_Req>(PacketDef.CLIENT2LOBBY_GETCHATRECORD_REQ, ChatRecord);
 			HomeJobs();
 			SocialJobs();
-			GuildJobs();
 			HeroJobs();
 			EquipJobs();
 			ShopJobs();
 			BattleJobs();
 			ArenaJobs();
+			// Last: the guild's kinds of the ranking and purchase requests are handed on from the areas that answer the other kinds.
+			GuildJobs();
 		}
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)

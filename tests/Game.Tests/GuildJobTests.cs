@@ -85,22 +85,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_leader_sets_the_stage_target_wins_its_fight_and_takes_a_clear_reward()
+		public void A_guild_leader_sets_the_stage_target_buys_a_fight_wins_it_and_takes_a_clear_reward()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(FoundGuild("stan", "Hawks"), "wait 10", "tap GuildView ClickGuildStage", "wait GuildTerritoryListView", "wait 20",
 				"tap GuildStageSubView ClickModel", "wait SelectView", "tap SelectView ClickConfirm", "wait 20",
 				"tap GuildStageSubView ClickModel", "wait GuildMapInfoView", "wait 10", "show",
+				"tap GuildMapInfoView ClickBuyTimes", "wait SelectView", "show", "tap SelectView ClickConfirm", "wait 20", "show",
 				"tap GuildMapInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30", "show",
 				"tap GuildTerritoryListView ClickReward", "wait GuildBattleClearRewardView", "wait 10",
 				"tap GuildBattleClearRewardView ClickChest rewardTemplate(Clone)", "wait 20", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			Assert.Contains("m_lbMapName: Wolf Den Gate", o);
+			Assert.Contains("Buy one more fight for 10 diamonds?", o);
+			string bought = o.Substring(o.IndexOf("Buy one more fight for 10 diamonds?"));
+			Assert.Contains("diamondLabel: 40", bought);
 			string result = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
 			Assert.Contains("countLabel: 100", result);
 			string back = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
-			Assert.Contains("lbRemainTimes: 2/3", back);
+			Assert.Contains("lbRemainTimes: 3/3", back);
 			string claimed = After(o, "ui/guild/guild_battle_clear_reward_view");
 			Assert.Contains("receiveStatusLabel: You took your reward.", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
