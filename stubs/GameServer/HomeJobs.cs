@@ -25,12 +25,11 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChangePhotoReq>(PacketDef.CLIENT2LOBBY_CHANGEPHOTO_REQ, ChangePhoto);
 			On<CLIENT2LOBBY_ChangeNameReq>(PacketDef.CLIENT2LOBBY_CHANGENAME_REQ, ChangeName);
 			On<CLIENT2LOBBY_SignIn_Req>(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, SignIn);
-			Action<Connection, byte[]> otherPrize;
-			handlers.TryGetValue((uint)PacketDef.CLIENT2LOBBY_GET_PRIZE_REQ, out otherPrize);
+			Prize(ePrizeGet.ePrizeGet_OnlineGift, OnlineGift);
 			On<CLIENT2LOBBYGetPrizeReq>(PacketDef.CLIENT2LOBBY_GET_PRIZE_REQ, (conn, req) =>
 			{
-				if (req.choose == ePrizeGet.ePrizeGet_OnlineGift) OnlineGift(conn, req);
-				else if (otherPrize != null) otherPrize(conn, ProtocolPacket.Serialize(req));
+				Action<Connection, CLIENT2LOBBYGetPrizeReq> prize;
+				if (_prizes.TryGetValue(req.choose, out prize)) prize(conn, req);
 			});
 		}
 

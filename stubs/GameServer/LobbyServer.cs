@@ -26,12 +26,13 @@ namespace GameServer
 			On<CLIENT2LOBBYProgressReq>(PacketDef.CLIENT2LOBBY_PROGRESS_REQ, Progress);
 			HomeJobs();
 			SocialJobs();
-			GuildJobs();
 			HeroJobs();
 			EquipJobs();
 			ShopJobs();
 			ArenaJobs();
 			BattleJobs();
+			// Last: the guild's kinds of the ranking and purchase requests are handed on from the areas that answer the other kinds.
+			GuildJobs();
 		}
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)
@@ -44,6 +45,14 @@ namespace GameServer
 		{
 			Action<Connection, byte[]> first = handlers[(uint)id];
 			handlers[(uint)id] = (conn, body) => { first(conn, body); send(conn); };
+		}
+
+		// The prize request (CLIENT2LOBBY_GET_PRIZE_REQ) asks for one kind of prize: each job area registers the kinds it hands out.
+		private readonly Dictionary<ePrizeGet, Action<Connection, CLIENT2LOBBYGetPrizeReq>> _prizes = new Dictionary<ePrizeGet, Action<Connection, CLIENT2LOBBYGetPrizeReq>>();
+
+		private void Prize(ePrizeGet choose, Action<Connection, CLIENT2LOBBYGetPrizeReq> handler)
+		{
+			_prizes[choose] = handler;
 		}
 
 		public static void Send(Connection conn, PacketDef id, object msg)

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -7,8 +8,34 @@ namespace Game.Tests
 	{
 		static string[] FoundGuild(string account, string guild)
 		{
-			return GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "show",
+			return GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "show", "tap GuildListView ClickOpenCreateView",
 				"type GuildCreateView inputGuildName " + guild, "tap GuildCreateView ClickCreate", "wait GuildView");
+		}
+
+		// A new account named `name` on a device of its own.
+		static string[] NewPlayer(string account, string name)
+		{
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName " + name,
+				"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+		}
+
+		static string[] Returning(string account)
+		{
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15");
+		}
+
+		// Another game run on a fresh device: the server's saved accounts and guilds stay.
+		static string PlayNext(params string[] lines)
+		{
+			foreach (string d in new[] { "PersistentData" })
+				if (Directory.Exists(Path.Combine(System.AppContext.BaseDirectory, d))) Directory.Delete(Path.Combine(System.AppContext.BaseDirectory, d), true);
+			File.Delete(Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.txt"));
+			return GameRun.Play(lines);
+		}
+
+		static string After(string o, string marker)
+		{
+			return o.Substring(o.LastIndexOf(marker));
 		}
 
 		[Fact]
@@ -21,35 +48,182 @@ namespace Game.Tests
 			Assert.Contains("guildNameLabel: Wolves", o);
 			Assert.Contains("guildMemberCountLabel: Members: 1/30", o);
 			Assert.Contains("positionLabel: Leader", o);
-			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			string after = After(o, "ui/mainui/main_ui_view");
 			Assert.Contains("You left the guild.", after);
 			Assert.DoesNotContain("GuildView", after);
 		}
 
 		[Fact]
-		public void A_guild_member_holds_the_days_ritual_which_costs_gold_and_raises_the_guilds_progress()
+		public void A_second_player_applies_to_a_founded_guild_whose_leader_takes_them_in_promotes_them_and_edits_the_notice()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(FoundGuild("rita", "Owls"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10", "show",
-				"tap GuildRitualView ClickRitual ritualOptions_0", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30", "show"));
-			Assert.Contains("guildProgressLabel: Guild progress today: 0", o);
-			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
-			Assert.Contains("guildProgressLabel: Guild progress today: 10", after);
-			Assert.Contains("sevenDayProgressLabel: Ritual days: 1/7", after);
-			Assert.Contains("alreadyRitualedLabel: Done today", after);
-			Assert.Contains("goldLabel: 900", after);
+			string first = PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "show", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickEmblem 2",
+				"tap GuildCreateView ClickCreate", "wait GuildView", "wait 10", "show"));
+			Assert.Contains("costLabel: Cost: 50 diamonds", first);
+			Assert.Contains("diamondLabel: 50", After(first, "ui/mainui/main_ui_view"));
+
+			string second = PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait 10", "show",
+				"tap GuildListTemplate ClickApply", "wait 10", "show"));
+			Assert.Contains("guildLeaderNameLabel: Leader: Ann", second);
+			Assert.Contains("This name is already taken.", second);
+			Assert.Contains("guildApplyStateLabel: Applied", After(second, "ui/guild/guild_list_view"));
+
+			string third = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20", "show",
+				"tap GuildApplicationTemplate ClickApprove", "wait 20", "tap GuildInfoView ClickOpenMemberList", "wait 20",
+				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "tap GuildMemberInfoView ClickPromote", "wait SelectView",
+				"tap SelectView ClickConfirm", "wait 20", "show", "tap GuildInfoView ClickOpenNews", "wait 20",
+				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20", "show"));
+			Assert.Contains("nameLabel: Bob", third);
+			string after = After(third, "ui/guild/guild_info_view");
+			Assert.Contains("guildMemberCountLabel: Members: 2/30", after);
+			Assert.Contains("Bob joined the guild.", after);
+			Assert.Contains("Bob was promoted from Member to Elite.", after);
+			Assert.Contains("guildAnnouncementLabel: Hunt at dawn", after);
 		}
 
 		[Fact]
-		public void A_guild_leader_opens_the_guild_war_and_goes_on_to_choose_an_opponent()
+		public void A_guild_leader_sets_the_stage_target_buys_a_fight_wins_it_and_takes_a_clear_reward()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(FoundGuild("walt", "Bears"), "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30",
-				"tap GuildWarView ClickChooseOpponent", "wait GuildChooseWarOpponentView", "wait 10", "show"));
-			Assert.Contains("lbMyGuildName: Bears", o);
-			Assert.Contains("lbMyGuildLeader: Leader ", o);
+			string o = GameRun.Play(GameRun.Concat(FoundGuild("stan", "Hawks"), "wait 10", "tap GuildView ClickGuildStage", "wait GuildTerritoryListView", "wait 20",
+				"tap GuildStageSubView ClickModel", "wait SelectView", "tap SelectView ClickConfirm", "wait 20",
+				"tap GuildStageSubView ClickModel", "wait GuildMapInfoView", "wait 10", "show",
+				"tap GuildMapInfoView ClickBuyTimes", "wait SelectView", "show", "tap SelectView ClickConfirm", "wait 20", "show",
+				"tap GuildMapInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30", "show",
+				"tap GuildTerritoryListView ClickReward", "wait GuildBattleClearRewardView", "wait 10",
+				"tap GuildBattleClearRewardView ClickChest rewardTemplate(Clone)", "wait 20", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("m_lbMapName: Wolf Den Gate", o);
+			Assert.Contains("Buy one more fight for 10 diamonds?", o);
+			string bought = o.Substring(o.IndexOf("Buy one more fight for 10 diamonds?"));
+			Assert.Contains("diamondLabel: 40", bought);
+			string result = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
+			Assert.Contains("countLabel: 100", result);
+			string back = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
+			Assert.Contains("lbRemainTimes: 3/3", back);
+			string claimed = After(o, "ui/guild/guild_battle_clear_reward_view");
+			Assert.Contains("receiveStatusLabel: You took your reward.", claimed);
+			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
+		}
+
+		[Fact]
+		public void A_guild_member_wins_a_territory_fight_sends_the_hero_it_brought_on_patrol_and_claims_what_the_patrol_brought_back()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(FoundGuild("tara", "Lynx"), "wait 10", "tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20",
+				"tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30",
+				"tap GuildTerritorySubView ClickOpenChooseHeroView", "wait GuildChoosePatrolHeroView", "wait 10",
+				"tap GuildChoosePatrolHeroView ClickHero game_res_big_view(Clone)", "wait 5", "tap GuildChoosePatrolHeroView ClickConfirm", "wait 30", "show",
+				"wait 90", "tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			string result = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
+			Assert.Contains("countLabel: 500", result);
+			string patrol = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
+			Assert.Contains("lbEnemyName: [FFE400]Corvin[-]", patrol);
+			Assert.Contains("Corvin[-] set out on patrol.", patrol);
+			Assert.Contains("count: 500", After(o, "ui/get_award/get_award_view"));
+		}
+
+		[Fact]
+		public void A_guild_leader_previews_the_stage_clear_rewards_and_visits_the_territories_of_a_member_who_holds_none()
+		{
+			GameRun.Reset();
+			PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10"));
+			PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "tap GuildListTemplate ClickApply", "wait 10"));
+			string o = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20",
+				"tap GuildApplicationTemplate ClickApprove", "wait 20", "tap GuildView ClickGuildStage", "wait GuildTerritoryListView", "wait 20",
+				"tap GuildTerritoryListView ClickReward", "wait GuildBattleRewardPreviewView", "wait 10", "show",
+				"tap GuildBattleRewardPreviewView ClickConfirm", "wait 5", "tap GuildView ClickTerritory", "wait 20",
+				"tap GuildTerritorySubView ClickVisit", "wait GuildMemberTerritoryListView", "wait 10", "show",
+				"tap GuildMemberTerritoryListView ClickEnterTerritory template(Clone)", "wait 20", "show"));
+			string preview = o.Substring(o.IndexOf("ui/guild/guild_battle_reward_preview_view"));
+			Assert.Contains("count: 500", preview);
+			Assert.Contains("count: 100", preview);
+			string visit = o.Substring(o.IndexOf("ui/guild/guild_member_territory_list_view"));
+			Assert.Contains("nameLabel: Bob", visit);
+			Assert.Contains("territoryStatusLabel: Territories 0  In riot 0", visit);
+			Assert.Contains("This member holds no territory yet.", After(o, "ui/alert/alert_view"));
+		}
+
+		[Fact]
+		public void A_guild_member_holds_the_days_ritual_and_opens_the_chests_the_guilds_progress_reached_but_not_the_seven_day_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(FoundGuild("rita", "Owls"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10", "show",
+				"tap GuildRitualView ClickRitual ritualOptions_2", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
+				"tap GuildRitualView ClickChest chestTemplate(Clone)", "wait GuildRitualRewardView", "tap GuildRitualRewardView ClickReceive", "wait 20", "show",
+				"tap GuildRitualView ClickGetSevenDayReward", "wait 10", "show"));
+			Assert.Contains("guildProgressLabel: Guild progress today: 0", o);
+			string ritual = o.Substring(o.IndexOf("Ritual done"));
+			Assert.Contains("guildProgressLabel: Guild progress today: 60", ritual);
+			Assert.Contains("sevenDayProgressLabel: Ritual days: 1/7", ritual);
+			Assert.Contains("alreadyRitualedLabel: Done today", ritual);
+			Assert.Contains("diamondLabel: 0", ritual);
+			string chest = o.Substring(o.IndexOf("ui/get_award/get_award_view"));
+			Assert.Contains("goldLabel: 1500", chest);
+			Assert.Contains("The guild has not reached this reward yet.", chest);
+		}
+
+		[Fact]
+		public void A_guild_leader_unlocks_a_tech_skill_with_the_guilds_tech_exp_levels_it_with_contribution_and_claims_the_tech_level_reward()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(FoundGuild("tess", "Foxes"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10",
+				"tap GuildRitualView ClickRitual ritualOptions_2", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30",
+				"tap GuildView ClickTech", "wait GuildTechView", "wait 10", "show",
+				"tap GuildTechItemTemplate ClickSkill", "wait GuildUnlockSkillConfirmView", "tap GuildUnlockSkillConfirmView ClickConfirm", "wait 20", "show",
+				"tap GuildTechItemTemplate ClickSkill", "wait GuildLvUpSkillConfirmView", "tap GuildLvUpSkillConfirmView ClickConfirm", "wait 20", "show",
+				"tap GuildTechView ClickGetTechReward", "wait 20", "show"));
+			string tech = o.Substring(o.IndexOf("ui/guild/guild_tech_view"));
+			Assert.Contains("lbCurrentTechLv: Tech level 1", tech);
+			Assert.Contains("lbTechExp: Tech exp 10/3000", tech);
+			Assert.Contains("lbCurrentGuildCoinValue: 60", tech);
+			string unlocked = tech.Substring(tech.IndexOf("Skill unlocked."));
+			Assert.Contains("lbTechExp: Tech exp 0/3000", unlocked);
+			Assert.Contains("lbCurrentGuildCoinValue: 10\n  lbSkillName: Vitality\n  lbLevel: Lv.1", unlocked);
+			Assert.Contains("lbCurrentGuildCoinValue: 110", After(unlocked, "ui/guild/guild_tech_view"));
+		}
+
+		[Fact]
+		public void A_guild_leader_opens_the_war_sees_the_other_guild_and_its_members_chooses_it_and_fights_a_matched_member()
+		{
+			GameRun.Reset();
+			PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10"));
+			string o = PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Bears", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10",
+				"tap GuildView ClickWar", "wait GuildWarView", "wait 30", "tap GuildWarView ClickOpenRanking", "wait 10",
+				"tap GuildWarView ClickChooseOpponent", "wait GuildChooseWarOpponentView", "wait 10",
+				"tap GuildChooseWarOpponentView ClickShowMembers 1", "wait GuildWarOpponentMemberView", "wait 10", "show",
+				"tap GuildWarOpponentMemberView ClickClose", "wait 5", "tap GuildWarOpponentListTemplate ClickConfirm", "wait SelectView",
+				"tap SelectView ClickConfirm", "wait 30", "show",
+				"tap GuildWarView ClickFight", "wait GuildGotOpponentMemberView", "show", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait GuildWarView", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("lbMyGuildLeader: Leader Bob", o);
 			Assert.Contains("lbRemainTime: War ends in ", o);
-			Assert.Contains("ui/guild/guild_choose_war_opponent_view GuildChooseWarOpponentView", o);
+			Assert.Contains("No guild has won war exp yet.", o);
+			string members = o.Substring(o.IndexOf("ui/guild/guild_choose_war_opponent_view"));
+			Assert.Contains("lbName: Wolves", members);
+			Assert.Contains("lbLeaderName: Leader: Ann", members);
+			Assert.Contains("nameLabel: Ann", members.Substring(members.IndexOf("ui/guild/guild_war_opponent_member_view")));
+			string chosen = o.Substring(o.IndexOf("lbOppGuildName: Wolves"));
+			Assert.Contains("lbOppGuildLeader: Leader Ann", chosen);
+			Assert.Contains("lbRemainTimes: Attacks left: 1", chosen);
+			string matched = chosen.Substring(chosen.IndexOf("ui/guild/guild_got_opponent_member_view"));
+			Assert.Contains("lbName: Ann", matched);
+			string after = After(matched, "ui/guild/guild_war_view");
+			Assert.Contains("ui/battle/battle_result_view", matched);
+			Assert.Contains("lbRemainTimes: Attacks left: 0", after);
 		}
 	}
 }
