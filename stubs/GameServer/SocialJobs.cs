@@ -122,14 +122,14 @@ namespace GameServer
 				}
 			else if (conn.player != null && req.type == ERankType.ERankType_Guild)
 				lock (_guilds)
-					foreach (GuildState g in _guilds.Values)
-						rows.Add(new ClientRank { type = req.type, charid = g.info.leader, playerName = g.members.Find(m => m.charId == g.info.leader).name, playerGuild = g.info.name, value = g.info.level });
+					foreach (GuildState g in _guilds)
+						rows.Add(new ClientRank { type = req.type, charid = g.Leader, playerName = Player(conn, g.Leader).name, playerGuild = g.name, value = g.level });
 			rows.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.charid.CompareTo(b.charid));
 			foreach (ClientRank r in rows)
 			{
 				r.rank = (uint)ret.info.items.Count + 1;
 				ret.info.items.Add(r);
-				bool mine = req.type == ERankType.ERankType_Guild ? GuildOf(conn.player) != null && GuildOf(conn.player).info.name == r.playerGuild : r.charid == conn.player.charId;
+				bool mine = req.type == ERankType.ERankType_Guild ? GuildOf(conn.player) != null && GuildOf(conn.player).name == r.playerGuild : r.charid == conn.player.charId;
 				if (mine)
 				{
 					ret.info.myrank = r.rank;
