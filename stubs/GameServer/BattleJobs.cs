@@ -55,6 +55,13 @@ namespace GameServer
 			ret.rewardList.Add(reward);
 			s.stageFighting = req.instanceId;
 			s.stageReward = rewards;
+			ret.battle_player = BattlePlayer(s);
+			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET, ret);
+		}
+
+		// The player's side in a fight: the heroes of their formation.
+		private static ClientBattlePlayer BattlePlayer(PlayerState s)
+		{
 			ClientBattlePlayer me = new ClientBattlePlayer();
 			me.charId = s.charId;
 			me.charName = s.name;
@@ -73,8 +80,7 @@ namespace GameServer
 					hero.postion = pos++;
 					me.hero.Add(hero);
 				}
-			ret.battle_player = me;
-			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET, ret);
+			return me;
 		}
 
 		private void ResetExpedition(Connection conn, CLIENT2LOBBY_ResetExpedition_Req req)

@@ -1001,9 +1001,9 @@ namespace GameServer
 					GuildMemberState foe = enemy.members[(int)(WarAttacks(g, conn.player.charId) % enemy.members.Count)];
 					g.warMatches[conn.player.charId] = foe.charId;
 					SaveGuilds();
-					ret.battle_player = GuildBattlePlayer(conn.player);
+					ret.battle_player = BattlePlayer(conn.player);
 					ret.battle_player.guild_job = g.Member(conn.player.charId).job;
-					ret.enemy_player = GuildBattlePlayer(Player(conn, foe.charId));
+					ret.enemy_player = BattlePlayer(Player(conn, foe.charId));
 					ret.enemy_player.guild_job = foe.job;
 				}
 			}
@@ -1185,7 +1185,7 @@ namespace GameServer
 				{
 					ret.attacked_times = g.attacks[conn.player.charId] = StageAttacks(g, conn.player.charId) + 1;
 					SaveGuilds();
-					ret.battle_player = GuildBattlePlayer(conn.player);
+					ret.battle_player = BattlePlayer(conn.player);
 					foreach (KeyValuePair<uint, uint> m in g.monsters)
 						ret.monster.Add(new GuildMapMonster { monster_id = m.Key, hp_per = m.Value });
 				}
@@ -1483,30 +1483,6 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET, ret);
 		}
 
-		// The player's side in a fight: the heroes of their formation.
-		private static ClientBattlePlayer GuildBattlePlayer(PlayerState s)
-		{
-			ClientBattlePlayer me = new ClientBattlePlayer();
-			me.charId = s.charId;
-			me.charName = s.name;
-			me.charLevel = s.level;
-			me.photo = s.photo;
-			me.vipLevel = s.vipLevel;
-			me.position = s.position;
-			uint pos = 0;
-			foreach (HeroState h in s.heroes)
-				if (s.formation.Contains(h.templateId))
-				{
-					ClientBattleHero hero = new ClientBattleHero();
-					hero.templateId = h.templateId;
-					hero.level = h.level;
-					hero.evolutionLevel = h.star;
-					hero.postion = pos++;
-					me.hero.Add(hero);
-				}
-			return me;
-		}
-
 		private void TerritoryBattlePlayer(Connection conn, CLIENT2LOBBY_GetGuildTerritoryBattlePlayer_Req req)
 		{
 			LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret ret = new LOBBY2CLIENT_GetGuildTerritoryBattlePlayer_Ret();
@@ -1518,7 +1494,7 @@ namespace GameServer
 				else
 				{
 					ret.chapter_id = TerritoriesOf(g, conn.player.charId).passed + 1;
-					ret.battle_player = GuildBattlePlayer(conn.player);
+					ret.battle_player = BattlePlayer(conn.player);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYBATTLEPLAYER_RET, ret);
