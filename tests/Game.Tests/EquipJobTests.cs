@@ -25,7 +25,7 @@ namespace Game.Tests
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show",
 				"tap LotteryView ClickRecruitPreview", "wait 30", "show"));
-			Assert.Contains("nameLabel: Corvin", Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
+			Assert.Contains("nameLabel: Corvin", GameRun.Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
 			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
 			string free = shows[shows.Length - 4];
 			Assert.Contains("diamondLabel: 100", free);
@@ -43,16 +43,11 @@ namespace Game.Tests
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30",
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show"));
 			Assert.Contains("lbCount: Godstones 3/1", o);
-			string last = Last(o, "ui/mainui/main_ui_view MainUIView");
+			string last = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 700", last);
 			Assert.Contains("lbLevel: 2", last);
 			Assert.Contains("lbProp: HP +100", last);
 			Assert.Contains("lbReachedMaxHint: Highest level reached!", last);
-		}
-
-		static string Last(string output, string marker)
-		{
-			return output.Substring(output.LastIndexOf(marker));
 		}
 
 		[Fact]
@@ -64,7 +59,7 @@ namespace Game.Tests
 			Assert.Contains("m_lbTitle: Equipment Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
-			string equipment = Last(o, "ui/equip/equip_bag_view EquipBagView");
+			string equipment = GameRun.Last(o, "ui/equip/equip_bag_view EquipBagView");
 			Assert.Contains("nameLabel: Iron Sword", equipment);
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
 		}

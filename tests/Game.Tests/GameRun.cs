@@ -42,6 +42,12 @@ namespace Game.Tests
 			return all;
 		}
 
+		// What the output holds from the last time it printed the marker on.
+		public static string Last(string output, string marker)
+		{
+			return output.Substring(output.LastIndexOf(marker));
+		}
+
 		// Runs the game from its start to the end of the lines; what it printed.
 		public static string Play(params string[] lines)
 		{

@@ -33,11 +33,6 @@ namespace Game.Tests
 			return GameRun.Play(lines);
 		}
 
-		static string After(string o, string marker)
-		{
-			return o.Substring(o.LastIndexOf(marker));
-		}
-
 		[Fact]
 		public void A_player_without_a_guild_browses_the_list_founds_a_guild_sees_its_info_and_leaves_it()
 		{
@@ -48,7 +43,7 @@ namespace Game.Tests
 			Assert.Contains("guildNameLabel: Wolves", o);
 			Assert.Contains("guildMemberCountLabel: Members: 1/30", o);
 			Assert.Contains("positionLabel: Leader", o);
-			string after = After(o, "ui/mainui/main_ui_view");
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view");
 			Assert.Contains("You left the guild.", after);
 			Assert.DoesNotContain("GuildView", after);
 		}
@@ -61,14 +56,14 @@ namespace Game.Tests
 				"tap GuildListView ClickOpenCreateView", "show", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickEmblem 2",
 				"tap GuildCreateView ClickCreate", "wait GuildView", "wait 10", "show"));
 			Assert.Contains("costLabel: Cost: 50 diamonds", first);
-			Assert.Contains("diamondLabel: 50", After(first, "ui/mainui/main_ui_view"));
+			Assert.Contains("diamondLabel: 50", GameRun.Last(first, "ui/mainui/main_ui_view"));
 
 			string second = PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
 				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait 10", "show",
 				"tap GuildListTemplate ClickApply", "wait 10", "show"));
 			Assert.Contains("guildLeaderNameLabel: Leader: Ann", second);
 			Assert.Contains("This name is already taken.", second);
-			Assert.Contains("guildApplyStateLabel: Applied", After(second, "ui/guild/guild_list_view"));
+			Assert.Contains("guildApplyStateLabel: Applied", GameRun.Last(second, "ui/guild/guild_list_view"));
 
 			string third = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
 				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20", "show",
@@ -77,7 +72,7 @@ namespace Game.Tests
 				"tap SelectView ClickConfirm", "wait 20", "show", "tap GuildInfoView ClickOpenNews", "wait 20",
 				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20", "show"));
 			Assert.Contains("nameLabel: Bob", third);
-			string after = After(third, "ui/guild/guild_info_view");
+			string after = GameRun.Last(third, "ui/guild/guild_info_view");
 			Assert.Contains("guildMemberCountLabel: Members: 2/30", after);
 			Assert.Contains("Bob joined the guild.", after);
 			Assert.Contains("Bob was promoted from Member to Elite.", after);
@@ -105,7 +100,7 @@ namespace Game.Tests
 			Assert.Contains("countLabel: 100", result);
 			string back = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
 			Assert.Contains("lbRemainTimes: 3/3", back);
-			string claimed = After(o, "ui/guild/guild_battle_clear_reward_view");
+			string claimed = GameRun.Last(o, "ui/guild/guild_battle_clear_reward_view");
 			Assert.Contains("receiveStatusLabel: You took your reward.", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
 		}
@@ -127,7 +122,7 @@ namespace Game.Tests
 			string patrol = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
 			Assert.Contains("lbEnemyName: [FFE400]Corvin[-]", patrol);
 			Assert.Contains("Corvin[-] set out on patrol.", patrol);
-			Assert.Contains("count: 500", After(o, "ui/get_award/get_award_view"));
+			Assert.Contains("count: 500", GameRun.Last(o, "ui/get_award/get_award_view"));
 		}
 
 		[Fact]
@@ -150,7 +145,7 @@ namespace Game.Tests
 			string visit = o.Substring(o.IndexOf("ui/guild/guild_member_territory_list_view"));
 			Assert.Contains("nameLabel: Bob", visit);
 			Assert.Contains("territoryStatusLabel: Territories 0  In riot 0", visit);
-			Assert.Contains("This member holds no territory yet.", After(o, "ui/alert/alert_view"));
+			Assert.Contains("This member holds no territory yet.", GameRun.Last(o, "ui/alert/alert_view"));
 		}
 
 		[Fact]
@@ -189,7 +184,7 @@ namespace Game.Tests
 			string unlocked = tech.Substring(tech.IndexOf("Skill unlocked."));
 			Assert.Contains("lbTechExp: Tech exp 0/3000", unlocked);
 			Assert.Contains("lbCurrentGuildCoinValue: 10\n  lbSkillName: Vitality\n  lbLevel: Lv.1", unlocked);
-			Assert.Contains("lbCurrentGuildCoinValue: 110", After(unlocked, "ui/guild/guild_tech_view"));
+			Assert.Contains("lbCurrentGuildCoinValue: 110", GameRun.Last(unlocked, "ui/guild/guild_tech_view"));
 		}
 
 		[Fact]
@@ -221,7 +216,7 @@ namespace Game.Tests
 			Assert.Contains("lbRemainTimes: Attacks left: 1", chosen);
 			string matched = chosen.Substring(chosen.IndexOf("ui/guild/guild_got_opponent_member_view"));
 			Assert.Contains("lbName: Ann", matched);
-			string after = After(matched, "ui/guild/guild_war_view");
+			string after = GameRun.Last(matched, "ui/guild/guild_war_view");
 			Assert.Contains("ui/battle/battle_result_view", matched);
 			Assert.Contains("lbRemainTimes: Attacks left: 0", after);
 		}

@@ -8,17 +8,12 @@ namespace Game.Tests
 	{
 		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
 
-		static string Last(string output, string marker)
-		{
-			return output.Substring(output.LastIndexOf(marker));
-		}
-
 		[Fact]
 		public void The_hero_screen_lists_the_starting_hero_and_shows_its_name_and_level()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("hera"), OpenHero), "show"));
-			string hero = Last(o, "ui/hero/hero_view HeroView");
+			string hero = GameRun.Last(o, "ui/hero/hero_view HeroView");
 			// the main hero carries the character's name, as the main screen shows it
 			Assert.Contains("nameLabel: " + Regex.Match(o, @"\n  label: (\[FFFFFF\]\w+\[-\])").Groups[1].Value, hero);
 			Assert.Contains("lvLabel: 1", hero);
@@ -40,12 +35,12 @@ namespace Game.Tests
 			Assert.Contains("lvLabel: 3", trained);
 			// the main hero carries the character's name, as the main screen shows it
 			string name = Regex.Match(o, @"\n  label: \[FFFFFF\](\w+)\[-\]").Groups[1].Value;
-			string broken = Last(o, "currHeroName: [FFFFFF]" + name);
+			string broken = GameRun.Last(o, "currHeroName: [FFFFFF]" + name);
 			Assert.Contains("currHeroName: [FFFFFF]" + name + " +1[-]", broken);
 			Assert.Contains("currHuaShenLevel: Deification 1-1", o);
-			Assert.Contains("goldLabel: 700", Last(o, "ui/mainui/main_ui_view MainUIView"));
+			Assert.Contains("goldLabel: 700", GameRun.Last(o, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("ui/access_way/access_way_view AccessWayView", o);
-			Assert.Contains("activateBtnLabel: Take off", Last(o, "ui/mainui/main_ui_view MainUIView"));
+			Assert.Contains("activateBtnLabel: Take off", GameRun.Last(o, "ui/mainui/main_ui_view MainUIView"));
 		}
 
 		[Fact]
@@ -57,7 +52,7 @@ namespace Game.Tests
 				"tap HeroWingUpView UpgradeWings", "wait 30", "tap HeroWingUpView UpgradeWings", "wait 30", "show"));
 			Assert.Contains("Wings activated", o);
 			Assert.Contains("currWingName: [FFFFFF]Feather Wings Lv1[-]", o);
-			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.DoesNotContain("ui/hero/wings_activate_view", after);
 			Assert.Contains("currWingName: [00DE4C]Storm Wings Lv2[-]", after);
 			Assert.Contains("goldLabel: 900", after);
@@ -77,7 +72,7 @@ namespace Game.Tests
 			string first = o.Substring(o.IndexOf("ui/map/arrange_hero_main_view"));
 			Assert.Contains("m_lbHeroName: [FFFFFF]Brina[-]", first);
 			Assert.DoesNotContain("m_lbHeroName: [FFFFFF]Arden[-]", first);
-			string reopened = Last(o, "ui/map/arrange_hero_main_view");
+			string reopened = GameRun.Last(o, "ui/map/arrange_hero_main_view");
 			Assert.Contains("m_lbTheGenerals: Heroes", reopened);
 			Assert.DoesNotContain("m_lbHeroName", reopened);
 			Assert.DoesNotContain("Put at least one hero", o);
@@ -90,7 +85,7 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("ada"), "tap MainUIView ClickAwake", "wait 15", "show",
 				"tap HeroAwakeView ClickAwake", "wait 15", "show"));
 			Assert.Contains("progressDesc: 0/0 requirements met", o);
-			Assert.Contains("progressDesc: Awakened", Last(o, "ui/heroawake/hero_awake_view HeroAwakeView"));
+			Assert.Contains("progressDesc: Awakened", GameRun.Last(o, "ui/heroawake/hero_awake_view HeroAwakeView"));
 		}
 
 		[Fact]
@@ -101,7 +96,7 @@ namespace Game.Tests
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15",
 				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
 			Assert.Contains("nameLabel: Soul of Brina", o);
-			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1050", after);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
 			Assert.DoesNotContain("ui/itembag/sale_item_view", after);
@@ -115,7 +110,7 @@ namespace Game.Tests
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSale", "wait 15", "show",
 				"tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("ui/recycle/recycle_get_reward_view RecycleGetRewardView", o);
-			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
+			string award = GameRun.Last(o, "ui/get_award/get_award_view GetAwardView");
 			Assert.Contains("nameLabel: Hero Souls", award);
 			Assert.Contains("count: 10", award);
 		}
@@ -128,7 +123,7 @@ namespace Game.Tests
 				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
 				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("nameLabel: Recruit Token: Brina", o);
-			string award = Last(o, "ui/get_award/get_award_view GetAwardView");
+			string award = GameRun.Last(o, "ui/get_award/get_award_view GetAwardView");
 			Assert.Contains("nameLabel: Hero Souls", award);
 			Assert.Contains("count: 40", award);
 			Assert.DoesNotContain("not exist eBaseResType", o);
@@ -142,8 +137,8 @@ namespace Game.Tests
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20", "show",
 				"tap GetSelectAwardView ClickToggleHandler template(Clone)#3", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("m_lbItemName: Chest of Choice", o);
-			Assert.Contains("nameLabel: Exp Potion", Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));
-			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("nameLabel: Exp Potion", GameRun.Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1300", after);
 			Assert.Contains("nameLabel: Chest of Choice\n  count: 1", after.Replace("\r", ""));
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
@@ -158,10 +153,10 @@ namespace Game.Tests
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_0",
 				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show"));
 			Assert.Contains("heroPropertyList_1: 112", o);
-			Assert.Contains("nameLabel: Iron Sword", Last(o, "ui/recycle/select_item_view SelectItemView"));
+			Assert.Contains("nameLabel: Iron Sword", GameRun.Last(o, "ui/recycle/select_item_view SelectItemView"));
 			string worn = o.Substring(o.IndexOf("heroPropertyList_1: 142"));
 			Assert.Contains("Attack +30", worn);
-			string strengthened = Last(o, "ui/mainui/main_ui_view MainUIView");
+			string strengthened = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 950", strengthened);
 			Assert.Contains("currEquipName: Iron Sword +1", strengthened);
 			Assert.DoesNotContain("select_item_view", strengthened);
@@ -175,7 +170,7 @@ namespace Game.Tests
 				"tap RecycleView ClickToggleHandler toggleList_0", "wait 10", "tap RecycleResViewEquipNew ClickAutoAddHandler", "wait 10",
 				"tap RecycleResViewEquipNew ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("nameLabel: Iron Helmet", o);
-			string after = Last(o, "ui/mainui/main_ui_view MainUIView");
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1100", after);
 			Assert.Contains("nameLabel: Gold\n  count: 100", after.Replace("\r", ""));
 		}
