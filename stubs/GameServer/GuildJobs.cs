@@ -124,7 +124,8 @@ namespace GameServer
 
 	public partial class LobbyServer
 	{
-		private const int GUILD_PAGE = 10;
+		// The guild list's page (the client asks page by page and wraps around): two guilds.
+		private const int GUILD_PAGE = 2;
 		private const uint GUILD_LEADER = (uint)eGuildJob.eGuildJob_Leader, GUILD_DEPUTY = (uint)eGuildJob.eGuildJob_Deputy, GUILD_MEMBER = (uint)eGuildJob.eGuildJob_Member, GUILD_DEPUTY_MAX = 2;
 		private static readonly string GuildFile = Path.Combine(AppContext.BaseDirectory, "state", "guild", "guilds.json");
 		private static readonly JsonSerializerOptions GuildJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };

@@ -48,6 +48,43 @@ namespace Game.Tests
 			Assert.DoesNotContain("GuildView", after);
 		}
 
+		// A new player founds `guild` from the guild list.
+		static string[] Founder(string account, string name, string guild)
+		{
+			return GameRun.Concat(NewPlayer(account, name), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName " + guild, "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10");
+		}
+
+		[Fact]
+		public void A_player_pages_through_more_guilds_than_a_page_founds_one_and_buys_in_the_guild_shop_with_the_rituals_guild_coins()
+		{
+			GameRun.Reset();
+			PlayNext(Founder("ann", "Ann", "Wolves"));
+			PlayNext(Founder("bob", "Bob", "Bears"));
+			PlayNext(Founder("cid", "Cid", "Hawks"));
+			string o = PlayNext(GameRun.Concat(NewPlayer("dan", "Dan"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "show",
+				"tap GuildListView ClickNextPage", "wait 10", "show", "tap GuildListView ClickNextPage", "wait 10", "show",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Owls", "tap GuildCreateView ClickCreate", "wait GuildView", "wait 10",
+				"tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10", "tap GuildRitualView ClickRitual ritualOptions_0", "wait ConfimView",
+				"tap ConfimView ClickConfirmBtn", "wait 30", "tap GuildView ClickGuildShop", "wait ShopView", "wait 10",
+				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show",
+				"tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 10", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			string[] pages = o.Split("ui/guild/guild_list_view GuildListView");
+			Assert.Contains("guildNameLabel: Wolves", pages[1]);
+			Assert.Contains("guildNameLabel: Bears", pages[1]);
+			Assert.DoesNotContain("guildNameLabel: Hawks", pages[1]);
+			Assert.Contains("guildNameLabel: Hawks", pages[2]);
+			Assert.DoesNotContain("guildNameLabel: Wolves", pages[2]);
+			Assert.Contains("guildNameLabel: Wolves", pages[3]);
+			string shop = o.Substring(o.IndexOf("ui/shop/shop_view"));
+			Assert.Contains("costTypeNameLabels_1: Guild Coins\n  costNumLabels_0: 900\n  costNumLabels_1: 10", shop);
+			string bought = GameRun.Last(o, "ui/shop/shop_view");
+			Assert.Contains("costNumLabels_0: 1000\n  costNumLabels_1: 0", bought);
+			Assert.Contains("titleLabel: Guild Shop", shop);
+			Assert.Contains("Bought successfully.", bought);
+		}
+
 		[Fact]
 		public void A_second_player_applies_to_a_founded_guild_whose_leader_takes_them_in_promotes_them_and_edits_the_notice()
 		{
