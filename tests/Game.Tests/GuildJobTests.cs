@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Game.Tests
@@ -186,7 +188,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_member_holds_the_days_ritual_and_opens_the_chests_the_guilds_progress_reached_but_not_the_seven_day_reward()
+		public void A_guild_member_holds_the_days_ritual_opens_the_chests_the_guilds_progress_reached_and_takes_the_seven_day_reward_on_the_seventh_day()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(FoundGuild("rita", "Owls"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10", "show",
@@ -202,6 +204,22 @@ namespace Game.Tests
 			string chest = o.Substring(o.IndexOf("ui/get_award/get_award_view"));
 			Assert.Contains("goldLabel: 1500", chest);
 			Assert.Contains("The guild has not reached this reward yet.", chest);
+
+			// Six days go by, each with its ritual: the server's saved guilds hold them as yesterday's ritual and six days.
+			string file = Path.Combine(System.AppContext.BaseDirectory, "state", "guild", "guilds.json");
+			JsonNode guilds = JsonNode.Parse(File.ReadAllText(file));
+			foreach (KeyValuePair<string, JsonNode> mine in guilds[0]["rituals"].AsObject())
+			{
+				mine.Value["date"] = System.DateTime.Now.AddDays(-1).ToString("yyyyMMdd");
+				mine.Value["days"] = 6;
+			}
+			File.WriteAllText(file, guilds.ToJsonString());
+			o = PlayNext(GameRun.Concat(Returning("rita"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickGuildRitual",
+				"wait GuildRitualView", "wait 10", "tap GuildRitualView ClickRitual ritualOptions_0", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
+				"tap GuildRitualView ClickGetSevenDayReward", "wait 20", "tap GuildView ClickTech", "wait GuildTechView", "wait 10", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("sevenDayProgressLabel: Ritual days: 7/7", o);
+			Assert.Contains("lbCurrentGuildCoinValue: 170", GameRun.Last(o, "ui/guild/guild_tech_view"));
 		}
 
 		[Fact]
