@@ -45,13 +45,17 @@ namespace GameServer
 		public uint num;
 	}
 
-	// A territory a member patrols: the hero sent, when, and what the patrol brings back.
+	// A territory a member patrols: the hero sent, when, and what the patrol brings back; the riot the patrol meets as it sets out
+	// (what it holds: the territory's items), until another member suppresses it (who).
 	public class GuildPatrolState
 	{
 		public uint chapter;
 		public uint hero;
 		public uint begin;
 		public List<GuildRewardState> sources = new List<GuildRewardState>();
+		public GuildTerritoryEventType riot = GuildTerritoryEventType.GuildTerritoryEventType_Rioting;
+		public ulong suppressor;
+		public string suppressorName = "";
 	}
 
 	// A member's territories: config/guildTerritory chapters up to the last one won are theirs.
@@ -110,6 +114,9 @@ namespace GameServer
 		public string attacksDate = "";
 		// Each member's territories, by character id.
 		public Dictionary<ulong, GuildTerritoryState> territories = new Dictionary<ulong, GuildTerritoryState>();
+		// Each member's riot suppressions today (the day in suppressionsDate).
+		public Dictionary<ulong, uint> suppressions = new Dictionary<ulong, uint>();
+		public string suppressionsDate = "";
 
 		public GuildMemberState Member(ulong charId)
 		{
@@ -303,6 +310,8 @@ namespace GameServer
 				SendStage(conn, g);
 				if (!conn.player.coins.ContainsKey(CoinType.CoinType_GuildDevote))
 					GiveDevote(conn, 0);
+				if (Suppressions(g, conn.player.charId) > 0)
+					SendRefreshCount(conn, (uint)ERefershType.GuildSuppressTimes, Suppressions(g, conn.player.charId));
 				List<uint> taken;
 				if (g.techRewards.TryGetValue(conn.player.charId, out taken) && taken.Contains(g.techLevel))
 					SendTechRewardTaken(conn, g.techLevel);
@@ -1340,10 +1349,32 @@ namespace GameServer
 
 		private static GuildTerritoryChapter PatrolView(GuildPatrolState patrol)
 		{
-			GuildTerritoryChapter c = new GuildTerritoryChapter { chapter_id = patrol.chapter, hero_id = patrol.hero, begin_time = patrol.begin, source_rate = 100 };
+			GuildTerritoryChapter c = new GuildTerritoryChapter { chapter_id = patrol.chapter, hero_id = patrol.hero, begin_time = patrol.begin, source_rate = 1 };
+			GuildTerritoryEvent riot = new GuildTerritoryEvent { type = patrol.riot, suppress_charid = patrol.suppressor, suppress_name = patrol.suppressorName };
 			foreach (GuildRewardState r in patrol.sources)
+			{
 				c.sources.Add(new ClientSource { sourceType = r.type, sourceId = r.id, sourceNum = r.num });
+				riot.sources.Add(new ClientSource { sourceType = r.type, sourceId = r.id, sourceNum = r.num });
+			}
+			c.@event.Add(riot);
 			return c;
+		}
+
+		private static bool Rioting(GuildPatrolState patrol)
+		{
+			return patrol.riot == GuildTerritoryEventType.GuildTerritoryEventType_Rioting && Now() - patrol.begin < GameData.GetGameData().guildPatrolTime;
+		}
+
+		private static uint Suppressions(GuildState g, ulong charId)
+		{
+			uint n;
+			if (g.suppressionsDate != Today())
+			{
+				g.suppressions.Clear();
+				g.suppressionsDate = Today();
+			}
+			g.suppressions.TryGetValue(charId, out n);
+			return n;
 		}
 
 		private static GuildTerritoryInfo TerritoryView(GuildTerritoryState t)
@@ -1368,7 +1399,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYINFO_RET, ret);
 		}
 
-		// The other members and how many territories each holds (riots are not kept here: none is rioting).
+		// The other members, how many territories each holds and how many of them are in riot.
 		private void MembersTerritories(Connection conn, CLIENT2LOBBY_GetGuildMembersTerritoryList_Req req)
 		{
 			LOBBY2CLIENT_GetGuildMembersTerritoryList_Ret ret = new LOBBY2CLIENT_GetGuildMembersTerritoryList_Ret();
@@ -1383,7 +1414,8 @@ namespace GameServer
 						PlayerState p = Player(conn, m.charId);
 						GuildTerritoryState t;
 						g.territories.TryGetValue(m.charId, out t);
-						ret.item.Add(new GuildMemberTerritoryInfo { charid = p.charId, name = p.name, level = p.level, photo = p.photo, territoryCount = t == null ? 0 : t.passed });
+						ret.item.Add(new GuildMemberTerritoryInfo { charid = p.charId, name = p.name, level = p.level, photo = p.photo, territoryCount = t == null ? 0 : t.passed,
+							territoryRiotCount = t == null ? 0 : (uint)t.patrols.Count(Rioting) });
 					}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDMEMBERSTERRITORYLIST_RET, ret);
@@ -1441,7 +1473,8 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_PATROLGUILDTERRITORY_RET, ret);
 		}
 
-		// Once the patrol's time (config/global's GuildPatrolTime) is over, what it brought back is credited and the territory is free again.
+		// Once the patrol's time (config/global's GuildPatrolTime) is over, what it brought back is credited (twice over from config/global's
+		// GuildPatrolVIP on) and the territory is free again.
 		private void PatrolReward(Connection conn, CLIENT2LOBBY_GetGuildTerritoryReward_Req req)
 		{
 			LOBBY2CLIENT_GetGuildTerritoryReward_Ret ret = new LOBBY2CLIENT_GetGuildTerritoryReward_Ret();
@@ -1459,14 +1492,16 @@ namespace GameServer
 				{
 					TerritoriesOf(g, conn.player.charId).patrols.Remove(patrol);
 					SaveGuilds();
+					uint times = conn.player.vipLevel >= GameData.GetGameData().guildPatrolDoubleRewardVIP ? 2u : 1u;
 					foreach (GuildRewardState r in patrol.sources)
-						ret.sources.Add(Credit(conn, new GameResData { eGameResType = (EGameResType)r.type, subId = r.id, count = r.num }));
+						ret.sources.Add(Credit(conn, new GameResData { eGameResType = (EGameResType)r.type, subId = r.id, count = r.num * times }));
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDTERRITORYREWARD_RET, ret);
 		}
 
-		// Riots are not kept by this server, so a member's territory never needs suppressing.
+		// Another member suppresses the riot of a patrolled territory before the patrol ends, config/global's GuildSuppressTimes times a day,
+		// and takes what the riot held.
 		private void SuppressTerritory(Connection conn, CLIENT2LOBBY_SuppressGuildMemberTerritory_Req req)
 		{
 			LOBBY2CLIENT_SuppressGuildMemberTerritory_Ret ret = new LOBBY2CLIENT_SuppressGuildMemberTerritory_Ret();
@@ -1474,12 +1509,32 @@ namespace GameServer
 			lock (_guilds)
 			{
 				GuildState g = GuildOf(conn.player);
+				GuildTerritoryState t = null;
+				if (g != null && g.Member(req.charid) != null && req.charid != conn.player.charId)
+					g.territories.TryGetValue(req.charid, out t);
+				GuildPatrolState patrol = t == null ? null : t.patrols.FirstOrDefault(x => x.chapter == req.chapterid);
 				if (g == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
-				else if (g.Member(req.charid) == null)
+				else if (g.Member(req.charid) == null || req.charid == conn.player.charId)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_NOT_EXIST;
-				else
+				else if (patrol == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_EXIST;
+				else if (Now() - patrol.begin >= GameData.GetGameData().guildPatrolTime)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_FINISHED;
+				else if (!Rioting(patrol))
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_RIOTING;
+				else if (Suppressions(g, conn.player.charId) >= GameData.GetGameData().guildDailySuppressTimes)
+					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_SUPPRESS_LIMIT;
+				else
+				{
+					patrol.riot = GuildTerritoryEventType.GuildTerritoryEventType_RiotDone;
+					patrol.suppressor = conn.player.charId;
+					patrol.suppressorName = conn.player.name;
+					ret.suppressTimes = g.suppressions[conn.player.charId] = Suppressions(g, conn.player.charId) + 1;
+					SaveGuilds();
+					foreach (GuildRewardState r in patrol.sources)
+						ret.sources.Add(Credit(conn, new GameResData { eGameResType = (EGameResType)r.type, subId = r.id, count = r.num }));
+				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET, ret);
 		}

@@ -145,23 +145,46 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_member_wins_a_territory_fight_sends_the_hero_it_brought_on_patrol_and_claims_what_the_patrol_brought_back()
+		public void A_guild_leader_wins_a_territory_sends_its_hero_on_patrol_into_a_riot_that_a_member_suppresses_and_claims_what_the_patrol_brought_back()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(FoundGuild("tara", "Lynx"), "wait 10", "tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20",
+			PlayNext(Founder("ann", "Ann", "Wolves"));
+			PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10", "tap GuildListTemplate ClickApply", "wait 10"));
+			string fight = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20",
+				"tap GuildApplicationTemplate ClickApprove", "wait 20", "tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20",
 				"tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
 				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30",
 				"tap GuildTerritorySubView ClickOpenChooseHeroView", "wait GuildChoosePatrolHeroView", "wait 10",
-				"tap GuildChoosePatrolHeroView ClickHero game_res_big_view(Clone)", "wait 5", "tap GuildChoosePatrolHeroView ClickConfirm", "wait 30", "show",
-				"wait 90", "tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"));
-			Assert.DoesNotContain("Exception:", o);
-			string result = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
+				"tap GuildChoosePatrolHeroView ClickHero game_res_big_view(Clone)", "wait 5", "tap GuildChoosePatrolHeroView ClickConfirm", "wait 60", "show"));
+			string suppress = PlayNext(GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20", "tap GuildTerritorySubView ClickVisit", "wait GuildMemberTerritoryListView", "wait 10", "show",
+				"tap GuildMemberTerritoryListView ClickEnterTerritory template(Clone)", "wait 30", "tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "show",
+				"tap SelectView ClickConfirm", "wait 30", "show", "tap GuildTerritorySubView ClickVisit", "wait 20", "tap GuildTerritorySubView ClickVisit",
+				"wait GuildMemberTerritoryListView", "wait 10", "show"));
+			// The patrol (config/global GuildPatrolTime, 30 s) ends while the leader waits.
+			string claim = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 540", "show", "tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", fight + suppress + claim);
+			string result = fight.Substring(fight.IndexOf("ui/battle/battle_result_view BattleResultView"));
 			Assert.Contains("countLabel: 500", result);
-			string patrol = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
+			string patrol = GameRun.Last(fight, "ui/guild/guild_territory_list_view");
 			Assert.Contains("lbEnemyName: [FFE400]Corvin[-]", patrol);
 			Assert.Contains("Corvin[-] set out on patrol.", patrol);
-			Assert.Contains("count: 500", GameRun.Last(o, "ui/get_award/get_award_view"));
+			Assert.Contains("Corvin[-] met a riot on patrol.", patrol);
+			Assert.Contains("territoryStatusLabel: Territories 1  In riot 1", suppress);
+			Assert.Contains("Suppress this riot? Suppressions left today: 3", suppress);
+			string suppressed = suppress.Substring(suppress.IndexOf("ui/alert/select_view"));
+			Assert.Contains("goldLabel: 1500", suppressed);
+			Assert.Contains("count: 500", suppressed.Substring(suppressed.IndexOf("ui/get_award/get_award_view")));
+			string after = GameRun.Last(suppress, "ui/guild/guild_member_territory_list_view");
+			Assert.Contains("remainTimesLabel: Suppressions left today: 2", after);
+			Assert.Contains("territoryStatusLabel: Territories 1  In riot 0", after);
+			Assert.Contains("Bob suppressed the riot.", claim.Substring(claim.IndexOf("ui/guild/guild_territory_list_view")));
+			string claimed = GameRun.Last(claim, "ui/mainui/main_ui_view");
+			Assert.Contains("goldLabel: 2000", claimed);
+			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
 		}
 
 		[Fact]
