@@ -1510,12 +1510,12 @@ namespace GameServer
 			{
 				GuildState g = GuildOf(conn.player);
 				GuildTerritoryState t = null;
-				if (g != null && g.Member(req.charid) != null && req.charid != conn.player.charId)
+				if (g != null && g.Member(req.charid) != null)
 					g.territories.TryGetValue(req.charid, out t);
 				GuildPatrolState patrol = t == null ? null : t.patrols.FirstOrDefault(x => x.chapter == req.chapterid);
 				if (g == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
-				else if (g.Member(req.charid) == null || req.charid == conn.player.charId)
+				else if (g.Member(req.charid) == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_MEMBER_NOT_EXIST;
 				else if (patrol == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_TERRITORY_NOT_EXIST;
