@@ -1,9 +1,12 @@
 // Activity part of the stand-in server: the activity center's list, running a week from the server's opening, and the
 // claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
-// confirms the share).
+// confirms the share). Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
+using RechargeShop.Model;
+using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 
 namespace GameServer
@@ -21,6 +24,67 @@ namespace GameServer
 				Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
+			On<CLIENT2LOBBYFirstChargeChooseReq>(PacketDef.CLIENT2LOBBY_FIRSTCHARGECHOOSE_REQ, (conn, req) =>
+			{
+				// Factions 1 to 4, the rows of config/firstrecharge; the shop opens for the top-up.
+				LOBBY2CLIENT_FirstChargeChoose_Ret ret = new LOBBY2CLIENT_FirstChargeChoose_Ret();
+				ret.choose = req.choose;
+				if (FirstRechargeData.GetFirstRechargeByInfluence(req.choose) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_FIRSTCHARGECHOOSE_RET, ret);
+			});
+			On<CLIENT2LOBBYContinueChargeChooseReq>(PacketDef.CLIENT2LOBBY_CONTINUE_CHARGE_CHOOSE_REQ, (conn, req) =>
+			{
+				// Factions 0 to 3 of a running offer.
+				LOBBY2CLIENTContinueChargeChooseRet ret = new LOBBY2CLIENTContinueChargeChooseRet();
+				ret.choose = req.choose;
+				if (ContinueChargeLeft() == 0 || FirstRechargeData.GetFirstRechargeByInfluence(req.choose + 1) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET, ret);
+			});
+		}
+
+		private ContinueCharge _continueCharge;
+
+		// The seconds left of the continue-charge offer, which runs from the server's opening (0: none, or over).
+		private uint ContinueChargeLeft()
+		{
+			uint gone = Now() - _openTime;
+			return _continueCharge == null || gone >= _continueCharge.seconds ? 0 : _continueCharge.seconds - gone;
+		}
+
+		// The offer, after the login data: its tiers, and each faction's combo skill and rewards per tier from config/firstrecharge.
+		private void ContinueChargeLogin(Connection conn)
+		{
+			if (ContinueChargeLeft() == 0)
+				return;
+			ClientContinueCharge conf = new ClientContinueCharge();
+			conf.index = 1;
+			conf.cd = _continueCharge.seconds;
+			conf.name = _continueCharge.name;
+			conf.chargeType = 1;
+			conf.chargeValue.AddRange(_continueCharge.chargeValues);
+			List<SourceList>[] prizes = { conf.chargePrize, conf.chargePrize2, conf.chargePrize3, conf.chargePrize4 };
+			for (uint faction = 1; faction <= prizes.Length; faction++)
+			{
+				FirstRechargeData data = FirstRechargeData.GetFirstRechargeByInfluence(faction);
+				conf.skillIndex.Add(data.comboskill);
+				for (uint tier = 1; tier <= conf.chargeValue.Count; tier++)
+				{
+					SourceList list = new SourceList();
+					foreach (GameResData res in data.GetRewardsByPayCount(tier))
+						list.source.Add(Source(res));
+					prizes[faction - 1].Add(list);
+				}
+			}
+			LOBBY2CLIENTContinueChargeNtf ntf = new LOBBY2CLIENTContinueChargeNtf();
+			ntf.conf.Add(conf);
+			ntf.startTime = _openTime;
+			ntf.endTime = _openTime + _continueCharge.seconds;
+			ntf.index = 1;
+			ntf.getTime = ContinueChargeLeft();
+			Send(conn, PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_NTF, ntf);
 		}
 
 		private static SourceList Sources(params ClientSource[] sources)

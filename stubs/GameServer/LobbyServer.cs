@@ -20,6 +20,8 @@ namespace GameServer
 		public LobbyServer(Settings settings)
 		{
 			_start = settings.newCharacter;
+			// Activity area: the continue-charge first recharge, when the settings offer one.
+			_continueCharge = settings.continueCharge;
 			On<CLIENT2LOBBY_AuthReq>(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, Auth);
 			On<CLIENT2LOBBY_CreateCharReq>(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, CreateChar);
 			On<CLIENT2LOBBYHeartRep>(PacketDef.CLIENT2LOBBY_HEART_REP, (conn, rep) => { });

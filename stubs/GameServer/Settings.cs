@@ -30,6 +30,15 @@ namespace GameServer
 		public List<uint> equips = new List<uint>();
 	}
 
+	// Activity area: a continue-charge first recharge (the Taiwan kind) that the server offers each player: its name, the top-up
+	// sums of its tiers and the seconds it runs; each faction's rewards and combo skill are config/firstrecharge's rows.
+	public class ContinueCharge
+	{
+		public string name = "";
+		public List<uint> chargeValues = new List<uint>();
+		public uint seconds;
+	}
+
 	public class Settings
 	{
 		public int loginPort = 9100;
@@ -39,6 +48,8 @@ namespace GameServer
 		public string resVer = "";
 		public List<ServerEntry> servers = new List<ServerEntry>();
 		public NewCharacter newCharacter = new NewCharacter();
+		// Activity area: none offered unless the settings name one.
+		public ContinueCharge continueCharge;
 
 		public static Settings Load(string path)
 		{
