@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -129,6 +131,47 @@ namespace Game.Tests
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
 			Assert.DoesNotContain("diamondLabel: 300", o);
+		}
+
+		// The kind of first recharge is the region's: config/global's FirstPaySum picks the faction kind, a continue-charge offer
+		// of the stand-in's settings the other; each run sets its own. Both show the chosen faction's tiers, and paying leads to
+		// the recharge shop, which grants nothing unpaid.
+		[Fact]
+		public void Each_kind_of_first_recharge_shows_the_chosen_faction_s_tiers_and_leads_to_the_recharge_shop()
+		{
+			foreach (string view in new[] { "RechargeFirstPayOtherView", "FirstRecahrgeMainView" })
+			{
+				GameRun.Reset();
+				string[] lines = GameRun.Concat(GameRun.Create("firstpay2"), "tap MainUIView ClickFirstRecharge", "wait " + view, "wait 10",
+					"tap " + view + " ClickInfluenceBtn m_btnInfluence_1", "wait 5", "show", "tap " + view + " ClickPayBtn", "wait RechargeShopView", "wait 10", "show");
+				string o = view == "RechargeFirstPayOtherView" ? PlayWith("Resources/config/global.csv", FirstPaySums, lines)
+					: PlayWith("settings.json", s => s.Replace("\"newCharacter\"", "\"continueCharge\": { \"name\": \"Hero Pack\", \"chargeValues\": [6, 30, 98], \"seconds\": 86400 },\n  \"newCharacter\""), lines);
+				string shown = o.Substring(o.IndexOf(" " + view));
+				Assert.Contains("m_lbPayCount: Top up 6\n  m_lbTitle: Rewards\n  nameLabel: Diamonds\n  count: 60", shown);
+				Assert.Contains("m_lbPayCount: Top up 98", shown);
+				Assert.Contains("nameLabel: Corvin", shown);
+				Assert.Contains("m_lbComboSkill: Combo skill: Oath of Brothers", shown);
+				Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", GameRun.Last(o, "ui/mainui/main_ui_view"));
+				Assert.Contains("diamondLabel: 100", GameRun.Last(o, "ui/mainui/main_ui_view"));
+				Assert.DoesNotContain("Exception:", o);
+			}
+		}
+
+		static string FirstPaySums(string csv)
+		{
+			string[] rows = csv.Split('\n'), names = rows[0].Split(','), cells = rows[1].Split(',');
+			cells[Array.IndexOf(names, "FirstPaySum")] = "6|30|98";
+			rows[1] = string.Join(",", cells);
+			return string.Join("\n", rows);
+		}
+
+		// Plays with a file beside the program (the game's data, the stand-in's settings) changed for this run only.
+		static string PlayWith(string file, Func<string, string> change, string[] lines)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, file), kept = File.ReadAllText(path);
+			File.WriteAllText(path, change(kept));
+			try { return GameRun.Play(lines); }
+			finally { File.WriteAllText(path, kept); }
 		}
 
 		// The recharge tabs are switched on only when a top-up prompt sends the player back to the open shop:
