@@ -1,7 +1,8 @@
 // Activity part of the stand-in server: the activity center's list, running a week from the server's opening, and the
 // claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
-// confirms the share). Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// confirms the share); the login days' rewards, the arena week's notice (its button opens the arena) and the exchange of bag
+// items for gold, a limited number of times. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -13,7 +14,9 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12;
+		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
+		private const uint EXP_POTION = 121000100, TRADES = 2;
 
 		private void ActivityJobs()
 		{
@@ -25,6 +28,8 @@ namespace GameServer
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, LoginDay);
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, LoginDay);
 			On<CLIENT2LOBBYFirstChargeChooseReq>(PacketDef.CLIENT2LOBBY_FIRSTCHARGECHOOSE_REQ, (conn, req) =>
 			{
 				// Factions 1 to 4, the rows of config/firstrecharge; the shop opens for the top-up.
@@ -46,6 +51,16 @@ namespace GameServer
 		}
 
 		private ContinueCharge _continueCharge;
+
+		// The days (yyyyMMdd) the character has logged in on, which the login days' rewards count.
+		private static void LoginDay(Connection conn)
+		{
+			PlayerState p = conn.player;
+			if (p == null || !p.HasCharacter || p.loginDays.Contains(Today()))
+				return;
+			p.loginDays.Add(Today());
+			p.Save();
+		}
 
 		// The seconds left of the continue-charge offer, which runs from the server's opening (0: none, or over).
 		private uint ContinueChargeLeft()
@@ -131,9 +146,29 @@ namespace GameServer
 			strong.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300), Source(2, POTION_ITEM, 2)));
 			strong.childDesc_l.Add(Words("Top up {0} for this pack."));
 			acts.Add(strong);
+			// Login days: the days logged in (value) against each tier's.
+			ClientActivity sign = Activity(5, ACT_SIGN, "Login Rewards", "sign");
+			sign.value = p == null ? 0 : (uint)p.loginDays.Count;
+			sign.values.AddRange(new uint[] { 1, 2, 3 });
+			sign.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000)));
+			sign.rewards.Add(Sources(Source(2, POTION_ITEM, 1)));
+			sign.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 50)));
+			acts.Add(sign);
+			// The arena week: its description names the function its button opens ("function;value#text", '@' a new line).
+			ClientActivity arena = Activity(6, ACT_ARENA_WEEK, "Arena Week", "challange");
+			arena.desc_l = Words((uint)Zenlavio.Game.FunctionType.Arena + ";0#Fight in the arena this week.@Each win brings double honour.");
+			acts.Add(arena);
+			// The exchange: what a trade costs (rewards), what it gives (values2) and how many trades there are (getTimes).
+			ClientActivity trade = Activity(7, ACT_EXCHANGE, "Exchange", "exchange");
+			trade.values.Add(0);
+			trade.rewards.Add(Sources(Source(2, EXP_POTION, 1)));
+			trade.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000)));
+			trade.getTimes.Add(TRADES);
+			acts.Add(trade);
+			// rewardGot: a tier taken, or the trades done.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
-					a.rewardGot.Add(p != null && p.activityTaken.Contains(a.id + ":" + i) ? 1u : 0u);
+					a.rewardGot.Add(p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == a.id + ":" + i).Count);
 			return acts;
 		}
 
@@ -161,20 +196,45 @@ namespace GameServer
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
 			if (act == null || i < 0 || i >= act.values.Count)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (act.rewardGot[i] > 0)
+			else if (act.rewardGot[i] >= (act.actype == ACT_EXCHANGE ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (act.actype == ACT_EXCHANGE && !Pay(conn, act.rewards[i].source))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
 			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else
 			{
 				p.activityTaken.Add(act.id + ":" + i);
-				ret.sources.AddRange(act.rewards[i].source);
+				ret.sources.AddRange((act.actype == ACT_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
 				Credit(conn, ret.sources);
 				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
 				ntf.acts.Add(Activities(p).Find(a => a.id == req.id));
 				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
+		}
+
+		// Takes a trade's bag items, if the player has them all.
+		private static bool Pay(Connection conn, List<ClientSource> cost)
+		{
+			PlayerState p = conn.player;
+			uint have;
+			foreach (ClientSource c in cost)
+				if (!p.items.TryGetValue(c.sourceId, out have) || have < c.sourceNum)
+					return false;
+			LOBBY2CLIENT_ReduceThings reduce = new LOBBY2CLIENT_ReduceThings();
+			foreach (ClientSource c in cost)
+			{
+				p.items[c.sourceId] -= c.sourceNum;
+				Zenlavio.Protocol.ItemInfo left = new Zenlavio.Protocol.ItemInfo();
+				left.templateid = c.sourceId;
+				left.totalnum = p.items[c.sourceId];
+				reduce.items.Add(left);
+				if (p.items[c.sourceId] == 0)
+					p.items.Remove(c.sourceId);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, reduce);
+			return true;
 		}
 	}
 }

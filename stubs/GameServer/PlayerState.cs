@@ -82,6 +82,8 @@ namespace GameServer
 		public List<uint> sevenTaken = new List<uint>();
 		// The activity tiers taken ("activity id:tier").
 		public List<string> activityTaken = new List<string>();
+		// Activity area: the days (yyyyMMdd) the character logged in on.
+		public List<string> loginDays = new List<string>();
 		// The diamond shop's goods bought (goods id -> count), the potion's on chargeDate (yyyyMMdd).
 		public string chargeDate = "";
 		public Dictionary<uint, uint> chargeBought = new Dictionary<uint, uint>();
