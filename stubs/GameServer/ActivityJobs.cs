@@ -1,8 +1,8 @@
 // Activity part of the stand-in server: the activity center's list, running a week from the server's opening, and the
 // claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
-// confirms the share); the login days' rewards, the arena week's notice (its button opens the arena) and the exchange of bag
-// items for gold, a limited number of times. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// confirms the share); the login days' rewards, the arena week's notice (its button opens the arena), and the exchange of bag
+// items for gold and the sale of packs for diamonds, each a limited number of times. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -14,7 +14,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 
@@ -165,7 +165,14 @@ namespace GameServer
 			trade.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000)));
 			trade.getTimes.Add(TRADES);
 			acts.Add(trade);
-			// rewardGot: a tier taken, or the trades done.
+			// The sale: each pack's price in diamonds (values), its goods, name and how many can be bought (getTimes).
+			ClientActivity sale = Activity(8, ACT_SALE, "Weekend Sale", "sale");
+			sale.values.Add(40);
+			sale.rewards.Add(Sources(Source(2, POTION_ITEM, 3), Source(1, (uint)CoinType.CoinType_Copper, 5000)));
+			sale.childDesc_l.Add(Words("Traveller's Pack"));
+			sale.getTimes.Add(1);
+			acts.Add(sale);
+			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
 					a.rewardGot.Add(p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == a.id + ":" + i).Count);
@@ -193,15 +200,19 @@ namespace GameServer
 			PlayerState p = conn.player;
 			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
 			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : (int)req.value;
+			// the exchange's trades and the sale's packs are bought, a number of times each
+			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE);
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
 			if (act == null || i < 0 || i >= act.values.Count)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (act.rewardGot[i] >= (act.actype == ACT_EXCHANGE ? act.getTimes[i] : 1))
+			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
+				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else if (act.actype == ACT_EXCHANGE && !Pay(conn, act.rewards[i].source))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
-			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : act.actype != ACT_SHARE && act.value < act.values[i])
-				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
+			else if (act.actype == ACT_SALE && !Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, act.values[i]) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
 				p.activityTaken.Add(act.id + ":" + i);
@@ -214,17 +225,23 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
 		}
 
-		// Takes a trade's bag items, if the player has them all.
+		// Takes what a purchase costs (coins, bag items), if the player has it all.
 		private static bool Pay(Connection conn, List<ClientSource> cost)
 		{
 			PlayerState p = conn.player;
 			uint have;
 			foreach (ClientSource c in cost)
-				if (!p.items.TryGetValue(c.sourceId, out have) || have < c.sourceNum)
+				if (!(c.sourceType == 1 ? p.coins.TryGetValue((CoinType)c.sourceId, out have) : p.items.TryGetValue(c.sourceId, out have)) || have < c.sourceNum)
 					return false;
 			LOBBY2CLIENT_ReduceThings reduce = new LOBBY2CLIENT_ReduceThings();
 			foreach (ClientSource c in cost)
 			{
+				if (c.sourceType == 1)
+				{
+					p.coins[(CoinType)c.sourceId] -= c.sourceNum;
+					SendCoins(conn, (CoinType)c.sourceId);
+					continue;
+				}
 				p.items[c.sourceId] -= c.sourceNum;
 				Zenlavio.Protocol.ItemInfo left = new Zenlavio.Protocol.ItemInfo();
 				left.templateid = c.sourceId;
@@ -233,7 +250,8 @@ namespace GameServer
 				if (p.items[c.sourceId] == 0)
 					p.items.Remove(c.sourceId);
 			}
-			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, reduce);
+			if (reduce.items.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, reduce);
 			return true;
 		}
 	}
