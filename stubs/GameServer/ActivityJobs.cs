@@ -2,7 +2,8 @@
 // claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
 // confirms the share); the login days' rewards, the arena week's notice (its button opens the arena), and the exchange of bag
-// items for gold and the sale of packs for diamonds, each a limited number of times. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
+// of times. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -14,7 +15,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 
@@ -172,6 +173,13 @@ namespace GameServer
 			sale.childDesc_l.Add(Words("Traveller's Pack"));
 			sale.getTimes.Add(1);
 			acts.Add(sale);
+			// Choose a pack: one of its goods (the request's valueStr, from 1) for its price in diamonds.
+			ClientActivity choose = Activity(9, ACT_SALE_CHOOSE, "Pick a Gift", "sale_choose");
+			choose.values.Add(30);
+			choose.rewards.Add(Sources(Source(2, POTION_ITEM, 2), Source(1, (uint)CoinType.CoinType_Copper, 3000), Source(2, EXP_POTION, 2)));
+			choose.childDesc_l.Add(Words("Adventurer's Choice"));
+			choose.getTimes.Add(1);
+			acts.Add(choose);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -201,9 +209,13 @@ namespace GameServer
 			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
 			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : (int)req.value;
 			// the exchange's trades and the sale's packs are bought, a number of times each
-			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE);
+			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE);
+			// the goods chosen of a pack (valueStr, from 1); 0 none
+			int chosen = 0;
+			if (bought && act.actype == ACT_SALE_CHOOSE && i >= 0 && i < act.rewards.Count && int.TryParse(req.valueStr, out chosen) && chosen > act.rewards[i].source.Count)
+				chosen = 0;
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
-			if (act == null || i < 0 || i >= act.values.Count)
+			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
@@ -211,12 +223,15 @@ namespace GameServer
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else if (act.actype == ACT_EXCHANGE && !Pay(conn, act.rewards[i].source))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
-			else if (act.actype == ACT_SALE && !Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, act.values[i]) }))
+			else if ((act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE) && !Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, act.values[i]) }))
 				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
 				p.activityTaken.Add(act.id + ":" + i);
-				ret.sources.AddRange((act.actype == ACT_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
+				if (act.actype == ACT_SALE_CHOOSE)
+					ret.sources.Add(act.rewards[i].source[chosen - 1]);
+				else
+					ret.sources.AddRange((act.actype == ACT_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
 				Credit(conn, ret.sources);
 				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
 				ntf.acts.Add(Activities(p).Find(a => a.id == req.id));
