@@ -3,7 +3,7 @@
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
 // confirms the share); the login days' rewards, the arena week's notice (its button opens the arena), and the exchange of bag
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
-// of times. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -15,9 +15,12 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
+		// The shared trade's stock, and how much of it the server's players have taken.
+		private const uint STOCK = 100;
+		private static uint _stockTaken;
 
 		private void ActivityJobs()
 		{
@@ -180,6 +183,31 @@ namespace GameServer
 			choose.childDesc_l.Add(Words("Adventurer's Choice"));
 			choose.getTimes.Add(1);
 			acts.Add(choose);
+			// The shared trade: its cost (rewards), what it gives (values2), the server's stock and the player's one trade.
+			ClientActivity single = Activity(10, ACT_SINGLE_EXCHANGE, "Rare Trade", "single_exchange");
+			single.values.Add(0);
+			single.getTimes.Add(1);
+			single.rewards.Add(Sources(Source(2, EXP_POTION, 2)));
+			single.values2.Add(Sources(Source(2, POTION_ITEM, 1), Source(1, (uint)CoinType.CoinType_Copper, 1000)));
+			single.childDesc_l.Add(Words("Two Exp Potions buy a Stamina Potion and gold while the stock lasts."));
+			ClientItemLimit stock = new ClientItemLimit();
+			stock.limit = STOCK;
+			lock (_activityLock)
+				stock.got = _stockTaken;
+			single.globalItemLimit.Add(stock);
+			ClientItemLimit mine = new ClientItemLimit();
+			mine.limit = 1;
+			mine.got = p == null ? 0 : (uint)p.activityTaken.FindAll(t => t == single.id + ":0").Count;
+			single.playerItemLimit.Add(mine);
+			acts.Add(single);
+			// The arena bonus: the ranks (values) that share its rewards at the week's end; nothing is claimed here.
+			ClientActivity bonus = Activity(11, ACT_ARENA_BONUS, "Arena Bonus", "arena");
+			bonus.childDesc_l.Add(Words("The arena's ranks {0} at the week's end share these rewards."));
+			bonus.values.AddRange(new uint[] { 1, 2, 3 });
+			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300)));
+			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200)));
+			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
+			acts.Add(bonus);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -209,7 +237,7 @@ namespace GameServer
 			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
 			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : (int)req.value;
 			// the exchange's trades and the sale's packs are bought, a number of times each
-			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE);
+			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE || act.actype == ACT_SINGLE_EXCHANGE);
 			// the goods chosen of a pack (valueStr, from 1); 0 none
 			int chosen = 0;
 			if (bought && act.actype == ACT_SALE_CHOOSE && i >= 0 && i < act.rewards.Count && int.TryParse(req.valueStr, out chosen) && chosen > act.rewards[i].source.Count)
@@ -221,17 +249,22 @@ namespace GameServer
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
-			else if (act.actype == ACT_EXCHANGE && !Pay(conn, act.rewards[i].source))
+			else if (act.actype == ACT_SINGLE_EXCHANGE && act.globalItemLimit[0].got >= act.globalItemLimit[0].limit)
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if ((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE) && !Pay(conn, act.rewards[i].source))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
 			else if ((act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE) && !Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, act.values[i]) }))
 				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
 				p.activityTaken.Add(act.id + ":" + i);
+				if (act.actype == ACT_SINGLE_EXCHANGE)
+					lock (_activityLock)
+						_stockTaken++;
 				if (act.actype == ACT_SALE_CHOOSE)
 					ret.sources.Add(act.rewards[i].source[chosen - 1]);
 				else
-					ret.sources.AddRange((act.actype == ACT_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
+					ret.sources.AddRange((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
 				Credit(conn, ret.sources);
 				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
 				ntf.acts.Add(Activities(p).Find(a => a.id == req.id));
@@ -239,6 +272,8 @@ namespace GameServer
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
 		}
+
+		private static readonly object _activityLock = new object();
 
 		// Takes what a purchase costs (coins, bag items), if the player has it all.
 		private static bool Pay(Connection conn, List<ClientSource> cost)
