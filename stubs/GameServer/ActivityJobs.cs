@@ -3,7 +3,8 @@
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
 // confirms the share); the login days' rewards, the arena week's notice (its button opens the arena), and the exchange of bag
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
-// of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
+// once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -15,7 +16,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -31,6 +32,7 @@ namespace GameServer
 				Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
+			On<CLIENT2LOBBY_BuyRebate_Req>(PacketDef.CLIENT2LOBBY_BUYREBATE_REQ, BuyFund);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, LoginDay);
 			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, LoginDay);
@@ -208,6 +210,14 @@ namespace GameServer
 			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200)));
 			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
 			acts.Add(bonus);
+			// The growth fund: bought (value 1) or not, and the levels (values) at which its diamonds are claimed.
+			ClientActivity fund = Activity(12, ACT_FUND, "Growth Fund", "fund");
+			fund.value = p != null && p.activityTaken.Contains(fund.id + ":fund") ? 1u : 0u;
+			fund.values.AddRange(new uint[] { 1, 10, 20 });
+			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
+			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200)));
+			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300)));
+			acts.Add(fund);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -247,7 +257,8 @@ namespace GameServer
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
-			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
+			else if (act.actype == ACT_FUND ? act.value == 0 || p.level < act.values[i]
+				: act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else if (act.actype == ACT_SINGLE_EXCHANGE && act.globalItemLimit[0].got >= act.globalItemLimit[0].limit)
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
@@ -274,6 +285,29 @@ namespace GameServer
 		}
 
 		private static readonly object _activityLock = new object();
+
+		// The growth fund, once, for config/global's rebateDiamonds.
+		private void BuyFund(Connection conn, CLIENT2LOBBY_BuyRebate_Req req)
+		{
+			PlayerState p = conn.player;
+			ClientActivity fund = p == null ? null : Activities(p).Find(a => a.actype == ACT_FUND);
+			LOBBY2CLIENT_BuyRebate_Ret ret = new LOBBY2CLIENT_BuyRebate_Ret();
+			if (fund == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (fund.value > 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (!Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, GameData.GetGameData().rebateDiamonds) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				p.activityTaken.Add(fund.id + ":fund");
+				p.Save();
+				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+				ntf.acts.Add(Activities(p).Find(a => a.id == fund.id));
+				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYREBATE_RET, ret);
+		}
 
 		// Takes what a purchase costs (coins, bag items), if the player has it all.
 		private static bool Pay(Connection conn, List<ClientSource> cost)

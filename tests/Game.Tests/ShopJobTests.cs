@@ -77,17 +77,20 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1000", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
-		// The login days' first tier is claimed on the first day (the next waits for a second day); an Exp Potion trades for
+		// The login days' first tier is claimed on the first day (the next waits for a second day); the growth fund is bought for
+		// 50 diamonds and its level 1 tier claimed (level 10's waits); an Exp Potion trades for
 		// 2000 gold twice and a third trade is refused; the sale's pack is bought once for 40 diamonds, and the gold of a pack's
 		// three goods is chosen for 30; two more potions buy from the stock the server shares; the arena bonus lists its ranks'
 		// rewards, and the arena week's button opens the arena.
 		[Fact]
-		public void The_activity_center_s_login_days_exchanges_sales_and_arena_panels()
+		public void The_activity_center_s_login_days_fund_exchanges_sales_and_arena_panels()
 		{
 			GameRun.Reset();
 			string[] trade = { "tap ActivityExchangeTemplate ClickBuy", "wait 30" };
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("panels"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity",
 				"wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 5", "wait 10", "show", "tap ActivitySignTemplate ClickButton", "wait 30",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#11 12", "wait 10", "tap ActivityFundView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30",
+				"tap ActivityFundTemplate ClickButton", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#6 7", "wait 10"), GameRun.Concat(GameRun.Concat(trade, trade), trade)), "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#7 8", "wait 10", "tap ActivitySaleTemplate ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#8 9", "wait 10", "tap ActivitySaleChooseTemplate ClickBuy", "wait ActivitySaleChooseSubView", "wait 5", "show",
@@ -100,9 +103,11 @@ namespace Game.Tests
 			Assert.Contains("m_labelBuyCount: 0/2\n  m_labelAlreadyExchange: Claimed", o);
 			Assert.Contains("You have already claimed this reward.", o);
 			Assert.Contains("m_labelDiamond: 40\n  m_lableTitle: Traveller's Pack\n  m_labelBuyCount: Left: 0/1", o);
-			Assert.Contains("goldLabel: 12000\n  diamondLabel: 60", o);
+			Assert.Contains("m_labelGetValue: 100\n  m_labelGetNextValue: 500\n  m_labelBuyValue: 50", o);
+			Assert.Contains("m_labelGetAwardTip: At level 10\n  nameLabel: Diamonds\n  count: 200\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("goldLabel: 12000\n  diamondLabel: 110", o);
 			Assert.Contains("m_labelTitle: Choose a Gift", o);
-			Assert.Contains("goldLabel: 15000\n  diamondLabel: 30", o);
+			Assert.Contains("goldLabel: 15000\n  diamondLabel: 80", o);
 			Assert.Contains("stockRemainLabel: Stock left: 99\n  playerRemainLabel: Trades left: 0/1", o);
 			Assert.Contains("goldLabel: 16000", o);
 			Assert.Contains("descLabel: The arena's ranks 1,2,3 at the week's end share these rewards.\n  count: 300\n  count: 200\n  count: 100", o);
