@@ -4,7 +4,8 @@
 // confirms the share); the login days' rewards, the arena week's notice (its button opens the arena), and the exchange of bag
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
-// once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
+// VIP levels' daily gifts. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -16,7 +17,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -218,10 +219,20 @@ namespace GameServer
 			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200)));
 			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300)));
 			acts.Add(fund);
+			// The VIP daily gifts: each VIP level's (values) gift, once a day from that level on.
+			ClientActivity vip = Activity(13, ACT_VIP_DAILY, "VIP Daily Gifts", "vip_daily");
+			vip.value = p == null ? 0 : p.vipLevel;
+			vip.values.AddRange(new uint[] { 0, 1, 2 });
+			vip.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 500)));
+			vip.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 1000), Source(2, POTION_ITEM, 1)));
+			vip.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000), Source(2, POTION_ITEM, 2)));
+			for (uint level = 0; level < 3; level++)
+				vip.childDesc_l.Add(Words("VIP " + level));
+			acts.Add(vip);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
-					a.rewardGot.Add(p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == a.id + ":" + i).Count);
+					a.rewardGot.Add(p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == Taken(a, i)).Count);
 			return acts;
 		}
 
@@ -268,7 +279,7 @@ namespace GameServer
 				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
-				p.activityTaken.Add(act.id + ":" + i);
+				p.activityTaken.Add(Taken(act, i));
 				if (act.actype == ACT_SINGLE_EXCHANGE)
 					lock (_activityLock)
 						_stockTaken++;
@@ -285,6 +296,12 @@ namespace GameServer
 		}
 
 		private static readonly object _activityLock = new object();
+
+		// What the player's state keeps of a tier taken: "activity id:tier", and the day for the VIP daily gifts.
+		private static string Taken(ClientActivity a, int i)
+		{
+			return a.id + ":" + i + (a.actype == ACT_VIP_DAILY ? ":" + Today() : "");
+		}
 
 		// The growth fund, once, for config/global's rebateDiamonds.
 		private void BuyFund(Connection conn, CLIENT2LOBBY_BuyRebate_Req req)

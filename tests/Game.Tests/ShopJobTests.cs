@@ -80,10 +80,10 @@ namespace Game.Tests
 		// The login days' first tier is claimed on the first day (the next waits for a second day); the growth fund is bought for
 		// 50 diamonds and its level 1 tier claimed (level 10's waits); an Exp Potion trades for
 		// 2000 gold twice and a third trade is refused; the sale's pack is bought once for 40 diamonds, and the gold of a pack's
-		// three goods is chosen for 30; two more potions buy from the stock the server shares; the arena bonus lists its ranks'
-		// rewards, and the arena week's button opens the arena.
+		// three goods is chosen for 30; two more potions buy from the stock the server shares; VIP 0's daily gift is claimed
+		// (VIP 1's waits for a top-up); the arena bonus lists its ranks' rewards, and the arena week's button opens the arena.
 		[Fact]
-		public void The_activity_center_s_login_days_fund_exchanges_sales_and_arena_panels()
+		public void The_activity_center_s_login_days_fund_exchanges_sales_vip_and_arena_panels()
 		{
 			GameRun.Reset();
 			string[] trade = { "tap ActivityExchangeTemplate ClickBuy", "wait 30" };
@@ -96,6 +96,7 @@ namespace Game.Tests
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#8 9", "wait 10", "tap ActivitySaleChooseTemplate ClickBuy", "wait ActivitySaleChooseSubView", "wait 5", "show",
 				"tap ActivitySaleChooseSubView ClickToggle m_listToggle_1", "tap ActivitySaleChooseSubView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#9 10", "wait 10", "tap ActivitySingleExchangeView ClickExchange", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 13", "wait 10", "tap ActivityEverDayLevelTemplate ClickButton", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#10 11", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
 			Assert.Contains("m_labelContent: Day 1\n  m_labelValue: 1/1", o);
@@ -110,6 +111,8 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 15000\n  diamondLabel: 80", o);
 			Assert.Contains("stockRemainLabel: Stock left: 99\n  playerRemainLabel: Trades left: 0/1", o);
 			Assert.Contains("goldLabel: 16000", o);
+			Assert.Contains("m_labelName: VIP 0\n  AlreadyGotLabel: Claimed\n  count: 1000\n  count: 1\n  m_labelName: VIP 1\n  ConditionNotReachedLabel: Top Up", o);
+			Assert.Contains("goldLabel: 16500", o);
 			Assert.Contains("descLabel: The arena's ranks 1,2,3 at the week's end share these rewards.\n  count: 300\n  count: 200\n  count: 100", o);
 			Assert.Contains("m_labelContent: Fight in the arena this week.", o);
 			Assert.Contains("ui/arena/arena_view ArenaView", o);
