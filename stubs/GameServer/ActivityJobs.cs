@@ -5,8 +5,9 @@
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
-// VIP levels' daily gifts. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
+using System;
 using System.Collections.Generic;
 using GameBase.Protocol;
 using RechargeShop.Model;
@@ -17,7 +18,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -34,6 +35,15 @@ namespace GameServer
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
 			On<CLIENT2LOBBY_BuyRebate_Req>(PacketDef.CLIENT2LOBBY_BUYREBATE_REQ, BuyFund);
+			// a daily sign-in counts for the celebration
+			After(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, conn =>
+			{
+				if (conn.player == null || !conn.player.HasCharacter)
+					return;
+				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+				ntf.acts.Add(Activities(conn.player).Find(a => a.actype == ACT_TARGET_TIMES));
+				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
+			});
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, LoginDay);
 			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, LoginDay);
@@ -229,6 +239,19 @@ namespace GameServer
 			for (uint level = 0; level < 3; level++)
 				vip.childDesc_l.Add(Words("VIP " + level));
 			acts.Add(vip);
+			// The celebration: the month's daily sign-ins (everyDoneValues) against each tier's count (everyValues).
+			ClientActivity feast = Activity(14, ACT_TARGET_TIMES, "Sign-in Celebration", "target_times");
+			uint signs = p != null && p.signDate.StartsWith(Today().Substring(0, 6)) ? (uint)p.signDays.Count : 0;
+			foreach (uint times in new uint[] { 1, 7 })
+			{
+				feast.values.Add(times);
+				feast.everyValues.Add(times);
+				feast.everyDoneValues.Add(Math.Min(signs, times));
+				feast.childDesc_l.Add(Words("Sign in {0} times this month"));
+			}
+			feast.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 20)));
+			feast.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
+			acts.Add(feast);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -269,6 +292,7 @@ namespace GameServer
 			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else if (act.actype == ACT_FUND ? act.value == 0 || p.level < act.values[i]
+				: act.actype == ACT_TARGET_TIMES ? act.everyDoneValues[i] < act.everyValues[i]
 				: act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else if (act.actype == ACT_SINGLE_EXCHANGE && act.globalItemLimit[0].got >= act.globalItemLimit[0].limit)

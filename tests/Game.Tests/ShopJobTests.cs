@@ -81,13 +81,15 @@ namespace Game.Tests
 		// 50 diamonds and its level 1 tier claimed (level 10's waits); an Exp Potion trades for
 		// 2000 gold twice and a third trade is refused; the sale's pack is bought once for 40 diamonds, and the gold of a pack's
 		// three goods is chosen for 30; two more potions buy from the stock the server shares; VIP 0's daily gift is claimed
-		// (VIP 1's waits for a top-up); the arena bonus lists its ranks' rewards, and the arena week's button opens the arena.
+		// (VIP 1's waits for a top-up); the day's sign-in (100 gold) opens the celebration's first tier; the arena bonus lists its
+		// ranks' rewards, and the arena week's button opens the arena.
 		[Fact]
-		public void The_activity_center_s_login_days_fund_exchanges_sales_vip_and_arena_panels()
+		public void The_activity_center_s_login_days_fund_exchanges_sales_vip_celebration_and_arena_panels()
 		{
 			GameRun.Reset();
 			string[] trade = { "tap ActivityExchangeTemplate ClickBuy", "wait 30" };
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("panels"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("panels"), "tap MainUIView ClickSignIn", "wait SignInView", "wait 2",
+				"tap SignInView ClickSignInHandler", "wait 30", "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity",
 				"wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 5", "wait 10", "show", "tap ActivitySignTemplate ClickButton", "wait 30",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#11 12", "wait 10", "tap ActivityFundView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30",
 				"tap ActivityFundTemplate ClickButton", "wait 30", "show",
@@ -97,6 +99,7 @@ namespace Game.Tests
 				"tap ActivitySaleChooseSubView ClickToggle m_listToggle_1", "tap ActivitySaleChooseSubView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#9 10", "wait 10", "tap ActivitySingleExchangeView ClickExchange", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 13", "wait 10", "tap ActivityEverDayLevelTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#13 14", "wait 10", "tap ActivityTargetTimesTemplate ClickButton", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#10 11", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
 			Assert.Contains("m_labelContent: Day 1\n  m_labelValue: 1/1", o);
@@ -106,13 +109,14 @@ namespace Game.Tests
 			Assert.Contains("m_labelDiamond: 40\n  m_lableTitle: Traveller's Pack\n  m_labelBuyCount: Left: 0/1", o);
 			Assert.Contains("m_labelGetValue: 100\n  m_labelGetNextValue: 500\n  m_labelBuyValue: 50", o);
 			Assert.Contains("m_labelGetAwardTip: At level 10\n  nameLabel: Diamonds\n  count: 200\n  ConditionNotReachedLabel: Not reached", o);
-			Assert.Contains("goldLabel: 12000\n  diamondLabel: 110", o);
+			Assert.Contains("goldLabel: 12100\n  diamondLabel: 110", o);
 			Assert.Contains("m_labelTitle: Choose a Gift", o);
-			Assert.Contains("goldLabel: 15000\n  diamondLabel: 80", o);
+			Assert.Contains("goldLabel: 15100\n  diamondLabel: 80", o);
 			Assert.Contains("stockRemainLabel: Stock left: 99\n  playerRemainLabel: Trades left: 0/1", o);
-			Assert.Contains("goldLabel: 16000", o);
+			Assert.Contains("goldLabel: 16100", o);
 			Assert.Contains("m_labelName: VIP 0\n  AlreadyGotLabel: Claimed\n  count: 1000\n  count: 1\n  m_labelName: VIP 1\n  ConditionNotReachedLabel: Top Up", o);
-			Assert.Contains("goldLabel: 16500", o);
+			Assert.Contains("goldLabel: 16600", o);
+			Assert.Contains("m_labelcontent: Sign in 7 times this month\n  m_labelBuyCount: Done: 1/7\n  count: 100\n  ConditionNotReachedLabel: Not reached\n  m_labelcontent: Sign in 1 times this month\n  m_labelBuyCount: Done: 1/1\n  count: 20\n  AlreadyGotLabel: Claimed", o);
 			Assert.Contains("descLabel: The arena's ranks 1,2,3 at the week's end share these rewards.\n  count: 300\n  count: 200\n  count: 100", o);
 			Assert.Contains("m_labelContent: Fight in the arena this week.", o);
 			Assert.Contains("ui/arena/arena_view ArenaView", o);
