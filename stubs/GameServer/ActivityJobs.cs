@@ -5,7 +5,7 @@
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
-// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
+// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
 // FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
 using System.Collections.Generic;
@@ -18,11 +18,13 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
 		private const uint STOCK = 100;
+		// The code that the gift code activity takes.
+		private const string GIFT_CODE = "WELCOME";
 		private static uint _stockTaken;
 
 		private void ActivityJobs()
@@ -252,6 +254,11 @@ namespace GameServer
 			feast.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 20)));
 			feast.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
 			acts.Add(feast);
+			// The gift code: its gift for the code typed (the request's valueStr).
+			ClientActivity code = Activity(15, ACT_GIFT_CODE, "Gift Code", "gift");
+			code.values.Add(0);
+			code.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 30)));
+			acts.Add(code);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -289,6 +296,8 @@ namespace GameServer
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
 			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (act.actype == ACT_GIFT_CODE && !string.Equals((req.valueStr ?? "").Trim(), GIFT_CODE, StringComparison.OrdinalIgnoreCase))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
 			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else if (act.actype == ACT_FUND ? act.value == 0 || p.level < act.values[i]

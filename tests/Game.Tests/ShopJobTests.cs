@@ -81,10 +81,11 @@ namespace Game.Tests
 		// 50 diamonds and its level 1 tier claimed (level 10's waits); an Exp Potion trades for
 		// 2000 gold twice and a third trade is refused; the sale's pack is bought once for 40 diamonds, and the gold of a pack's
 		// three goods is chosen for 30; two more potions buy from the stock the server shares; VIP 0's daily gift is claimed
-		// (VIP 1's waits for a top-up); the day's sign-in (100 gold) opens the celebration's first tier; the arena bonus lists its
-		// ranks' rewards, and the arena week's button opens the arena.
+		// (VIP 1's waits for a top-up); the day's sign-in (100 gold) opens the celebration's first tier; an unknown gift code is
+		// refused and the stand-in's gives 30 diamonds; the arena bonus lists its ranks' rewards, and the arena week's button
+		// opens the arena.
 		[Fact]
-		public void The_activity_center_s_login_days_fund_exchanges_sales_vip_celebration_and_arena_panels()
+		public void The_activity_center_s_panels_give_their_tiers_for_what_each_asks()
 		{
 			GameRun.Reset();
 			string[] trade = { "tap ActivityExchangeTemplate ClickBuy", "wait 30" };
@@ -100,6 +101,8 @@ namespace Game.Tests
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#9 10", "wait 10", "tap ActivitySingleExchangeView ClickExchange", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 13", "wait 10", "tap ActivityEverDayLevelTemplate ClickButton", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#13 14", "wait 10", "tap ActivityTargetTimesTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#14 15", "wait 10", "type ActivityGiftView m_labelContent HELLO", "tap ActivityGiftView ClickConfirm", "wait 20",
+				"type ActivityGiftView m_labelContent welcome", "tap ActivityGiftView ClickConfirm", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#10 11", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
 			Assert.Contains("m_labelContent: Day 1\n  m_labelValue: 1/1", o);
@@ -118,6 +121,8 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 16600", o);
 			Assert.Contains("m_labelcontent: Sign in 7 times this month\n  m_labelBuyCount: Done: 1/7\n  count: 100\n  ConditionNotReachedLabel: Not reached\n  m_labelcontent: Sign in 1 times this month\n  m_labelBuyCount: Done: 1/1\n  count: 20\n  AlreadyGotLabel: Claimed", o);
 			Assert.Contains("descLabel: The arena's ranks 1,2,3 at the week's end share these rewards.\n  count: 300\n  count: 200\n  count: 100", o);
+			Assert.Contains("This code does not exist.", o);
+			Assert.Contains("diamondLabel: 130", o);
 			Assert.Contains("m_labelContent: Fight in the arena this week.", o);
 			Assert.Contains("ui/arena/arena_view ArenaView", o);
 			Assert.DoesNotContain("Exception:", o);
