@@ -5,8 +5,9 @@
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
-// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once. Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global
-// FirstPaySum's kind) and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
+// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once.
+// Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
+// and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
 using System.Collections.Generic;
 using GameBase.Protocol;
@@ -23,9 +24,9 @@ namespace GameServer
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
 		private const uint STOCK = 100;
+		private static uint _stockTaken;
 		// The code that the gift code activity takes.
 		private const string GIFT_CODE = "WELCOME";
-		private static uint _stockTaken;
 
 		private void ActivityJobs()
 		{
