@@ -1,16 +1,32 @@
 // Activity part of the stand-in server: the activity center's list, running a week from the server's opening, and the
 // claims of its tiers (each tier once, kept in the player's state): the first top-up reward and the discount offer (both
 // need a payment, which never comes here), the top-up milestones (likewise) and the share-for-stamina reward (the platform
-// confirms the share).
+// confirms the share); the login days' rewards, the arena week's notice (its button opens the arena), and the exchange of bag
+// items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
+// of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
+// once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
+// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once.
+// Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
+// and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
+using System;
 using System.Collections.Generic;
 using GameBase.Protocol;
+using RechargeShop.Model;
+using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 
 namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5;
+		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
+		private const uint EXP_POTION = 121000100, TRADES = 2;
+		// The shared trade's stock, and how much of it the server's players have taken.
+		private const uint STOCK = 100;
+		private static uint _stockTaken;
+		// The code that the gift code activity takes.
+		private const string GIFT_CODE = "WELCOME";
 
 		private void ActivityJobs()
 		{
@@ -21,6 +37,89 @@ namespace GameServer
 				Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
+			On<CLIENT2LOBBY_BuyRebate_Req>(PacketDef.CLIENT2LOBBY_BUYREBATE_REQ, BuyFund);
+			// a daily sign-in counts for the celebration
+			After(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, conn =>
+			{
+				if (conn.player == null || !conn.player.HasCharacter)
+					return;
+				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+				ntf.acts.Add(Activities(conn.player).Find(a => a.actype == ACT_TARGET_TIMES));
+				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
+			});
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, LoginDay);
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, LoginDay);
+			On<CLIENT2LOBBYFirstChargeChooseReq>(PacketDef.CLIENT2LOBBY_FIRSTCHARGECHOOSE_REQ, (conn, req) =>
+			{
+				// Factions 1 to 4, the rows of config/firstrecharge; the shop opens for the top-up.
+				LOBBY2CLIENT_FirstChargeChoose_Ret ret = new LOBBY2CLIENT_FirstChargeChoose_Ret();
+				ret.choose = req.choose;
+				if (FirstRechargeData.GetFirstRechargeByInfluence(req.choose) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_FIRSTCHARGECHOOSE_RET, ret);
+			});
+			On<CLIENT2LOBBYContinueChargeChooseReq>(PacketDef.CLIENT2LOBBY_CONTINUE_CHARGE_CHOOSE_REQ, (conn, req) =>
+			{
+				// Factions 0 to 3 of a running offer.
+				LOBBY2CLIENTContinueChargeChooseRet ret = new LOBBY2CLIENTContinueChargeChooseRet();
+				ret.choose = req.choose;
+				if (ContinueChargeLeft() == 0 || FirstRechargeData.GetFirstRechargeByInfluence(req.choose + 1) == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				Send(conn, PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_CHOOSE_RET, ret);
+			});
+		}
+
+		private ContinueCharge _continueCharge;
+
+		// The days (yyyyMMdd) the character has logged in on, which the login days' rewards count.
+		private static void LoginDay(Connection conn)
+		{
+			PlayerState p = conn.player;
+			if (p == null || !p.HasCharacter || p.loginDays.Contains(Today()))
+				return;
+			p.loginDays.Add(Today());
+			p.Save();
+		}
+
+		// The seconds left of the continue-charge offer, which runs from the server's opening (0: none, or over).
+		private uint ContinueChargeLeft()
+		{
+			uint gone = Now() - _openTime;
+			return _continueCharge == null || gone >= _continueCharge.seconds ? 0 : _continueCharge.seconds - gone;
+		}
+
+		// The offer, after the login data: its tiers, and each faction's combo skill and rewards per tier from config/firstrecharge.
+		private void ContinueChargeLogin(Connection conn)
+		{
+			if (ContinueChargeLeft() == 0)
+				return;
+			ClientContinueCharge conf = new ClientContinueCharge();
+			conf.index = 1;
+			conf.cd = _continueCharge.seconds;
+			conf.name = _continueCharge.name;
+			conf.chargeType = 1;
+			conf.chargeValue.AddRange(_continueCharge.chargeValues);
+			List<SourceList>[] prizes = { conf.chargePrize, conf.chargePrize2, conf.chargePrize3, conf.chargePrize4 };
+			for (uint faction = 1; faction <= prizes.Length; faction++)
+			{
+				FirstRechargeData data = FirstRechargeData.GetFirstRechargeByInfluence(faction);
+				conf.skillIndex.Add(data.comboskill);
+				for (uint tier = 1; tier <= conf.chargeValue.Count; tier++)
+				{
+					SourceList list = new SourceList();
+					foreach (GameResData res in data.GetRewardsByPayCount(tier))
+						list.source.Add(Source(res));
+					prizes[faction - 1].Add(list);
+				}
+			}
+			LOBBY2CLIENTContinueChargeNtf ntf = new LOBBY2CLIENTContinueChargeNtf();
+			ntf.conf.Add(conf);
+			ntf.startTime = _openTime;
+			ntf.endTime = _openTime + _continueCharge.seconds;
+			ntf.index = 1;
+			ntf.getTime = ContinueChargeLeft();
+			Send(conn, PacketDef.LOBBY2CLIENT_CONTINUE_CHARGE_NTF, ntf);
 		}
 
 		private static SourceList Sources(params ClientSource[] sources)
@@ -67,9 +166,104 @@ namespace GameServer
 			strong.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300), Source(2, POTION_ITEM, 2)));
 			strong.childDesc_l.Add(Words("Top up {0} for this pack."));
 			acts.Add(strong);
+			// Login days: the days logged in (value) against each tier's.
+			ClientActivity sign = Activity(5, ACT_SIGN, "Login Rewards", "sign");
+			sign.value = p == null ? 0 : (uint)p.loginDays.Count;
+			sign.values.AddRange(new uint[] { 1, 2, 3 });
+			sign.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000)));
+			sign.rewards.Add(Sources(Source(2, POTION_ITEM, 1)));
+			sign.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 50)));
+			acts.Add(sign);
+			// The arena week: its description names the function its button opens ("function;value#text", '@' a new line).
+			ClientActivity arena = Activity(6, ACT_ARENA_WEEK, "Arena Week", "challange");
+			arena.desc_l = Words((uint)Zenlavio.Game.FunctionType.Arena + ";0#Fight in the arena this week.@Each win brings double honour.");
+			acts.Add(arena);
+			// The exchange: what a trade costs (rewards), what it gives (values2) and how many trades there are (getTimes).
+			ClientActivity trade = Activity(7, ACT_EXCHANGE, "Exchange", "exchange");
+			trade.values.Add(0);
+			trade.rewards.Add(Sources(Source(2, EXP_POTION, 1)));
+			trade.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000)));
+			trade.getTimes.Add(TRADES);
+			acts.Add(trade);
+			// The sale: each pack's price in diamonds (values), its goods, name and how many can be bought (getTimes).
+			ClientActivity sale = Activity(8, ACT_SALE, "Weekend Sale", "sale");
+			sale.values.Add(40);
+			sale.rewards.Add(Sources(Source(2, POTION_ITEM, 3), Source(1, (uint)CoinType.CoinType_Copper, 5000)));
+			sale.childDesc_l.Add(Words("Traveller's Pack"));
+			sale.getTimes.Add(1);
+			acts.Add(sale);
+			// Choose a pack: one of its goods (the request's valueStr, from 1) for its price in diamonds.
+			ClientActivity choose = Activity(9, ACT_SALE_CHOOSE, "Pick a Gift", "sale_choose");
+			choose.values.Add(30);
+			choose.rewards.Add(Sources(Source(2, POTION_ITEM, 2), Source(1, (uint)CoinType.CoinType_Copper, 3000), Source(2, EXP_POTION, 2)));
+			choose.childDesc_l.Add(Words("Adventurer's Choice"));
+			choose.getTimes.Add(1);
+			acts.Add(choose);
+			// The shared trade: its cost (rewards), what it gives (values2), the server's stock and the player's one trade.
+			ClientActivity single = Activity(10, ACT_SINGLE_EXCHANGE, "Rare Trade", "single_exchange");
+			single.values.Add(0);
+			single.getTimes.Add(1);
+			single.rewards.Add(Sources(Source(2, EXP_POTION, 2)));
+			single.values2.Add(Sources(Source(2, POTION_ITEM, 1), Source(1, (uint)CoinType.CoinType_Copper, 1000)));
+			single.childDesc_l.Add(Words("Two Exp Potions buy a Stamina Potion and gold while the stock lasts."));
+			ClientItemLimit stock = new ClientItemLimit();
+			stock.limit = STOCK;
+			lock (_activityLock)
+				stock.got = _stockTaken;
+			single.globalItemLimit.Add(stock);
+			ClientItemLimit mine = new ClientItemLimit();
+			mine.limit = 1;
+			mine.got = p == null ? 0 : (uint)p.activityTaken.FindAll(t => t == single.id + ":0").Count;
+			single.playerItemLimit.Add(mine);
+			acts.Add(single);
+			// The arena bonus: the ranks (values) that share its rewards at the week's end; nothing is claimed here.
+			ClientActivity bonus = Activity(11, ACT_ARENA_BONUS, "Arena Bonus", "arena");
+			bonus.childDesc_l.Add(Words("The arena's ranks {0} at the week's end share these rewards."));
+			bonus.values.AddRange(new uint[] { 1, 2, 3 });
+			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300)));
+			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200)));
+			bonus.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
+			acts.Add(bonus);
+			// The growth fund: bought (value 1) or not, and the levels (values) at which its diamonds are claimed.
+			ClientActivity fund = Activity(12, ACT_FUND, "Growth Fund", "fund");
+			fund.value = p != null && p.activityTaken.Contains(fund.id + ":fund") ? 1u : 0u;
+			fund.values.AddRange(new uint[] { 1, 10, 20 });
+			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
+			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200)));
+			fund.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 300)));
+			acts.Add(fund);
+			// The VIP daily gifts: each VIP level's (values) gift, once a day from that level on.
+			ClientActivity vip = Activity(13, ACT_VIP_DAILY, "VIP Daily Gifts", "vip_daily");
+			vip.value = p == null ? 0 : p.vipLevel;
+			vip.values.AddRange(new uint[] { 0, 1, 2 });
+			vip.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 500)));
+			vip.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 1000), Source(2, POTION_ITEM, 1)));
+			vip.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 2000), Source(2, POTION_ITEM, 2)));
+			for (uint level = 0; level < 3; level++)
+				vip.childDesc_l.Add(Words("VIP " + level));
+			acts.Add(vip);
+			// The celebration: the month's daily sign-ins (everyDoneValues) against each tier's count (everyValues).
+			ClientActivity feast = Activity(14, ACT_TARGET_TIMES, "Sign-in Celebration", "target_times");
+			uint signs = p != null && p.signDate.StartsWith(Today().Substring(0, 6)) ? (uint)p.signDays.Count : 0;
+			foreach (uint times in new uint[] { 1, 7 })
+			{
+				feast.values.Add(times);
+				feast.everyValues.Add(times);
+				feast.everyDoneValues.Add(Math.Min(signs, times));
+				feast.childDesc_l.Add(Words("Sign in {0} times this month"));
+			}
+			feast.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 20)));
+			feast.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 100)));
+			acts.Add(feast);
+			// The gift code: its gift for the code typed (the request's valueStr).
+			ClientActivity code = Activity(15, ACT_GIFT_CODE, "Gift Code", "gift");
+			code.values.Add(0);
+			code.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 30)));
+			acts.Add(code);
+			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
-					a.rewardGot.Add(p != null && p.activityTaken.Contains(a.id + ":" + i) ? 1u : 0u);
+					a.rewardGot.Add(p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == Taken(a, i)).Count);
 			return acts;
 		}
 
@@ -94,23 +288,106 @@ namespace GameServer
 			PlayerState p = conn.player;
 			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
 			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : (int)req.value;
+			// the exchange's trades and the sale's packs are bought, a number of times each
+			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE || act.actype == ACT_SINGLE_EXCHANGE);
+			// the goods chosen of a pack (valueStr, from 1); 0 none
+			int chosen = 0;
+			if (bought && act.actype == ACT_SALE_CHOOSE && i >= 0 && i < act.rewards.Count && int.TryParse(req.valueStr, out chosen) && chosen > act.rewards[i].source.Count)
+				chosen = 0;
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
-			if (act == null || i < 0 || i >= act.values.Count)
+			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (act.rewardGot[i] > 0)
+			else if (act.actype == ACT_GIFT_CODE && !string.Equals((req.valueStr ?? "").Trim(), GIFT_CODE, StringComparison.OrdinalIgnoreCase))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
+			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
-			else if (act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : act.actype != ACT_SHARE && act.value < act.values[i])
+			else if (act.actype == ACT_FUND ? act.value == 0 || p.level < act.values[i]
+				: act.actype == ACT_TARGET_TIMES ? act.everyDoneValues[i] < act.everyValues[i]
+				: act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
+			else if (act.actype == ACT_SINGLE_EXCHANGE && act.globalItemLimit[0].got >= act.globalItemLimit[0].limit)
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if ((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE) && !Pay(conn, act.rewards[i].source))
+				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else if ((act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE) && !Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, act.values[i]) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
-				p.activityTaken.Add(act.id + ":" + i);
-				ret.sources.AddRange(act.rewards[i].source);
+				p.activityTaken.Add(Taken(act, i));
+				if (act.actype == ACT_SINGLE_EXCHANGE)
+					lock (_activityLock)
+						_stockTaken++;
+				if (act.actype == ACT_SALE_CHOOSE)
+					ret.sources.Add(act.rewards[i].source[chosen - 1]);
+				else
+					ret.sources.AddRange((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
 				Credit(conn, ret.sources);
 				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
 				ntf.acts.Add(Activities(p).Find(a => a.id == req.id));
 				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
+		}
+
+		private static readonly object _activityLock = new object();
+
+		// What the player's state keeps of a tier taken: "activity id:tier", and the day for the VIP daily gifts.
+		private static string Taken(ClientActivity a, int i)
+		{
+			return a.id + ":" + i + (a.actype == ACT_VIP_DAILY ? ":" + Today() : "");
+		}
+
+		// The growth fund, once, for config/global's rebateDiamonds.
+		private void BuyFund(Connection conn, CLIENT2LOBBY_BuyRebate_Req req)
+		{
+			PlayerState p = conn.player;
+			ClientActivity fund = p == null ? null : Activities(p).Find(a => a.actype == ACT_FUND);
+			LOBBY2CLIENT_BuyRebate_Ret ret = new LOBBY2CLIENT_BuyRebate_Ret();
+			if (fund == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (fund.value > 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (!Pay(conn, new List<ClientSource> { Source(1, (uint)CoinType.CoinType_Diamonds, GameData.GetGameData().rebateDiamonds) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				p.activityTaken.Add(fund.id + ":fund");
+				p.Save();
+				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+				ntf.acts.Add(Activities(p).Find(a => a.id == fund.id));
+				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYREBATE_RET, ret);
+		}
+
+		// Takes what a purchase costs (coins, bag items), if the player has it all.
+		private static bool Pay(Connection conn, List<ClientSource> cost)
+		{
+			PlayerState p = conn.player;
+			uint have;
+			foreach (ClientSource c in cost)
+				if (!(c.sourceType == 1 ? p.coins.TryGetValue((CoinType)c.sourceId, out have) : p.items.TryGetValue(c.sourceId, out have)) || have < c.sourceNum)
+					return false;
+			LOBBY2CLIENT_ReduceThings reduce = new LOBBY2CLIENT_ReduceThings();
+			foreach (ClientSource c in cost)
+			{
+				if (c.sourceType == 1)
+				{
+					p.coins[(CoinType)c.sourceId] -= c.sourceNum;
+					SendCoins(conn, (CoinType)c.sourceId);
+					continue;
+				}
+				p.items[c.sourceId] -= c.sourceNum;
+				Zenlavio.Protocol.ItemInfo left = new Zenlavio.Protocol.ItemInfo();
+				left.templateid = c.sourceId;
+				left.totalnum = p.items[c.sourceId];
+				reduce.items.Add(left);
+				if (p.items[c.sourceId] == 0)
+					p.items.Remove(c.sourceId);
+			}
+			if (reduce.items.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, reduce);
+			return true;
 		}
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -75,6 +77,57 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1000", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
+		// The login days' first tier is claimed on the first day (the next waits for a second day); the growth fund is bought for
+		// 50 diamonds and its level 1 tier claimed (level 10's waits); an Exp Potion trades for
+		// 2000 gold twice and a third trade is refused; the sale's pack is bought once for 40 diamonds, and the gold of a pack's
+		// three goods is chosen for 30; two more potions buy from the stock the server shares; VIP 0's daily gift is claimed
+		// (VIP 1's waits for a top-up); the day's sign-in (100 gold) opens the celebration's first tier; an unknown gift code is
+		// refused and the stand-in's gives 30 diamonds; the arena bonus lists its ranks' rewards, and the arena week's button
+		// opens the arena.
+		[Fact]
+		public void The_activity_center_s_panels_give_their_tiers_for_what_each_asks()
+		{
+			GameRun.Reset();
+			string[] trade = { "tap ActivityExchangeTemplate ClickBuy", "wait 30" };
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("panels"), "tap MainUIView ClickSignIn", "wait SignInView", "wait 2",
+				"tap SignInView ClickSignInHandler", "wait 30", "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity",
+				"wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 5", "wait 10", "show", "tap ActivitySignTemplate ClickButton", "wait 30",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#11 12", "wait 10", "tap ActivityFundView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30",
+				"tap ActivityFundTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#6 7", "wait 10"), GameRun.Concat(GameRun.Concat(trade, trade), trade)), "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#7 8", "wait 10", "tap ActivitySaleTemplate ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#8 9", "wait 10", "tap ActivitySaleChooseTemplate ClickBuy", "wait ActivitySaleChooseSubView", "wait 5", "show",
+				"tap ActivitySaleChooseSubView ClickToggle m_listToggle_1", "tap ActivitySaleChooseSubView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#9 10", "wait 10", "tap ActivitySingleExchangeView ClickExchange", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 13", "wait 10", "tap ActivityEverDayLevelTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#13 14", "wait 10", "tap ActivityTargetTimesTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#14 15", "wait 10", "type ActivityGiftView m_labelContent HELLO", "tap ActivityGiftView ClickConfirm", "wait 20",
+				"type ActivityGiftView m_labelContent welcome", "tap ActivityGiftView ClickConfirm", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#10 11", "wait 10", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
+			Assert.Contains("m_labelContent: Day 1\n  m_labelValue: 1/1", o);
+			Assert.Contains("m_labelContent: Day 2\n  m_labelValue: 1/2\n  m_labelCharge: Top up diamonds:\n  count: 1\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("m_labelBuyCount: 0/2\n  m_labelAlreadyExchange: Claimed", o);
+			Assert.Contains("You have already claimed this reward.", o);
+			Assert.Contains("m_labelDiamond: 40\n  m_lableTitle: Traveller's Pack\n  m_labelBuyCount: Left: 0/1", o);
+			Assert.Contains("m_labelGetValue: 100\n  m_labelGetNextValue: 500\n  m_labelBuyValue: 50", o);
+			Assert.Contains("m_labelGetAwardTip: At level 10\n  nameLabel: Diamonds\n  count: 200\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("goldLabel: 12100\n  diamondLabel: 110", o);
+			Assert.Contains("m_labelTitle: Choose a Gift", o);
+			Assert.Contains("goldLabel: 15100\n  diamondLabel: 80", o);
+			Assert.Contains("stockRemainLabel: Stock left: 99\n  playerRemainLabel: Trades left: 0/1", o);
+			Assert.Contains("goldLabel: 16100", o);
+			Assert.Contains("m_labelName: VIP 0\n  AlreadyGotLabel: Claimed\n  count: 1000\n  count: 1\n  m_labelName: VIP 1\n  ConditionNotReachedLabel: Top Up", o);
+			Assert.Contains("goldLabel: 16600", o);
+			Assert.Contains("m_labelcontent: Sign in 7 times this month\n  m_labelBuyCount: Done: 1/7\n  count: 100\n  ConditionNotReachedLabel: Not reached\n  m_labelcontent: Sign in 1 times this month\n  m_labelBuyCount: Done: 1/1\n  count: 20\n  AlreadyGotLabel: Claimed", o);
+			Assert.Contains("descLabel: The arena's ranks 1,2,3 at the week's end share these rewards.\n  count: 300\n  count: 200\n  count: 100", o);
+			Assert.Contains("This code does not exist.", o);
+			Assert.Contains("diamondLabel: 130", o);
+			Assert.Contains("m_labelContent: Fight in the arena this week.", o);
+			Assert.Contains("ui/arena/arena_view ArenaView", o);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
 		[Fact]
 		public void Sharing_from_the_activity_center_claims_the_share_reward()
 		{
@@ -129,6 +182,47 @@ namespace Game.Tests
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
 			Assert.DoesNotContain("diamondLabel: 300", o);
+		}
+
+		// The kind of first recharge is the region's: config/global's FirstPaySum picks the faction kind, a continue-charge offer
+		// of the stand-in's settings the other; each run sets its own. Both show the chosen faction's tiers, and paying leads to
+		// the recharge shop, which grants nothing unpaid.
+		[Fact]
+		public void Each_kind_of_first_recharge_shows_the_chosen_faction_s_tiers_and_leads_to_the_recharge_shop()
+		{
+			foreach (string view in new[] { "RechargeFirstPayOtherView", "FirstRecahrgeMainView" })
+			{
+				GameRun.Reset();
+				string[] lines = GameRun.Concat(GameRun.Create("firstpay2"), "tap MainUIView ClickFirstRecharge", "wait " + view, "wait 10",
+					"tap " + view + " ClickInfluenceBtn m_btnInfluence_1", "wait 5", "show", "tap " + view + " ClickPayBtn", "wait RechargeShopView", "wait 10", "show");
+				string o = view == "RechargeFirstPayOtherView" ? PlayWith("Resources/config/global.csv", FirstPaySums, lines)
+					: PlayWith("settings.json", s => s.Replace("\"newCharacter\"", "\"continueCharge\": { \"name\": \"Hero Pack\", \"chargeValues\": [6, 30, 98], \"seconds\": 86400 },\n  \"newCharacter\""), lines);
+				string shown = o.Substring(o.IndexOf(" " + view));
+				Assert.Contains("m_lbPayCount: Top up 6\n  m_lbTitle: Rewards\n  nameLabel: Diamonds\n  count: 60", shown);
+				Assert.Contains("m_lbPayCount: Top up 98", shown);
+				Assert.Contains("nameLabel: Corvin", shown);
+				Assert.Contains("m_lbComboSkill: Combo skill: Oath of Brothers", shown);
+				Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", GameRun.Last(o, "ui/mainui/main_ui_view"));
+				Assert.Contains("diamondLabel: 100", GameRun.Last(o, "ui/mainui/main_ui_view"));
+				Assert.DoesNotContain("Exception:", o);
+			}
+		}
+
+		static string FirstPaySums(string csv)
+		{
+			string[] rows = csv.Split('\n'), names = rows[0].Split(','), cells = rows[1].Split(',');
+			cells[Array.IndexOf(names, "FirstPaySum")] = "6|30|98";
+			rows[1] = string.Join(",", cells);
+			return string.Join("\n", rows);
+		}
+
+		// Plays with a file beside the program (the game's data, the stand-in's settings) changed for this run only.
+		static string PlayWith(string file, Func<string, string> change, string[] lines)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, file), kept = File.ReadAllText(path);
+			File.WriteAllText(path, change(kept));
+			try { return GameRun.Play(lines); }
+			finally { File.WriteAllText(path, kept); }
 		}
 
 		// The recharge tabs are switched on only when a top-up prompt sends the player back to the open shop:
