@@ -124,12 +124,22 @@ namespace Start
 				?? views.SelectMany(v => v.GetComponentsInChildren<MonoBehaviour>()).Where(named).Skip(n - 1).FirstOrDefault();
 		}
 
-		// A tap calls the handler the button is wired to: a public method of the view, with its arguments (a missing one passes its default).
+		// A script of the scene, for a view of that name that is not open: a touch on the scene reaches it (the home camera's tap).
+		static MonoBehaviour FindSceneScript(string name)
+		{
+			Type t = s_Game.GetTypes().FirstOrDefault(x => (x.Name == name || x.FullName == name) && typeof(MonoBehaviour).IsAssignableFrom(x));
+			return t == null ? null : UnityEngine.Object.FindObjectOfType(t) as MonoBehaviour;
+		}
+
+		// A tap calls the handler the button is wired to: a public method of the view, with its arguments (a missing one passes its default);
+		// on a scene script, the method that a touch's hit reaches (headless there are no touches to hit anything), whatever its access.
 		static string Tap(string view, string method, string[] args)
 		{
 			MonoBehaviour v = FindView(view);
+			BindingFlags access = BindingFlags.Public;
+			if (v == null && (v = FindSceneScript(view)) != null) access |= BindingFlags.NonPublic;
 			if (v == null) return "no open view " + view;
-			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == method && m.GetParameters().Length <= Math.Max(1, args.Length)).ToArray();
+			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | access).Where(m => m.Name == method && m.GetParameters().Length <= Math.Max(1, args.Length)).ToArray();
 			MethodInfo mi = ms.FirstOrDefault(m => m.GetParameters().Length == args.Length) ?? ms.FirstOrDefault();
 			if (mi == null) return view + " has no public method " + method;
 			mi.Invoke(v, mi.GetParameters().Select((p, i) => Arg(v, p.ParameterType, i < args.Length ? args[i] : null)).ToArray());
@@ -156,12 +166,14 @@ namespace Start
 		}
 
 		// Rows cloned from one template share a name: "name#2" is the second object of that name in the view.
+		// For a scene script, an object not under it is the scene's object of that name (a character at home is named after its player).
 		static Transform Named(MonoBehaviour view, string arg)
 		{
 			int hash = arg.LastIndexOf('#'), n;
 			if (hash < 0 || !int.TryParse(arg.Substring(hash + 1), out n)) { n = 1; hash = arg.Length; }
 			string name = arg.Substring(0, hash);
-			return view.GetComponentsInChildren<Transform>(true).Where(x => x.name == name).Skip(n - 1).FirstOrDefault();
+			return view.GetComponentsInChildren<Transform>(true).Where(x => x.name == name).Skip(n - 1).FirstOrDefault()
+				?? (view.transform.root == UIMgr.instance.root.root ? null : GameObject.Find(name)?.transform);
 		}
 
 		// Typing into an input field (or the label that a name field reads): the view's field of that name, or the object of

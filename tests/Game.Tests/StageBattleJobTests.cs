@@ -93,5 +93,22 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("tiLiNew: 98", up) > up, o);
 			Assert.True(o.IndexOf("m_lbStarCount: 6/6", up) > up, o);
 		}
+
+		// J03: after ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.
+		[Fact]
+		public void A_player_met_at_home_after_a_battle_opens_their_profile()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10",
+				"tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait StoryView", "wait 320", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30",
+				"tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "tap HomeCameraController ClickPlayer Bryn", "wait 10", "show"));
+			Assert.DoesNotContain("Exception:", o[1]);
+			string profile = GameRun.Last(o[1], "ui/friend/friend_info_view FriendInfoView");
+			Assert.Contains("m_nameLabel: [FFFFFF]Bryn[-]", profile);
+			Assert.Contains("m_removeFriendLabel: Add", profile);
+		}
 	}
 }
