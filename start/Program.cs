@@ -17,7 +17,7 @@ namespace Start
 {
 	public static class Program
 	{
-		public const string Usage = "commands: tap <View> <Method> [args] | type <View> <input> [text] | show | wait <frames|View> | quit";
+		public const string Usage = "commands: tap <View> <Method> [args] | type <View> <input> [text] | point <x> <y> | show | wait <frames|View> | quit";
 		const int WaitLimit = 900;
 		public static bool Paced = true;
 		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
@@ -90,6 +90,7 @@ namespace Start
 				{
 					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? w[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries) : new string[0]); break;
 					case "type": if (w.Length >= 3) return TypeInto(w[1], w[2], w.Length == 4 ? w[3] : ""); break;
+					case "point": if (w.Length == 3) { Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f); return ""; } break;
 					case "show": return Show();
 					case "wait": if (w.Length == 2) return Wait(w[1]); break;
 					case "quit": Application.Quit(); return "";

@@ -198,6 +198,25 @@ namespace Start
 
 	// A clip's event at its end, as the scene's animation holds it: when the animator has played the state for the clip's
 	// length, the message is sent to the animator's object, once each time the state is played.
+	// An effect of a prefab whose clip plays when it is shown, in real time, and whose last frame sends a message (OnFxEnd to
+	// its FxEventDispatcher), as the clip's animation event does; set in the prefab's settings.
+	public class EffectEnd : MonoBehaviour
+	{
+		public float length = 1f;
+		public string message = "OnFxEnd";
+		float m_Start;
+		bool m_Sent;
+
+		void OnEnable() { m_Start = Time.unscaledTime; m_Sent = false; }
+
+		void Update()
+		{
+			if (m_Sent || Time.unscaledTime - m_Start < length) return;
+			m_Sent = true;
+			gameObject.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
 	public class ClipEndEvent : MonoBehaviour
 	{
 		Animator m_Animator;

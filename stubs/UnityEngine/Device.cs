@@ -1,4 +1,4 @@
-// The engine's stand-in: Screen, SystemInfo, Input (no touches, no keys), Touch, KeyCode.
+// The engine's stand-in: Screen, SystemInfo, Input (no touches, no keys; the pointer where the start puts it), Touch, KeyCode.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -37,7 +37,8 @@ namespace UnityEngine
     {
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        // where the finger is: the start's `point` line moves it
+        public static Vector3 mousePosition { get; set; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
