@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -109,6 +110,42 @@ namespace Game.Tests
 			string profile = GameRun.Last(o[1], "ui/friend/friend_info_view FriendInfoView");
 			Assert.Contains("m_nameLabel: [FFFFFF]Bryn[-]", profile);
 			Assert.Contains("m_removeFriendLabel: Add", profile);
+		}
+
+		// J08: with the tutorial switched on (config/global's UseNewHand 1, beside the program for this play), a new account fights the
+		// opening battle: the first hero whose anger fills is pressed and released on the battlefield for its great skill, the raider
+		// captain's great skill comes with its story, and the guide's drag from slot 0 to slot 5 joins Elsa and Rook's combo, which
+		// ends the battle; the character is created and the guide goes on on the main screen, where the next login resumes it.
+		[Fact]
+		public void The_tutorial_s_opening_battle_leads_to_the_character_and_the_main_screen()
+		{
+			GameRun.Reset();
+			string global = Path.Combine(System.AppContext.BaseDirectory, "Resources", "config", "global.csv");
+			string shipped = File.ReadAllText(global);
+			string[] rows = shipped.Split('\n');
+			string[] cells = rows[1].Split(',');
+			cells[System.Array.IndexOf(rows[0].Split(','), "UseNewHand")] = "1";
+			rows[1] = string.Join(",", cells);
+			string[] o;
+			try
+			{
+				File.WriteAllText(global, string.Join("\n", rows));
+				o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait BattleView", "tap BattleView ClickChangeSpeed", "wait 150",
+					"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
+					"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
+					"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_5", "wait CreateView", "show", "wait 10", "tap CreateView ClickCreateHandler",
+					"wait MainUIView", "wait 30", "show"), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show"));
+			}
+			finally { File.WriteAllText(global, shipped); }
+			Assert.DoesNotContain("Exception:", o[0]);
+			int battle = o[0].IndexOf("label: [FF0000]Raider Captain[-]");
+			Assert.True(battle >= 0, o[0]);
+			int create = o[0].IndexOf("ui/create_player/create_player_view CreateView", battle);
+			Assert.True(create > battle, o[0]);
+			int home = o[0].IndexOf("ui/mainui/main_ui_view MainUIView", create);
+			Assert.True(o[0].IndexOf("ui/newhand/newhand_view NewHandView", home) > home, o[0]);
+			Assert.DoesNotContain("BattleView", o[1]);
+			Assert.Contains("ui/newhand/newhand_view NewHandView", GameRun.Last(o[1], "ui/mainui/main_ui_view MainUIView"));
 		}
 	}
 }
