@@ -196,8 +196,6 @@ namespace Start
 		}
 	}
 
-	// A clip's event at its end, as the scene's animation holds it: when the animator has played the state for the clip's
-	// length, the message is sent to the animator's object, once each time the state is played.
 	// An effect of a prefab whose clip plays when it is shown, in real time, and whose last frame sends a message (OnFxEnd to
 	// its FxEventDispatcher), as the clip's animation event does; set in the prefab's settings.
 	public class EffectEnd : MonoBehaviour
@@ -217,6 +215,8 @@ namespace Start
 		}
 	}
 
+	// A clip's event at its end, as the scene's animation holds it: when the animator has played the state for the clip's
+	// length, the message is sent to the animator's object, once each time the state is played.
 	public class ClipEndEvent : MonoBehaviour
 	{
 		Animator m_Animator;
