@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -92,6 +93,61 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("tiLiOld: 88", up) > up, o);
 			Assert.True(o.IndexOf("tiLiNew: 98", up) > up, o);
 			Assert.True(o.IndexOf("m_lbStarCount: 6/6", up) > up, o);
+		}
+
+		// J03: after ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.
+		[Fact]
+		public void A_player_met_at_home_after_a_battle_opens_their_profile()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10",
+				"tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait StoryView", "wait 320", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30",
+				"tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "tap HomeCameraController ClickPlayer Bryn", "wait 10", "show"));
+			Assert.DoesNotContain("Exception:", o[1]);
+			string profile = GameRun.Last(o[1], "ui/friend/friend_info_view FriendInfoView");
+			Assert.Contains("m_nameLabel: [FFFFFF]Bryn[-]", profile);
+			Assert.Contains("m_removeFriendLabel: Add", profile);
+		}
+
+		// J08: with the tutorial switched on (config/global's UseNewHand 1, beside the program for this play), a new account fights the
+		// opening battle: the first hero whose anger fills is pressed and released on the battlefield for its great skill, the raider
+		// captain's great skill comes with its story, and the guide's drag from slot 0 to slot 5 joins Elsa and Rook's combo, which
+		// ends the battle; the character is created and the guide goes on on the main screen, where the next login resumes it.
+		[Fact]
+		public void The_tutorial_s_opening_battle_leads_to_the_character_and_the_main_screen()
+		{
+			GameRun.Reset();
+			string global = Path.Combine(System.AppContext.BaseDirectory, "Resources", "config", "global.csv");
+			string shipped = File.ReadAllText(global);
+			string[] rows = shipped.Split('\n');
+			string[] cells = rows[1].Split(',');
+			cells[System.Array.IndexOf(rows[0].Split(','), "UseNewHand")] = "1";
+			rows[1] = string.Join(",", cells);
+			string[] o;
+			try
+			{
+				File.WriteAllText(global, string.Join("\n", rows));
+				o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait BattleView", "tap BattleView ClickChangeSpeed", "wait 150",
+					"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
+					"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
+					"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_5", "wait CreateView", "show", "wait 10", "tap CreateView ClickCreateHandler",
+					"wait MainUIView", "wait 30", "show"), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show"));
+			}
+			finally { File.WriteAllText(global, shipped); }
+			Assert.DoesNotContain("Exception:", o[0]);
+			int battle = o[0].IndexOf("label: [FF0000]Raider Captain[-]");
+			Assert.True(battle >= 0, o[0]);
+			int create = o[0].IndexOf("ui/create_player/create_player_view CreateView", battle);
+			Assert.True(create > battle, o[0]);
+			// the guide's talk for the drag (its words are not in config/words yet: the guide shows the id)
+			Assert.Contains("id:900001125", o[0].Substring(0, create));
+			int home = o[0].IndexOf("ui/mainui/main_ui_view MainUIView", create);
+			Assert.True(o[0].IndexOf("ui/newhand/newhand_view NewHandView", home) > home, o[0]);
+			Assert.DoesNotContain("BattleView", o[1]);
+			Assert.Contains("ui/newhand/newhand_view NewHandView", GameRun.Last(o[1], "ui/mainui/main_ui_view MainUIView"));
 		}
 	}
 }
