@@ -142,8 +142,8 @@ namespace Game.Tests
 			Assert.True(battle >= 0, o[0]);
 			int create = o[0].IndexOf("ui/create_player/create_player_view CreateView", battle);
 			Assert.True(create > battle, o[0]);
-			// the guide's talk for the drag (its words are not in config/words yet: the guide shows the id)
-			Assert.Contains("id:900001125", o[0].Substring(0, create));
+			// the guide's talk for the drag
+			Assert.Contains("Drag one hero onto another to launch a combo skill!", o[0].Substring(0, create));
 			int home = o[0].IndexOf("ui/mainui/main_ui_view MainUIView", create);
 			Assert.True(o[0].IndexOf("ui/newhand/newhand_view NewHandView", home) > home, o[0]);
 			Assert.DoesNotContain("BattleView", o[1]);
