@@ -1,4 +1,5 @@
-// New-equipment jobs of the stand-in server: wearing, taking off, strengthening (config/equipstreng) and selling (config/equipnew RecyclingReward).
+// New-equipment jobs of the stand-in server: wearing, taking off, strengthening (config/equipstreng), refining (RefineCost), evolving (Evoid, EvoCost),
+// awakening (config/equipstar) and selling (config/equipnew RecyclingReward).
 using System.Collections.Generic;
 using Zenlavio.EquipNew.Model;
 using Zenlavio.Game;
@@ -15,6 +16,9 @@ namespace GameServer
 			On<CLIENT2LOBBY_UnEquip_Req>(PacketDef.CLIENT2LOBBY_UNEQUIP_REQ, EqTakeOff);
 			On<CLIENT2LOBBY_StrengEquip_Req>(PacketDef.CLIENT2LOBBY_STRENG_EQUIP_REQ, EqStrengthen);
 			On<CLIENT2LOBBY_SaleEquip_Req>(PacketDef.CLIENT2LOBBY_SALE_EQUIP_REQ, EqSell);
+			On<CLIENT2LOBBY_RefineEquip_Req>(PacketDef.CLIENT2LOBBY_REFINE_EQUIP_REQ, EqRefine);
+			On<CLIENT2LOBBY_EvolveEquip_Req>(PacketDef.CLIENT2LOBBY_EVOLVEEQUIP_REQ, EqEvolve);
+			On<CLIENT2LOBBY_AwakeEquip_Req>(PacketDef.CLIENT2LOBBY_AWAKEEQUIP_REQ, EqAwake);
 		}
 
 		private static HeroEquipNew EquipNew(EquipState e)
@@ -24,6 +28,7 @@ namespace GameServer
 			p.instanceId = e.id;
 			p.strengLevel = e.streng;
 			p.refineLevel = e.refine;
+			p.starLevel = e.star;
 			return p;
 		}
 
@@ -109,6 +114,66 @@ namespace GameServer
 				Give(conn, EquipNewData.GetEquipNewData(e.templateId)._recyclingReward, ret.source);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SALE_EQUIP_RET, ret);
+		}
+	
+		// The next refine level pays its RefineCost entry, up to RefineLim.
+		private static void EqRefine(Connection conn, CLIENT2LOBBY_RefineEquip_Req req)
+		{
+			LOBBY2CLIENT_RefineEquip_Ret ret = new LOBBY2CLIENT_RefineEquip_Ret();
+			EquipState e = Equip(conn, req.equipId);
+			EquipNewData data = e == null ? null : EquipNewData.GetEquipNewData(e.templateId);
+			ret.equipId = req.equipId;
+			if (e == null || e.refine >= data.refineLim || !data._refineResDataDic.ContainsKey(e.refine + 1))
+				ret.ret = (uint)emLobby2ClientErr.L2C_LEVEL_NOT_ENOUGH;
+			else if (!Pay(conn, data._refineResDataDic[e.refine + 1]))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+			else
+			{
+				e.refine++;
+				conn.player.Save();
+			}
+			ret.refineLevel = e == null ? 0 : e.refine;
+			Send(conn, PacketDef.LOBBY2CLIENT_REFINE_EQUIP_RET, ret);
+		}
+
+		// A piece with an Evoid becomes that piece, paying its EvoCost.
+		private static void EqEvolve(Connection conn, CLIENT2LOBBY_EvolveEquip_Req req)
+		{
+			LOBBY2CLIENT_EvolveEquip_Ret ret = new LOBBY2CLIENT_EvolveEquip_Ret();
+			EquipState e = Equip(conn, req.equipId);
+			EquipNewData data = e == null ? null : EquipNewData.GetEquipNewData(e.templateId);
+			ret.equipId = req.equipId;
+			if (e == null || EquipNewData.GetEquipNewData(data.evoid) == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LEVEL_NOT_ENOUGH;
+			else if (!Pay(conn, data._evoCostArr ?? new GameResData[0]))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+			else
+			{
+				e.templateId = data.evoid;
+				conn.player.Save();
+				ret.newTemplateId = e.templateId;
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_EVOLVEEQUIP_RET, ret);
+		}
+
+		// The next awakening of the piece's Rstarid (config/equipstar) pays its rstarcost.
+		private static void EqAwake(Connection conn, CLIENT2LOBBY_AwakeEquip_Req req)
+		{
+			LOBBY2CLIENT_AwakeEquip_Ret ret = new LOBBY2CLIENT_AwakeEquip_Ret();
+			EquipState e = Equip(conn, req.equipId);
+			EquipNewStarData next = e == null ? null : EquipNewStarData.GetEquipNewStarData(EquipNewData.GetEquipNewData(e.templateId).rstarid, e.star + 1);
+			ret.equipId = req.equipId;
+			if (next == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LEVEL_NOT_ENOUGH;
+			else if (!Pay(conn, next._starCostArr ?? new GameResData[0]))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+			else
+			{
+				e.star++;
+				conn.player.Save();
+			}
+			ret.awakeLevel = e == null ? 0 : e.star;
+			Send(conn, PacketDef.LOBBY2CLIENT_AWAKEEQUIP_RET, ret);
 		}
 	}
 }

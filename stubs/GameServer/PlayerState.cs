@@ -31,6 +31,8 @@ namespace GameServer
 		public uint streng;
 		public uint refine;
 		public uint hero;
+		// heroes: the awakening (config/equipstar Equipstar).
+		public uint star;
 	}
 
 	// A campaign stage: best stars, tries today, resets bought today.
