@@ -163,6 +163,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void A_worn_sword_refines_a_worn_mail_evolves_and_awakens_for_gold_and_the_mastery_screen_shows_the_refine_goal()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("forge"), OpenHero),
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "tap SelectItemView SelectHandler 1", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1",
+				"wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "tap EquipNewView CloseHandler", "wait 10",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Armor HaveBag null", "wait 20", "tap SelectItemView SelectHandler 3", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Armor Have heroEquipList_2", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_2",
+				"wait 5", "tap EquipNewEvolvedView EvolvedHandler", "wait 40", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_3", "wait 5",
+				"tap EquipNewAwakeView AwakeHandler", "wait 40", "show", "tap EquipNewView CloseHandler", "wait 10",
+				"tap HeroViewNewEquip ClickEquipStrengSystemHandler", "wait 30", "tap EquipNewSystemStrengView ClickToggleEquipRefineHandler toggleList_1", "wait 10", "show"));
+			string awakened = GameRun.Last(o, "ui/equipnew/equip_new_view EquipNewView");
+			Assert.Contains("currEquipName: Dragon Mail", awakened);
+			Assert.Contains("currAwakeLevelTitle: Awakened I", awakened);
+			Assert.Contains("labelMax: Highest level reached", awakened);
+			Assert.Contains("goldLabel: 600", awakened);
+			string mastery = GameRun.Last(o, "ui/equipnew/equip_new_streng_system_view EquipNewSystemStrengView").Replace("\r", "");
+			Assert.Contains("equipName: Iron Sword\n  progressValue: [00DE4C]1/1[-]", mastery);
+			Assert.Contains("equipName: Dragon Mail\n  progressValue: [FF0000]0[-]/1", mastery);
+			Assert.Contains("currLevel: Refine mastery 0", mastery);
+			Assert.Contains("nextLevelTip: Next: every piece refined to 1", mastery);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
 		public void The_recycle_screen_resolves_the_equipment_not_worn_into_gold()
 		{
 			GameRun.Reset();
