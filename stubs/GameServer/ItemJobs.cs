@@ -1,5 +1,6 @@
-// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal), opening pick-one boxes (4select1).
+// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal) into heroes, items or equipment, opening pick-one boxes (4select1).
 using System.Collections.Generic;
+using System.Linq;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Item.Model;
@@ -14,7 +15,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, SynItem);
 		}
 
-		// Gives the player heroes, coins and bag items, telling the client of them; a hero already owned is not given again.
+		// Gives the player heroes, coins, bag items and equipment, telling the client of them; a hero already owned is not given again.
 		private static void Give(Connection conn, IEnumerable<GameResData> things, List<ClientSource> given)
 		{
 			PlayerState s = conn.player;
@@ -47,6 +48,15 @@ namespace GameServer
 					s.items[g.subId] = have + g.count;
 					sent.items.Add(Item(g.subId, have + g.count));
 				}
+				else if (g.eGameResType == EGameResType.EQUIP)
+				{
+					for (uint i = 0; i < g.count; i++)
+					{
+						EquipState e = new EquipState { id = s.equips.Count == 0 ? 1 : s.equips.Max(x => x.id) + 1, templateId = g.subId };
+						s.equips.Add(e);
+						sent.equipNew.Add(EquipNew(e));
+					}
+				}
 				else
 					continue;
 				ClientSource src = new ClientSource();
@@ -56,7 +66,7 @@ namespace GameServer
 				given.Add(src);
 			}
 			s.Save();
-			if (sent.heros.Count > 0 || sent.items.Count > 0)
+			if (sent.heros.Count > 0 || sent.items.Count > 0 || sent.equipNew.Count > 0)
 				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, sent);
 		}
 

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J15 equipment bag, J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	// J15 equipment bag (browsing, combining fragments, selling), J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
 	public class EquipJobTests
 	{
 		[Fact]
@@ -62,6 +62,25 @@ namespace Game.Tests
 			string equipment = GameRun.Last(o, "ui/equip/equip_bag_view EquipBagView");
 			Assert.Contains("nameLabel: Iron Sword", equipment);
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
+		}
+
+		[Fact]
+		public void Five_fragments_combine_into_a_guard_mail_and_a_helmet_sold_from_the_equipment_bag_pays_its_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("frag"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10",
+				"tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap EquipBagView ClickCombine", "wait 15", "show",
+				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap CombineChipView ClickClose", "wait 10",
+				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5",
+				"tap EquipInfoWinView ClickSellHandler", "wait 15", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("m_lbChipCount: 5/5", o);
+			Assert.Contains("nameLabel: Guard Mail\n  count: 1", GameRun.Last(o, "ui/itembag/combine_chip_view").Replace("\r", ""));
+			string sold = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
+			Assert.Contains("goldLabel: 1050", sold);
+			Assert.Contains("nameLabel: Guard Mail\n  nameLabel: Iron Sword\n  nameLabel: Guard Mail", sold);
+			Assert.DoesNotContain("Iron Helmet", sold);
+			Assert.Contains("nameLabel: Gold\n  count: 50", sold);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
