@@ -1,4 +1,4 @@
-// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal) into heroes, items or equipment, opening pick-one boxes (4select1).
+// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal) into heroes, items or equipment, using plain items, opening pick-one boxes (4select1).
 using System.Collections.Generic;
 using System.Linq;
 using Zenlavio.Game;
@@ -10,6 +10,10 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
+		// What using a plain item gives (the server's own table; the client's config/item does not hold it): the gold pouch, 100 gold.
+		private static readonly Dictionary<uint, GameResData> UseGives = new Dictionary<uint, GameResData> {
+			{ 121000170, new GameResData { eGameResType = EGameResType.RES, subId = (uint)CoinType.CoinType_Copper, count = 100 } } };
+
 		private void ItemJobs()
 		{
 			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, SynItem);
@@ -91,6 +95,12 @@ namespace GameServer
 					cost.Add(Res(data.GetComposeCostByIdx(i).eGameResType, data.GetComposeCostByIdx(i).subId, data.GetComposeCostByIdx(i).count * req.itemNum));
 				foreach (GameResData g in data._pointComItemIDArr)
 					made.Add(Res(g.eGameResType, g.subId, g.count * req.itemNum));
+			}
+			// Using (composeType 2) itemNum plain items gives what UseGives names for each.
+			else if (conn.player != null && req.composeType == 2 && UseGives.ContainsKey(req.itemId) && req.itemNum > 0)
+			{
+				cost.Add(Res(EGameResType.ITEM, req.itemId, req.itemNum));
+				made.Add(Res(UseGives[req.itemId].eGameResType, UseGives[req.itemId].subId, UseGives[req.itemId].count * req.itemNum));
 			}
 			// Using (composeType 2) a pick-one box: itemNum boxes give the chosen (useGotIdx, from 1) of its 4select1 rewards each.
 			else if (conn.player != null && data != null && req.composeType == 2 && data.multiResData != null && req.useGotIdx >= 1 && req.useGotIdx <= data.multiResData.Count && req.itemNum > 0)

@@ -130,6 +130,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Gold_pouches_used_from_the_bag_one_then_the_rest_give_their_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("pouch"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#4", "wait 5", "tap ItemBagView ClickUse", "wait 30", "show",
+				"tap ItemBagView ClickUseMulti", "wait 30", "show"));
+			string one = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/mainui/main_ui_view MainUIView")), "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1100", one);
+			Assert.Contains("m_lbItemUseCount: Use 2", one);
+			string rest = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
+			Assert.Contains("goldLabel: 1300", rest);
+			Assert.DoesNotContain("nameLabel: Gold Pouch", rest);
+			Assert.Contains("nameLabel: Gold\n  count: 200", rest);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
 		public void A_pick_one_chest_from_the_bag_gives_the_chosen_reward()
 		{
 			GameRun.Reset();
