@@ -148,6 +148,9 @@ namespace Start
 				.Concat(c.GetType().GetProperties(F).Where(p => t.IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0).Select(p => p.GetValue(c)))).FirstOrDefault();
 			// a tab's toggle is switched on as a click switches it, before its handler runs
 			if (o is UIToggle toggle && !toggle.value) toggle.value = true;
+			// and so is a row's own toggle in a group (a hero's avatar in the hero bar), when the handler takes the row
+			UIToggle row = o is Component && !(o is UIToggle) ? found.GetComponents<Component>().OfType<UIToggle>().FirstOrDefault() : null;
+			if (row != null && row.group != 0 && !row.value) row.value = true;
 			if (o != null) return o;
 			if (t == typeof(string)) return arg;
 			if (t.IsEnum) return Enum.Parse(t, arg, true);

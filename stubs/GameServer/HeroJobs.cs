@@ -1,4 +1,4 @@
-// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items and equipment).
+// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items and equipment, hero rebirth).
 using System;
 using System.Collections.Generic;
 using Zenlavio.Game;
@@ -149,8 +149,13 @@ namespace GameServer
 		}
 
 		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward.
-		private static void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
+		private void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
 		{
+			if (req.items.Count == 1 && req.items[0].type == EResolveType.EResolveType_Hero)
+			{
+				Rebirth(conn, (uint)req.items[0].id);
+				return;
+			}
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ResolveRet ret = new LOBBY2CLIENT_ResolveRet();
 			List<Zenlavio.Protocol.ItemInfo> items = new List<Zenlavio.Protocol.ItemInfo>();
@@ -204,6 +209,45 @@ namespace GameServer
 					src.sourceNum = coin.Value;
 					ret.items.Add(src);
 				}
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_RESOLVERET, ret);
+		}
+	
+		// A hero other than the main one is reborn for config/global RebirthConsumption diamonds: back to level 1, break 0 and
+		// deification 0, giving back its break and deification costs and its exp in the training items (the largest first).
+		private void Rebirth(Connection conn, uint templateId)
+		{
+			LOBBY2CLIENT_ResolveRet ret = new LOBBY2CLIENT_ResolveRet();
+			HeroState h = Hero(conn, templateId);
+			HeroData data = h == null ? null : HeroData.GetHeroData(h.templateId);
+			if (h == null || _start.heroIds.Contains(h.templateId))
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (!Pay(conn, new[] { Res(EGameResType.RES, (uint)CoinType.CoinType_Diamonds, GameData.GetGameData().rebirthConsumption) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				List<GameResData> back = new List<GameResData>();
+				for (uint i = 0; i < h.force; i++)
+					back.AddRange(AdvancedData.GetAdvancedData(data.GetStrengthenIdByStrengthenLevel((ushort)i)).resArr);
+				for (uint i = 1; i <= h.deification; i++)
+					back.AddRange(HuaShenData.GetHuaShenData(h.templateId, i).useResList);
+				uint exp = h.exp;
+				for (uint i = 1; i < h.level; i++)
+					exp += HeroExpData.GetHeroExp(i);
+				GameResData[] training = GameData.GetGameData().TrainingItemList;
+				GameResData great = training[training.Length - 1], middle = training[0];
+				if (exp / great.count > 0)
+					back.Add(Res(great.eGameResType, great.subId, exp / great.count));
+				if (exp % great.count / middle.count > 0)
+					back.Add(Res(middle.eGameResType, middle.subId, exp % great.count / middle.count));
+				h.level = 1;
+				h.exp = 0;
+				h.force = 0;
+				h.deification = 0;
+				LOBBY2CLIENT_HeroInfoUpdate update = new LOBBY2CLIENT_HeroInfoUpdate();
+				update.heroInfo.Add(HeroInfo(h));
+				Send(conn, PacketDef.LOBBY2CLIENT_HEROINFO_UPDATE, update);
+				Give(conn, back, ret.items);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_RESOLVERET, ret);
 		}

@@ -10,9 +10,11 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		// What using a plain item gives (the server's own table; the client's config/item does not hold it): the gold pouch, 100 gold.
+		// What using a plain item gives (the server's own table; the client's config/item does not hold it): the gold pouch, 100 gold;
+		// Corvin's letter, the hero Corvin.
 		private static readonly Dictionary<uint, GameResData> UseGives = new Dictionary<uint, GameResData> {
-			{ 121000170, new GameResData { eGameResType = EGameResType.RES, subId = (uint)CoinType.CoinType_Copper, count = 100 } } };
+			{ 121000170, new GameResData { eGameResType = EGameResType.RES, subId = (uint)CoinType.CoinType_Copper, count = 100 } },
+			{ 121000180, new GameResData { eGameResType = EGameResType.HERO, subId = 3, count = 1 } } };
 
 		private void ItemJobs()
 		{

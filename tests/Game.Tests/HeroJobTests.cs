@@ -44,6 +44,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void A_hero_from_a_letter_trained_then_reborn_for_diamonds_gives_back_its_exp_and_the_main_hero_raises_a_star()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("corv"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#5", "wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30",
+				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
+				"tap HeroViewTrain Release", "wait 30", "tap HeroView ClickRecycleHeroRebirth", "wait 30", "tap RecycleView ClickToggleHandler toggleList_2", "wait 10",
+				"tap RecycleResViewRebirthView ClickOpenHeroResBagHandler", "wait 20", "tap SelectItemView SelectHandler 3", "wait 20",
+				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 40", "show",
+				"tap RecycleView CloseHandler", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30",
+				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
+			string reborn = o.Substring(o.IndexOf("diamondLabel: 80")).Replace("\r", "");
+			Assert.Contains("nameLabel: [FFFFFF]Corvin[-]", reborn);
+			Assert.Contains("Corvin reached level 1", reborn);
+			Assert.Contains("nameLabel: Exp Potion\n  count: 5\n  UILabel: Rewards received", reborn);
+			string star = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 0", star);
+			Assert.Contains("resCount: 0/20 (not enough)", star);
+			Assert.Contains("nextForceGrow: Force growth 1.2", star);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
 		public void Activating_a_heros_wings_opens_the_wings_screen_where_they_upgrade_to_the_last_level()
 		{
 			GameRun.Reset();
