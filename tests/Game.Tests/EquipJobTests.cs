@@ -17,20 +17,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_diamond_boxs_free_then_paid_draw_recruit_a_ten_draw_short_of_diamonds_is_refused_and_the_catalogue_lists_the_heroes()
+		public void The_diamond_boxs_free_then_paid_draw_recruit_a_ten_draw_short_of_diamonds_is_refused_and_the_catalogues_list_the_heroes_and_equipment()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dia"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
 				"tap LotteryView ClickLotteryStateHandler objNormal", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show",
-				"tap LotteryView ClickRecruitPreview", "wait 30", "show"));
+				"tap LotteryView ClickRecruitPreview", "wait 30", "show", "tap LotteryView ClickEquipNewPreviewHandler", "wait 30",
+				"tap RecruitPreviewEquipNewView ClickTogglePurpleHandler toggleList_2", "wait 10", "show"));
 			Assert.Contains("nameLabel: Corvin", GameRun.Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
+			// the purple tab lists the guard mail with the fragments held towards it
+			string equipment = GameRun.Last(o, "ui/recycle/recruit_preview_equip_new_view RecruitPreviewEquipNewView").Replace("\r", "");
+			Assert.Contains("compoundCount: 5/5\n  nameLabel: Guard Mail", equipment);
+			Assert.DoesNotContain("nameLabel: Iron Sword", equipment);
 			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
-			string free = shows[shows.Length - 4];
+			string free = shows[shows.Length - 5];
 			Assert.Contains("diamondLabel: 100", free);
 			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), free);
-			string last = shows[shows.Length - 2];
+			string last = shows[shows.Length - 3];
 			Assert.Contains("diamondLabel: 50", last);
 			Assert.Contains("Not enough diamonds.", last);
 		}
