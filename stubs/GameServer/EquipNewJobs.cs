@@ -115,7 +115,7 @@ namespace GameServer
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SALE_EQUIP_RET, ret);
 		}
-	
+
 		// The next refine level pays its RefineCost entry, up to RefineLim.
 		private static void EqRefine(Connection conn, CLIENT2LOBBY_RefineEquip_Req req)
 		{

@@ -148,7 +148,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
 		}
 
-		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward.
+		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward; a hero alone is reborn.
 		private void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
 		{
 			if (req.items.Count == 1 && req.items[0].type == EResolveType.EResolveType_Hero)
@@ -212,7 +212,7 @@ namespace GameServer
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_RESOLVERET, ret);
 		}
-	
+
 		// A hero other than the main one is reborn for config/global RebirthConsumption diamonds: back to level 1, break 0 and
 		// deification 0, giving back its break and deification costs and its exp in the training items (the largest first).
 		private void Rebirth(Connection conn, uint templateId)

@@ -31,7 +31,7 @@ namespace GameServer
 		public uint streng;
 		public uint refine;
 		public uint hero;
-		// heroes: the awakening (config/equipstar Equipstar).
+		// (heroes area) the awakening level (config/equipstar Equipstar).
 		public uint star;
 	}
 
