@@ -1,5 +1,6 @@
-// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal), opening pick-one boxes (4select1).
+// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal) into heroes, items or equipment, using plain items, opening pick-one boxes (4select1).
 using System.Collections.Generic;
+using System.Linq;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Item.Model;
@@ -9,12 +10,18 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
+		// What using a plain item gives (the server's own table; the client's config/item does not hold it): the gold pouch, 100 gold;
+		// Corvin's letter, the hero Corvin.
+		private static readonly Dictionary<uint, GameResData> UseGives = new Dictionary<uint, GameResData> {
+			{ 121000170, new GameResData { eGameResType = EGameResType.RES, subId = (uint)CoinType.CoinType_Copper, count = 100 } },
+			{ 121000180, new GameResData { eGameResType = EGameResType.HERO, subId = 3, count = 1 } } };
+
 		private void ItemJobs()
 		{
 			On<CLIENT2LOBBY_SynItemReq>(PacketDef.CLIENT2LOBBY_SYN_ITEM_REQ, SynItem);
 		}
 
-		// Gives the player heroes, coins and bag items, telling the client of them; a hero already owned is not given again.
+		// Gives the player heroes, coins, bag items and equipment, telling the client of them; a hero already owned is not given again.
 		private static void Give(Connection conn, IEnumerable<GameResData> things, List<ClientSource> given)
 		{
 			PlayerState s = conn.player;
@@ -47,6 +54,15 @@ namespace GameServer
 					s.items[g.subId] = have + g.count;
 					sent.items.Add(Item(g.subId, have + g.count));
 				}
+				else if (g.eGameResType == EGameResType.EQUIP)
+				{
+					for (uint i = 0; i < g.count; i++)
+					{
+						EquipState e = new EquipState { id = s.equips.Count == 0 ? 1 : s.equips.Max(x => x.id) + 1, templateId = g.subId };
+						s.equips.Add(e);
+						sent.equipNew.Add(EquipNew(e));
+					}
+				}
 				else
 					continue;
 				ClientSource src = new ClientSource();
@@ -56,7 +72,7 @@ namespace GameServer
 				given.Add(src);
 			}
 			s.Save();
-			if (sent.heros.Count > 0 || sent.items.Count > 0)
+			if (sent.heros.Count > 0 || sent.items.Count > 0 || sent.equipNew.Count > 0)
 				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, sent);
 		}
 
@@ -81,6 +97,12 @@ namespace GameServer
 					cost.Add(Res(data.GetComposeCostByIdx(i).eGameResType, data.GetComposeCostByIdx(i).subId, data.GetComposeCostByIdx(i).count * req.itemNum));
 				foreach (GameResData g in data._pointComItemIDArr)
 					made.Add(Res(g.eGameResType, g.subId, g.count * req.itemNum));
+			}
+			// Using (composeType 2) itemNum plain items gives what UseGives names for each.
+			else if (conn.player != null && req.composeType == 2 && UseGives.ContainsKey(req.itemId) && req.itemNum > 0)
+			{
+				cost.Add(Res(EGameResType.ITEM, req.itemId, req.itemNum));
+				made.Add(Res(UseGives[req.itemId].eGameResType, UseGives[req.itemId].subId, UseGives[req.itemId].count * req.itemNum));
 			}
 			// Using (composeType 2) a pick-one box: itemNum boxes give the chosen (useGotIdx, from 1) of its 4select1 rewards each.
 			else if (conn.player != null && data != null && req.composeType == 2 && data.multiResData != null && req.useGotIdx >= 1 && req.useGotIdx <= data.multiResData.Count && req.itemNum > 0)

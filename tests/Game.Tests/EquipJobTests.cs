@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J15 equipment bag, J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	// J15 equipment bag (browsing, combining fragments, selling), J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
 	public class EquipJobTests
 	{
 		[Fact]
@@ -17,20 +17,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_diamond_boxs_free_then_paid_draw_recruit_a_ten_draw_short_of_diamonds_is_refused_and_the_catalogue_lists_the_heroes()
+		public void The_diamond_boxs_free_then_paid_draw_recruit_a_ten_draw_short_of_diamonds_is_refused_and_the_catalogues_list_the_heroes_and_equipment()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dia"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
 				"tap LotteryView ClickLotteryStateHandler objNormal", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show",
-				"tap LotteryView ClickRecruitPreview", "wait 30", "show"));
+				"tap LotteryView ClickRecruitPreview", "wait 30", "show", "tap LotteryView ClickEquipNewPreviewHandler", "wait 30",
+				"tap RecruitPreviewEquipNewView ClickTogglePurpleHandler toggleList_2", "wait 10", "show"));
 			Assert.Contains("nameLabel: Corvin", GameRun.Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
+			// the purple tab lists the guard mail with the fragments held towards it
+			string equipment = GameRun.Last(o, "ui/recycle/recruit_preview_equip_new_view RecruitPreviewEquipNewView").Replace("\r", "");
+			Assert.Contains("compoundCount: 5/5\n  nameLabel: Guard Mail", equipment);
+			Assert.DoesNotContain("nameLabel: Iron Sword", equipment);
 			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
-			string free = shows[shows.Length - 4];
+			string free = shows[shows.Length - 5];
 			Assert.Contains("diamondLabel: 100", free);
 			Assert.Matches(new Regex(@"nameLabel: (Arden|Brina|Corvin)\r?\n  count: 1"), free);
-			string last = shows[shows.Length - 2];
+			string last = shows[shows.Length - 3];
 			Assert.Contains("diamondLabel: 50", last);
 			Assert.Contains("Not enough diamonds.", last);
 		}
@@ -62,6 +67,25 @@ namespace Game.Tests
 			string equipment = GameRun.Last(o, "ui/equip/equip_bag_view EquipBagView");
 			Assert.Contains("nameLabel: Iron Sword", equipment);
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
+		}
+
+		[Fact]
+		public void Five_fragments_combine_into_a_guard_mail_and_a_helmet_sold_from_the_equipment_bag_pays_its_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("frag"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10",
+				"tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap EquipBagView ClickCombine", "wait 15", "show",
+				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap CombineChipView ClickClose", "wait 10",
+				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5",
+				"tap EquipInfoWinView ClickSellHandler", "wait 15", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+			Assert.Contains("m_lbChipCount: 5/5", o);
+			Assert.Contains("nameLabel: Guard Mail\n  count: 1", GameRun.Last(o, "ui/itembag/combine_chip_view").Replace("\r", ""));
+			string sold = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
+			Assert.Contains("goldLabel: 1050", sold);
+			Assert.Contains("nameLabel: Guard Mail\n  nameLabel: Iron Sword\n  nameLabel: Guard Mail", sold);
+			Assert.DoesNotContain("Iron Helmet", sold);
+			Assert.Contains("nameLabel: Gold\n  count: 50", sold);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]

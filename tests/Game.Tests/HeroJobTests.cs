@@ -44,6 +44,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void A_hero_from_a_letter_trained_then_reborn_for_diamonds_gives_back_its_exp_and_the_main_hero_raises_a_star()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("corv"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#5", "wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30",
+				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
+				"tap HeroViewTrain Release", "wait 30", "tap HeroView ClickRecycleHeroRebirth", "wait 30", "tap RecycleView ClickToggleHandler toggleList_2", "wait 10",
+				"tap RecycleResViewRebirthView ClickOpenHeroResBagHandler", "wait 20", "tap SelectItemView SelectHandler 3", "wait 20",
+				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 40", "show",
+				"tap RecycleView CloseHandler", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30",
+				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
+			string reborn = o.Substring(o.IndexOf("diamondLabel: 80")).Replace("\r", "");
+			Assert.Contains("nameLabel: [FFFFFF]Corvin[-]", reborn);
+			Assert.Contains("Corvin reached level 1", reborn);
+			Assert.Contains("nameLabel: Exp Potion\n  count: 5\n  UILabel: Rewards received", reborn);
+			string star = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 0", star);
+			Assert.Contains("resCount: 0/20 (not enough)", star);
+			Assert.Contains("nextForceGrow: Force growth 1.2", star);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
 		public void Activating_a_heros_wings_opens_the_wings_screen_where_they_upgrade_to_the_last_level()
 		{
 			GameRun.Reset();
@@ -130,6 +154,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Gold_pouches_used_from_the_bag_one_then_the_rest_give_their_gold()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("pouch"), "tap MainUIView ClickBag", "wait 30",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#4", "wait 5", "tap ItemBagView ClickUse", "wait 30", "show",
+				"tap ItemBagView ClickUseMulti", "wait 30", "show"));
+			string one = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/mainui/main_ui_view MainUIView")), "ui/mainui/main_ui_view MainUIView");
+			Assert.Contains("goldLabel: 1100", one);
+			Assert.Contains("m_lbItemUseCount: Use 2", one);
+			string rest = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
+			Assert.Contains("goldLabel: 1300", rest);
+			Assert.DoesNotContain("nameLabel: Gold Pouch", rest);
+			Assert.Contains("nameLabel: Gold\n  count: 200", rest);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		[Fact]
 		public void A_pick_one_chest_from_the_bag_gives_the_chosen_reward()
 		{
 			GameRun.Reset();
@@ -160,6 +201,32 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 950", strengthened);
 			Assert.Contains("currEquipName: Iron Sword +1", strengthened);
 			Assert.DoesNotContain("select_item_view", strengthened);
+		}
+
+		[Fact]
+		public void A_worn_sword_refines_a_worn_mail_evolves_and_awakens_for_gold_and_the_mastery_screen_shows_the_refine_goal()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("forge"), OpenHero),
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "tap SelectItemView SelectHandler 1", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1",
+				"wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "tap EquipNewView CloseHandler", "wait 10",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Armor HaveBag null", "wait 20", "tap SelectItemView SelectHandler 3", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Armor Have heroEquipList_2", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_2",
+				"wait 5", "tap EquipNewEvolvedView EvolvedHandler", "wait 40", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_3", "wait 5",
+				"tap EquipNewAwakeView AwakeHandler", "wait 40", "show", "tap EquipNewView CloseHandler", "wait 10",
+				"tap HeroViewNewEquip ClickEquipStrengSystemHandler", "wait 30", "tap EquipNewSystemStrengView ClickToggleEquipRefineHandler toggleList_1", "wait 10", "show"));
+			string awakened = GameRun.Last(o, "ui/equipnew/equip_new_view EquipNewView");
+			Assert.Contains("currEquipName: Dragon Mail", awakened);
+			Assert.Contains("currAwakeLevelTitle: Awakened I", awakened);
+			Assert.Contains("labelMax: Highest level reached", awakened);
+			Assert.Contains("goldLabel: 600", awakened);
+			string mastery = GameRun.Last(o, "ui/equipnew/equip_new_streng_system_view EquipNewSystemStrengView").Replace("\r", "");
+			Assert.Contains("equipName: Iron Sword\n  progressValue: [00DE4C]1/1[-]", mastery);
+			Assert.Contains("equipName: Dragon Mail\n  progressValue: [FF0000]0[-]/1", mastery);
+			Assert.Contains("currLevel: Refine mastery 0", mastery);
+			Assert.Contains("nextLevelTip: Next: every piece refined to 1", mastery);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
