@@ -1,4 +1,5 @@
 // Arena jobs of the stand-in server: the arena's places (kept in the players' states), opponents, resets, purchases, challenges and their results, quick fights, the defence line-up; the uncharted chapters (info, entering and leaving one), and the world bosses (list, reminder).
+using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
 
@@ -29,7 +30,17 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChallengeArena_Req>(PacketDef.CLIENT2LOBBY_CHALLENGE_ARENA_REQ, ChallengeArena);
 			On<CLIENT2LOBBY_ChallengeArenaResult>(PacketDef.CLIENT2LOBBY_CHALLENGE_ARENA_RESULT, ChallengeArenaResult);
 			On<CLIENT2LOBBY_ArenaFastFight_Req>(PacketDef.CLIENT2LOBBY_ARENAFASTFIGHT_REQ, ArenaFastFight);
-			On<CLIENT2LOBBY_ChangeArenaDefence_Req>(PacketDef.CLIENT2LOBBY_CHANGE_ARENA_DEFENCE_REQ, ArenaDefence);
+			// The defence line-up comes as a formation change of the arena's kind (ArrangeHeroMainView.ConfirmFormation); the other kinds
+			// stay with the handler before.
+			Action<Connection, byte[]> formation = handlers[(uint)PacketDef.CLIENT2LOBBY_CHANGEFO_RMATION_REQ];
+			handlers[(uint)PacketDef.CLIENT2LOBBY_CHANGEFO_RMATION_REQ] = (conn, body) =>
+			{
+				CLIENT2LOBBY_ChangeFormation_Req req = (CLIENT2LOBBY_ChangeFormation_Req)GameBase.Protocol.ProtocolPacket.Deserialize(typeof(CLIENT2LOBBY_ChangeFormation_Req), body);
+				if (req.type == ChangeFormationType.ChangeFormationType_Arena)
+					ArenaDefence(conn, req);
+				else
+					formation(conn, body);
+			};
 			On<CLIENT2LOBBY_GetSecretHoleInfo_Req>(PacketDef.CLIENT2LOBBY_GETSECRETHOLEINFO_REQ, SecretHoleInfo);
 			On<CLIENT2LOBBY_ChooseSecretHole_Req>(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, ChooseSecretHole);
 			On<CLIENT2LOBBYRebelArmyBossReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_REQ, RebelArmyBosses);
@@ -236,19 +247,20 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_ARENAFASTFIGHT_RET, ret);
 		}
 
-		// The defence line-up, answered as a formation change of the arena's kind.
-		private void ArenaDefence(Connection conn, CLIENT2LOBBY_ChangeArenaDefence_Req req)
+		// The defence line-up, kept for the next visits and for the players who challenge this one.
+		private void ArenaDefence(Connection conn, CLIENT2LOBBY_ChangeFormation_Req req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ChangeFormation_Ret ret = new LOBBY2CLIENT_ChangeFormation_Ret();
-			ret.type = (uint)Zenlavio.Game.ESortieHeroType.Arena;
+			ret.type = (uint)req.type;
 			if (req.formation.Count == 0 || req.formation.Exists(id => id != 0 && !s.heroes.Exists(h => h.templateId == id)))
-				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
 			else
 			{
 				s.arenaDefence = new List<uint>(req.formation);
 				s.Save();
 				ret.formation.AddRange(s.arenaDefence);
+				ret.assistformation.AddRange(req.assistFormation);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET, ret);
 		}

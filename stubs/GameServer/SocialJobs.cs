@@ -22,6 +22,7 @@ namespace GameServer
 			FriendJobs();
 			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
 			On<CLIENT2LOBBY_GetRankHero_Req>(PacketDef.CLIENT2LOBBY_GETRANKHERO_REQ, RankHero);
+			On<CLIENT2LOBBY_GetRankWeapon_Req>(PacketDef.CLIENT2LOBBY_GETRANKWEAPON_REQ, RankWeapon);
 		}
 
 		private List<ClientMailInfo> Mails(PlayerState s)
@@ -94,21 +95,36 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_DELMAIL_RET, ret);
 		}
 
-		// The rankings of what the server holds: the characters by level, by their best hero (its level) and the
-		// guilds by level; the other rankings (power, weapons, stars, crusade) rest on values the server does not keep, and stay empty.
+		// The rankings of what the server holds: the characters by level, by their best hero (its level), by their campaign stars,
+		// by their best weapon (its strengthening, with its refining) and the guilds by level; the power rankings rest on values
+		// the server does not keep, and stay empty.
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
 			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
 			ret.info = new ClientRankList();
 			ret.info.type = req.type;
 			List<ClientRank> rows = new List<ClientRank>();
-			if (conn.player != null && (req.type == ERankType.ERankType_PlayerLevel || req.type == ERankType.ERankType_Hero))
+			if (conn.player != null && (req.type == ERankType.ERankType_PlayerLevel || req.type == ERankType.ERankType_Hero || req.type == ERankType.ERankType_CopyStars
+				|| req.type == ERankType.ERankType_Weapon))
 				foreach (PlayerState p in AllPlayers())
 				{
 					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
 					HeroState best = BestHero(p);
+					EquipState weapon = BestWeapon(p);
 					if (req.type == ERankType.ERankType_PlayerLevel)
 						r.value = p.level;
+					else if (req.type == ERankType.ERankType_CopyStars)
+						foreach (StageState st in p.stages.Values)
+							r.value += st.stars;
+					else if (req.type == ERankType.ERankType_Weapon)
+					{
+						if (weapon == null)
+							continue;
+						r.templateId = weapon.templateId;
+						r.instanceId = weapon.id;
+						r.instanceValue = weapon.refine * 1000 + weapon.streng;
+						r.value = weapon.streng;
+					}
 					else if (best == null)
 						continue;
 					else
@@ -147,6 +163,29 @@ namespace GameServer
 				if (best == null || h.level > best.level || h.level == best.level && h.star > best.star)
 					best = h;
 			return best;
+		}
+
+		// The weapon (config/equipnew EquipPart 1) most refined, then most strengthened.
+		private static EquipState BestWeapon(PlayerState p)
+		{
+			EquipState best = null;
+			foreach (EquipState e in p.equips)
+				if (EqCell("equipnew", e.templateId, "EquipPart") == "1" && (best == null || e.refine * 1000 + e.streng > best.refine * 1000 + best.streng))
+					best = e;
+			return best;
+		}
+
+		// A ranked player's weapon, as the weapon ranking's row asks for it.
+		private void RankWeapon(Connection conn, CLIENT2LOBBY_GetRankWeapon_Req req)
+		{
+			LOBBY2CLIENT_GetRankWeapon_Ret ret = new LOBBY2CLIENT_GetRankWeapon_Ret();
+			PlayerState p = AllPlayers().Find(x => x.charId == req.charId);
+			EquipState e = p == null ? null : p.equips.Find(x => x.id == req.instanceId);
+			if (e == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
+			else
+				ret.templateId = e.templateId;
+			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKWEAPON_RET, ret);
 		}
 
 		// A ranked player's hero, as the hero ranking's row asks for it.

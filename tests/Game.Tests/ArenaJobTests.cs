@@ -55,6 +55,24 @@ namespace Game.Tests
 			Assert.Contains("m_resultTipLabel: Victory", ben[3]);
 		}
 
+		// J32: a hero combined from souls joins the defence line-up, which the server keeps: the arena opened again shows both heroes.
+		[Fact]
+		public void A_hero_added_to_the_defence_line_up_is_still_there_when_the_arena_opens_again()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dee"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5",
+				"tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+				"tap ArenaView ClickFormationHandler", "wait 15", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap ArenaView CloseHandler", "wait 30", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			string[] arena = o.Split("ui/arena/arena_view ArenaView");
+			Assert.Contains("nameLabel: Arden", arena[1]);
+			Assert.DoesNotContain("nameLabel: Brina", arena[1]);
+			Assert.Contains("nameLabel: Arden", arena[2]);
+			Assert.Contains("nameLabel: Brina", arena[2]);
+		}
+
 		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
 		[Fact]
 		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores()

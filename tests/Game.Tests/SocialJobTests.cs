@@ -114,12 +114,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_level_and_hero_rankings_list_the_characters_of_the_server_and_a_row_shows_its_hero()
+		public void The_level_hero_star_and_weapon_rankings_list_the_characters_of_the_server_and_a_row_shows_its_hero_or_weapon()
 		{
 			GameRun.Reset();
 			GameRun.Play(GameRun.Create("ann"));
 			string o = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "show",
-				"tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show", "tap RankTemplate2 ReleaseButton", "wait 10", "show"));
+				"tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show", "tap RankTemplate2 ReleaseButton", "wait 10", "show",
+				"tap TipsView CloseTips", "wait 5", "tap RankView ClickToggle m_listToggleBtn_4", "wait 10", "show", "tap RankView ClickToggle m_listToggleBtn_6", "wait 10",
+				"tap RankTemplate2 ReleaseButton", "wait 10", "show"));
+			Assert.DoesNotContain("Exception:", o);
 			string[] tabs = o.Split("ui/rank/rank_view RankView");
 			Assert.Contains("m_nameLabel: Bryn", tabs[1]);
 			Assert.Contains("m_nameLabel: Cassia", tabs[1]);
@@ -128,6 +131,12 @@ namespace Game.Tests
 			Assert.Contains("m_listLabelValue_1: My best hero: [FFFFFF]Brina[-]", tabs[2]);
 			// Bryn's row shows her best hero
 			Assert.Contains("m_lbName: [FFFFFF]Arden[-]", tabs[3]);
+			// no stage played yet: no stars; both characters wear the first sword, and Bryn's row shows it
+			Assert.Contains("m_contentLabel: Stars: 0", tabs[4]);
+			Assert.Contains("m_nameLabel: Bryn", tabs[5]);
+			Assert.Contains("m_listLabelValue_1: My best weapon: [00DE4C]Iron Sword[-]", tabs[5]);
+			Assert.Contains("m_contentLabel: Weapon power: 0", tabs[5]);
+			Assert.Contains("equipName: [00DE4C]Iron Sword[-]", tabs[5]);
 		}
 
 		// The marquee's opening tween ends in OpenFinshHandler, and a notice's move in NoticeMoveFinshHandler, which the prefab wires; the lines stand for them.
