@@ -114,8 +114,9 @@ namespace GameServer
 		public uint warScore;
 		public uint warTimes;
 		public uint warRefreshes;
-		// The honour won in the cross-server team war.
+		// The honour won in the cross-server team war, and its fights rewarded (team war).
 		public uint teamHonor;
+		public uint teamRewards;
 		// God weapon levels: weapon id -> level.
 		public Dictionary<uint, uint> godWeapons = new Dictionary<uint, uint>();
 		// The uncharted chapter being run (0: none).

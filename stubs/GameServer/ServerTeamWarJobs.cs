@@ -1,5 +1,6 @@
 // Cross-server team war jobs of the stand-in server (registered from ArenaJobs): teams of players online, kept while the server
-// runs (create, join an open team, quit, kick, ready), told to every member; and the honour ranking of the server's players.
+// runs (create, join an open team, quit, kick, ready), told to every member; the leader's start of the fight, matched against a
+// team that waits (kept by its members' ids, so that it fights when its players have gone); and the honour ranking of the server's players.
 using System.Collections.Generic;
 using Zenlavio.Protocol;
 
@@ -21,6 +22,15 @@ namespace GameServer
 
 		private readonly List<TeamState> _teams = new List<TeamState>();
 		private uint _lastTeamId;
+		// The teams that wait for an opponent: their members' ids in their places.
+		private readonly List<List<ulong>> _teamsWaiting = new List<List<ulong>>();
+		// The honour of a won and of a lost fight while the day's rewarded fights (config/global TeamSourceTimes) last; the seconds
+		// a team is told to wait; a guard's strength, where a team has fewer players than places.
+		private const uint TeamWinHonor = 10;
+		private const uint TeamLoseHonor = 5;
+		private const uint TeamRewardTimes = 5;
+		private const uint TeamWaitSeconds = 60;
+		private const uint TeamGuardHp = 50;
 
 		private void ServerTeamWarJobs()
 		{
@@ -117,6 +127,28 @@ namespace GameServer
 								Send(m, PacketDef.LOBBY2CLIENT_SERVERTEAMDOREADY_NTF, new LOBBY2CLIENT_ServerTeamDoReady_Ntf { memberid = conn.player.charId, isready = ready });
 						}
 						break;
+					case EServerTeamOpType.EServerTeamOpType_BeginFight:
+						if (mine == null || mine.members[0] != conn || mine.members.Exists(m => m != conn && !mine.ready.Contains(m.player.charId)))
+							ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_PARA_UNVALID;
+						else
+						{
+							List<ulong> ids = mine.members.ConvertAll(m => m.player.charId);
+							List<ulong> foe = _teamsWaiting.Find(w => !w.Exists(ids.Contains));
+							_teamsWaiting.RemoveAll(w => w.Exists(ids.Contains));
+							mine.ready.Clear();
+							if (foe == null)
+							{
+								_teamsWaiting.Add(ids);
+								foreach (Connection m in mine.members)
+									Send(m, PacketDef.LOBBY2CLIENT_SERVERTEAMWAITFIGHT_NTF, new LOBBY2CLIENT_ServerTeamWaitFight_Ntf { seconds = TeamWaitSeconds });
+							}
+							else
+							{
+								_teamsWaiting.Remove(foe);
+								TeamFight(foe, ids);
+							}
+						}
+						break;
 					default:
 						ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_PARA_UNVALID;
 						break;
@@ -129,6 +161,99 @@ namespace GameServer
 				if (joined != null)
 					SendMembers(joined);
 			}
+		}
+
+		// A member as it fights: online, the state its connection holds; else the saved one.
+		private PlayerState TeamMember(ulong id, out Connection online)
+		{
+			lock (_online)
+				online = _online.Find(c => !c.closed && c.player.charId == id);
+			return online != null ? online.player : PlayerState.Load(id, _start);
+		}
+
+		// The two teams' fighters meet in their places' order, each with the strength of its line-up (its heroes' levels, 100 a
+		// level; a guard fills a free place): each loses what the weaker had, and the one left with none is out, the next of its
+		// team coming in. The team with a fighter left wins; the members are told the fight and given their honour.
+		private void TeamFight(List<ulong> team1, List<ulong> team2)
+		{
+			List<ulong>[] ids = { team1, team2 };
+			List<ClientServerTeamPlayer>[] sides = new List<ClientServerTeamPlayer>[2];
+			uint[][] hp = { new uint[TeamSize], new uint[TeamSize] };
+			PlayerState[][] states = { new PlayerState[TeamSize], new PlayerState[TeamSize] };
+			Connection[][] online = { new Connection[TeamSize], new Connection[TeamSize] };
+			for (int t = 0; t < 2; t++)
+			{
+				sides[t] = new List<ClientServerTeamPlayer>();
+				for (int i = 0; i < TeamSize; i++)
+				{
+					ClientBattlePlayer b;
+					if (i < ids[t].Count)
+					{
+						states[t][i] = TeamMember(ids[t][i], out online[t][i]);
+						b = ArenaPlayer(states[t][i]);
+						foreach (ClientBattleHero h in b.hero)
+							hp[t][i] += 100 * h.level;
+					}
+					else
+					{
+						b = new ClientBattlePlayer { charName = "Guard", charLevel = 1, photo = 1, isRobot = 1 };
+						hp[t][i] = TeamGuardHp;
+					}
+					b.effect = hp[t][i];
+					sides[t].Add(new ClientServerTeamPlayer { battle_player = b, pos = (uint)i + 1, isleader = i == 0, isrobot = i >= ids[t].Count,
+						battle_attr = new ServerTeamBattle { hp = hp[t][i] } });
+				}
+			}
+			ClientServerTeamBattleResult res = new ClientServerTeamBattleResult();
+			res.item1.AddRange(sides[0]);
+			res.item2.AddRange(sides[1]);
+			int[] at = { 0, 0 };
+			int[][] kills = { new int[TeamSize], new int[TeamSize] };
+			while (at[0] < TeamSize && at[1] < TeamSize)
+			{
+				uint blow = System.Math.Min(hp[0][at[0]], hp[1][at[1]]);
+				ClientServerTeamFightTurn turn = new ClientServerTeamFightTurn { pos1 = (uint)at[0], pos2 = (uint)at[1], hp1 = blow, hp2 = blow };
+				hp[0][at[0]] -= blow;
+				hp[1][at[1]] -= blow;
+				turn.dead1 = hp[0][at[0]] == 0;
+				turn.dead2 = hp[1][at[1]] == 0;
+				res.turn.Add(turn);
+				if (turn.dead2 && !turn.dead1)
+					kills[0][at[0]]++;
+				if (turn.dead1 && !turn.dead2)
+					kills[1][at[1]]++;
+				if (turn.dead1) at[0]++;
+				if (turn.dead2) at[1]++;
+			}
+			res.winteam = at[0] < TeamSize ? 1u : at[1] < TeamSize ? 2u : 0u;
+			for (int t = 0; t < 2; t++)
+				for (int i = 0; i < ids[t].Count; i++)
+				{
+					PlayerState p = states[t][i];
+					bool win = res.winteam == t + 1;
+					LOBBY2CLIENT_ServerTeamFightReuslt_Ntf ntf = new LOBBY2CLIENT_ServerTeamFightReuslt_Ntf { iswin = win, charid = p.charId };
+					if (p.teamRewards < TeamRewardTimes)
+					{
+						p.teamRewards++;
+						uint honor = win ? TeamWinHonor : TeamLoseHonor;
+						p.teamHonor += honor;
+						ntf.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_TeamHonor, sourceNum = honor });
+					}
+					p.Save();
+					if (online[t][i] == null)
+						continue;
+					ntf.res = new ClientServerTeamBattleResult { myteam = (uint)t + 1, winteam = res.winteam };
+					ntf.res.item1.AddRange(res.item1);
+					ntf.res.item2.AddRange(res.item2);
+					ntf.res.turn.AddRange(res.turn);
+					if (win && kills[t][i] > 0)
+					{
+						ntf.res.mvp.Add(p.charId);
+						ntf.ismvp = true;
+					}
+					SendRefreshCount(online[t][i], (uint)Zenlavio.Game.ERefershType.ServerTeamWarCanGetRewardTimes, p.teamRewards);
+					Send(online[t][i], PacketDef.LOBBY2CLIENT_SERVERTEAMFIGHTRESULT_NTF, ntf);
+				}
 		}
 
 		// The server's players by honour; `onlymine` asks for the player's own place and honour alone.

@@ -95,6 +95,29 @@ namespace Game.Tests
 			Assert.Contains("labelRongyuB: 5", war[2]);
 		}
 
+		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
+		// is gone): each leader and four guards, of equal strength, all fall; each player has the honour of a lost fight.
+		[Fact]
+		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar",
+					"wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
+				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
+					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+					"tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 30", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
+			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
+			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
+			Assert.DoesNotContain("Exception:", o[1]);
+			Assert.Contains("lbName: Cassia", ben[1]);
+			Assert.Contains("lbName: Bryn", ben[1]);
+			Assert.Contains("lbName: Guard", ben[1]);
+			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
+			Assert.Contains("m_nameLabel: Bryn", ranking);
+			Assert.Contains("m_MyHonourLabel: My honour: 5", ranking);
+			Assert.DoesNotContain("Honour: 0", ranking);
+		}
+
 		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.
 		[Fact]
 		public void A_team_is_created_its_leader_sees_the_honour_ranking_and_leaves_it()
