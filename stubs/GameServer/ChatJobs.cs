@@ -98,6 +98,16 @@ namespace GameServer
 					lock (_guilds)
 						readers = g.members.ConvertAll(m => m.charId);
 			}
+			else if (req.chattype == 4)
+			{
+				// The team channel: the team battle's room, named by its leader (TeamBattleView.ClickSendHandler).
+				RaidRoom room;
+				lock (_raidRooms)
+					if (_raidRooms.TryGetValue(req.dstCharId, out room) && room.members.Contains(conn))
+						readers = room.members.ConvertAll(m => m.player.charId);
+				if (readers == null)
+					ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_PARA_UNVALID;
+			}
 			else
 				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_PARA_UNVALID;
 			if (ret.ret != 0)

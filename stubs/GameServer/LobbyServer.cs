@@ -131,6 +131,10 @@ namespace GameServer
 				attr.attrVal = coin.Value;
 				p.coins.Add(attr);
 			}
+			// Cross-server war: its point rewards (config/task Show 3), which the client reads with the character.
+			foreach (Zenlavio.Task.Model.TaskData data in OpenQuests(s))
+				if (data.show == 3)
+					p.quests.Add(Quest(s, data));
 			return p;
 		}
 

@@ -3,6 +3,7 @@
 // refreshes, challenges and their results, and the score ranking.
 using System.Collections.Generic;
 using Zenlavio.Protocol;
+using Zenlavio.Task.Model;
 
 namespace GameServer
 {
@@ -157,7 +158,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARATTACK_RET, ret);
 		}
 
-		// A win brings score; every fight brings honour.
+		// A win brings score and counts for the war's point rewards (config/task Show 3, handed in as quests); every fight brings honour.
 		private void ServerWarAttackResult(Connection conn, CLIENT2LOBBY_ServerWarAttackResult_Req req)
 		{
 			PlayerState s = conn.player;
@@ -175,6 +176,8 @@ namespace GameServer
 				Credit(s, CoinType.CoinType_ServerWarHonor, ServerWarHonor);
 				s.Save();
 				SendCoins(conn, CoinType.CoinType_ServerWarHonor);
+				if (req.iswin)
+					QuestProgress(conn, ETaskTarget.ETargetType_ServerWarWin);
 				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_ServerWarHonor, sourceNum = ServerWarHonor });
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARATTACKRESULT_RET, ret);

@@ -51,7 +51,8 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, Shops(conn.player));
 			LOBBY2CLIENT_NewQuest quests = new LOBBY2CLIENT_NewQuest();
 			foreach (TaskData data in OpenQuests(conn.player))
-				quests.newquest.Add(Quest(conn.player, data));
+				if (data.show != 3)
+					quests.newquest.Add(Quest(conn.player, data));
 			Send(conn, PacketDef.LOBBY2CLIENT_NEW_QUEST_NTF, quests);
 			SendSeven(conn);
 			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();

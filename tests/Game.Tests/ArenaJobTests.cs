@@ -75,14 +75,15 @@ namespace Game.Tests
 
 		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
 		[Fact]
-		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores()
+		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_and_earns_a_point_reward()
 		{
 			GameRun.Reset();
 			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show");
+				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
+				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show");
 			string[] war = o.Split("ui/server_war/jifen_view JifenView");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
 			Assert.Contains("nameLabel: Wei soldier", war[1]);
@@ -93,6 +94,12 @@ namespace Game.Tests
 			// the fight against the first opponent, won: score and honour
 			Assert.Contains("bottomDescLabel: Honour 5   Score 10   Rank 1", war[3]);
 			Assert.Contains("labelRongyuB: 5", war[2]);
+			// the first win's point reward, claimed: 10 honour
+			string reward = GameRun.Last(o, "ui/server_war/server_war_view");
+			Assert.Contains("labelRongyuB: 15", reward);
+			Assert.Contains("nameLabel: Win 1 score war fights", reward);
+			Assert.Contains("progressLabel: 1/3", reward);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
