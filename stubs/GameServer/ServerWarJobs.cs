@@ -1,6 +1,7 @@
 // Cross-server war jobs of the stand-in server (registered from ArenaJobs): the score war of this one server's players, each in
 // the faction it chose (kept in its state), with robots of the other factions where too few players have joined; its opponents,
-// refreshes, challenges and their results, and the score ranking.
+// refreshes, challenges and their results, and the score ranking; the championship, whose places are the score ranking's: a player
+// challenges those placed above it (a won fight scores as in the score war), and its ranking.
 using System.Collections.Generic;
 using Zenlavio.Protocol;
 using Zenlavio.Task.Model;
@@ -27,6 +28,8 @@ namespace GameServer
 			On<CLIENT2LOBBY_ServerWarSetCountry_Req>(PacketDef.CLIENT2LOBBY_SERVERWARSETCOUNTRY_REQ, ServerWarCountry);
 			On<CLIENT2LOBBY_ServerWarRefreshEnemy_Req>(PacketDef.CLIENT2LOBBY_SERVERWARREFRESHENEMY_REQ, ServerWarRefresh);
 			On<CLIENT2LOBBY_ServerWarGetScoreRank_Req>(PacketDef.CLIENT2LOBBY_SERVERWARGETSCORERANK_REQ, ServerWarRank);
+			On<CLIENT2LOBBY_ServerWarGetFightInfo_Req>(PacketDef.CLIENT2LOBBY_SERVERWARGETFIGHTINFO_REQ, ChampionshipInfo);
+			On<CLIENT2LOBBY_ServerWarGetFightRank_Req>(PacketDef.CLIENT2LOBBY_SERVERWARGETFIGHTRANK_REQ, ChampionshipRank);
 			On<CLIENT2LOBBY_ServerWarAttack_Req>(PacketDef.CLIENT2LOBBY_SERVERWARATTACK_REQ, ServerWarAttack);
 			On<CLIENT2LOBBY_ServerWarAttackResult_Req>(PacketDef.CLIENT2LOBBY_SERVERWARATTACKRESULT_REQ, ServerWarAttackResult);
 		}
@@ -126,21 +129,54 @@ namespace GameServer
 		private void ServerWarRank(Connection conn, CLIENT2LOBBY_ServerWarGetScoreRank_Req req)
 		{
 			LOBBY2CLIENT_ServerWarGetScoreRank_Ret ret = new LOBBY2CLIENT_ServerWarGetScoreRank_Ret();
-			foreach (PlayerState p in WarPlayers())
-			{
-				ClientServerWarPlayer w = WarPlayer(p);
-				w.rank = (uint)ret.item.Count + 1;
-				ret.item.Add(w);
-			}
+			ret.item.AddRange(WarRanking());
 			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARGETSCORERANK_RET, ret);
 		}
 
-		// A challenge takes one of the day's challenges.
+		// The war's players in their places.
+		private List<ClientServerWarPlayer> WarRanking()
+		{
+			List<ClientServerWarPlayer> list = new List<ClientServerWarPlayer>();
+			foreach (PlayerState p in WarPlayers())
+			{
+				ClientServerWarPlayer w = WarPlayer(p);
+				w.rank = (uint)list.Count + 1;
+				list.Add(w);
+			}
+			return list;
+		}
+
+		// The championship's opponents: the (at most 15) players placed above the player.
+		private List<ClientServerWarPlayer> ChampionshipOpponents(PlayerState s)
+		{
+			List<ClientServerWarPlayer> all = WarRanking();
+			int mine = all.FindIndex(w => w.battle_player.charId == s.charId);
+			return mine < 0 ? new List<ClientServerWarPlayer>() : all.GetRange(System.Math.Max(0, mine - 15), System.Math.Min(mine, 15));
+		}
+
+		private void ChampionshipInfo(Connection conn, CLIENT2LOBBY_ServerWarGetFightInfo_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_ServerWarGetFightInfo_Ret ret = new LOBBY2CLIENT_ServerWarGetFightInfo_Ret { charid = s.charId, status = 1, times = s.warTimes };
+			ret.myrank = (uint)WarRanking().FindIndex(w => w.battle_player.charId == s.charId) + 1;
+			ret.enemy.AddRange(ChampionshipOpponents(s));
+			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTINFO_RET, ret);
+		}
+
+		private void ChampionshipRank(Connection conn, CLIENT2LOBBY_ServerWarGetFightRank_Req req)
+		{
+			LOBBY2CLIENT_ServerWarGetFightRank_Ret ret = new LOBBY2CLIENT_ServerWarGetFightRank_Ret();
+			ret.item.AddRange(WarRanking());
+			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTRANK_RET, ret);
+		}
+
+		// A challenge (of the score war or the championship) takes one of the day's challenges.
 		private void ServerWarAttack(Connection conn, CLIENT2LOBBY_ServerWarAttack_Req req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ServerWarAttack_Ret ret = new LOBBY2CLIENT_ServerWarAttack_Ret();
-			ClientServerWarPlayer foe = s.warCountry == 0 ? null : WarOpponents(s).Find(o => o.battle_player.charId == req.enemy_charid);
+			ClientServerWarPlayer foe = s.warCountry == 0 ? null : WarOpponents(s).Find(o => o.battle_player.charId == req.enemy_charid)
+				?? ChampionshipOpponents(s).Find(o => o.battle_player.charId == req.enemy_charid);
 			if (foe == null)
 				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
 			else if (s.warTimes >= ServerWarTimes)

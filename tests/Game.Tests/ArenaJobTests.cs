@@ -75,7 +75,7 @@ namespace Game.Tests
 
 		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
 		[Fact]
-		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_and_earns_a_point_reward()
+		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
 			GameRun.Reset();
 			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
@@ -83,7 +83,8 @@ namespace Game.Tests
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
-				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show");
+				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",
+				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show");
 			string[] war = o.Split("ui/server_war/jifen_view JifenView");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
 			Assert.Contains("nameLabel: Wei soldier", war[1]);
@@ -95,10 +96,12 @@ namespace Game.Tests
 			Assert.Contains("bottomDescLabel: Honour 5   Score 10   Rank 1", war[3]);
 			Assert.Contains("labelRongyuB: 5", war[2]);
 			// the first win's point reward, claimed: 10 honour
-			string reward = GameRun.Last(o, "ui/server_war/server_war_view");
+			string reward = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/server_war/server_war_view")), "ui/server_war/server_war_view");
 			Assert.Contains("labelRongyuB: 15", reward);
 			Assert.Contains("nameLabel: Win 1 score war fights", reward);
 			Assert.Contains("progressLabel: 1/3", reward);
+			// the championship's places, outside its hour: the score ranking's
+			Assert.Contains("serverNameLabel: S1 Bryn", GameRun.Last(o, "ui/server_war/zhengba_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
