@@ -24,7 +24,7 @@ namespace GameServer
 		private uint _lastTeamId;
 		// The teams that wait for an opponent: their members' ids in their places.
 		private readonly List<List<ulong>> _teamsWaiting = new List<List<ulong>>();
-		// The honour of a won and of a lost fight while the day's rewarded fights (config/global TeamSourceTimes) last; the seconds
+		// The honour of a won and of a lost fight while the day's rewarded fights (config/global TeamSourceTimes, and those bought) last; the seconds
 		// a team is told to wait; a guard's strength, where a team has fewer players than places.
 		private const uint TeamWinHonor = 10;
 		private const uint TeamLoseHonor = 5;
@@ -226,13 +226,20 @@ namespace GameServer
 				if (turn.dead2) at[1]++;
 			}
 			res.winteam = at[0] < TeamSize ? 1u : at[1] < TeamSize ? 2u : 0u;
+			// The winners' players who put a fighter out.
+			for (int t = 0; t < 2; t++)
+				for (int i = 0; i < ids[t].Count; i++)
+					if (res.winteam == t + 1 && kills[t][i] > 0)
+						res.mvp.Add(ids[t][i]);
 			for (int t = 0; t < 2; t++)
 				for (int i = 0; i < ids[t].Count; i++)
 				{
 					PlayerState p = states[t][i];
 					bool win = res.winteam == t + 1;
 					LOBBY2CLIENT_ServerTeamFightReuslt_Ntf ntf = new LOBBY2CLIENT_ServerTeamFightReuslt_Ntf { iswin = win, charid = p.charId };
-					if (p.teamRewards < TeamRewardTimes)
+					uint bought;
+					p.bought.TryGetValue(eRefershType.ePriceType_STeamSourceTimes, out bought);
+					if (p.teamRewards < TeamRewardTimes + bought)
 					{
 						p.teamRewards++;
 						uint honor = win ? TeamWinHonor : TeamLoseHonor;
@@ -246,11 +253,8 @@ namespace GameServer
 					ntf.res.item1.AddRange(res.item1);
 					ntf.res.item2.AddRange(res.item2);
 					ntf.res.turn.AddRange(res.turn);
-					if (win && kills[t][i] > 0)
-					{
-						ntf.res.mvp.Add(p.charId);
-						ntf.ismvp = true;
-					}
+					ntf.res.mvp.AddRange(res.mvp);
+					ntf.ismvp = res.mvp.Contains(p.charId);
 					SendRefreshCount(online[t][i], (uint)Zenlavio.Game.ERefershType.ServerTeamWarCanGetRewardTimes, p.teamRewards);
 					Send(online[t][i], PacketDef.LOBBY2CLIENT_SERVERTEAMFIGHTRESULT_NTF, ntf);
 				}
