@@ -106,22 +106,31 @@ namespace Game.Tests
 		}
 
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
-		// is gone): each leader and four guards, of equal strength, all fall; each player has the honour of a lost fight.
+		// is gone): each leader and four guards, of equal strength, fall in five rounds; each player has the honour of a lost fight.
+		// The battle view's animations end in the callbacks that the lines stand for.
 		[Fact]
 		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
 		{
 			GameRun.Reset();
+			string[] round = { "tap ServerTeamBattleView FighterEntered", "tap ServerTeamBattleView FighterEntered", "tap ServerTeamBattleView HpBarFinishedDecreasing",
+				"tap ServerTeamBattleView HpBarFinishedDecreasing", "tap ServerTeamBattleView FighterDied", "tap ServerTeamBattleView FighterDied", "wait 20",
+				"tap ServerTeamBattleView AnimRoundEndCallback", "wait 5" };
+			string[] fight = GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
+				"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+				"tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 30", "show", "tap ServerTeamBattleView AnimBattleStartEndCallback", "wait 5");
+			for (int i = 0; i < 5; i++)
+				fight = GameRun.Concat(fight, round);
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar",
 					"wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
-				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
-					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
-					"tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 30", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
+				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
 			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
 			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
 			Assert.DoesNotContain("Exception:", o[1]);
 			Assert.Contains("lbName: Cassia", ben[1]);
 			Assert.Contains("lbName: Bryn", ben[1]);
 			Assert.Contains("lbName: Guard", ben[1]);
+			string result = GameRun.Last(o[1], "ui/battle/battle_result_view BattleResultView");
+			Assert.Contains("countLabel: 5", result);
 			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
 			Assert.Contains("m_nameLabel: Bryn", ranking);
 			Assert.Contains("m_MyHonourLabel: My honour: 5", ranking);
