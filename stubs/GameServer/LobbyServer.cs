@@ -131,6 +131,12 @@ namespace GameServer
 				attr.attrVal = coin.Value;
 				p.coins.Add(attr);
 			}
+			// Arena: the defence line-up, where one was set.
+			if (s.arenaDefence.Count > 0)
+			{
+				p.arenaHero.Clear();
+				p.arenaHero.AddRange(s.arenaDefence);
+			}
 			// Cross-server war: its point rewards (config/task Show 3), which the client reads with the character.
 			foreach (Zenlavio.Task.Model.TaskData data in OpenQuests(s))
 				if (data.show == 3)
