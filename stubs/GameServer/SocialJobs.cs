@@ -96,7 +96,7 @@ namespace GameServer
 		}
 
 		// The rankings of what the server holds: the characters by level, by their best hero (its level), by their campaign stars,
-		// by their best weapon (its strengthening, with its refining) and the guilds by level; the power rankings rest on values
+		// by their best weapon (its strengthening, then its refining) and the guilds by level; the power rankings rest on values
 		// the server does not keep, and stay empty.
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
@@ -110,7 +110,6 @@ namespace GameServer
 				{
 					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
 					HeroState best = BestHero(p);
-					EquipState weapon = BestWeapon(p);
 					if (req.type == ERankType.ERankType_PlayerLevel)
 						r.value = p.level;
 					else if (req.type == ERankType.ERankType_CopyStars)
@@ -118,6 +117,7 @@ namespace GameServer
 							r.value += st.stars;
 					else if (req.type == ERankType.ERankType_Weapon)
 					{
+						EquipState weapon = BestWeapon(p);
 						if (weapon == null)
 							continue;
 						r.templateId = weapon.templateId;
@@ -165,12 +165,12 @@ namespace GameServer
 			return best;
 		}
 
-		// The weapon (config/equipnew EquipPart 1) most refined, then most strengthened.
+		// The weapon (config/equipnew EquipPart 1) most strengthened, then most refined.
 		private static EquipState BestWeapon(PlayerState p)
 		{
 			EquipState best = null;
 			foreach (EquipState e in p.equips)
-				if (EqCell("equipnew", e.templateId, "EquipPart") == "1" && (best == null || e.refine * 1000 + e.streng > best.refine * 1000 + best.streng))
+				if (EqCell("equipnew", e.templateId, "EquipPart") == "1" && (best == null || (e.streng > best.streng || e.streng == best.streng && e.refine > best.refine)))
 					best = e;
 			return best;
 		}
