@@ -55,16 +55,36 @@ namespace Game.Tests
 			Assert.Contains("m_resultTipLabel: Victory", ben[3]);
 		}
 
+		// J32: a hero combined from souls joins the defence line-up, which the server keeps: the arena opened again shows both heroes.
+		[Fact]
+		public void A_hero_added_to_the_defence_line_up_is_still_there_when_the_arena_opens_again()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dee"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5",
+				"tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+				"tap ArenaView ClickFormationHandler", "wait 15", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap ArenaView CloseHandler", "wait 30", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			string[] arena = o.Split("ui/arena/arena_view ArenaView");
+			Assert.Contains("nameLabel: Arden", arena[1]);
+			Assert.DoesNotContain("nameLabel: Brina", arena[1]);
+			Assert.Contains("nameLabel: Arden", arena[2]);
+			Assert.Contains("nameLabel: Brina", arena[2]);
+		}
+
 		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
 		[Fact]
-		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores()
+		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
 			GameRun.Reset();
 			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show");
+				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
+				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",
+				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show");
 			string[] war = o.Split("ui/server_war/jifen_view JifenView");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
 			Assert.Contains("nameLabel: Wei soldier", war[1]);
@@ -75,6 +95,46 @@ namespace Game.Tests
 			// the fight against the first opponent, won: score and honour
 			Assert.Contains("bottomDescLabel: Honour 5   Score 10   Rank 1", war[3]);
 			Assert.Contains("labelRongyuB: 5", war[2]);
+			// the first win's point reward, claimed: 10 honour
+			string reward = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/server_war/server_war_view")), "ui/server_war/server_war_view");
+			Assert.Contains("labelRongyuB: 15", reward);
+			Assert.Contains("nameLabel: Win 1 score war fights", reward);
+			Assert.Contains("progressLabel: 1/3", reward);
+			// the championship's places, outside its hour: the score ranking's
+			Assert.Contains("serverNameLabel: S1 Bryn", GameRun.Last(o, "ui/server_war/zhengba_view"));
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
+		// is gone): each leader and four guards, of equal strength, fall in five rounds; each player has the honour of a lost fight.
+		// The battle view's animations end in the callbacks that the lines stand for.
+		[Fact]
+		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
+		{
+			GameRun.Reset();
+			string[] round = { "tap ServerTeamBattleView FighterEntered", "tap ServerTeamBattleView FighterEntered", "tap ServerTeamBattleView HpBarFinishedDecreasing",
+				"tap ServerTeamBattleView HpBarFinishedDecreasing", "tap ServerTeamBattleView FighterDied", "tap ServerTeamBattleView FighterDied", "wait 20",
+				"tap ServerTeamBattleView AnimRoundEndCallback", "wait 5" };
+			string[] fight = GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
+				"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+				"tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 30", "show", "tap ServerTeamBattleView AnimBattleStartEndCallback", "wait 5");
+			for (int i = 0; i < 5; i++)
+				fight = GameRun.Concat(fight, round);
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar",
+					"wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
+				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
+			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
+			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
+			Assert.DoesNotContain("Exception:", o[1]);
+			Assert.Contains("lbName: Cassia", ben[1]);
+			Assert.Contains("lbName: Bryn", ben[1]);
+			Assert.Contains("lbName: Guard", ben[1]);
+			string result = GameRun.Last(o[1], "ui/battle/battle_result_view BattleResultView");
+			Assert.Contains("countLabel: 5", result);
+			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
+			Assert.Contains("m_nameLabel: Bryn", ranking);
+			Assert.Contains("m_MyHonourLabel: My honour: 5", ranking);
+			Assert.DoesNotContain("Honour: 0", ranking);
 		}
 
 		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.
