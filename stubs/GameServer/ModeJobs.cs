@@ -38,6 +38,8 @@ namespace GameServer
 			On<CLIENT2LOBBYTreasureCombineReq>(PacketDef.CLIENT2LOBBY_TREASURE_COMBINE_REQ, TreasureCombine);
 			On<CLIENT2LOBBYUseItemSpecialReq>(PacketDef.CLIENT2LOBBY_USE_ITEM_SPECAIL_REQ, UseTruce);
 			On<CLIENT2LOBBY_ExpeditionResult>(PacketDef.CLIENT2LOBBY_EXPEDITION_RESULT, CrusadeResult);
+			// A reset takes the ladder back to its first stage; the stages cleared before may then be swept.
+			After(PacketDef.CLIENT2LOBBY_RESET_EXPEDITION_REQ, conn => { conn.player.crusade = 0; conn.player.Save(); CrusadeSweepable(conn); });
 			On<CLIENT2LOBBY_AttackSecretHole_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLE_REQ, HoleAttack);
 			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
 			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
@@ -493,6 +495,15 @@ namespace GameServer
 			ret.iswin = win;
 			s.Save();
 			Send(conn, PacketDef.LOBBY2CLIENT_EXPEDITIONRESULT_RET, ret);
+			if (req.bSweep)
+				CrusadeSweepable(conn);
+		}
+
+		// Whether the crusade's sweep is offered (refresh count 28): while stages cleared before lie ahead.
+		private static void CrusadeSweepable(Connection conn)
+		{
+			Send(conn, PacketDef.LOBBY2CLIENT_REFERSHTIMES_NTF, new LOBBY2CLIENT_RefershTimes_Ntf { type = (uint)Zenlavio.Game.ERefershType.CrusadeResetTimes,
+				value = conn.player.crusade < conn.player.crusadeMax ? 1u : 0u });
 		}
 
 		// An attack on the next floor of the chapter entered, at a difficulty (1 to 3): the floor's robot of that difficulty

@@ -50,31 +50,31 @@ namespace Game.Tests
 			Assert.Contains("m_lbMapName: Arden's Trial", o);
 		}
 
-		[Fact]
-		public void Resetting_the_crusade_uses_up_the_day_s_reset()
-		{
-			string o = PlayFromHub("kai", "tap SelectBattleTypeView ClickFunction Crusade", "wait 15", "show",
-				"tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm", "wait 30", "show");
-			int before = o.IndexOf("todayCount: Resets left today: 1");
-			Assert.True(before >= 0, o);
-			Assert.True(o.IndexOf("todayCount: Resets left today: 0") > before, o);
-		}
+		// The battle view fades in when its stage starts: the speed and auto-skill taps wait for that (BattleView ignores them before).
+		static readonly string[] Fight = { "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickChangeSpeed",
+			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler" };
 
+		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins.
 		[Fact]
-		public void The_crusade_ladder_shows_its_robot_opponents_with_their_power_and_the_next_one_is_fought_to_its_result()
+		public void The_crusade_ladder_s_first_robot_is_beaten_the_reset_takes_the_ladder_back_and_the_sweep_clears_the_stage_again()
 		{
-			string o = PlayFromHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
+			string o = PlayFromHub("kit", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
 				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
-				"tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
+				"tap SelectView ClickConfirm" }, Fight), "wait 120", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
+				"wait 45", "show", "tap CrusadeView ClickClearHandler", "wait 90", "show", "tap CrusadeClearMapView ClickClose", "wait 5",
+				"tap CrusadeClearMapView ClickClose", "wait 60", "show"));
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
-			Assert.Contains("ui/crusade/crusade_defense_view CrusadeDefenseView", o);
 			Assert.Contains("defendPlayerName: Crypt Guard", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
-			Assert.True(result >= 0, o);
-			Assert.True(o.IndexOf("ui/crusade/crusade_view CrusadeView", result) > result, o);
+			string won = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
+			Assert.Contains("currProgress: Stage 2/3", won);
+			string reset = o.Substring(o.IndexOf("todayCount: Resets left today: 0"));
+			Assert.Contains("currProgress: Stage 1/3", reset);
+			string swept = o.Substring(o.IndexOf("ui/crusade/crusade_clear_map_view"));
+			Assert.Contains("levleIndex: Stage 1", swept);
+			Assert.Contains("count: 50", swept);
+			Assert.Contains("currProgress: Stage 2/3", GameRun.Last(o, "ui/crusade/crusade_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
