@@ -79,13 +79,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties_and_a_fight_with_its_robot()
+		public void An_uncharted_chapter_is_entered_its_stage_offers_three_difficulties_and_the_easy_robot_beaten_gives_a_star()
 		{
-			string o = PlayFromHub("una", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
+			string o = PlayFromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
 				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
-				"tap UnchartedChooseDiffView ClickDiff 0", "wait BattleView", "tap BattleView ClickChangeSpeed",
-				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
-				"tap BattleResultView CloseHandler", "wait 120", "show");
+				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show")));
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
@@ -93,9 +91,11 @@ namespace Game.Tests
 			Assert.Equal(3, o.Split("lbDiffName:").Length - 1);
 			Assert.Contains("lbDiffName: Hard", o);
 			Assert.Contains("lbCoinCount: 300", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
-			Assert.True(result >= 0, o);
-			Assert.True(o.IndexOf("ui/uncharted/uncharted_main_view", result) > result, o);
+			Assert.Contains("lbCurrentStar: Stars 0/9", o);
+			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView") < o.LastIndexOf("ui/uncharted/uncharted_main_view"), o);
+			string back = GameRun.Last(o, "ui/uncharted/uncharted_main_view");
+			Assert.Contains("lbCurrentStar: Stars 1/9", back);
+			Assert.Contains("lbTotalStarCount: Stars: 1", back);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
