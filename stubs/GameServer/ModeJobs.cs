@@ -200,21 +200,26 @@ namespace GameServer
 		}
 
 		// Choice 1 meets the event (a trap takes its key item; a fight counts when won) and moves on its success squares with
-		// 100 gold; choice 2 runs away with its fail squares.
+		// 100 gold; choice 2 runs away with its fail squares. At the end of the hunt (no event, all squares passed) the fight is
+		// the boss's: won, it brings 100 gold and the hunt starts over.
 		private static void TombEventDone(Connection conn, CLIENT2LOBBY_SearchTombEventDone_Req req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_GetSearchTombInfo_Ntf ret = new LOBBY2CLIENT_GetSearchTombInfo_Ntf { iswin = req.iswin };
 			string key = EqCell("xunlongevent", s.tombEvent, "keyitem");
 			bool met = req.choose == 1 && req.iswin;
-			if (key == null)
+			bool boss = s.tombEvent == 0 && s.tombRate >= uint.Parse(EqCell("xunlong", 1, "total"));
+			if (key == null && !boss)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (met && key != "0" && !EqPay(conn, key))
+			else if (met && !boss && key != "0" && !EqPay(conn, key))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
 			else
 			{
 				ret.done_event = s.tombEvent;
-				s.tombRate += uint.Parse(EqCell("xunlongevent", s.tombEvent, met ? "jindusuccess" : "jindufail"));
+				if (!boss)
+					s.tombRate += uint.Parse(EqCell("xunlongevent", s.tombEvent, met ? "jindusuccess" : "jindufail"));
+				else if (met)
+					s.tombRate = 0;
 				s.tombEvent = 0;
 				if (met)
 				{

@@ -99,15 +99,17 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// The rival hunter (a level 10 hero) wins; the hunt's last square is then passed and its boss (the monsters of map 101) beaten.
+		// The battle speed and auto skill chosen in the first fight stay for the second.
 		[Fact]
-		public void The_dragon_hunt_moves_for_a_move_point_a_trap_is_disarmed_with_a_tool_for_gold_and_a_rival_hunter_is_fought()
+		public void The_dragon_hunt_moves_for_a_move_point_a_trap_is_disarmed_a_rival_hunter_is_fought_and_the_boss_at_the_end_beaten()
 		{
-			string o = PlayFromHub("drake", "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
+			string o = PlayFromHub("drake", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
 				"tap SearchDragonGetGoldView ClickChapterHandler 1", "wait 10", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
 				"tap SearchDragonGearView FightHandler", "wait 90", "show", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
-				"tap SearchDragonPlayerView FightToPlayer", "wait BattleView", "tap BattleView ClickChangeSpeed",
-				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
-				"tap BattleResultView CloseHandler", "wait 150", "show");
+				"tap SearchDragonPlayerView FightToPlayer" }, Fight), "wait 150", "show", "tap SearchDragonGetGoldView NextHandler", "wait 120",
+				"tap SearchDragonGetGoldView ClickBossHandler", "wait 10", "show", "tap SearchGragonBossView FightHandler", "wait BattleView",
+				"wait BattleResultView", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 150", "show"));
 			Assert.Contains("actionPoint: Moves 9/10", o);
 			Assert.Contains("gearDesc: A trap blocks the way. Disarm it with a tool?", o);
 			Assert.Contains("fightPoint: 9/10", o);
@@ -117,6 +119,10 @@ namespace Game.Tests
 			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
 			Assert.True(result >= 0, o);
 			Assert.True(o.IndexOf("ui/search_dragon_get_gold/search_dragon_get_gold_view", result) > result, o);
+			string boss = o.Substring(o.IndexOf("bossName: Bandit Chief"));
+			Assert.Contains("progressValueTitile: Progress 100%", o.Substring(result, o.IndexOf("bossName: Bandit Chief") - result));
+			Assert.Contains("countLabel: 100", GameRun.Last(boss, "ui/battle/battle_result_view"));
+			Assert.Contains("progressValueTitile: Progress 0%", GameRun.Last(o, "ui/search_dragon_get_gold/search_dragon_get_gold_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 

@@ -299,6 +299,7 @@ namespace Zenlavio.Battle.Controller
                 case EMapSubType.TowerTeamP1:
                 case EMapSubType.Normal:
                 case EMapSubType.Hard:
+                case EMapSubType.SearchDragonBoss:
                 case EMapSubType.TowerDoubleP1:
                 case EMapSubType.TowerDoubleP2:
                     // Monster stages take their combo from map data keyed by the 1-based stage
