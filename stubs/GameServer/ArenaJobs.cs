@@ -274,7 +274,9 @@ namespace GameServer
 		// One chapter is open, with no stage cleared; the chosen chapter is kept on the connection's run.
 		private static void SecretHoleInfo(Connection conn, CLIENT2LOBBY_GetSecretHoleInfo_Req req)
 		{
-			LOBBY2CLIENT_GetSecretHoleInfo_Ret ret = new LOBBY2CLIENT_GetSecretHoleInfo_Ret { currid = conn.player.secretHole };
+			// The run's floors cleared and stars (uncharted, modes area).
+			LOBBY2CLIENT_GetSecretHoleInfo_Ret ret = new LOBBY2CLIENT_GetSecretHoleInfo_Ret { currid = conn.player.secretHole, floor = conn.player.holeFloor,
+				stars = conn.player.holeStars, floor_stars = conn.player.holeStars, totalstar = conn.player.holeStars };
 			ret.hole.Add(new SecretHole { id = 1 });
 			if (ret.currid != 0) ret.robot.AddRange(SecretHoleRobots());
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSECRETHOLEINFO_RET, ret);

@@ -79,16 +79,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void An_uncharted_chapter_is_entered_its_stage_offers_three_difficulties_and_the_easy_robot_beaten_gives_a_star()
+		public void An_uncharted_chapter_is_entered_its_stage_offers_three_difficulties_and_the_easy_robot_beaten_gives_a_star_and_opens_the_next_stage()
 		{
 			string o = PlayFromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
 				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
-				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show")));
+				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show")));
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
 			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 1: Crypt Guard", o);
-			Assert.Equal(3, o.Split("lbDiffName:").Length - 1);
+			Assert.Equal(3, o.Substring(0, o.IndexOf("ui/battle/battle_result_view")).Split("lbDiffName:").Length - 1);
 			Assert.Contains("lbDiffName: Hard", o);
 			Assert.Contains("lbCoinCount: 300", o);
 			Assert.Contains("lbCurrentStar: Stars 0/9", o);
@@ -96,6 +96,7 @@ namespace Game.Tests
 			string back = GameRun.Last(o, "ui/uncharted/uncharted_main_view");
 			Assert.Contains("lbCurrentStar: Stars 1/9", back);
 			Assert.Contains("lbTotalStarCount: Stars: 1", back);
+			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", back);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
