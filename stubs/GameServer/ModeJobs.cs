@@ -38,6 +38,8 @@ namespace GameServer
 			On<CLIENT2LOBBYTreasureCombineReq>(PacketDef.CLIENT2LOBBY_TREASURE_COMBINE_REQ, TreasureCombine);
 			On<CLIENT2LOBBYUseItemSpecialReq>(PacketDef.CLIENT2LOBBY_USE_ITEM_SPECAIL_REQ, UseTruce);
 			On<CLIENT2LOBBY_ExpeditionResult>(PacketDef.CLIENT2LOBBY_EXPEDITION_RESULT, CrusadeResult);
+			// A reset takes the ladder back to its first stage; the stages cleared before may then be swept.
+			After(PacketDef.CLIENT2LOBBY_RESET_EXPEDITION_REQ, conn => { conn.player.crusade = 0; conn.player.Save(); CrusadeSweepable(conn); });
 			On<CLIENT2LOBBY_AttackSecretHole_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLE_REQ, HoleAttack);
 			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
 			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
@@ -198,21 +200,26 @@ namespace GameServer
 		}
 
 		// Choice 1 meets the event (a trap takes its key item; a fight counts when won) and moves on its success squares with
-		// 100 gold; choice 2 runs away with its fail squares.
+		// 100 gold; choice 2 runs away with its fail squares. At the end of the hunt (no event, all squares passed) the fight is
+		// the boss's: won, it brings 100 gold and the hunt starts over.
 		private static void TombEventDone(Connection conn, CLIENT2LOBBY_SearchTombEventDone_Req req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_GetSearchTombInfo_Ntf ret = new LOBBY2CLIENT_GetSearchTombInfo_Ntf { iswin = req.iswin };
 			string key = EqCell("xunlongevent", s.tombEvent, "keyitem");
 			bool met = req.choose == 1 && req.iswin;
-			if (key == null)
+			bool boss = s.tombEvent == 0 && s.tombRate >= uint.Parse(EqCell("xunlong", 1, "total"));
+			if (key == null && !boss)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (met && key != "0" && !EqPay(conn, key))
+			else if (met && !boss && key != "0" && !EqPay(conn, key))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
 			else
 			{
 				ret.done_event = s.tombEvent;
-				s.tombRate += uint.Parse(EqCell("xunlongevent", s.tombEvent, met ? "jindusuccess" : "jindufail"));
+				if (!boss)
+					s.tombRate += uint.Parse(EqCell("xunlongevent", s.tombEvent, met ? "jindusuccess" : "jindufail"));
+				else if (met)
+					s.tombRate = 0;
 				s.tombEvent = 0;
 				if (met)
 				{
@@ -493,6 +500,15 @@ namespace GameServer
 			ret.iswin = win;
 			s.Save();
 			Send(conn, PacketDef.LOBBY2CLIENT_EXPEDITIONRESULT_RET, ret);
+			if (req.bSweep)
+				CrusadeSweepable(conn);
+		}
+
+		// Whether the crusade's sweep is offered (refresh count 28): while stages cleared before lie ahead.
+		private static void CrusadeSweepable(Connection conn)
+		{
+			Send(conn, PacketDef.LOBBY2CLIENT_REFERSHTIMES_NTF, new LOBBY2CLIENT_RefershTimes_Ntf { type = (uint)Zenlavio.Game.ERefershType.CrusadeResetTimes,
+				value = conn.player.crusade < conn.player.crusadeMax ? 1u : 0u });
 		}
 
 		// An attack on the next floor of the chapter entered, at a difficulty (1 to 3): the floor's robot of that difficulty

@@ -50,64 +50,67 @@ namespace Game.Tests
 			Assert.Contains("m_lbMapName: Arden's Trial", o);
 		}
 
-		[Fact]
-		public void Resetting_the_crusade_uses_up_the_day_s_reset()
-		{
-			string o = PlayFromHub("kai", "tap SelectBattleTypeView ClickFunction Crusade", "wait 15", "show",
-				"tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm", "wait 30", "show");
-			int before = o.IndexOf("todayCount: Resets left today: 1");
-			Assert.True(before >= 0, o);
-			Assert.True(o.IndexOf("todayCount: Resets left today: 0") > before, o);
-		}
+		// The battle view fades in when its stage starts: the speed and auto-skill taps wait for that (BattleView ignores them before).
+		static readonly string[] Fight = { "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickChangeSpeed",
+			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler" };
 
+		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins.
 		[Fact]
-		public void The_crusade_ladder_shows_its_robot_opponents_with_their_power_and_the_next_one_is_fought_to_its_result()
+		public void The_crusade_ladder_s_first_robot_is_beaten_the_reset_takes_the_ladder_back_and_the_sweep_clears_the_stage_again()
 		{
-			string o = PlayFromHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
+			string o = PlayFromHub("kit", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
 				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
-				"tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
+				"tap SelectView ClickConfirm" }, Fight), "wait 120", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
+				"wait 45", "show", "tap CrusadeView ClickClearHandler", "wait 90", "show", "tap CrusadeClearMapView ClickClose", "wait 5",
+				"tap CrusadeClearMapView ClickClose", "wait 60", "show"));
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
-			Assert.Contains("ui/crusade/crusade_defense_view CrusadeDefenseView", o);
 			Assert.Contains("defendPlayerName: Crypt Guard", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
-			Assert.True(result >= 0, o);
-			Assert.True(o.IndexOf("ui/crusade/crusade_view CrusadeView", result) > result, o);
+			string won = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
+			Assert.Contains("currProgress: Stage 2/3", won);
+			string reset = o.Substring(o.IndexOf("todayCount: Resets left today: 0"));
+			Assert.Contains("currProgress: Stage 1/3", reset);
+			string swept = o.Substring(o.IndexOf("ui/crusade/crusade_clear_map_view"));
+			Assert.Contains("levleIndex: Stage 1", swept);
+			Assert.Contains("count: 50", swept);
+			Assert.Contains("currProgress: Stage 2/3", GameRun.Last(o, "ui/crusade/crusade_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
-		public void An_uncharted_chapter_is_entered_and_its_stage_offers_three_difficulties_and_a_fight_with_its_robot()
+		public void An_uncharted_chapter_is_entered_its_stage_offers_three_difficulties_and_the_easy_robot_beaten_gives_a_star_and_opens_the_next_stage()
 		{
-			string o = PlayFromHub("una", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
+			string o = PlayFromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
 				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
-				"tap UnchartedChooseDiffView ClickDiff 0", "wait BattleView", "tap BattleView ClickChangeSpeed",
-				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
-				"tap BattleResultView CloseHandler", "wait 120", "show");
+				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show")));
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
 			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 1: Crypt Guard", o);
-			Assert.Equal(3, o.Split("lbDiffName:").Length - 1);
+			Assert.Equal(3, o.Substring(0, o.IndexOf("ui/battle/battle_result_view")).Split("lbDiffName:").Length - 1);
 			Assert.Contains("lbDiffName: Hard", o);
 			Assert.Contains("lbCoinCount: 300", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
-			Assert.True(result >= 0, o);
-			Assert.True(o.IndexOf("ui/uncharted/uncharted_main_view", result) > result, o);
+			Assert.Contains("lbCurrentStar: Stars 0/9", o);
+			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView") < o.LastIndexOf("ui/uncharted/uncharted_main_view"), o);
+			string back = GameRun.Last(o, "ui/uncharted/uncharted_main_view");
+			Assert.Contains("lbCurrentStar: Stars 1/9", back);
+			Assert.Contains("lbTotalStarCount: Stars: 1", back);
+			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", back);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// The rival hunter (a level 10 hero) wins; the hunt's last square is then passed and its boss (the monsters of map 101) beaten.
+		// The battle speed and auto skill chosen in the first fight stay for the second.
 		[Fact]
-		public void The_dragon_hunt_moves_for_a_move_point_a_trap_is_disarmed_with_a_tool_for_gold_and_a_rival_hunter_is_fought()
+		public void The_dragon_hunt_moves_for_a_move_point_a_trap_is_disarmed_a_rival_hunter_is_fought_and_the_boss_at_the_end_beaten()
 		{
-			string o = PlayFromHub("drake", "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
+			string o = PlayFromHub("drake", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction XunLong", "wait 30",
 				"tap SearchDragonGetGoldView ClickChapterHandler 1", "wait 10", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
 				"tap SearchDragonGearView FightHandler", "wait 90", "show", "tap SearchDragonGetGoldView NextHandler", "wait 120", "show",
-				"tap SearchDragonPlayerView FightToPlayer", "wait BattleView", "tap BattleView ClickChangeSpeed",
-				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
-				"tap BattleResultView CloseHandler", "wait 150", "show");
+				"tap SearchDragonPlayerView FightToPlayer" }, Fight), "wait 150", "show", "tap SearchDragonGetGoldView NextHandler", "wait 120",
+				"tap SearchDragonGetGoldView ClickBossHandler", "wait 10", "show", "tap SearchGragonBossView FightHandler", "wait BattleView",
+				"wait BattleResultView", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 150", "show"));
 			Assert.Contains("actionPoint: Moves 9/10", o);
 			Assert.Contains("gearDesc: A trap blocks the way. Disarm it with a tool?", o);
 			Assert.Contains("fightPoint: 9/10", o);
@@ -117,6 +120,10 @@ namespace Game.Tests
 			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
 			Assert.True(result >= 0, o);
 			Assert.True(o.IndexOf("ui/search_dragon_get_gold/search_dragon_get_gold_view", result) > result, o);
+			string boss = o.Substring(o.IndexOf("bossName: Bandit Chief"));
+			Assert.Contains("progressValueTitile: Progress 100%", o.Substring(result, o.IndexOf("bossName: Bandit Chief") - result));
+			Assert.Contains("countLabel: 100", GameRun.Last(boss, "ui/battle/battle_result_view"));
+			Assert.Contains("progressValueTitile: Progress 0%", GameRun.Last(o, "ui/search_dragon_get_gold/search_dragon_get_gold_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
