@@ -143,11 +143,14 @@ namespace GameServer
 				}
 				else if (req.openBoxType == CLIENT2LOBBY_OpenBox_Req.BoxType.BOX_TYPE_DiamondFree)
 					_eqFreeOpened[s.charId + "DiamonsBox"] = Now();
-				string[] heroes = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "config", "hero.csv"));
+				string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "config", "hero.csv"));
+				int shown = Array.IndexOf(lines[0].Split(','), "IsShowInTeam");
+				// the recruitable heroes, as the recruit preview lists them (not the tutorial's)
+				string[] heroes = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(lines, l => l.Split(',')[shown] == "1"));
 				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
 				for (int i = 0; i < n; i++)
 				{
-					uint id = uint.Parse(heroes[EqRandom.Next(1, heroes.Length)].Split(',')[0]);
+					uint id = uint.Parse(heroes[EqRandom.Next(heroes.Length)].Split(',')[0]);
 					ClientSource src = new ClientSource();
 					src.sourceType = 3;
 					src.sourceId = id;
