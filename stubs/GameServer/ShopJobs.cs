@@ -199,8 +199,8 @@ namespace GameServer
 			return g;
 		}
 
-		// A refresh is free while global's free refreshes last, then costs config/refresh (row: the refresh kind) at the
-		// refreshes made, in the shop's money, up to the VIP level's paid refreshes. The reply's shop type is the shop's less one.
+		// A refresh is free while global's free refreshes last, then costs config/refresh (row: the shop id less one, the row
+		// whose cost the shop view shows) at the paid refreshes made (the view's index), in the shop's money, up to the VIP level's paid refreshes. The reply's shop type is the shop's less one.
 		private static void RefreshShop(Connection conn, CLIENT2LOBBY_RefreshShop_Req req)
 		{
 			PlayerState p = conn.player;
@@ -215,8 +215,8 @@ namespace GameServer
 			ret.shopType = (uint)data.shopType - 1;
 			uint done = ShopRefreshes(p, data.refershType), free, have;
 			GameData.GetGameData().shopFreeRefreshTimes.TryGetValue((ERefershType)data.refershType, out free);
-			RefreshData costs = RefreshData.GetRefreshData(data.refershType);
-			uint cost = done < free || costs == null ? 0 : costs.GetrefreshValueArrByIndex(done);
+			RefreshData costs = RefreshData.GetRefreshData(data.shopID - 1);
+			uint cost = done < free || costs == null ? 0 : costs.GetrefreshValueArrByIndex(done - free);
 			p.coins.TryGetValue((CoinType)data.moneyType, out have);
 			if (done >= free + PaidRefreshes((EShopType)data.shopType, VipData.GetVipData(p.vipLevel)))
 				ret.ret = (uint)emLobby2ClientErr.L2C_LIMIT_ERROR;

@@ -23,17 +23,18 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1200", o);
 		}
 
-		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown. The Arena shop lists its own goods.
+		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown before it (the next 20). The Arena shop lists its own goods.
 		[Fact]
 		public void A_paid_refresh_is_charged_the_day_s_refreshes_end_and_another_shop_lists_its_goods()
 		{
 			GameRun.Reset();
 			string[] refresh = { "tap ShopView ClickShopRefreshHandler", "wait 40" };
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
-				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30"), refresh), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
+				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30"), GameRun.Concat(refresh, "show")), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
 				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show"))));
 			Assert.Contains("refreshCostLabel: 10", o);
 			Assert.Contains("diamondLabel: 90", o);
+			Assert.Contains("refreshCostLabel: 20", o);
 			Assert.Contains("refreshTimesLabel: Refreshes left: 0", o);
 			Assert.Contains("You have no refreshes left today.", o);
 			Assert.Contains("count: 300", o);
