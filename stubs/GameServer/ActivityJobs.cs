@@ -5,7 +5,8 @@
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
-// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once.
+// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
+// monthly cards, unbought.
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -19,7 +20,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -260,6 +261,8 @@ namespace GameServer
 			code.values.Add(0);
 			code.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 30)));
 			acts.Add(code);
+			// The monthly cards (config/global CardList): no card bought (a card is bought by a payment, which never comes here).
+			acts.Add(Activity(16, ACT_MONTH_CARD, "Monthly Card", "card"));
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)

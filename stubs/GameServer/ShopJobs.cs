@@ -22,7 +22,7 @@ namespace GameServer
 		private const ETaskTarget SHOP_QUEST_TARGET = ETaskTarget.ETaskTarget_FinishActivity;
 		// The stamina potion of the quick-buy popup: 20 diamonds, 5 a day; used, it restores the 60 stamina its description
 		// (10610104) names. The VIP 0 gift and the recharge activity's offer.
-		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60, RECHARGE_OFFER = 31;
+		private const uint POTION_GOODS = 11, POTION_ITEM = 121000060, POTION_PRICE = 20, POTION_LIMIT = 5, VIP0_GIFT = 21, POTION_STAMINA = 60, RECHARGE_OFFER = 31, CARD_GOODS = 41;
 		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
 		// many of each the server has sold (GoodsExchange index -> sold).
 		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
@@ -94,6 +94,18 @@ namespace GameServer
 			offer.startTime = _openTime;
 			offer.endTime = _openTime + 7 * 86400;
 			global.shop.Add(offer);
+			// The monthly and lifetime cards: config/global CardList's items for money, with diamonds given at once (goodGift);
+			// in no tab of the recharge shop (the activity centre's card panel finds them by their item, pay sign 1).
+			GameResData[] cards = GameData.GetGameData().cardDatas;
+			for (int i = 0; i < cards.Length; i++)
+			{
+				ClientChargeShopConf card = ChargeGoods(CARD_GOODS + (uint)i, 0, i == 0 ? 2500u : 9800u, (140700001 + 2 * i).ToString());
+				card.shopType = 0;
+				card.platformtype = 1;
+				card.buy[0] = Source(2, cards[i].subId, 1);
+				card.goodGift = i == 0 ? 300u : 980u;
+				global.shop.Add(card);
+			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
 		}
 
@@ -101,7 +113,7 @@ namespace GameServer
 		private static List<ClientChargeShop> ChargeShops(PlayerState p)
 		{
 			List<ClientChargeShop> list = new List<ClientChargeShop>();
-			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 }, new uint[] { RECHARGE_OFFER, 300 } };
+			uint[][] goods = { new uint[] { 1, 600 }, new uint[] { 2, 3000 }, new uint[] { POTION_GOODS, POTION_PRICE }, new uint[] { VIP0_GIFT, 50 }, new uint[] { RECHARGE_OFFER, 300 }, new uint[] { CARD_GOODS, 2500 }, new uint[] { CARD_GOODS + 1, 9800 } };
 			foreach (uint[] g in goods)
 			{
 				ClientChargeShop c = new ClientChargeShop();
