@@ -6,7 +6,7 @@
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
 // VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
-// monthly cards, unbought.
+// monthly cards, unbought; the wheel's spins for diamonds.
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -20,7 +20,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -263,6 +263,16 @@ namespace GameServer
 			acts.Add(code);
 			// The monthly cards (config/global CardList): no card bought (a card is bought by a payment, which never comes here).
 			acts.Add(Activity(16, ACT_MONTH_CARD, "Monthly Card", "card"));
+			// The wheel: the diamonds a spin costs (values2), its prize slots (rewards), the spins each button makes (values) and
+			// the player's spins in all (value).
+			ClientActivity wheel = Activity(17, ACT_WHEEL, "Lucky Wheel", "turn_table");
+			wheel.values.AddRange(new uint[] { 1, 10, 100 });
+			wheel.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
+			wheel.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 1000), Source(1, (uint)CoinType.CoinType_Copper, 2000),
+				Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1), Source(2, EXP_POTION, 1),
+				Source(1, (uint)CoinType.CoinType_Diamonds, 20), Source(2, POTION_ITEM, 2), Source(2, EXP_POTION, 2)));
+			wheel.value = p == null ? 0 : (uint)p.activityTaken.FindAll(t => t.StartsWith(wheel.id + ":spin")).Count;
+			acts.Add(wheel);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -298,6 +308,11 @@ namespace GameServer
 			if (bought && act.actype == ACT_SALE_CHOOSE && i >= 0 && i < act.rewards.Count && int.TryParse(req.valueStr, out chosen) && chosen > act.rewards[i].source.Count)
 				chosen = 0;
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
+			if (act != null && act.actype == ACT_WHEEL)
+			{
+				Spin(conn, act, i);
+				return;
+			}
 			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else if (act.actype == ACT_GIFT_CODE && !string.Equals((req.valueStr ?? "").Trim(), GIFT_CODE, StringComparison.OrdinalIgnoreCase))
@@ -333,6 +348,39 @@ namespace GameServer
 		}
 
 		private static readonly object _activityLock = new object();
+		private static readonly Random _wheelRandom = new Random();
+
+		// A wheel's spins (the button's values): each costs the diamonds of values2 and lands on one of the prize slots, which
+		// are credited and sent with today's and all the player's spins.
+		private void Spin(Connection conn, ClientActivity wheel, int button)
+		{
+			PlayerState p = conn.player;
+			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
+			if (button < 0 || button >= wheel.values.Count)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!Pay(conn, new List<ClientSource> { Source(1, wheel.values2[0].source[0].sourceId, wheel.values2[0].source[0].sourceNum * wheel.values[button]) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				LOBBY2CLIENT_TurnTableResult_Ntf ntf = new LOBBY2CLIENT_TurnTableResult_Ntf();
+				ntf.act_id = wheel.id;
+				ntf.turn_num = wheel.values[button];
+				List<ClientSource> slots = wheel.rewards[0].source;
+				for (uint n = 0; n < wheel.values[button]; n++)
+				{
+					ClientSource won;
+					lock (_wheelRandom)
+						won = slots[_wheelRandom.Next(slots.Count)];
+					ntf.sources.Add(Source(won.sourceType, won.sourceId, won.sourceNum));
+					p.activityTaken.Add(wheel.id + ":spin:" + Today());
+				}
+				Credit(conn, ntf.sources);
+				ntf.today_num = (uint)p.activityTaken.FindAll(t => t == wheel.id + ":spin:" + Today()).Count;
+				ntf.total_num = (uint)p.activityTaken.FindAll(t => t.StartsWith(wheel.id + ":spin")).Count;
+				Send(conn, PacketDef.LOBBY2CLIENT_TURNTABLERESULT_NTF, ntf);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
+		}
 
 		// What the player's state keeps of a tier taken: "activity id:tier", and the day for the VIP daily gifts.
 		private static string Taken(ClientActivity a, int i)
