@@ -6,7 +6,7 @@
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
 // VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
-// monthly cards, unbought; the wheel's spins for diamonds.
+// monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins.
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -20,7 +20,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -39,6 +39,17 @@ namespace GameServer
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
 			On<CLIENT2LOBBY_BuyRebate_Req>(PacketDef.CLIENT2LOBBY_BUYREBATE_REQ, BuyFund);
+			// the wheel's ranking: the server's players by their spins, most first
+			On<CLIENT2LOBBY_GetTurnTableRank_Req>(PacketDef.CLIENT2LOBBY_GETTURNTABLERANK_REQ, (conn, req) =>
+			{
+				LOBBY2CLIENT_GetTurnTableRank_Ret ret = new LOBBY2CLIENT_GetTurnTableRank_Ret();
+				ret.actid = req.actid;
+				List<PlayerState> all = AllPlayers().FindAll(p => Spins(p) > 0);
+				all.Sort((a, b) => Spins(b).CompareTo(Spins(a)));
+				foreach (PlayerState p in all.GetRange(0, Math.Min(10, all.Count)))
+					ret.data.Add(new PlayerTurntableData { server_id = 1, server_name = "S1", charid = p.charId, photo = p.photo, name = p.name, turnnum = (uint)Spins(p) });
+				Send(conn, PacketDef.LOBBY2CLIENT_GETTURNTABLERANK_RET, ret);
+			});
 			// a daily sign-in counts for the celebration
 			After(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, conn =>
 			{
@@ -265,14 +276,20 @@ namespace GameServer
 			acts.Add(Activity(16, ACT_MONTH_CARD, "Monthly Card", "card"));
 			// The wheel: the diamonds a spin costs (values2), its prize slots (rewards), the spins each button makes (values) and
 			// the player's spins in all (value).
-			ClientActivity wheel = Activity(17, ACT_WHEEL, "Lucky Wheel", "turn_table");
+			ClientActivity wheel = Activity(WHEEL, ACT_WHEEL, "Lucky Wheel", "turn_table");
 			wheel.values.AddRange(new uint[] { 1, 10, 100 });
 			wheel.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
 			wheel.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 1000), Source(1, (uint)CoinType.CoinType_Copper, 2000),
 				Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1), Source(2, EXP_POTION, 1),
 				Source(1, (uint)CoinType.CoinType_Diamonds, 20), Source(2, POTION_ITEM, 2), Source(2, EXP_POTION, 2)));
-			wheel.value = p == null ? 0 : (uint)p.activityTaken.FindAll(t => t.StartsWith(wheel.id + ":spin")).Count;
+			wheel.value = p == null ? 0 : (uint)Spins(p);
 			acts.Add(wheel);
+			// The wheel's ranking: the last rank (values) of each reward, for the most spins at the week's end; nothing is claimed here.
+			ClientActivity wheelRank = Activity(18, ACT_WHEEL_RANK, "Wheel Ranking", "turn_table_rank");
+			wheelRank.values.AddRange(new uint[] { 1, 3 });
+			wheelRank.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 500)));
+			wheelRank.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200), Source(2, POTION_ITEM, 2)));
+			acts.Add(wheelRank);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -350,6 +367,12 @@ namespace GameServer
 		private static readonly object _activityLock = new object();
 		private static readonly Random _wheelRandom = new Random();
 
+		// The player's spins of the wheel, all days.
+		private static int Spins(PlayerState p)
+		{
+			return p.activityTaken.FindAll(t => t.StartsWith(WHEEL + ":spin")).Count;
+		}
+
 		// A wheel's spins (the button's values): each costs the diamonds of values2 and lands on one of the prize slots, which
 		// are credited and sent with today's and all the player's spins.
 		private void Spin(Connection conn, ClientActivity wheel, int button)
@@ -376,7 +399,7 @@ namespace GameServer
 				}
 				Credit(conn, ntf.sources);
 				ntf.today_num = (uint)p.activityTaken.FindAll(t => t == wheel.id + ":spin:" + Today()).Count;
-				ntf.total_num = (uint)p.activityTaken.FindAll(t => t.StartsWith(wheel.id + ":spin")).Count;
+				ntf.total_num = (uint)Spins(p);
 				Send(conn, PacketDef.LOBBY2CLIENT_TURNTABLERESULT_NTF, ntf);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
