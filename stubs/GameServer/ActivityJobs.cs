@@ -281,7 +281,7 @@ namespace GameServer
 			wheel.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
 			wheel.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 1000), Source(1, (uint)CoinType.CoinType_Copper, 2000),
 				Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1), Source(2, EXP_POTION, 1),
-				Source(1, (uint)CoinType.CoinType_Diamonds, 20), Source(2, POTION_ITEM, 2), Source(2, EXP_POTION, 2)));
+				Source(1, (uint)CoinType.CoinType_TiLi, 20), Source(2, POTION_ITEM, 2), Source(2, EXP_POTION, 2)));
 			wheel.value = p == null ? 0 : (uint)Spins(p);
 			acts.Add(wheel);
 			// The wheel's ranking: the last rank (values) of each reward, for the most spins at the week's end; nothing is claimed here.
