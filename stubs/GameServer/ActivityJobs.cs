@@ -6,7 +6,7 @@
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
 // VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
-// monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins.
+// monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins; the password, once.
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -20,7 +20,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -28,6 +28,8 @@ namespace GameServer
 		private static uint _stockTaken;
 		// The code that the gift code activity takes.
 		private const string GIFT_CODE = "WELCOME";
+		// The password activity's word.
+		private const string PASSWORD = "ZENLAVIO";
 
 		private void ActivityJobs()
 		{
@@ -290,6 +292,11 @@ namespace GameServer
 			wheelRank.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 500)));
 			wheelRank.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200), Source(2, POTION_ITEM, 2)));
 			acts.Add(wheelRank);
+			// The password: its gift for the word typed (the request's valueStr), once; open now (value: the time it opens).
+			ClientActivity password = Activity(19, ACT_PASSWORD, "Password", "password");
+			password.values.Add(0);
+			password.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 3000)));
+			acts.Add(password);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -332,7 +339,8 @@ namespace GameServer
 			}
 			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (act.actype == ACT_GIFT_CODE && !string.Equals((req.valueStr ?? "").Trim(), GIFT_CODE, StringComparison.OrdinalIgnoreCase))
+			else if ((act.actype == ACT_GIFT_CODE || act.actype == ACT_PASSWORD)
+				&& !string.Equals((req.valueStr ?? "").Trim(), act.actype == ACT_GIFT_CODE ? GIFT_CODE : PASSWORD, StringComparison.OrdinalIgnoreCase))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
 			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
