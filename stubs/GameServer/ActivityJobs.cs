@@ -6,7 +6,8 @@
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
 // VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
-// monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins; the password, once.
+// monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins; the password, once; recommending
+// friends (a recommended player names who recommended them, for a gift, once).
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -20,7 +21,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16, ACT_RECOMMEND = 13, ACT_RECOMMEND_GIFT = 14, RECOMMEND_GIFT = 21;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -297,6 +298,20 @@ namespace GameServer
 			password.values.Add(0);
 			password.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 3000)));
 			acts.Add(password);
+			// Recommending friends: the players who named this one as who recommended them (value) against each tier's count.
+			ClientActivity recommend = Activity(20, ACT_RECOMMEND, "Recommend a Friend", "recommand");
+			recommend.value = p == null ? 0 : (uint)AllPlayers().FindAll(o => o.activityTaken.Contains(RECOMMEND_GIFT + ":by:" + p.charId)).Count;
+			recommend.values.AddRange(new uint[] { 1, 3 });
+			for (int i = 0; i < 2; i++)
+				recommend.childDesc_l.Add(Words("Recommend {0} friends"));
+			recommend.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 50)));
+			recommend.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 150)));
+			acts.Add(recommend);
+			// The recommended player's gift, once, for the name of another player (the request's valueStr); no tab of its own.
+			ClientActivity recommendGift = Activity(RECOMMEND_GIFT, ACT_RECOMMEND_GIFT, "Recommended", "recommand");
+			recommendGift.values.Add(0);
+			recommendGift.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1)));
+			acts.Add(recommendGift);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -332,6 +347,7 @@ namespace GameServer
 			if (bought && act.actype == ACT_SALE_CHOOSE && i >= 0 && i < act.rewards.Count && int.TryParse(req.valueStr, out chosen) && chosen > act.rewards[i].source.Count)
 				chosen = 0;
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
+			PlayerState recommender = null;
 			if (act != null && act.actype == ACT_WHEEL)
 			{
 				Spin(conn, act, i);
@@ -348,6 +364,8 @@ namespace GameServer
 				: act.actype == ACT_TARGET_TIMES ? act.everyDoneValues[i] < act.everyValues[i]
 				: act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
+			else if (act.actype == ACT_RECOMMEND_GIFT && (recommender = AllPlayers().Find(o => o.charId != p.charId && o.HasCharacter && o.name == (req.valueStr ?? "").Trim())) == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
 			else if (act.actype == ACT_SINGLE_EXCHANGE && act.globalItemLimit[0].got >= act.globalItemLimit[0].limit)
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else if ((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE) && !Pay(conn, act.rewards[i].source))
@@ -357,6 +375,8 @@ namespace GameServer
 			else
 			{
 				p.activityTaken.Add(Taken(act, i));
+				if (recommender != null)
+					p.activityTaken.Add(RECOMMEND_GIFT + ":by:" + recommender.charId);
 				if (act.actype == ACT_SINGLE_EXCHANGE)
 					lock (_activityLock)
 						_stockTaken++;
