@@ -130,30 +130,40 @@ namespace Game.Tests
 		}
 
 		// The monthly card shows its price and gift, and paying (the platform's) leaves it unbought; a wrong password is refused
-		// and the right one gives 3000 gold; a spin of the wheel costs
-		// its 10 diamonds and lands on a prize of its slots, and the wheel's ranking lists the player with the spin.
+		// and the right one gives 3000 gold; the name of who recommended the player gives the recommended gift (5000 gold), and
+		// the recommender's first tier is then claimed; a spin of the wheel costs its 10 diamonds and lands on a prize of its
+		// slots, and the wheel's ranking lists the player with the spin.
 		[Fact]
-		public void The_monthly_card_stays_unbought_unpaid_the_password_gives_its_gift_a_spin_of_the_wheel_is_charged_and_ranked()
+		public void The_activity_center_s_card_password_recommendation_and_wheel_panels()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("spinner"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity",
-				"wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#15 16", "wait 10",
+			string[] open = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait CreateView", "wait 10",
+				"type CreateView defPlayerName Amber", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15"),
+				GameRun.Concat(GameRun.Concat(GameRun.Create("spinner"), open), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#15 16", "wait 10",
 				"tap ActivityMonthlyCardView ClickReceiveBtn cardTemplate(Clone)", "wait 20", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#18 19", "wait 10", "type ActivityPasswordView m_labelInputValue hello",
 				"tap ActivityPasswordView ClickButton", "wait 20", "type ActivityPasswordView m_labelInputValue zenlavio", "tap ActivityPasswordView ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "type ActivityRecommandView m_labelInputContent Amber",
+				"tap ActivityRecommandView ClickConfirm", "wait 40", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#16 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#17 18", "wait 20", "show"));
-			Assert.Contains("cardTitleLabel: Monthly Card\n  cardDescLabel: Get 300 diamonds at once\n  costLabel: 25\n  detailLabel: Lasts 30 days: 100 diamonds a day", o);
-			Assert.Contains("cardTitleLabel: Lifetime Card\n  cardDescLabel: Get 980 diamonds at once\n  costLabel: 98", o);
-			Assert.Contains("diamondLabel: 100", o);
-			Assert.Contains("This code does not exist.", o);
-			Assert.Contains("goldLabel: 4000", o);
-			Assert.Contains("ownTicketCount: Diamonds: 90\n  todayCount: Spins today: 1\n  totalCount: Spins in all: 1", o);
-			Assert.Contains(" x1;", o.Substring(o.IndexOf("prizeInfo: ")));
-			Assert.Contains("diamondLabel: 90", GameRun.Last(o, "ui/mainui/main_ui_view"));
-			Assert.Contains("rankPrizeDesc: Ranks 2 to 3", o);
-			Assert.Contains("turnTableTimes: Spins: 1", o);
-			Assert.DoesNotContain("Exception:", o);
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#17 18", "wait 20", "show"),
+				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "tap ActivityRecommandTemplate ClickButton", "wait 30", "show")));
+			Assert.Contains("cardTitleLabel: Monthly Card\n  cardDescLabel: Get 300 diamonds at once\n  costLabel: 25\n  detailLabel: Lasts 30 days: 100 diamonds a day", o[1]);
+			Assert.Contains("cardTitleLabel: Lifetime Card\n  cardDescLabel: Get 980 diamonds at once\n  costLabel: 98", o[1]);
+			Assert.Contains("diamondLabel: 100", o[1]);
+			Assert.Contains("This code does not exist.", o[1]);
+			Assert.Contains("goldLabel: 4000", o[1]);
+			Assert.Contains("goldLabel: 9000", o[1]);
+			Assert.Contains("ownTicketCount: Diamonds: 90\n  todayCount: Spins today: 1\n  totalCount: Spins in all: 1", o[1]);
+			Assert.Contains(" x1;", o[1].Substring(o[1].IndexOf("prizeInfo: ")));
+			Assert.Contains("diamondLabel: 90", GameRun.Last(o[1], "ui/mainui/main_ui_view"));
+			Assert.Contains("rankPrizeDesc: Ranks 2 to 3", o[1]);
+			Assert.Contains("turnTableTimes: Spins: 1", o[1]);
+			Assert.Contains("m_labelValue: 1/1\n  nameLabel: Diamonds\n  count: 50\n  AlreadyGotLabel: Claimed", o[2]);
+			Assert.Contains("diamondLabel: 150", o[2]);
+			Assert.DoesNotContain("Exception:", o[1] + o[2]);
 		}
 
 		[Fact]
