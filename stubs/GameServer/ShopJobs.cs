@@ -1,4 +1,4 @@
-// Shop part of the stand-in server: the shops of config/shop, the recharge and diamond shops and the recharge activity's offer,
+// Shop part of the stand-in server: the shops of config/shop, the recharge and diamond shops, the recharge activity's offer and the monthly cards,
 // using bag items, the seven-day event and the quests of config/task (the activities and prizes are registered from here).
 using System;
 using System.Collections.Generic;
