@@ -5,7 +5,9 @@
 // items for gold, the sale of packs for diamonds and the choice of one of a pack's goods for diamonds, each a limited number
 // of times; a trade from a stock that the whole server shares; the arena bonus's ranks and rewards; the growth fund, bought
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
-// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once.
+// VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
+// monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins; the password, once; recommending
+// friends (a recommended player names who recommended them, for a gift, once).
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -19,7 +21,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16, ACT_RECOMMEND = 13, ACT_RECOMMEND_GIFT = 14, RECOMMEND_GIFT = 21;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -27,6 +29,8 @@ namespace GameServer
 		private static uint _stockTaken;
 		// The code that the gift code activity takes.
 		private const string GIFT_CODE = "WELCOME";
+		// The password activity's word.
+		private const string PASSWORD = "ZENLAVIO";
 
 		private void ActivityJobs()
 		{
@@ -38,6 +42,17 @@ namespace GameServer
 			});
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
 			On<CLIENT2LOBBY_BuyRebate_Req>(PacketDef.CLIENT2LOBBY_BUYREBATE_REQ, BuyFund);
+			// the wheel's ranking: the server's players by their spins, most first
+			On<CLIENT2LOBBY_GetTurnTableRank_Req>(PacketDef.CLIENT2LOBBY_GETTURNTABLERANK_REQ, (conn, req) =>
+			{
+				LOBBY2CLIENT_GetTurnTableRank_Ret ret = new LOBBY2CLIENT_GetTurnTableRank_Ret();
+				ret.actid = req.actid;
+				List<PlayerState> all = AllPlayers().FindAll(p => Spins(p) > 0);
+				all.Sort((a, b) => Spins(b).CompareTo(Spins(a)));
+				foreach (PlayerState p in all.GetRange(0, Math.Min(10, all.Count)))
+					ret.data.Add(new PlayerTurntableData { server_id = 1, server_name = "S1", charid = p.charId, photo = p.photo, name = p.name, turnnum = (uint)Spins(p) });
+				Send(conn, PacketDef.LOBBY2CLIENT_GETTURNTABLERANK_RET, ret);
+			});
 			// a daily sign-in counts for the celebration
 			After(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, conn =>
 			{
@@ -260,6 +275,43 @@ namespace GameServer
 			code.values.Add(0);
 			code.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 30)));
 			acts.Add(code);
+			// The monthly cards (config/global CardList): no card bought (a card is bought by a payment, which never comes here).
+			acts.Add(Activity(16, ACT_MONTH_CARD, "Monthly Card", "card"));
+			// The wheel: the diamonds a spin costs (values2), its prize slots (rewards), the spins each button makes (values) and
+			// the player's spins in all (value).
+			ClientActivity wheel = Activity(WHEEL, ACT_WHEEL, "Lucky Wheel", "turn_table");
+			wheel.values.AddRange(new uint[] { 1, 10, 100 });
+			wheel.values2.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 10)));
+			wheel.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 1000), Source(1, (uint)CoinType.CoinType_Copper, 2000),
+				Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1), Source(2, EXP_POTION, 1),
+				Source(1, (uint)CoinType.CoinType_TiLi, 20), Source(2, POTION_ITEM, 2), Source(2, EXP_POTION, 2)));
+			wheel.value = p == null ? 0 : (uint)Spins(p);
+			acts.Add(wheel);
+			// The wheel's ranking: the last rank (values) of each reward, for the most spins at the week's end; nothing is claimed here.
+			ClientActivity wheelRank = Activity(18, ACT_WHEEL_RANK, "Wheel Ranking", "turn_table_rank");
+			wheelRank.values.AddRange(new uint[] { 1, 3 });
+			wheelRank.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 500)));
+			wheelRank.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 200), Source(2, POTION_ITEM, 2)));
+			acts.Add(wheelRank);
+			// The password: its gift for the word typed (the request's valueStr), once; open now (value: the time it opens).
+			ClientActivity password = Activity(19, ACT_PASSWORD, "Password", "password");
+			password.values.Add(0);
+			password.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 3000)));
+			acts.Add(password);
+			// Recommending friends: the players who named this one as who recommended them (value) against each tier's count.
+			ClientActivity recommend = Activity(20, ACT_RECOMMEND, "Recommend a Friend", "recommand");
+			recommend.value = p == null ? 0 : (uint)AllPlayers().FindAll(o => o.activityTaken.Contains(RECOMMEND_GIFT + ":by:" + p.charId)).Count;
+			recommend.values.AddRange(new uint[] { 1, 3 });
+			for (int i = 0; i < 2; i++)
+				recommend.childDesc_l.Add(Words("Recommend {0} friends"));
+			recommend.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 50)));
+			recommend.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Diamonds, 150)));
+			acts.Add(recommend);
+			// The recommended player's gift, once, for the name of another player (the request's valueStr); no tab of its own.
+			ClientActivity recommendGift = Activity(RECOMMEND_GIFT, ACT_RECOMMEND_GIFT, "Recommended", "recommand");
+			recommendGift.values.Add(0);
+			recommendGift.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1)));
+			acts.Add(recommendGift);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -295,9 +347,16 @@ namespace GameServer
 			if (bought && act.actype == ACT_SALE_CHOOSE && i >= 0 && i < act.rewards.Count && int.TryParse(req.valueStr, out chosen) && chosen > act.rewards[i].source.Count)
 				chosen = 0;
 			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
+			PlayerState recommender = null;
+			if (act != null && act.actype == ACT_WHEEL)
+			{
+				Spin(conn, act, i);
+				return;
+			}
 			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (act.actype == ACT_GIFT_CODE && !string.Equals((req.valueStr ?? "").Trim(), GIFT_CODE, StringComparison.OrdinalIgnoreCase))
+			else if ((act.actype == ACT_GIFT_CODE || act.actype == ACT_PASSWORD)
+				&& !string.Equals((req.valueStr ?? "").Trim(), act.actype == ACT_GIFT_CODE ? GIFT_CODE : PASSWORD, StringComparison.OrdinalIgnoreCase))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
 			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
@@ -305,6 +364,8 @@ namespace GameServer
 				: act.actype == ACT_TARGET_TIMES ? act.everyDoneValues[i] < act.everyValues[i]
 				: act.actype == ACT_STRONG ? act.everyDoneValues[i] == 0 : !bought && act.actype != ACT_SHARE && act.value < act.values[i])
 				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
+			else if (act.actype == ACT_RECOMMEND_GIFT && (recommender = AllPlayers().Find(o => o.charId != p.charId && o.HasCharacter && o.name == (req.valueStr ?? "").Trim())) == null)
+				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
 			else if (act.actype == ACT_SINGLE_EXCHANGE && act.globalItemLimit[0].got >= act.globalItemLimit[0].limit)
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else if ((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE) && !Pay(conn, act.rewards[i].source))
@@ -314,6 +375,8 @@ namespace GameServer
 			else
 			{
 				p.activityTaken.Add(Taken(act, i));
+				if (recommender != null)
+					p.activityTaken.Add(RECOMMEND_GIFT + ":by:" + recommender.charId);
 				if (act.actype == ACT_SINGLE_EXCHANGE)
 					lock (_activityLock)
 						_stockTaken++;
@@ -330,6 +393,45 @@ namespace GameServer
 		}
 
 		private static readonly object _activityLock = new object();
+		private static readonly Random _wheelRandom = new Random();
+
+		// The player's spins of the wheel, all days.
+		private static int Spins(PlayerState p)
+		{
+			return p.activityTaken.FindAll(t => t.StartsWith(WHEEL + ":spin")).Count;
+		}
+
+		// A wheel's spins (the button's values): each costs the diamonds of values2 and lands on one of the prize slots, which
+		// are credited and sent with today's and all the player's spins.
+		private void Spin(Connection conn, ClientActivity wheel, int button)
+		{
+			PlayerState p = conn.player;
+			LOBBY2CLIENT_GetActivityReward_Ret ret = new LOBBY2CLIENT_GetActivityReward_Ret();
+			if (button < 0 || button >= wheel.values.Count)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!Pay(conn, new List<ClientSource> { Source(1, wheel.values2[0].source[0].sourceId, wheel.values2[0].source[0].sourceNum * wheel.values[button]) }))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				LOBBY2CLIENT_TurnTableResult_Ntf ntf = new LOBBY2CLIENT_TurnTableResult_Ntf();
+				ntf.act_id = wheel.id;
+				ntf.turn_num = wheel.values[button];
+				List<ClientSource> slots = wheel.rewards[0].source;
+				for (uint n = 0; n < wheel.values[button]; n++)
+				{
+					ClientSource won;
+					lock (_wheelRandom)
+						won = slots[_wheelRandom.Next(slots.Count)];
+					ntf.sources.Add(Source(won.sourceType, won.sourceId, won.sourceNum));
+					p.activityTaken.Add(wheel.id + ":spin:" + Today());
+				}
+				Credit(conn, ntf.sources);
+				ntf.today_num = (uint)p.activityTaken.FindAll(t => t == wheel.id + ":spin:" + Today()).Count;
+				ntf.total_num = (uint)Spins(p);
+				Send(conn, PacketDef.LOBBY2CLIENT_TURNTABLERESULT_NTF, ntf);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
+		}
 
 		// What the player's state keeps of a tier taken: "activity id:tier", and the day for the VIP daily gifts.
 		private static string Taken(ClientActivity a, int i)
