@@ -30,7 +30,7 @@ namespace GameServer
 		// The code that the gift code activity takes.
 		private const string GIFT_CODE = "WELCOME";
 		// The password activity's word.
-		private const string PASSWORD = "ZENLAVIO";
+		private const string PASSWORD = "SESAME";
 
 		private void ActivityJobs()
 		{

@@ -143,7 +143,7 @@ namespace Game.Tests
 				GameRun.Concat(GameRun.Concat(GameRun.Create("spinner"), open), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#15 16", "wait 10",
 				"tap ActivityMonthlyCardView ClickReceiveBtn cardTemplate(Clone)", "wait 20", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#18 19", "wait 10", "type ActivityPasswordView m_labelInputValue hello",
-				"tap ActivityPasswordView ClickButton", "wait 20", "type ActivityPasswordView m_labelInputValue zenlavio", "tap ActivityPasswordView ClickButton", "wait 30", "show",
+				"tap ActivityPasswordView ClickButton", "wait 20", "type ActivityPasswordView m_labelInputValue sesame", "tap ActivityPasswordView ClickButton", "wait 30", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "type ActivityRecommandView m_labelInputContent Amber",
 				"tap ActivityRecommandView ClickConfirm", "wait 40", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#16 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
