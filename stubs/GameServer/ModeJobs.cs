@@ -14,7 +14,16 @@ namespace GameServer
 		{
 			public uint raid;
 			public readonly List<Connection> members = new List<Connection>();
+			// The fight: on from the battle start, the bosses fought, when the current one's time ends, and the round's clock.
+			public bool battling;
+			public uint count;
+			public uint endTime;
+			public System.Threading.Timer timer;
 		}
+
+		// Seconds of the start countdown and of each boss of a team battle.
+		private const uint RaidCountdown = 3;
+		private const uint RaidBossSeconds = 10;
 
 		private readonly Dictionary<ulong, RaidRoom> _raidRooms = new Dictionary<ulong, RaidRoom>();
 
@@ -233,7 +242,8 @@ namespace GameServer
 	
 		private static ClientRaidTeamArmy RaidArmy(ulong leader, RaidRoom room)
 		{
-			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = RaidTeamStatus.RTS_READY };
+			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = room.battling ? RaidTeamStatus.RTS_BATTLEING : RaidTeamStatus.RTS_READY,
+				monsterIndex = uint.Parse(EqCell("raid", room.raid, "bossid")), needTime = RaidBossSeconds, endTime = room.endTime, count = room.count };
 			foreach (Connection m in room.members)
 			{
 				PlayerState p = m.player;
@@ -314,7 +324,12 @@ namespace GameServer
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				else if (req.opt == RaidTeamOpt.RTO_CANCEL && !room.members.Contains(conn))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-				else if (req.opt != RaidTeamOpt.RTO_ENTER && req.opt != RaidTeamOpt.RTO_KICK_PERSON && req.opt != RaidTeamOpt.RTO_CANCEL)
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_TIMER && (me != req.leaderId || room.battling))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_START && !room.members.Contains(conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt != RaidTeamOpt.RTO_ENTER && req.opt != RaidTeamOpt.RTO_KICK_PERSON && req.opt != RaidTeamOpt.RTO_CANCEL
+					&& req.opt != RaidTeamOpt.RTO_BATTLE_TIMER && req.opt != RaidTeamOpt.RTO_BATTLE_START)
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				Send(conn, PacketDef.LOBBY2CLIENT_OPT_RAID_TEAM_RET, ret);
 				if (ret.ret != 0)
@@ -329,8 +344,27 @@ namespace GameServer
 					room.members.Remove(target);
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_KICK_PERSON, me, target.player.charId, new[] { target });
 				}
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_TIMER)
+				{
+					foreach (Connection m in room.members)
+						if (!m.closed)
+							Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, new LOBBY2CLIENTRaidTeamNtf { opt = RaidTeamNtf.RTN_BATTLE_TIMER, charId = me, team = RaidArmy(req.leaderId, room), timer = RaidCountdown });
+				}
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_START)
+				{
+					// Each member's countdown asks for the start: the first one starts the fight.
+					if (room.battling)
+						return;
+					room.battling = true;
+					room.endTime = Now() + RaidBossSeconds;
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_BATTLE_START, me, 0, new Connection[0]);
+					ulong leader = req.leaderId;
+					room.timer = new System.Threading.Timer(_ => RaidBossEnd(leader, room), null, RaidBossSeconds * 1000, RaidBossSeconds * 1000);
+				}
 				else if (me == req.leaderId)
 				{
+					if (room.timer != null)
+						room.timer.Dispose();
 					_raidRooms.Remove(req.leaderId);
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_TEAM_CANCEL, me, 0, new Connection[0]);
 				}
@@ -342,6 +376,40 @@ namespace GameServer
 			}
 		}
 	
+		// A boss's time is out: each member with a team battle count left pays one and gets the raid's loot; all get the next boss.
+		private void RaidBossEnd(ulong leader, RaidRoom room)
+		{
+			lock (_raidRooms)
+			{
+				RaidRoom now;
+				if (!_raidRooms.TryGetValue(leader, out now) || now != room)
+				{
+					room.timer.Dispose();
+					return;
+				}
+				room.count++;
+				room.endTime = Now() + RaidBossSeconds;
+				foreach (Connection m in room.members)
+				{
+					if (m.closed)
+						continue;
+					LOBBY2CLIENTRaidTeamNtf ntf = new LOBBY2CLIENTRaidTeamNtf { opt = RaidTeamNtf.RTN_BATTLE_RESTART, charId = m.player.charId, team = RaidArmy(leader, room) };
+					uint left;
+					m.player.coins.TryGetValue(CoinType.CoinType_RaidTeamCount, out left);
+					ntf.attackCount = left;
+					if (left > 0)
+					{
+						m.player.coins[CoinType.CoinType_RaidTeamCount] = left - 1;
+						LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+						upd.attrList.Add(new ClientBaseAttr { attrType = CoinType.CoinType_RaidTeamCount, attrVal = left - 1 });
+						Send(m, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+						Give(m, Zenlavio.Util.CSVUtil.ParseGameResData(EqCell("raid", room.raid, "loot")), ntf.sources);
+					}
+					Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, ntf);
+				}
+			}
+		}
+
 		// A robot's name (config/playerrobot/<id>, its first language).
 		private static string RobotName(uint robotId)
 		{
