@@ -164,6 +164,25 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// The boss's time (10 s) runs out on the server: its restart notice brings the raid's loot (500 gold) for one team battle count.
+		[Fact]
+		public void A_team_battle_started_in_a_new_room_fights_its_boss_out_with_a_team_chat_line_and_credits_the_loot()
+		{
+			string o = PlayFromHub("tomo", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30", "tap TeamBattleMainView ClickCreateRoomHandler",
+				"wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30", "tap TeamBattleRoomView ClickStartBtn", "wait 5",
+				"tap SelectView ClickConfirm", "wait 30", "show", "wait BattleView", "wait 30", "wait BattleView",
+				"type TeamBattleView m_lbInput hello team", "tap TeamBattleView ClickSendHandler", "wait 330", "show",
+				"tap TeamBattleView ClickCloseBtn", "wait 5", "tap SelectView ClickConfirm", "wait 90", "show");
+			Assert.Contains("m_lbTimer: Battle starts in 3s", o);
+			string fought = GameRun.Last(o, "ui/team_battle/team_battle_view");
+			Assert.Contains("m_lbBossName: [FF0000]Ogre Chief[-]", fought);
+			Assert.Contains("Bryn:hello team", fought);
+			Assert.Contains("m_lbKillCount: Bosses defeated: 1", fought);
+			Assert.Contains("[FFFFFF]Goldx500[-],", fought);
+			Assert.Matches("goldLabel: (1500|2000)", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			Assert.DoesNotContain("Exception:", o);
+		}
+
 		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
 		[Fact]
 		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
