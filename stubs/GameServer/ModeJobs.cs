@@ -14,6 +14,8 @@ namespace GameServer
 		{
 			public uint raid;
 			public readonly List<Connection> members = new List<Connection>();
+			// Friends the leader asked to help, from their saved states (they need not be online).
+			public readonly List<PlayerState> helpers = new List<PlayerState>();
 			// The fight: on from the battle start, the bosses fought, when the current one's time ends, and the round's clock.
 			public bool battling;
 			public uint count;
@@ -40,6 +42,7 @@ namespace GameServer
 			On<CLIENT2LOBBYGetRaidTeamReq>(PacketDef.CLIENT2LOBBY_GET_RAID_TEAM_REQ, RaidTeams);
 			On<CLIENT2LOBBYCreateRaidTeamReq>(PacketDef.CLIENT2LOBBY_CREATE_RAID_TEAM_REQ, CreateRaidTeam);
 			On<CLIENT2LOBBYOptRaidTeamReq>(PacketDef.CLIENT2LOBBY_OPT_RAID_TEAM_REQ, OptRaidTeam);
+			On<CLIENT2LOBBY_InviteFriendTeam_Req>(PacketDef.CLIENT2LOBBY_INVITEFRIENDTEAM_REQ, InviteRaidFriend);
 			On<CLIENT2LOBBYRobPlayerReq>(PacketDef.CLIENT2LOBBY_ROBPLAYER_REQ, RobPlayers);
 			On<CLIENT2LOBBYRobTreasureBattleStartReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_START_REQ, RobStart);
 			On<CLIENT2LOBBYRobTreasureBattleEndReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_END_REQ, RobEnd);
@@ -244,9 +247,10 @@ namespace GameServer
 		{
 			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = room.battling ? RaidTeamStatus.RTS_BATTLEING : RaidTeamStatus.RTS_READY,
 				monsterIndex = uint.Parse(EqCell("raid", room.raid, "bossid")), needTime = RaidBossSeconds, endTime = room.endTime, count = room.count };
-			foreach (Connection m in room.members)
+			List<PlayerState> players = room.members.ConvertAll(m => m.player);
+			players.AddRange(room.helpers);
+			foreach (PlayerState p in players)
 			{
-				PlayerState p = m.player;
 				ClientRaidTeamInfo info = new ClientRaidTeamInfo { charId = p.charId, charName = System.Text.Encoding.UTF8.GetBytes(p.name), photo = p.photo, charLevel = p.level, vipLevel = p.vipLevel };
 				uint pos = 0;
 				foreach (HeroState h in p.heroes)
@@ -318,7 +322,7 @@ namespace GameServer
 				Connection target = room == null ? null : room.members.Find(m => m.player.charId == req.charId);
 				if (room == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
+				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count + room.helpers.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && (me != req.leaderId || target == null || target == conn))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
@@ -376,6 +380,23 @@ namespace GameServer
 			}
 		}
 	
+		// The leader of a room not yet fighting adds a friend who is in no room to a free place; the room hears of it as an entry.
+		private void InviteRaidFriend(Connection conn, CLIENT2LOBBY_InviteFriendTeam_Req req)
+		{
+			ulong me = conn.player.charId;
+			PlayerState friend = Player(req.friendid);
+			lock (_raidRooms)
+			{
+				RaidRoom room;
+				if (!_raidRooms.TryGetValue(me, out room) || room.battling || friend == null || !conn.player.friends.Contains(friend.charId)
+					|| InRaidRoom(friend.charId) != 0 || room.helpers.Exists(h => h.charId == friend.charId)
+					|| room.members.Count + room.helpers.Count >= uint.Parse(EqCell("raid", room.raid, "team")))
+					return;
+				room.helpers.Add(friend);
+				RaidNotice(room, me, RaidTeamNtf.RTN_ENTER, friend.charId, 0, new Connection[0]);
+			}
+		}
+
 		// A boss's time is out: each member with a team battle count left pays one and gets the raid's loot; all get the next boss.
 		private void RaidBossEnd(ulong leader, RaidRoom room)
 		{

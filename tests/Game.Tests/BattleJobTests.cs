@@ -183,6 +183,28 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// ben's character (Cassia) becomes ann's friend; ann's room takes Cassia as a helper from her saved state while ben is away.
+		[Fact]
+		public void A_friend_asked_for_help_takes_a_place_in_the_team_battle_room()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
+				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler",
+					"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
+					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickAddFriend", "wait 5"),
+				GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView",
+					"wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView CloseClick",
+					"wait 10", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30",
+					"tap TeamBattleMainView ClickCreateRoomHandler", "wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30",
+					"tap TeamMemberTempletView#2 ClickHelpHandler", "wait 15", "show", "tap FriendHelpInfoTemplate ClickAddFriend", "wait 30", "show"));
+			Assert.Contains("ui/team_battle/team_battle_friend_help_view", o[2]);
+			string room = GameRun.Last(o[2], "ui/team_battle/team_battle_room_view");
+			Assert.Contains("m_memberName: Bryn", room);
+			Assert.Contains("m_memberName: Cassia", room);
+			Assert.Equal(1, room.Split("m_memberName: Open slot").Length - 1);
+			Assert.DoesNotContain("Exception:", o[2]);
+		}
+
 		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
 		[Fact]
 		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
