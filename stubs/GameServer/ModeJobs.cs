@@ -14,7 +14,18 @@ namespace GameServer
 		{
 			public uint raid;
 			public readonly List<Connection> members = new List<Connection>();
+			// Friends the leader asked to help, from their saved states (they need not be online).
+			public readonly List<PlayerState> helpers = new List<PlayerState>();
+			// The fight: on from the battle start, the bosses fought, when the current one's time ends, and the round's clock.
+			public bool battling;
+			public uint count;
+			public uint endTime;
+			public System.Threading.Timer timer;
 		}
+
+		// Seconds of the start countdown and of each boss of a team battle.
+		private const uint RaidCountdown = 3;
+		private const uint RaidBossSeconds = 10;
 
 		private readonly Dictionary<ulong, RaidRoom> _raidRooms = new Dictionary<ulong, RaidRoom>();
 
@@ -31,6 +42,7 @@ namespace GameServer
 			On<CLIENT2LOBBYGetRaidTeamReq>(PacketDef.CLIENT2LOBBY_GET_RAID_TEAM_REQ, RaidTeams);
 			On<CLIENT2LOBBYCreateRaidTeamReq>(PacketDef.CLIENT2LOBBY_CREATE_RAID_TEAM_REQ, CreateRaidTeam);
 			On<CLIENT2LOBBYOptRaidTeamReq>(PacketDef.CLIENT2LOBBY_OPT_RAID_TEAM_REQ, OptRaidTeam);
+			On<CLIENT2LOBBY_InviteFriendTeam_Req>(PacketDef.CLIENT2LOBBY_INVITEFRIENDTEAM_REQ, InviteRaidFriend);
 			On<CLIENT2LOBBYRobPlayerReq>(PacketDef.CLIENT2LOBBY_ROBPLAYER_REQ, RobPlayers);
 			On<CLIENT2LOBBYRobTreasureBattleStartReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_START_REQ, RobStart);
 			On<CLIENT2LOBBYRobTreasureBattleEndReq>(PacketDef.CLIENT2LOBBY_ROB_TREASURE_BATTLE_END_REQ, RobEnd);
@@ -233,10 +245,12 @@ namespace GameServer
 	
 		private static ClientRaidTeamArmy RaidArmy(ulong leader, RaidRoom room)
 		{
-			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = RaidTeamStatus.RTS_READY };
-			foreach (Connection m in room.members)
+			ClientRaidTeamArmy army = new ClientRaidTeamArmy { index = room.raid, leaderId = leader, status = room.battling ? RaidTeamStatus.RTS_BATTLEING : RaidTeamStatus.RTS_READY,
+				monsterIndex = uint.Parse(EqCell("raid", room.raid, "bossid")), needTime = RaidBossSeconds, endTime = room.endTime, count = room.count };
+			List<PlayerState> players = room.members.ConvertAll(m => m.player);
+			players.AddRange(room.helpers);
+			foreach (PlayerState p in players)
 			{
-				PlayerState p = m.player;
 				ClientRaidTeamInfo info = new ClientRaidTeamInfo { charId = p.charId, charName = System.Text.Encoding.UTF8.GetBytes(p.name), photo = p.photo, charLevel = p.level, vipLevel = p.vipLevel };
 				uint pos = 0;
 				foreach (HeroState h in p.heroes)
@@ -308,13 +322,18 @@ namespace GameServer
 				Connection target = room == null ? null : room.members.Find(m => m.player.charId == req.charId);
 				if (room == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
+				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count + room.helpers.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && (me != req.leaderId || target == null || target == conn))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				else if (req.opt == RaidTeamOpt.RTO_CANCEL && !room.members.Contains(conn))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-				else if (req.opt != RaidTeamOpt.RTO_ENTER && req.opt != RaidTeamOpt.RTO_KICK_PERSON && req.opt != RaidTeamOpt.RTO_CANCEL)
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_TIMER && (me != req.leaderId || room.battling))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_START && !room.members.Contains(conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt != RaidTeamOpt.RTO_ENTER && req.opt != RaidTeamOpt.RTO_KICK_PERSON && req.opt != RaidTeamOpt.RTO_CANCEL
+					&& req.opt != RaidTeamOpt.RTO_BATTLE_TIMER && req.opt != RaidTeamOpt.RTO_BATTLE_START)
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				Send(conn, PacketDef.LOBBY2CLIENT_OPT_RAID_TEAM_RET, ret);
 				if (ret.ret != 0)
@@ -329,8 +348,27 @@ namespace GameServer
 					room.members.Remove(target);
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_KICK_PERSON, me, target.player.charId, new[] { target });
 				}
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_TIMER)
+				{
+					foreach (Connection m in room.members)
+						if (!m.closed)
+							Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, new LOBBY2CLIENTRaidTeamNtf { opt = RaidTeamNtf.RTN_BATTLE_TIMER, charId = me, team = RaidArmy(req.leaderId, room), timer = RaidCountdown });
+				}
+				else if (req.opt == RaidTeamOpt.RTO_BATTLE_START)
+				{
+					// Each member's countdown asks for the start: the first one starts the fight.
+					if (room.battling)
+						return;
+					room.battling = true;
+					room.endTime = Now() + RaidBossSeconds;
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_BATTLE_START, me, 0, new Connection[0]);
+					ulong leader = req.leaderId;
+					room.timer = new System.Threading.Timer(_ => RaidBossEnd(leader, room), null, RaidBossSeconds * 1000, RaidBossSeconds * 1000);
+				}
 				else if (me == req.leaderId)
 				{
+					if (room.timer != null)
+						room.timer.Dispose();
 					_raidRooms.Remove(req.leaderId);
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_TEAM_CANCEL, me, 0, new Connection[0]);
 				}
@@ -342,6 +380,57 @@ namespace GameServer
 			}
 		}
 	
+		// The leader of a room not yet fighting adds a friend who is in no room to a free place; the room hears of it as an entry.
+		private void InviteRaidFriend(Connection conn, CLIENT2LOBBY_InviteFriendTeam_Req req)
+		{
+			ulong me = conn.player.charId;
+			PlayerState friend = Player(req.friendid);
+			lock (_raidRooms)
+			{
+				RaidRoom room;
+				if (!_raidRooms.TryGetValue(me, out room) || room.battling || friend == null || !conn.player.friends.Contains(friend.charId)
+					|| InRaidRoom(friend.charId) != 0 || room.helpers.Exists(h => h.charId == friend.charId)
+					|| room.members.Count + room.helpers.Count >= uint.Parse(EqCell("raid", room.raid, "team")))
+					return;
+				room.helpers.Add(friend);
+				RaidNotice(room, me, RaidTeamNtf.RTN_ENTER, friend.charId, 0, new Connection[0]);
+			}
+		}
+
+		// A boss's time is out: each member with a team battle count left pays one and gets the raid's loot; all get the next boss.
+		private void RaidBossEnd(ulong leader, RaidRoom room)
+		{
+			lock (_raidRooms)
+			{
+				RaidRoom now;
+				if (!_raidRooms.TryGetValue(leader, out now) || now != room)
+				{
+					room.timer.Dispose();
+					return;
+				}
+				room.count++;
+				room.endTime = Now() + RaidBossSeconds;
+				foreach (Connection m in room.members)
+				{
+					if (m.closed)
+						continue;
+					LOBBY2CLIENTRaidTeamNtf ntf = new LOBBY2CLIENTRaidTeamNtf { opt = RaidTeamNtf.RTN_BATTLE_RESTART, charId = m.player.charId, team = RaidArmy(leader, room) };
+					uint left;
+					m.player.coins.TryGetValue(CoinType.CoinType_RaidTeamCount, out left);
+					ntf.attackCount = left;
+					if (left > 0)
+					{
+						m.player.coins[CoinType.CoinType_RaidTeamCount] = left - 1;
+						LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+						upd.attrList.Add(new ClientBaseAttr { attrType = CoinType.CoinType_RaidTeamCount, attrVal = left - 1 });
+						Send(m, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+						Give(m, Zenlavio.Util.CSVUtil.ParseGameResData(EqCell("raid", room.raid, "loot")), ntf.sources);
+					}
+					Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, ntf);
+				}
+			}
+		}
+
 		// A robot's name (config/playerrobot/<id>, its first language).
 		private static string RobotName(uint robotId)
 		{
