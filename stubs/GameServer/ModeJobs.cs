@@ -42,6 +42,8 @@ namespace GameServer
 			After(PacketDef.CLIENT2LOBBY_RESET_EXPEDITION_REQ, conn => { conn.player.crusade = 0; conn.player.Save(); CrusadeSweepable(conn); });
 			On<CLIENT2LOBBY_AttackSecretHole_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLE_REQ, HoleAttack);
 			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
+			On<CLIENT2LOBBY_OpenSecretHoleBox_Req>(PacketDef.CLIENT2LOBBY_OPENSECRETHOLEBOX_REQ, HoleOpenBox);
+			On<CLIENT2LOBBY_SweepSecretHole_Req>(PacketDef.CLIENT2LOBBY_SWEEPSECRETHOLE_REQ, HoleSweep);
 			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
 			// The modes' rankings; the other rankings stay with the handler before.
 			Action<Connection, byte[]> ranks = handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ];
@@ -54,7 +56,7 @@ namespace GameServer
 					ModeRank(conn, req.type);
 			};
 			// Leaving the uncharted chapter ends its run.
-			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = 0; conn.player.Save(); } });
+			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = conn.player.holeBoxes = 0; conn.player.Save(); } });
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
@@ -552,9 +554,73 @@ namespace GameServer
 				ret.floor = s.holeFloor;
 				ret.stars = ret.totalstar = s.holeStars;
 				s.holeChoose = 0;
+				s.holeBoxes = 0;
+				if (s.holeStars == 3 * s.holeFloor && s.holeFloor > s.holeBest)
+					s.holeBest = s.holeFloor;
 				s.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKSECRETHOLERESULT_RET, ret);
+		}
+
+		// A chest after a group of three floors: config/global SecretHoleOpenBoxFree free, then config/refresh 50's
+		// diamond prices, up to SecretHoleOpenBoxMax; each gives the chapter's box reward (config/damijing box).
+		private static void HoleOpenBox(Connection conn, CLIENT2LOBBY_OpenSecretHoleBox_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_OpenSecretHoleBox_Ret ret = new LOBBY2CLIENT_OpenSecretHoleBox_Ret();
+			uint free = uint.Parse(EqCell("global", null, "SecretHoleOpenBoxFree"));
+			string[] prices = (EqCell("refresh", 50, "RefreshValue") ?? "0").Split('|');
+			uint price = s.holeBoxes < free ? 0 : uint.Parse(prices[Math.Min(s.holeBoxes - free, (uint)prices.Length - 1)]);
+			if (s.secretHole == 0 || s.holeFloor == 0 || s.holeFloor % 3 != 0 || s.holeBoxes >= uint.Parse(EqCell("global", null, "SecretHoleOpenBoxMax")))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (price > 0 && !EqPay(conn, "1;" + (uint)CoinType.CoinType_Diamonds + ";" + price))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				ret.boxtimes = ++s.holeBoxes;
+				s.Save();
+				ret.sources.AddRange(HoleGive(conn, EqCell("damijing", s.secretHole, "box")));
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_OPENSECRETHOLEBOX_RET, ret);
+		}
+
+		// A sweep clears, with three stars each, the floors ahead that an earlier run cleared all with three stars, up to
+		// the end of their group of three; each gives the hard difficulty's reward (config/damijing diff3).
+		private static void HoleSweep(Connection conn, CLIENT2LOBBY_SweepSecretHole_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_SweepSecretHole_Ret ret = new LOBBY2CLIENT_SweepSecretHole_Ret { id = s.secretHole };
+			if (s.secretHole == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else
+			{
+				uint end = Math.Min(s.holeBest, (s.holeFloor / 3 + 1) * 3);
+				while (s.holeFloor < end)
+				{
+					SweepSecretHoleInfo floor = new SweepSecretHoleInfo { floor = ++s.holeFloor };
+					floor.sources.AddRange(HoleGive(conn, EqCell("damijing", s.secretHole, "diff3")));
+					s.holeStars += 3;
+					s.holeBoxes = 0;
+					ret.item.Add(floor);
+				}
+				ret.floor = s.holeFloor;
+				ret.stars = ret.floor_stars = s.holeStars;
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_SWEEPSECRETHOLE_RET, ret);
+		}
+
+		// Credits an uncharted reward ("type;id;count", coins only) and returns it as sources.
+		private static List<ClientSource> HoleGive(Connection conn, string reward)
+		{
+			List<ClientSource> list = new List<ClientSource>();
+			string[] r = (reward ?? "").Split(';');
+			if (r.Length < 3)
+				return list;
+			list.Add(new ClientSource { sourceType = uint.Parse(r[0]), sourceId = uint.Parse(r[1]), sourceNum = uint.Parse(r[2]) });
+			if (r[0] == "1")
+				MdGive(conn, (CoinType)uint.Parse(r[1]), uint.Parse(r[2]));
+			return list;
 		}
 
 		// The damage dealt counts toward the day's damage, and one exploit a hundred damage, credited.

@@ -132,6 +132,9 @@ namespace GameServer
 		public uint holeFloor;
 		public uint holeStars;
 		public uint holeChoose;
+		// Uncharted: the chests opened since the last floor won, and the floors a run cleared all with three stars.
+		public uint holeBoxes;
+		public uint holeBest;
 		// The world boss's damage and exploits of the day.
 		public uint bossHarm;
 		public uint bossExploits;

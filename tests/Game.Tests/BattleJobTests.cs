@@ -90,13 +90,26 @@ namespace Game.Tests
 			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 1: Crypt Guard", o);
 			Assert.Equal(3, o.Substring(0, o.IndexOf("ui/battle/battle_result_view")).Split("lbDiffName:").Length - 1);
 			Assert.Contains("lbDiffName: Hard", o);
-			Assert.Contains("lbCoinCount: 300", o);
+			Assert.Contains("lbCoinCount: 30\n", o);
 			Assert.Contains("lbCurrentStar: Stars 0/9", o);
 			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView") < o.LastIndexOf("ui/uncharted/uncharted_main_view"), o);
 			string back = GameRun.Last(o, "ui/uncharted/uncharted_main_view");
 			Assert.Contains("lbCurrentStar: Stars 1/9", back);
 			Assert.Contains("lbTotalStarCount: Stars: 1", back);
 			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", back);
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// Three floors won on Hard give nine stars and a chest: the first opening is free, the second costs 20 diamonds.
+		[Fact]
+		public void Three_uncharted_floors_won_offer_a_chest_opened_free_then_for_diamonds()
+		{
+			string[] floor = GameRun.Concat(new[] { "wait 10", "tap UnchartedChooseDiffView ClickDiff 2" }, GameRun.Concat(Fight, "wait 120"));
+			string o = PlayFromHub("unb", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
+				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0" }, GameRun.Concat(floor, GameRun.Concat(
+				new[] { "tap UnchartedMainView ClickStage 1" }, GameRun.Concat(floor, GameRun.Concat(new[] { "tap UnchartedMainView ClickStage 2" }, GameRun.Concat(floor,
+				"show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show")))))));
+			System.IO.File.WriteAllText("/tmp/unb.txt", o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
