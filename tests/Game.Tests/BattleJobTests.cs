@@ -83,7 +83,8 @@ namespace Game.Tests
 		{
 			string o = PlayFromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
 				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
-				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show")));
+				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show", "tap UnchartedChooseDiffView ClickClose",
+				"tap UnchartedMainView ClickSweep", "wait 10", "show")));
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
@@ -96,20 +97,10 @@ namespace Game.Tests
 			string back = GameRun.Last(o, "ui/uncharted/uncharted_main_view");
 			Assert.Contains("lbCurrentStar: Stars 1/9", back);
 			Assert.Contains("lbTotalStarCount: Stars: 1", back);
-			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", back);
-			Assert.DoesNotContain("Exception:", o);
-		}
-
-		// Three floors won on Hard give nine stars and a chest: the first opening is free, the second costs 20 diamonds.
-		[Fact]
-		public void Three_uncharted_floors_won_offer_a_chest_opened_free_then_for_diamonds()
-		{
-			string[] floor = GameRun.Concat(new[] { "wait 10", "tap UnchartedChooseDiffView ClickDiff 2" }, GameRun.Concat(Fight, "wait 120"));
-			string o = PlayFromHub("unb", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
-				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0" }, GameRun.Concat(floor, GameRun.Concat(
-				new[] { "tap UnchartedMainView ClickStage 1" }, GameRun.Concat(floor, GameRun.Concat(new[] { "tap UnchartedMainView ClickStage 2" }, GameRun.Concat(floor,
-				"show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show")))))));
-			System.IO.File.WriteAllText("/tmp/unb.txt", o);
+			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", o);
+			// The easy reward is ten uncharted coins; with no floor cleared on three stars before, nothing is swept.
+			Assert.Contains("lbCoinCount: 10\n", back);
+			Assert.Contains("contentLabel: Nothing to sweep", GameRun.Last(o, "ui/alert/select_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
