@@ -83,20 +83,24 @@ namespace Game.Tests
 		{
 			string o = PlayFromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
 				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
-				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show")));
+				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show", "tap UnchartedChooseDiffView ClickClose",
+				"tap UnchartedMainView ClickSweep", "wait 10", "show")));
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
 			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 1: Crypt Guard", o);
 			Assert.Equal(3, o.Substring(0, o.IndexOf("ui/battle/battle_result_view")).Split("lbDiffName:").Length - 1);
 			Assert.Contains("lbDiffName: Hard", o);
-			Assert.Contains("lbCoinCount: 300", o);
+			Assert.Contains("lbCoinCount: 30\n", o);
 			Assert.Contains("lbCurrentStar: Stars 0/9", o);
 			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView") < o.LastIndexOf("ui/uncharted/uncharted_main_view"), o);
 			string back = GameRun.Last(o, "ui/uncharted/uncharted_main_view");
 			Assert.Contains("lbCurrentStar: Stars 1/9", back);
 			Assert.Contains("lbTotalStarCount: Stars: 1", back);
-			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", back);
+			Assert.Contains("lbStageAndEnemyName: Haunted Crypt stage 2: Crypt Guard", o);
+			// The easy reward is ten uncharted coins; with no floor cleared on three stars before, nothing is swept.
+			Assert.Contains("lbCoinCount: 10\n", back);
+			Assert.Contains("contentLabel: Nothing to sweep", GameRun.Last(o, "ui/alert/select_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
