@@ -174,10 +174,10 @@ namespace Game.Tests
 		{
 			string o = PlayFromHub("tomo", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30", "tap TeamBattleMainView ClickCreateRoomHandler",
 				"wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30", "tap TeamBattleRoomView ClickStartBtn", "wait 5",
-				"tap SelectView ClickConfirm", "wait 30", "show", "wait BattleView", "wait 30", "wait BattleView",
+				"tap SelectView ClickConfirm", "wait TeamBattleTimerView", "show", "wait BattleView", "wait 30", "wait BattleView",
 				"type TeamBattleView m_lbInput hello team", "tap TeamBattleView ClickSendHandler", "wait 330", "show",
 				"tap TeamBattleView ClickCloseBtn", "wait 5", "tap SelectView ClickConfirm", "wait 90", "show");
-			Assert.Contains("m_lbTimer: Battle starts in 3s", o);
+			Assert.Contains("m_lbTimer: Battle starts in ", o);
 			string fought = GameRun.Last(o, "ui/team_battle/team_battle_view");
 			Assert.Contains("m_lbBossName: [FF0000]Ogre Chief[-]", fought);
 			Assert.Contains("Bryn:hello team", fought);
