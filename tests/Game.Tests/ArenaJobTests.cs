@@ -73,18 +73,22 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Brina", arena[2]);
 		}
 
-		// The score war runs from Monday 0:00 to Sunday 22:00, server time (config/global), when this test can pass.
+		// The score war's hours (config/global) are set for this play to run from the day after tomorrow, 0:00, to tomorrow, 21:00,
+		// and the championship's to tomorrow, 22:00 to 23:00, so that the score war is on whenever the test runs.
 		[Fact]
 		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
 			GameRun.Reset();
-			string o = PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
+			int tomorrow = (int)System.DateTime.Now.DayOfWeek + 1, after = tomorrow % 7 + 1;
+			string o = GameRun.WithGlobal(() => PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
 				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",
-				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show");
+				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show"), "JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0",
+				"JifenDayOfWeekEnd", tomorrow.ToString(), "JifenHourEnd", "21", "ZhengbaDayOfWeekStart", tomorrow.ToString(), "ZhengbaHourStart", "22",
+				"ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
 			string[] war = o.Split("ui/server_war/jifen_view JifenView");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
 			Assert.Contains("nameLabel: Wei soldier", war[1]);

@@ -81,6 +81,24 @@ namespace Game.Tests
 			finally { server.Kill(true); server.WaitForExit(); }
 		}
 
+		// Plays with config/global's named cells set to the given values (column, value, column, value...) beside the program.
+		public static T WithGlobal<T>(Func<T> play, params string[] cellsAndValues)
+		{
+			string global = Path.Combine(Dir, "Resources", "config", "global.csv");
+			string shipped = File.ReadAllText(global);
+			string[] rows = shipped.Split('\n');
+			string[] cells = rows[1].Split(',');
+			for (int i = 0; i < cellsAndValues.Length; i += 2)
+				cells[Array.IndexOf(rows[0].Split(','), cellsAndValues[i])] = cellsAndValues[i + 1];
+			rows[1] = string.Join(",", cells);
+			try
+			{
+				File.WriteAllText(global, string.Join("\n", rows));
+				return play();
+			}
+			finally { File.WriteAllText(global, shipped); }
+		}
+
 		static Process Launch(string dll)
 		{
 			var psi = new ProcessStartInfo("dotnet", dll) { WorkingDirectory = Dir, UseShellExecute = false,

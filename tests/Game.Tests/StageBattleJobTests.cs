@@ -120,23 +120,11 @@ namespace Game.Tests
 		public void The_tutorial_s_opening_battle_leads_to_the_character_and_the_main_screen()
 		{
 			GameRun.Reset();
-			string global = Path.Combine(System.AppContext.BaseDirectory, "Resources", "config", "global.csv");
-			string shipped = File.ReadAllText(global);
-			string[] rows = shipped.Split('\n');
-			string[] cells = rows[1].Split(',');
-			cells[System.Array.IndexOf(rows[0].Split(','), "UseNewHand")] = "1";
-			rows[1] = string.Join(",", cells);
-			string[] o;
-			try
-			{
-				File.WriteAllText(global, string.Join("\n", rows));
-				o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait BattleView", "tap BattleView ClickChangeSpeed", "wait 150",
-					"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
-					"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
-					"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_5", "wait CreateView", "show", "wait 10", "tap CreateView ClickCreateHandler",
-					"wait MainUIView", "wait 30", "show"), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show"));
-			}
-			finally { File.WriteAllText(global, shipped); }
+			string[] o = GameRun.WithGlobal(() => GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait BattleView", "tap BattleView ClickChangeSpeed", "wait 150",
+				"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
+				"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
+				"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_5", "wait CreateView", "show", "wait 10", "tap CreateView ClickCreateHandler",
+				"wait MainUIView", "wait 30", "show"), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show")), "UseNewHand", "1");
 			Assert.DoesNotContain("Exception:", o[0]);
 			int battle = o[0].IndexOf("label: [FF0000]Raider Captain[-]");
 			Assert.True(battle >= 0, o[0]);
