@@ -54,12 +54,15 @@ namespace Game.Tests
 				"tap HeroViewTrain Release", "wait 30", "tap HeroView ClickRecycleHeroRebirth", "wait 30", "tap RecycleView ClickToggleHandler toggleList_2", "wait 10",
 				"tap RecycleResViewRebirthView ClickOpenHeroResBagHandler", "wait 20", "tap SelectItemView SelectHandler 3", "wait 20",
 				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 40", "show",
-				"tap RecycleView CloseHandler", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30",
-				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
+				"tap RecycleView CloseHandler", "wait 30", "tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickHero", "wait 30",
+				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10", "show",
+				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
 			string reborn = o.Substring(o.IndexOf("diamondLabel: 80")).Replace("\r", "");
 			Assert.Contains("nameLabel: [FFFFFF]Corvin[-]", reborn);
 			Assert.Contains("Corvin reached level 1", reborn);
 			Assert.Contains("nameLabel: Exp Potion\n  count: 5\n  UILabel: Rewards received", reborn);
+			// the hero screen opened again trains the reborn hero from level 1 and no exp (the one open during the rebirth keeps the hero it was given)
+			Assert.Contains("expContentLabel: 0/100", reborn);
 			string star = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 0", star);
 			Assert.Contains("resCount: 0/20 (not enough)", star);
