@@ -109,6 +109,38 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// J33: ann and ben join the score war while it runs (ann, created first, placed above ben at equal score); then, the
+		// championship set as running from today 0:00 to tomorrow 23:00 (the score war after it), ben challenges ann, the one
+		// placed above him, and the fight is fought to its result, whose score and honour the server credits.
+		[Fact]
+		public void In_the_championship_hour_a_player_challenges_the_one_placed_above_him_and_the_fight_ends_in_its_result()
+		{
+			GameRun.Reset();
+			int today = System.DateTime.Now.DayOfWeek == System.DayOfWeek.Sunday ? 7 : (int)System.DateTime.Now.DayOfWeek, tomorrow = today % 7 + 1, after = tomorrow % 7 + 1;
+			string[] join = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
+				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "show" };
+			string[] joined = GameRun.WithGlobal(() => GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), join), GameRun.Concat(GameRun.Login("ben"), GameRun.Concat(new[] { GameRun.Enter,
+				"wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15" }, join))),
+				"JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0", "JifenDayOfWeekEnd", tomorrow.ToString(), "JifenHourEnd", "21",
+				"ZhengbaDayOfWeekStart", tomorrow.ToString(), "ZhengbaHourStart", "22", "ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
+			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", joined[1]);
+			string o = GameRun.WithGlobal(() => GameRun.Play(GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickZhengba", "wait 30", "show",
+				"tap ZhengbaView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait 1200", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 150", "show")),
+				"JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0", "JifenDayOfWeekEnd", after.ToString(), "JifenHourEnd", "21",
+				"ZhengbaDayOfWeekStart", today.ToString(), "ZhengbaHourStart", "0", "ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
+			Assert.DoesNotContain("Exception:", o);
+			string[] war = o.Split("ui/battle/battle_result_view BattleResultView");
+			Assert.Contains("labelTitle2: Championship", war[0]);
+			Assert.Contains("labelRank: My rank: 2", war[0]);
+			Assert.Contains("serverNameLabel: S1 Bryn", war[0]);
+			Assert.Contains("countLabel: 5", war[1]);
+			// the won fight's score puts ben first; its honour
+			Assert.Contains("labelRongyuB: 5", war[1]);
+			Assert.Contains("labelRank: My rank: 1", war[1]);
+		}
+
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
 		// is gone): each leader and four guards, of equal strength, fall in five rounds; each player has the honour of a lost fight.
 		// The battle view's animations end in the callbacks that the lines stand for.
