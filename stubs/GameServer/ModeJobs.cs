@@ -2,7 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
+using Zenlavio.Game;
+using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 
 namespace GameServer
@@ -322,12 +325,15 @@ namespace GameServer
 				RaidRoom room;
 				_raidRooms.TryGetValue(req.leaderId, out room);
 				Connection target = room == null ? null : room.members.Find(m => m.player.charId == req.charId);
+				PlayerState helper = room == null ? null : room.helpers.Find(h => h.charId == req.charId);
 				if (room == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				else if (req.opt == RaidTeamOpt.RTO_ENTER && (InRaidRoom(me) != 0 || room.members.Count + room.helpers.Count >= uint.Parse(EqCell("raid", room.raid, "team"))))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && (me != req.leaderId || target == null || target == conn))
-					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && me != req.leaderId)
+					ret.ret = (uint)emLobby2ClientErr.L2C_RAID_TEAM_NOT_LEADER;
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && ((target == null && helper == null) || target == conn))
+					ret.ret = (uint)emLobby2ClientErr.L2C_RAID_TEAM_KICKED_NOT_TEAM;
 				else if (req.opt == RaidTeamOpt.RTO_CANCEL && !room.members.Contains(conn))
 					ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 				else if (req.opt == RaidTeamOpt.RTO_BATTLE_TIMER && (me != req.leaderId || room.battling))
@@ -345,10 +351,16 @@ namespace GameServer
 					room.members.Add(conn);
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_ENTER, me, 0, new Connection[0]);
 				}
-				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON)
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON && target != null)
 				{
 					room.members.Remove(target);
 					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_KICK_PERSON, me, target.player.charId, new[] { target });
+				}
+				else if (req.opt == RaidTeamOpt.RTO_KICK_PERSON)
+				{
+					// A friend helping leaves the room too; told when online.
+					room.helpers.Remove(helper);
+					RaidNotice(room, req.leaderId, RaidTeamNtf.RTN_KICK_PERSON, me, helper.charId, Readers(new List<ulong> { helper.charId }));
 				}
 				else if (req.opt == RaidTeamOpt.RTO_BATTLE_TIMER)
 				{
@@ -399,7 +411,8 @@ namespace GameServer
 			}
 		}
 
-		// A boss's time is out: each member with a team battle count left pays one and gets the raid's loot; all get the next boss.
+		// A boss's time is out: each member with a team battle count left pays one and gets the raid's loot and box; all get the
+		// next boss. While a member fights, each friend helping with a count left gets them too, on the saved state.
 		private void RaidBossEnd(ulong leader, RaidRoom room)
 		{
 			lock (_raidRooms)
@@ -417,20 +430,48 @@ namespace GameServer
 					if (m.closed)
 						continue;
 					LOBBY2CLIENTRaidTeamNtf ntf = new LOBBY2CLIENTRaidTeamNtf { opt = RaidTeamNtf.RTN_BATTLE_RESTART, charId = m.player.charId, team = RaidArmy(leader, room) };
-					uint left;
-					m.player.coins.TryGetValue(CoinType.CoinType_RaidTeamCount, out left);
-					ntf.attackCount = left;
-					if (left > 0)
-					{
-						m.player.coins[CoinType.CoinType_RaidTeamCount] = left - 1;
-						LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
-						upd.attrList.Add(new ClientBaseAttr { attrType = CoinType.CoinType_RaidTeamCount, attrVal = left - 1 });
-						Send(m, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
-						Give(m, Zenlavio.Util.CSVUtil.ParseGameResData(EqCell("raid", room.raid, "loot")), ntf.sources);
-					}
+					ntf.attackCount = RaidLoot(m.player, m, room, ntf);
 					Send(m, PacketDef.LOBBY2CLIENT_RAID_TEAM_NTF, ntf);
 				}
+				if (room.members.Exists(m => !m.closed))
+					foreach (PlayerState h in room.helpers)
+					{
+						Connection live = Readers(new List<ulong> { h.charId }).FirstOrDefault();
+						RaidLoot(live != null ? live.player : Player(h.charId), live, room, new LOBBY2CLIENTRaidTeamNtf());
+					}
 			}
+		}
+
+		// Pays one of the player's team battle counts for the raid's loot (into the notice's sources) and box (its boxes), telling
+		// the player's link of the new values; with no link they go on the saved state (coins and bag items). The count there was.
+		private static uint RaidLoot(PlayerState p, Connection live, RaidRoom room, LOBBY2CLIENTRaidTeamNtf ntf)
+		{
+			uint left;
+			p.coins.TryGetValue(CoinType.CoinType_RaidTeamCount, out left);
+			if (left == 0)
+				return 0;
+			p.coins[CoinType.CoinType_RaidTeamCount] = left - 1;
+			GameResData[] loot = Zenlavio.Util.CSVUtil.ParseGameResData(EqCell("raid", room.raid, "loot"));
+			GameResData[] box = Zenlavio.Util.CSVUtil.ParseGameResData(EqCell("raid", room.raid, "box"));
+			if (live == null)
+			{
+				foreach (GameResData g in loot.Concat(box))
+				{
+					uint have;
+					if (g.eGameResType == EGameResType.RES)
+						p.coins[(CoinType)g.subId] = (p.coins.TryGetValue((CoinType)g.subId, out have) ? have : 0) + g.count;
+					else if (g.eGameResType == EGameResType.ITEM)
+						p.items[g.subId] = (p.items.TryGetValue(g.subId, out have) ? have : 0) + g.count;
+				}
+				p.Save();
+				return left;
+			}
+			LOBBY2CLIENT_CharBaseInfoUpdate upd = new LOBBY2CLIENT_CharBaseInfoUpdate();
+			upd.attrList.Add(new ClientBaseAttr { attrType = CoinType.CoinType_RaidTeamCount, attrVal = left - 1 });
+			Send(live, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
+			Give(live, loot, ntf.sources);
+			Give(live, box, ntf.boxes);
+			return left;
 		}
 
 		// A robot's name (config/playerrobot/<id>, its first language).

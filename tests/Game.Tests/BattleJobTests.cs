@@ -168,14 +168,15 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
-		// The boss's time (10 s) runs out on the server: its restart notice brings the raid's loot (500 gold) for one team battle count.
+		// The boss's time (10 s) runs out on the server: its restart notice brings the raid's loot (500 gold) and its box (100 gold,
+		// config/raid box) for one team battle count; the box drops where the boss stood and opens when its fall ends.
 		[Fact]
-		public void A_team_battle_started_in_a_new_room_fights_its_boss_out_with_a_team_chat_line_and_credits_the_loot()
+		public void A_team_battle_started_in_a_new_room_fights_its_boss_out_with_a_team_chat_line_and_credits_the_loot_and_the_treasure_box()
 		{
 			string o = PlayFromHub("tomo", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30", "tap TeamBattleMainView ClickCreateRoomHandler",
 				"wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30", "tap TeamBattleRoomView ClickStartBtn", "wait 5",
 				"tap SelectView ClickConfirm", "wait TeamBattleTimerView", "show", "wait BattleView", "wait 30", "wait BattleView",
-				"type TeamBattleView m_lbInput hello team", "tap TeamBattleView ClickSendHandler", "wait 330", "show",
+				"type TeamBattleView m_lbInput hello team", "tap TeamBattleView ClickSendHandler", "wait 360", "show",
 				"tap TeamBattleView ClickCloseBtn", "wait 5", "tap SelectView ClickConfirm", "wait 90", "show");
 			Assert.Contains("m_lbTimer: Battle starts in ", o);
 			string fought = GameRun.Last(o, "ui/team_battle/team_battle_view");
@@ -183,30 +184,57 @@ namespace Game.Tests
 			Assert.Contains("Bryn:hello team", fought);
 			Assert.Contains("m_lbKillCount: Bosses defeated: 1", fought);
 			Assert.Contains("[FFFFFF]Goldx500[-],", fought);
-			Assert.Matches("goldLabel: (1500|2000)", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			Assert.Contains("Treasure box:", fought);
+			Assert.Contains("[FFFFFF]Goldx100[-],", fought.Substring(fought.IndexOf("Treasure box:")));
+			Assert.Matches("goldLabel: (1600|2200)", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
 		// ben's character (Cassia) becomes ann's friend; ann's room takes Cassia as a helper from her saved state while ben is away.
+		static string[] FriendInRoom(params string[] then)
+		{
+			return GameRun.Concat(GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView",
+				"wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView CloseClick",
+				"wait 10", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30",
+				"tap TeamBattleMainView ClickCreateRoomHandler", "wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30",
+				"tap TeamMemberTempletView#2 ClickHelpHandler", "wait 15", "show", "tap FriendHelpInfoTemplate ClickAddFriend", "wait 30", "show"), then);
+		}
+
+		static readonly string[] BenBefriendsAnn = GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler",
+			"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
+			"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickAddFriend", "wait 5");
+
+		// The leader's clear button on the helper's slot (its row's charId) removes her.
 		[Fact]
-		public void A_friend_asked_for_help_takes_a_place_in_the_team_battle_room()
+		public void A_friend_asked_for_help_takes_a_place_in_the_team_battle_room_and_the_leader_removes_her()
 		{
 			GameRun.Reset();
-			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
-				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler",
-					"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
-					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickAddFriend", "wait 5"),
-				GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView",
-					"wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView CloseClick",
-					"wait 10", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30",
-					"tap TeamBattleMainView ClickCreateRoomHandler", "wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30",
-					"tap TeamMemberTempletView#2 ClickHelpHandler", "wait 15", "show", "tap FriendHelpInfoTemplate ClickAddFriend", "wait 30", "show"));
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), BenBefriendsAnn,
+				FriendInRoom("tap TeamBattleRoomView ClickClearMemberBtn m_templet(Clone)#2", "wait 30", "show"));
 			Assert.Contains("ui/team_battle/team_battle_friend_help_view", o[2]);
-			string room = GameRun.Last(o[2], "ui/team_battle/team_battle_room_view");
-			Assert.Contains("m_memberName: Bryn", room);
+			string room = GameRun.Last(o[2].Substring(0, o[2].LastIndexOf("ui/team_battle/team_battle_room_view")), "ui/team_battle/team_battle_room_view");
 			Assert.Contains("m_memberName: Cassia", room);
 			Assert.Equal(1, room.Split("m_memberName: Open slot").Length - 1);
+			string kicked = GameRun.Last(o[2], "ui/team_battle/team_battle_room_view");
+			Assert.Contains("m_memberName: Bryn", kicked);
+			Assert.DoesNotContain("m_memberName: Cassia", kicked);
+			Assert.Equal(2, kicked.Split("m_memberName: Open slot").Length - 1);
 			Assert.DoesNotContain("Exception:", o[2]);
+		}
+
+		// Each boss fought brings the helper, away, the raid's loot and box (500 + 100 gold) for one of her team battle counts.
+		[Fact]
+		public void A_friend_helping_in_a_team_battle_gets_its_loot_on_her_saved_state()
+		{
+			GameRun.Reset();
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), BenBefriendsAnn,
+				FriendInRoom("tap TeamBattleRoomView ClickStartBtn", "wait 5", "tap SelectView ClickConfirm", "wait TeamBattleTimerView", "wait BattleView",
+					"wait 30", "wait BattleView", "wait 360", "show", "tap TeamBattleView ClickCloseBtn", "wait 5", "tap SelectView ClickConfirm", "wait 30"),
+				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", "wait 15", "show"));
+			Assert.Contains("m_lbKillCount: Bosses defeated: 1", GameRun.Last(o[2], "ui/team_battle/team_battle_view"));
+			Assert.Matches("goldLabel: (1600|2200)", GameRun.Last(o[3], "ui/mainui/main_ui_view"));
+			Assert.DoesNotContain("Exception:", o[2]);
+			Assert.DoesNotContain("Exception:", o[3]);
 		}
 
 		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
