@@ -165,7 +165,10 @@ namespace GameServer
 				}
 				s.Save();
 				if (things.heros.Count > 0)
+				{
 					Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+					SendPower(conn);
+				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_OPEN_BOX_RET, ret);
 		}

@@ -722,6 +722,7 @@ namespace GameServer
 				}
 				p.Save();
 				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+				SendPower(conn);
 			}
 			else if (res.eGameResType == EGameResType.ITEM)
 			{

@@ -63,6 +63,7 @@ namespace GameServer
 				{
 					conn.player.formation = new List<uint>(req.formation);
 					conn.player.Save();
+					SendPower(conn);
 				}
 				ret.formation.AddRange(req.formation);
 				ret.assistformation.AddRange(req.assistFormation);

@@ -74,6 +74,8 @@ namespace GameServer
 			s.Save();
 			if (sent.heros.Count > 0 || sent.items.Count > 0 || sent.equipNew.Count > 0)
 				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, sent);
+			if (sent.heros.Count > 0)
+				SendPower(conn);
 		}
 
 		// Combining (composeType 1): PointComItemVal of the item (and its ComposeCost) make what its PointComItemID names, itemNum times.

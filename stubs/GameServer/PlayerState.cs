@@ -155,6 +155,9 @@ namespace GameServer
 		public string stageReward = "";
 		// Star chests claimed: "chapter copyType box".
 		public List<string> chests = new List<string>();
+		// Power area: the main line-up's power (sent as the team power) and all the heroes' power.
+		public uint power;
+		public uint allPower;
 
 		[JsonIgnore]
 		public bool HasCharacter

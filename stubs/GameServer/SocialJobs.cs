@@ -23,6 +23,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_GetRankData_Req>(PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ, Rank);
 			On<CLIENT2LOBBY_GetRankHero_Req>(PacketDef.CLIENT2LOBBY_GETRANKHERO_REQ, RankHero);
 			On<CLIENT2LOBBY_GetRankWeapon_Req>(PacketDef.CLIENT2LOBBY_GETRANKWEAPON_REQ, RankWeapon);
+			PowerJobs();
 		}
 
 		private List<ClientMailInfo> Mails(PlayerState s)
@@ -96,8 +97,8 @@ namespace GameServer
 		}
 
 		// The rankings of what the server holds: the characters by level, by their best hero (its level), by their campaign stars,
-		// by their best weapon (its strengthening, then its refining) and the guilds by level; the power rankings rest on values
-		// the server does not keep, and stay empty.
+		// by their best weapon (its strengthening, then its refining), by the power of all their heroes and of their line-up (kept
+		// by PowerJobs.cs) and the guilds by level.
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
 			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
@@ -105,7 +106,7 @@ namespace GameServer
 			ret.info.type = req.type;
 			List<ClientRank> rows = new List<ClientRank>();
 			if (conn.player != null && (req.type == ERankType.ERankType_PlayerLevel || req.type == ERankType.ERankType_Hero || req.type == ERankType.ERankType_CopyStars
-				|| req.type == ERankType.ERankType_Weapon))
+				|| req.type == ERankType.ERankType_Weapon || req.type == ERankType.ERankType_AllHeroEffect || req.type == ERankType.ERankType_FiveHeroEffect))
 				foreach (PlayerState p in AllPlayers())
 				{
 					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
@@ -125,6 +126,10 @@ namespace GameServer
 						r.instanceValue = weapon.refine * 1000 + weapon.streng;
 						r.value = weapon.streng;
 					}
+					else if (req.type == ERankType.ERankType_AllHeroEffect)
+						r.value = p.allPower;
+					else if (req.type == ERankType.ERankType_FiveHeroEffect)
+						r.value = p.power;
 					else if (best == null)
 						continue;
 					else
