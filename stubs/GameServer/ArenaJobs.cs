@@ -288,7 +288,10 @@ namespace GameServer
 		{
 			// The run's floors cleared and stars (uncharted, modes area).
 			LOBBY2CLIENT_GetSecretHoleInfo_Ret ret = new LOBBY2CLIENT_GetSecretHoleInfo_Ret { currid = conn.player.secretHole, floor = conn.player.holeFloor,
-				stars = conn.player.holeStars, floor_stars = conn.player.holeStars, totalstar = conn.player.holeStars };
+				stars = conn.player.holeStars - conn.player.holeStarsSpent, floor_stars = conn.player.holeStars, totalstar = conn.player.holeStars,
+				boxtimes = conn.player.holeBoxes, goods = HoleGoods(conn.player) };
+			ret.buff.AddRange(conn.player.holeBuffs);
+			ret.buff_buy.AddRange(conn.player.holeBuffOffer);
 			ret.hole.Add(new SecretHole { id = 1 });
 			if (ret.currid != 0) ret.robot.AddRange(SecretHoleRobots());
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSECRETHOLEINFO_RET, ret);
@@ -311,6 +314,12 @@ namespace GameServer
 			else
 			{
 				conn.player.secretHole = ret.currid = req.enterorquit == 1 ? req.id : 0;
+				// A run entered or left drops its buffs; a new run drops the goods left unbought.
+				conn.player.holeBuffs.Clear();
+				conn.player.holeBuffOffer.Clear();
+				conn.player.holeStarsSpent = 0;
+				if (req.enterorquit == 1)
+					conn.player.holeGoods = 0;
 				conn.player.Save();
 				if (ret.currid != 0) ret.robot.AddRange(SecretHoleRobots());
 			}

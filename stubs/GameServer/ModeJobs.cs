@@ -56,6 +56,8 @@ namespace GameServer
 			On<CLIENT2LOBBY_AttackSecretHoleResult_Req>(PacketDef.CLIENT2LOBBY_ATTACKSECRETHOLERESULT_REQ, HoleResult);
 			On<CLIENT2LOBBY_OpenSecretHoleBox_Req>(PacketDef.CLIENT2LOBBY_OPENSECRETHOLEBOX_REQ, HoleOpenBox);
 			On<CLIENT2LOBBY_SweepSecretHole_Req>(PacketDef.CLIENT2LOBBY_SWEEPSECRETHOLE_REQ, HoleSweep);
+			On<CLIENT2LOBBY_BuySecretHoleBuff_Req>(PacketDef.CLIENT2LOBBY_BUYSECRETHOLEBUFF_REQ, HoleBuyBuff);
+			On<CLIENT2LOBBY_BuySecretHoleGoods_Req>(PacketDef.CLIENT2LOBBY_BUYSECRETHOLEGOODS_REQ, HoleBuyGoods);
 			On<CLIENT2LOBBYRebelArmyBattleEndReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_END_REQ, WorldBossEnd);
 			// The modes' rankings; the other rankings stay with the handler before.
 			Action<Connection, byte[]> ranks = handlers[(uint)PacketDef.CLIENT2LOBBY_GETRANKDATA_REQ];
@@ -616,6 +618,7 @@ namespace GameServer
 				s.holeChoose = req.choose;
 				s.Save();
 				ret.self = MdMe(s);
+				ret.self.secrethole_buff.AddRange(s.holeBuffs);
 				ret.enemy = MdRobot(uint.Parse(floors[req.floor - 1].Split('|')[req.choose - 1]));
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKSECRETHOLE_RET, ret);
@@ -639,9 +642,19 @@ namespace GameServer
 					ret.sources.Add(new ClientSource { sourceType = uint.Parse(reward[0]), sourceId = uint.Parse(reward[1]), sourceNum = uint.Parse(reward[2]) });
 					if (reward[0] == "1")
 						MdGive(conn, (CoinType)uint.Parse(reward[1]), uint.Parse(reward[2]));
+					// A group of three floors won offers the buffs (config/damijingbuff); the chapter's last floor its sale goods.
+					if (s.holeFloor % 3 == 0)
+					{
+						s.holeBuffOffer = HoleBuffIds();
+						ret.buff.AddRange(s.holeBuffOffer);
+					}
+					if (s.holeFloor == uint.Parse(EqCell("damijing", s.secretHole, "step")))
+						s.holeGoods = s.secretHole;
 				}
 				ret.floor = s.holeFloor;
-				ret.stars = ret.totalstar = s.holeStars;
+				ret.totalstar = s.holeStars;
+				ret.stars = s.holeStars - s.holeStarsSpent;
+				ret.goods = HoleGoods(s);
 				s.holeChoose = 0;
 				s.holeBoxes = 0;
 				if (s.holeStars == 3 * s.holeFloor && s.holeFloor > s.holeBest)
@@ -693,10 +706,80 @@ namespace GameServer
 					ret.item.Add(floor);
 				}
 				ret.floor = s.holeFloor;
-				ret.stars = ret.floor_stars = s.holeStars;
+				ret.stars = s.holeStars - s.holeStarsSpent;
+				ret.floor_stars = s.holeStars;
 				s.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SWEEPSECRETHOLE_RET, ret);
+		}
+
+		// The buff ids of config/damijingbuff.
+		private static List<uint> HoleBuffIds()
+		{
+			List<uint> ids = new List<uint>();
+			string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "config", "damijingbuff.csv"));
+			for (int i = 1; i < lines.Length; i++)
+				if (lines[i].Length > 0)
+					ids.Add(uint.Parse(lines[i].Split(',')[0]));
+			return ids;
+		}
+
+		// A buff offered, paid with its stars (config/damijingbuff prize) from those the run has left; it joins the run's buffs.
+		private static void HoleBuyBuff(Connection conn, CLIENT2LOBBY_BuySecretHoleBuff_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_BuySecretHoleBuff_Ret ret = new LOBBY2CLIENT_BuySecretHoleBuff_Ret();
+			if (s.secretHole == 0 || !s.holeBuffOffer.Contains(req.buffid))
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (s.holeStars - s.holeStarsSpent < uint.Parse(EqCell("damijingbuff", req.buffid, "prize")))
+				ret.ret = (uint)emLobby2ClientErr.L2C_STAR_NOT_ENOUGH;
+			else
+			{
+				s.holeStarsSpent += uint.Parse(EqCell("damijingbuff", req.buffid, "prize"));
+				s.holeBuffs.Add(req.buffid);
+				s.holeBuffOffer.Clear();
+				s.Save();
+			}
+			ret.buff.AddRange(s.holeBuffs);
+			ret.stars = s.holeStars - s.holeStarsSpent;
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYSECRETHOLEBUFF_RET, ret);
+		}
+
+		// The sale goods offered for the chapter run to its end (config/damijing goods, for goodscost at goodsdiscount), once.
+		private static ClientGoodsInfo HoleGoods(PlayerState s)
+		{
+			if (s.holeGoods == 0)
+				return null;
+			ClientGoodsInfo goods = new ClientGoodsInfo { bSale = true, maxNum = 1,
+				discount = float.Parse(EqCell("damijing", s.holeGoods, "goodsdiscount"), System.Globalization.CultureInfo.InvariantCulture) };
+			goods.sell.AddRange(HoleSources(EqCell("damijing", s.holeGoods, "goods")));
+			goods.cost.AddRange(HoleSources(EqCell("damijing", s.holeGoods, "goodscost")));
+			return goods;
+		}
+
+		private static List<ClientSource> HoleSources(string reward)
+		{
+			List<ClientSource> list = new List<ClientSource>();
+			string[] r = reward.Split(';');
+			list.Add(new ClientSource { sourceType = uint.Parse(r[0]), sourceId = uint.Parse(r[1]), sourceNum = uint.Parse(r[2]) });
+			return list;
+		}
+
+		private static void HoleBuyGoods(Connection conn, CLIENT2LOBBY_BuySecretHoleGoods_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_BuySecretHoleGoods_Ret ret = new LOBBY2CLIENT_BuySecretHoleGoods_Ret();
+			if (s.holeGoods == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (!EqPay(conn, EqCell("damijing", s.holeGoods, "goodscost")))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+			else
+			{
+				ret.sources.AddRange(HoleGive(conn, EqCell("damijing", s.holeGoods, "goods")));
+				s.holeGoods = 0;
+				s.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_BUYSECRETHOLEGOODS_RET, ret);
 		}
 
 		// Credits an uncharted reward ("type;id;count", coins only) and returns it as sources.

@@ -135,6 +135,12 @@ namespace GameServer
 		// Uncharted: the chests opened since the last floor won, and the floors a run cleared all with three stars.
 		public uint holeBoxes;
 		public uint holeBest;
+		// Uncharted: the buffs bought in the run, those offered after its last group of three floors, the stars spent on them,
+		// and the chapter whose sale goods are offered (0: none).
+		public List<uint> holeBuffs = new List<uint>();
+		public List<uint> holeBuffOffer = new List<uint>();
+		public uint holeStarsSpent;
+		public uint holeGoods;
 		// The world boss's damage and exploits of the day.
 		public uint bossHarm;
 		public uint bossExploits;

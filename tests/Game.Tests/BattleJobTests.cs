@@ -104,6 +104,41 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// The hero trained to level 3 outlasts the chapter's level 1 guards. After the third floor the chest is opened once (free), a buff
+		// is bought for a star, and leaving the finished chapter offers its sale goods: 100 uncharted coins for 50 diamonds.
+		[Fact]
+		public void Three_uncharted_floors_won_open_the_chest_a_buff_is_bought_for_stars_and_the_finished_chapter_sells_its_goods()
+		{
+			GameRun.Reset();
+			// The battle speed and auto skill chosen in the first fight stay for the next.
+			string[] floor = { "wait 10", "tap UnchartedChooseDiffView ClickDiff 0", "wait BattleView", "wait BattleResultView", "wait 60",
+				"tap BattleResultView CloseHandler", "wait 120" };
+			string[] lines = GameRun.Concat(GameRun.Concat(GameRun.Create("cora"), "tap MainUIView ClickHero", "wait 30",
+				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10",
+				"tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90", "tap HeroViewTrain Release", "wait 30", "tap HeroView CloseHandler",
+				"wait 30", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
+				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "tap UnchartedChooseDiffView ClickDiff 0"),
+				Fight);
+			lines = GameRun.Concat(GameRun.Concat(GameRun.Concat(lines, "wait 120", "tap UnchartedMainView ClickStage 1"), floor), "tap UnchartedMainView ClickStage 2");
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(lines, floor),
+				"show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show", "tap UnchartedMainView ClickBuyBuff", "wait 10", "show",
+				"tap UnchartedBuyBuffView ClickChooseBuff 0", "tap UnchartedBuyBuffView ClickConfirmBuy", "wait 30", "tap UnchartedMainView ClickCurrentBuffs",
+				"wait 10", "show", "tap UnchartedCurrentBuffsView ClickClose", "tap UnchartedOpenBoxView ClickClose", "wait 5", "tap SelectView ClickConfirm",
+				"wait 60", "show", "tap UnchartedPurchaseOnSaleGoodsView ClickPurchase", "wait 60", "show"));
+			Assert.Contains("lbCurrentStar: Stars 3/9", o);
+			Assert.Contains("lbFreeOpen: Free", o);
+			string opened = o.Substring(o.IndexOf("lbOpenCost: 20"));
+			Assert.Contains("lbRemainTimes: Openings left: 2", opened);
+			Assert.Contains("nameLabel: Uncharted Coins\n  count: 50", opened.Replace("\r", ""));
+			Assert.Contains("lbCanUseStarCount: Stars to spend: 3", o);
+			Assert.Contains("goPropTemplate(Clone): Attack", GameRun.Last(o, "ui/uncharted/uncharted_current_buffs_view"));
+			string goods = o.Substring(o.IndexOf("ui/uncharted/uncharted_purchase_onsale_goods_view"));
+			Assert.Contains("lbGoodsCount: 100", goods);
+			Assert.Contains("lbCoinCount: 50", goods);
+			Assert.Contains("nameLabel: Uncharted Coins\n  count: 100", GameRun.Last(o, "ui/get_award/get_award_view").Replace("\r", ""));
+			Assert.DoesNotContain("Exception:", o);
+		}
+
 		// The rival hunter (a level 10 hero) wins; the hunt's last square is then passed and its boss (the monsters of map 101) beaten.
 		// The battle speed and auto skill chosen in the first fight stay for the second.
 		[Fact]
