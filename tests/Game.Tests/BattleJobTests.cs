@@ -124,7 +124,8 @@ namespace Game.Tests
 				"show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show", "tap UnchartedMainView ClickBuyBuff", "wait 10", "show",
 				"tap UnchartedBuyBuffView ClickChooseBuff 0", "tap UnchartedBuyBuffView ClickConfirmBuy", "wait 30", "tap UnchartedMainView ClickCurrentBuffs",
 				"wait 10", "show", "tap UnchartedCurrentBuffsView ClickClose", "tap UnchartedOpenBoxView ClickClose", "wait 5", "tap SelectView ClickConfirm",
-				"wait 60", "show", "tap UnchartedPurchaseOnSaleGoodsView ClickPurchase", "wait 60", "show"));
+				"wait 60", "show", "tap UnchartedPurchaseOnSaleGoodsView ClickPurchase", "wait 60", "show", "tap UnchartedMainView ClickClose", "wait 10",
+				"tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
 			Assert.Contains("lbCurrentStar: Stars 3/9", o);
 			Assert.Contains("lbFreeOpen: Free", o);
 			string opened = o.Substring(o.IndexOf("lbOpenCost: 20"));
@@ -136,6 +137,7 @@ namespace Game.Tests
 			Assert.Contains("lbGoodsCount: 100", goods);
 			Assert.Contains("lbCoinCount: 50", goods);
 			Assert.Contains("nameLabel: Uncharted Coins\n  count: 100", GameRun.Last(o, "ui/get_award/get_award_view").Replace("\r", ""));
+			Assert.Contains("diamondLabel: 50", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
