@@ -7,7 +7,9 @@
 // once for config/global's rebateDiamonds (CLIENT2LOBBY_BuyRebate_Req), whose tiers are claimed at the levels they name; the
 // VIP levels' daily gifts; the sign-in celebration, whose tiers count the month's daily sign-ins; the gift code, once; the
 // monthly cards, unbought; the wheel's spins for diamonds, and its ranking by spins; the password, once; recommending
-// friends (a recommended player names who recommended them, for a gift, once).
+// friends (a recommended player names who recommended them, for a gift, once); the double exp week, whose button leads to the
+// player's next campaign stage; the eat event, whose meal windows (the settings' mealTimes) each give stamina once a day,
+// claimed inside the window; the spending gift, whose tiers count the diamonds the player has spent (PlayerState's coins count them).
 // Also the other two kinds of first recharge: the faction chosen before a first top-up (config/global FirstPaySum's kind)
 // and the continue-charge offer of the settings (continueCharge), whose faction is chosen likewise.
 using System;
@@ -21,7 +23,7 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16, ACT_RECOMMEND = 13, ACT_RECOMMEND_GIFT = 14, RECOMMEND_GIFT = 21;
+		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16, ACT_RECOMMEND = 13, ACT_RECOMMEND_GIFT = 14, RECOMMEND_GIFT = 21, ACT_DOUBLE = 22, ACT_EAT = 3, ACT_CONSUME = 18;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
 		private const uint EXP_POTION = 121000100, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
@@ -312,6 +314,31 @@ namespace GameServer
 			recommendGift.values.Add(0);
 			recommendGift.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 5000), Source(2, POTION_ITEM, 1)));
 			acts.Add(recommendGift);
+			// Double exp: it has an end (activetime), and its button opens the player's next campaign stage.
+			ClientActivity twice = Activity(22, ACT_DOUBLE, "Double Exp Week", "double");
+			twice.activetime = twice.endTime - twice.beginTime;
+			twice.desc_l = Words((uint)Zenlavio.Game.FunctionType.NormalCopymap + ";" + NextStage(p) + "#Fight on from your next campaign stage.");
+			acts.Add(twice);
+			// The eat event: the meal windows (todayTimes) and each one's stamina, once a day; its view needs two windows.
+			if (_mealTimes.Count >= 2)
+			{
+				ClientActivity eat = Activity(23, ACT_EAT, "Feast Time", "eat");
+				eat.desc_l = Words("Come at meal times and eat your fill: each meal gives 50 stamina.");
+				foreach (uint[] meal in _mealTimes)
+				{
+					eat.todayTimes.Add(new TodayTime { beginTime = meal[0], endTime = meal[1] });
+					eat.values.Add(0);
+					eat.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_TiLi, 50)));
+				}
+				acts.Add(eat);
+			}
+			// The spending gift: the diamonds spent (value) against each tier's.
+			ClientActivity consume = Activity(24, ACT_CONSUME, "Spending Gift", "consume");
+			consume.value = p == null ? 0 : p.diamondsSpent;
+			consume.values.AddRange(new uint[] { 30, 300 });
+			consume.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 3000)));
+			consume.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 20000), Source(2, POTION_ITEM, 2)));
+			acts.Add(consume);
 			// rewardGot: a tier taken, or the trades or packs bought.
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
@@ -339,7 +366,8 @@ namespace GameServer
 		{
 			PlayerState p = conn.player;
 			ClientActivity act = p == null ? null : Activities(p).Find(a => a.id == req.id);
-			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : (int)req.value;
+			// the eat event's claim names the taps made (value): the meal is the window open now
+			int i = act == null ? -1 : act.actype == ACT_SHARE ? act.values.IndexOf(req.value) : act.actype == ACT_EAT ? MealNow() : (int)req.value;
 			// the exchange's trades and the sale's packs are bought, a number of times each
 			bool bought = act != null && (act.actype == ACT_EXCHANGE || act.actype == ACT_SALE || act.actype == ACT_SALE_CHOOSE || act.actype == ACT_SINGLE_EXCHANGE);
 			// the goods chosen of a pack (valueStr, from 1); 0 none
@@ -353,7 +381,9 @@ namespace GameServer
 				Spin(conn, act, i);
 				return;
 			}
-			if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
+			if (act != null && act.actype == ACT_EAT && i < 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_NOT_INTIME;
+			else if (act == null || i < 0 || i >= act.values.Count || act.actype == ACT_SALE_CHOOSE && chosen < 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else if ((act.actype == ACT_GIFT_CODE || act.actype == ACT_PASSWORD)
 				&& !string.Equals((req.valueStr ?? "").Trim(), act.actype == ACT_GIFT_CODE ? GIFT_CODE : PASSWORD, StringComparison.OrdinalIgnoreCase))
@@ -433,10 +463,53 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
 		}
 
-		// What the player's state keeps of a tier taken: "activity id:tier", and the day for the VIP daily gifts.
+		// What the player's state keeps of a tier taken: "activity id:tier", and the day for the VIP daily gifts and the meals.
 		private static string Taken(ClientActivity a, int i)
 		{
-			return a.id + ":" + i + (a.actype == ACT_VIP_DAILY ? ":" + Today() : "");
+			return a.id + ":" + i + (a.actype == ACT_VIP_DAILY || a.actype == ACT_EAT ? ":" + Today() : "");
+		}
+
+		private List<uint[]> _mealTimes;
+
+		// Wraps every request's handler: when it spent diamonds (PlayerState's coins count them), the spending gift's new progress
+		// follows its replies.
+		private void SpendingGiftNotices()
+		{
+			foreach (uint id in new List<uint>(handlers.Keys))
+			{
+				Action<Connection, byte[]> handler = handlers[id];
+				handlers[id] = (conn, body) =>
+				{
+					PlayerState p = conn.player;
+					uint spent = p == null ? 0 : p.diamondsSpent;
+					handler(conn, body);
+					if (p == null || p != conn.player || p.diamondsSpent == spent)
+						return;
+					LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+					ntf.acts.Add(Activities(p).Find(a => a.actype == ACT_CONSUME));
+					Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
+				};
+			}
+		}
+
+		// The meal window open now (hhmm on the clock the client reads: UTC and the zone's whole hours that CharInfo sends), or -1.
+		private int MealNow()
+		{
+			DateTime now = DateTime.UtcNow.AddHours((int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours);
+			uint hhmm = (uint)(now.Hour * 100 + now.Minute);
+			return _mealTimes.FindIndex(meal => hhmm >= meal[0] && hhmm <= meal[1]);
+		}
+
+		// The first normal campaign stage of a chapter (config/map) that the player has not won, 0 when all are.
+		private static uint NextStage(PlayerState p)
+		{
+			uint next = 0;
+			StageState stage;
+			foreach (Zenlavio.Map.Model.MapData map in Zenlavio.Map.Model.MapData.GetMapDataDic().Values)
+				if (map.mapSubType == Zenlavio.Game.EMapSubType.Normal && map.chapterID > 0 && (next == 0 || map.mapID < next)
+					&& (p == null || !p.stages.TryGetValue(map.mapID, out stage) || stage.stars == 0))
+					next = map.mapID;
+			return next;
 		}
 
 		// The growth fund, once, for config/global's rebateDiamonds.

@@ -22,6 +22,8 @@ namespace GameServer
 			_start = settings.newCharacter;
 			// Activity area: the continue-charge first recharge, when the settings offer one.
 			_continueCharge = settings.continueCharge;
+			// and the eat event's meal windows
+			_mealTimes = settings.mealTimes;
 			On<CLIENT2LOBBY_AuthReq>(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, Auth);
 			On<CLIENT2LOBBY_CreateCharReq>(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, CreateChar);
 			On<CLIENT2LOBBYHeartRep>(PacketDef.CLIENT2LOBBY_HEART_REP, (conn, rep) => { });
@@ -35,6 +37,8 @@ namespace GameServer
 			BattleJobs();
 			// Last: the guild's kinds of the ranking and purchase requests are handed on from the areas that answer the other kinds.
 			GuildJobs();
+			// Activity area, after all the others: a request that spends diamonds is followed by the spending gift's progress.
+			SpendingGiftNotices();
 		}
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)

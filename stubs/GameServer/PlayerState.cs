@@ -89,7 +89,9 @@ namespace GameServer
 		// The diamond shop's goods bought (goods id -> count), the potion's on chargeDate (yyyyMMdd).
 		public string chargeDate = "";
 		public Dictionary<uint, uint> chargeBought = new Dictionary<uint, uint>();
-		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
+		// (activity area: the coins count the diamonds spent into diamondsSpent)
+		public Coins coins { get { return _coins; } set { _coins = value; _coins.owner = this; } }
+		private Coins _coins = new Coins();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();
 		// Hero awakenings done (config/heroawake ids).
@@ -155,6 +157,13 @@ namespace GameServer
 		public string stageReward = "";
 		// Star chests claimed: "chapter copyType box".
 		public List<string> chests = new List<string>();
+		// Activity area: the diamonds the player has spent, which the spending gift counts.
+		public uint diamondsSpent;
+
+		public PlayerState()
+		{
+			_coins.owner = this;
+		}
 
 		[JsonIgnore]
 		public bool HasCharacter
@@ -177,7 +186,7 @@ namespace GameServer
 			s.charId = charId;
 			s.level = start.level;
 			s.worldChatTimes = start.worldChatTimes;
-			s.coins = new Dictionary<CoinType, uint>(start.coins);
+			s.coins = new Coins(start.coins);
 			s.items = new Dictionary<uint, uint>(start.items);
 			foreach (uint e in start.equips)
 				s.equips.Add(new EquipState { id = (ulong)s.equips.Count + 1, templateId = e });
@@ -212,6 +221,32 @@ namespace GameServer
 			{
 				Directory.CreateDirectory(Dir);
 				File.WriteAllText(PathOf(charId), JsonSerializer.Serialize(this, Json));
+			}
+		}
+	}
+
+	// Activity area: the player's coins; a charge of diamonds (their count set lower) adds to the owner's diamondsSpent.
+	public class Coins : Dictionary<CoinType, uint>
+	{
+		internal PlayerState owner;
+
+		public Coins()
+		{
+		}
+
+		public Coins(IDictionary<CoinType, uint> coins) : base(coins)
+		{
+		}
+
+		public new uint this[CoinType coin]
+		{
+			get { return base[coin]; }
+			set
+			{
+				uint had;
+				if (coin == CoinType.CoinType_Diamonds && owner != null && TryGetValue(coin, out had) && value < had)
+					owner.diamondsSpent += had - value;
+				base[coin] = value;
 			}
 		}
 	}

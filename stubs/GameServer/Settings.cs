@@ -50,6 +50,8 @@ namespace GameServer
 		public NewCharacter newCharacter = new NewCharacter();
 		// Activity area: none offered unless the settings name one.
 		public ContinueCharge continueCharge;
+		// Activity area: the eat event's meal windows (begin and end, hhmm on the server's clock); the event runs with two or more.
+		public List<uint[]> mealTimes = new List<uint[]>();
 
 		public static Settings Load(string path)
 		{
