@@ -335,7 +335,7 @@ namespace GameServer
 			// The spending gift: the diamonds spent (value) against each tier's.
 			ClientActivity consume = Activity(24, ACT_CONSUME, "Spending Gift", "consume");
 			consume.value = p == null ? 0 : p.diamondsSpent;
-			consume.values.AddRange(new uint[] { 30, 300 });
+			consume.values.AddRange(new uint[] { 20, 200 });
 			consume.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 3000)));
 			consume.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 20000), Source(2, POTION_ITEM, 2)));
 			acts.Add(consume);

@@ -339,5 +339,71 @@ namespace Game.Tests
 			Assert.DoesNotContain("describe: Refresh the general shop\n", end);
 			Assert.Contains("ui/map/chapter_chest_preview_view", end);
 		}
+
+		static readonly string[] OpenActivities = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
+
+		// The double exp week shows its days, and its button opens the player's next campaign stage (a new player's, 1-1, still
+		// locked: the chapters).
+		[Fact]
+		public void The_double_exp_week_shows_its_days_and_its_button_leads_to_the_campaign()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("doubler"), OpenActivities), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#20 22",
+				"wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait SelectChapterView", "wait 10", "show"));
+			Assert.Contains("m_labelTitle: Double Exp Week", o);
+			Assert.Contains("m_labelContent: Fight on from your next campaign stage.", o);
+			Assert.Contains("m_lbChapterName: The Border Road", GameRun.Last(o, "ui/map/select_chapter_view SelectChapterView"));
+			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// The eat event's meals are the stand-in's settings' windows, set around now (on the clock the client reads from the
+		// server: UTC and the zone's whole hours) for this run: with none open the start is refused; inside one, the round of taps
+		// gives its 50 stamina, once. A window can't hold now between 00:00 and 00:10 (the view writes a time under 10 as one
+		// digit and throws) nor end before the round does near midnight: then the test waits for 00:10.
+		[Fact]
+		public void The_eat_event_gives_a_meal_s_stamina_inside_its_window_once_and_refuses_outside()
+		{
+			int zone = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours;
+			DateTime now = DateTime.UtcNow.AddHours(zone);
+			if (now.TimeOfDay < TimeSpan.FromMinutes(10) || now.TimeOfDay > new TimeSpan(23, 57, 0))
+			{
+				System.Threading.Thread.Sleep(now.Date.AddDays(now.Hour == 0 ? 0 : 1).AddMinutes(10) - now);
+				now = DateTime.UtcNow.AddHours(zone);
+			}
+			Func<DateTime, int> hhmm = t => t.Hour * 100 + t.Minute;
+			int begin = Math.Max(10, hhmm(now.AddMinutes(-5))), end = now.Date == now.AddMinutes(15).Date ? hhmm(now.AddMinutes(15)) : 2359;
+			// another window, and two with none open now
+			string other = now.Hour < 12 ? "[2200, 2300]" : "[1000, 1100]", closed = now.Hour < 12 ? "[1300, 1400], [2200, 2300]" : "[1000, 1100], [1130, 1145]";
+			string[] lines = GameRun.Concat(GameRun.Concat(GameRun.Create("eater"), OpenActivities), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#21 23",
+				"wait 10", "tap ActivityEatView ClickStart", "wait 130", "tap ActivityEatView ClickPush", "tap ActivityEatView ClickPush", "wait 400", "show",
+				"tap ActivityEatView ClickStart", "wait 10", "show");
+			string shipped = "\"mealTimes\": [[1200, 1400], [1800, 2000], [2100, 2300]]";
+			GameRun.Reset();
+			string refused = PlayWith("settings.json", s => s.Replace(shipped, "\"mealTimes\": [" + closed + "]"), lines);
+			Assert.Contains("No meal is being served now. Come back at meal time.", refused);
+			Assert.Contains("tiLiLabel: 100/100", GameRun.Last(refused, "ui/mainui/main_ui_view"));
+			GameRun.Reset();
+			string o = PlayWith("settings.json", s => s.Replace(shipped, "\"mealTimes\": [[" + begin + ", " + end + "], " + other + "]"), lines);
+			Assert.Contains("tiLiLabel: 150/100", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			Assert.Contains("You have already eaten this meal.", o);
+			Assert.DoesNotContain("Exception:", refused + o);
+		}
+
+		// The spending gift counts the diamonds spent anywhere: a stamina potion quick-bought for 20 opens its first tier, whose
+		// 3000 gold is claimed.
+		[Fact]
+		public void The_spending_gift_counts_the_diamonds_spent_and_gives_a_reached_tier()
+		{
+			GameRun.Reset();
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("spender"), "tap MainUIView ClickTiLi", "wait BuyGameResTipsView", "wait 10",
+				"tap BuyGameResTipsView ClickBuy", "wait GetAwardView", "wait 10"), GameRun.Concat(OpenActivities, "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#22 24",
+				"wait 10", "show", "tap ActivityConsumeGiftTemplate ClickButton", "wait 30", "show")));
+			Assert.Contains("m_labelValue: 20\n  count: 3000\n  GetRewardLabel: Claim", o);
+			Assert.Contains("m_labelConsume: Diamonds spent: 20", o);
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view");
+			Assert.Contains("goldLabel: 4000\n  diamondLabel: 80", after);
+			Assert.Contains("m_labelValue: 20\n  count: 3000\n  AlreadyGotLabel: Claimed", after);
+			Assert.DoesNotContain("Exception:", o);
+		}
 	}
 }
