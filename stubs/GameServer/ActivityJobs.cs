@@ -416,7 +416,7 @@ namespace GameServer
 					ret.sources.AddRange((act.actype == ACT_EXCHANGE || act.actype == ACT_SINGLE_EXCHANGE ? act.values2[i] : act.rewards[i]).source);
 				Credit(conn, ret.sources);
 				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
-				ntf.acts.Add(Activities(p).Find(a => a.id == req.id));
+				ntf.acts.AddRange(Activities(p).FindAll(a => a.id == req.id || a.actype == ACT_CONSUME));
 				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYREWARD_RET, ret);
@@ -456,6 +456,10 @@ namespace GameServer
 					p.activityTaken.Add(wheel.id + ":spin:" + Today());
 				}
 				Credit(conn, ntf.sources);
+				// the spending gift's progress, before the result that the open wheel shows
+				LOBBY2CLIENT_UpdateActivityData_Ntf spent = new LOBBY2CLIENT_UpdateActivityData_Ntf();
+				spent.acts.Add(Activities(p).Find(a => a.actype == ACT_CONSUME));
+				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, spent);
 				ntf.today_num = (uint)p.activityTaken.FindAll(t => t == wheel.id + ":spin:" + Today()).Count;
 				ntf.total_num = (uint)Spins(p);
 				Send(conn, PacketDef.LOBBY2CLIENT_TURNTABLERESULT_NTF, ntf);
@@ -471,12 +475,15 @@ namespace GameServer
 
 		private List<uint[]> _mealTimes;
 
-		// Wraps every request's handler: when it spent diamonds (PlayerState's coins count them), the spending gift's new progress
-		// follows its replies.
+		// Wraps every other area's request handler: when it spent diamonds (PlayerState's coins count them), the spending gift's
+		// new progress follows its replies (the activity centre's own claims send it with their activity's, before the open panel
+		// shows their result).
 		private void SpendingGiftNotices()
 		{
 			foreach (uint id in new List<uint>(handlers.Keys))
 			{
+				if (id == (uint)PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ || id == (uint)PacketDef.CLIENT2LOBBY_BUYREBATE_REQ)
+					continue;
 				Action<Connection, byte[]> handler = handlers[id];
 				handlers[id] = (conn, body) =>
 				{
@@ -529,7 +536,7 @@ namespace GameServer
 				p.activityTaken.Add(fund.id + ":fund");
 				p.Save();
 				LOBBY2CLIENT_UpdateActivityData_Ntf ntf = new LOBBY2CLIENT_UpdateActivityData_Ntf();
-				ntf.acts.Add(Activities(p).Find(a => a.id == fund.id));
+				ntf.acts.AddRange(Activities(p).FindAll(a => a.id == fund.id || a.actype == ACT_CONSUME));
 				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYREBATE_RET, ret);
