@@ -826,13 +826,11 @@ namespace GameServer
 		// Credits an uncharted reward ("type;id;count", coins only) and returns it as sources.
 		private static List<ClientSource> HoleGive(Connection conn, string reward)
 		{
-			List<ClientSource> list = new List<ClientSource>();
-			string[] r = (reward ?? "").Split(';');
-			if (r.Length < 3)
-				return list;
-			list.Add(new ClientSource { sourceType = uint.Parse(r[0]), sourceId = uint.Parse(r[1]), sourceNum = uint.Parse(r[2]) });
-			if (r[0] == "1")
-				MdGive(conn, (CoinType)uint.Parse(r[1]), uint.Parse(r[2]));
+			if ((reward ?? "").Split(';').Length < 3)
+				return new List<ClientSource>();
+			List<ClientSource> list = HoleSources(reward);
+			if (list[0].sourceType == 1)
+				MdGive(conn, (CoinType)list[0].sourceId, list[0].sourceNum);
 			return list;
 		}
 

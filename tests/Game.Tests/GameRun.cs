@@ -81,22 +81,26 @@ namespace Game.Tests
 			finally { server.Kill(true); server.WaitForExit(); }
 		}
 
-		// Plays with config/global's named cells set to the given values (column, value, column, value...) beside the program.
+		// Plays with a file beside the program (the game's data, the stand-in's settings) changed for this run only.
+		public static T WithFile<T>(string file, Func<string, string> change, Func<T> play)
+		{
+			string path = Path.Combine(Dir, file), kept = File.ReadAllText(path);
+			File.WriteAllText(path, change(kept));
+			try { return play(); }
+			finally { File.WriteAllText(path, kept); }
+		}
+
+		// Plays with config/global's named cells set to the given values (column, value, column, value...).
 		public static T WithGlobal<T>(Func<T> play, params string[] cellsAndValues)
 		{
-			string global = Path.Combine(Dir, "Resources", "config", "global.csv");
-			string shipped = File.ReadAllText(global);
-			string[] rows = shipped.Split('\n');
-			string[] cells = rows[1].Split(',');
-			for (int i = 0; i < cellsAndValues.Length; i += 2)
-				cells[Array.IndexOf(rows[0].Split(','), cellsAndValues[i])] = cellsAndValues[i + 1];
-			rows[1] = string.Join(",", cells);
-			try
+			return WithFile(Path.Combine("Resources", "config", "global.csv"), csv =>
 			{
-				File.WriteAllText(global, string.Join("\n", rows));
-				return play();
-			}
-			finally { File.WriteAllText(global, shipped); }
+				string[] rows = csv.Split('\n'), names = rows[0].Split(','), cells = rows[1].Split(',');
+				for (int i = 0; i < cellsAndValues.Length; i += 2)
+					cells[Array.IndexOf(names, cellsAndValues[i])] = cellsAndValues[i + 1];
+				rows[1] = string.Join(",", cells);
+				return string.Join("\n", rows);
+			}, play);
 		}
 
 		static Process Launch(string dll)

@@ -233,7 +233,7 @@ namespace Game.Tests
 				GameRun.Reset();
 				string[] lines = GameRun.Concat(GameRun.Create("firstpay2"), "tap MainUIView ClickFirstRecharge", "wait " + view, "wait 10",
 					"tap " + view + " ClickInfluenceBtn m_btnInfluence_1", "wait 5", "show", "tap " + view + " ClickPayBtn", "wait RechargeShopView", "wait 10", "show");
-				string o = view == "RechargeFirstPayOtherView" ? PlayWith("Resources/config/global.csv", FirstPaySums, lines)
+				string o = view == "RechargeFirstPayOtherView" ? GameRun.WithGlobal(() => GameRun.Play(lines), "FirstPaySum", "6|30|98")
 					: PlayWith("settings.json", s => s.Replace("\"newCharacter\"", "\"continueCharge\": { \"name\": \"Hero Pack\", \"chargeValues\": [6, 30, 98], \"seconds\": 86400 },\n  \"newCharacter\""), lines);
 				string shown = o.Substring(o.IndexOf(" " + view));
 				Assert.Contains("m_lbPayCount: Top up 6\n  m_lbTitle: Rewards\n  nameLabel: Diamonds\n  count: 60", shown);
@@ -246,21 +246,10 @@ namespace Game.Tests
 			}
 		}
 
-		static string FirstPaySums(string csv)
-		{
-			string[] rows = csv.Split('\n'), names = rows[0].Split(','), cells = rows[1].Split(',');
-			cells[Array.IndexOf(names, "FirstPaySum")] = "6|30|98";
-			rows[1] = string.Join(",", cells);
-			return string.Join("\n", rows);
-		}
-
-		// Plays with a file beside the program (the game's data, the stand-in's settings) changed for this run only.
+		// Plays with a file beside the program changed for this run only.
 		static string PlayWith(string file, Func<string, string> change, string[] lines)
 		{
-			string path = Path.Combine(AppContext.BaseDirectory, file), kept = File.ReadAllText(path);
-			File.WriteAllText(path, change(kept));
-			try { return GameRun.Play(lines); }
-			finally { File.WriteAllText(path, kept); }
+			return GameRun.WithFile(file, change, () => GameRun.Play(lines));
 		}
 
 		// The recharge tabs are switched on only when a top-up prompt sends the player back to the open shop:
