@@ -13,6 +13,8 @@ public class EventDelegate
 	public class Parameter
 	{
 		public object value;
+		// an object of the prefab passed as the argument: the method gets its component of the parameter's type
+		public GameObject obj;
 		public Parameter() { }
 		public Parameter(object val) { value = val; }
 	}
@@ -62,7 +64,13 @@ public class EventDelegate
 		Cache();
 		if (mCachedCallback != null) { mCachedCallback(); return true; }
 		if (mMethod == null || mTarget == null) return false;
-		object[] args = mParameters == null ? null : Array.ConvertAll(mParameters, p => p == null ? null : p.value);
+		ParameterInfo[] info = mMethod.GetParameters();
+		object[] args = mParameters == null ? null : new object[mParameters.Length];
+		for (int i = 0; args != null && i < args.Length; i++)
+		{
+			Parameter p = mParameters[i];
+			args[i] = p == null ? null : p.value ?? (p.obj != null && typeof(Component).IsAssignableFrom(info[i].ParameterType) ? p.obj.GetComponent(info[i].ParameterType) : p.obj);
+		}
 		mMethod.Invoke(mTarget, args);
 		return true;
 	}

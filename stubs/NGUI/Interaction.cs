@@ -131,11 +131,15 @@ public class UIToggle : MonoBehaviour
 	void OnEnable() { list.Add(this); }
 	void OnDisable() { list.Remove(this); }
 
+	// A toggle switched on before it starts (startsActive, or mValue written directly) tells its onChange as it starts;
+	// mValue written after that changes the toggle silently.
 	void Start()
 	{
 		if (mStarted) return;
 		mStarted = true;
-		if (startsActive && !mValue) Set(true);
+		if (!startsActive && !mValue) return;
+		mValue = false;
+		Set(true);
 	}
 
 	void OnClick() { if (enabled) value = !value; }
