@@ -64,13 +64,18 @@ namespace Game.Tests
 				"tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
 				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
 				"tap ArenaView ClickFormationHandler", "wait 15", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
-				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap ArenaView CloseHandler", "wait 30", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show"));
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap ArenaView CloseHandler", "wait 30", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+				"tap ArenaView ClickRegulationHandler", "wait 15", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			string[] arena = o.Split("ui/arena/arena_view ArenaView");
 			Assert.Contains("nameLabel: Arden", arena[1]);
 			Assert.DoesNotContain("nameLabel: Brina", arena[1]);
 			Assert.Contains("nameLabel: Arden", arena[2]);
 			Assert.Contains("nameLabel: Brina", arena[2]);
+			string rules = GameRun.Last(o, "ui/arenaregulation/arenaregulation_view ArenaRegulationView");
+			Assert.Contains("labelTitle: Arena Rules", rules);
+			Assert.Contains("labelDes: Rank 100 earns every day:", rules);
+			Assert.Contains("labelMyHighRanking: Best rank: 100", rules);
 		}
 
 		// The score war's hours (config/global) are set for this play to run from the day after tomorrow, 0:00, to tomorrow, 21:00,
@@ -160,6 +165,7 @@ namespace Game.Tests
 					"wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
 				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
 			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
+			Assert.Contains("lbCountDownWord: Matching", o[0]);
 			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
 			Assert.DoesNotContain("Exception:", o[1]);
 			Assert.Contains("lbName: Cassia", ben[1]);
@@ -167,10 +173,13 @@ namespace Game.Tests
 			Assert.Contains("lbName: Guard", ben[1]);
 			string result = GameRun.Last(o[1], "ui/battle/battle_result_view BattleResultView");
 			Assert.Contains("countLabel: 5", result);
+			Assert.Contains("lbMvpWord: MVP", result);
 			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
 			Assert.Contains("m_nameLabel: Bryn", ranking);
 			Assert.Contains("m_MyHonourLabel: My honour: 5", ranking);
 			Assert.DoesNotContain("Honour: 0", ranking);
+			Assert.Contains("m_listToggleLabel_2: Titles", ranking);
+			Assert.DoesNotContain("can not find id:1483", ranking);
 		}
 
 		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.

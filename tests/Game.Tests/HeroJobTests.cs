@@ -120,9 +120,11 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sela"), "tap MainUIView ClickBag", "wait 30", "show",
-				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15", "show",
 				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
 			Assert.Contains("nameLabel: Soul of Brina", o);
+			Assert.Contains("m_listToggle_1: Souls", o);
+			Assert.Contains("m_lbCanGain: You will get", GameRun.Last(o, "ui/itembag/sale_item_view"));
 			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1050", after);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);

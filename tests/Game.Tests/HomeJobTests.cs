@@ -20,10 +20,12 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sam"), "tap MainUIView ClickSettings", "wait SettingView", "wait 2", "show",
-				"tap SettingItemTemplate ClickButton", "tap SettingItemTemplate#9 ClickButton", "show", "tap SettingView ClickLanguage", "wait LanguageView", "wait 2", "show"));
+				"tap SettingItemTemplate ClickButton", "tap SettingItemTemplate#8 ClickButton", "show", "tap SettingView ClickLanguage", "wait LanguageView", "wait 2", "show"));
 			int tap = o.IndexOf("m_labelTitle: Music\n  m_labenBtnName: Off");
 			Assert.True(tap > o.IndexOf("m_labelTitle: Music\n  m_labenBtnName: On"), o);
-			Assert.Contains("m_labelTitle: Dinner stamina\n  m_labenBtnName: Off", o);
+			// the notification rows as the code schedules them: row 5 the meals, row 6 (hidden) nothing, 7 to 9 stamina, energy, battle tries
+			Assert.Contains("m_labelTitle: Lunch and dinner stamina\n  m_labenBtnName: On\n  m_labelTitle: Stamina full\n  m_labenBtnName: On\n  m_labelTitle: Energy full", o);
+			Assert.Contains("m_labelTitle: Battle tries back\n  m_labenBtnName: Off", o);
 			Assert.Contains("titleLabel: Language", o);
 			Assert.Contains("nameLabel: English", o);
 		}
