@@ -50,14 +50,17 @@ namespace GameServer
 			ServerTeamWarJobs();
 		}
 
-		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels.
+		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels, and the line-up's power (PowerJobs.cs).
 		private static ClientBattlePlayer ArenaPlayer(PlayerState p, bool defence = false)
 		{
 			ClientBattlePlayer b = new ClientBattlePlayer { charId = p.charId, charName = p.name, charLevel = p.level, photo = p.photo, vipLevel = p.vipLevel };
 			List<uint> line = defence && p.arenaDefence.Count > 0 ? p.arenaDefence : p.formation;
 			foreach (HeroState h in p.heroes)
 				if (line.Contains(h.templateId))
+				{
 					b.hero.Add(new ClientBattleHero { templateId = h.templateId, level = h.level, evolutionLevel = h.star, forceLevel = 1, heroName = new byte[0] });
+					b.effect += HeroPower(h.templateId);
+				}
 			return b;
 		}
 
@@ -258,6 +261,7 @@ namespace GameServer
 			else
 			{
 				s.arenaDefence = new List<uint>(req.formation);
+				s.assistFormations[req.type] = new List<uint>(req.assistFormation);
 				s.Save();
 				ret.formation.AddRange(s.arenaDefence);
 				ret.assistformation.AddRange(req.assistFormation);

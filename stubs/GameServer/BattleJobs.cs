@@ -59,7 +59,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_INSTANCE_RET, ret);
 		}
 
-		// The player's side in a fight: the heroes of their formation.
+		// The player's side in a fight: the heroes of their formation, and its power (PowerJobs.cs).
 		private static ClientBattlePlayer BattlePlayer(PlayerState s)
 		{
 			ClientBattlePlayer me = new ClientBattlePlayer();
@@ -69,6 +69,7 @@ namespace GameServer
 			me.photo = s.photo;
 			me.vipLevel = s.vipLevel;
 			me.position = s.position;
+			me.effect = s.power;
 			uint pos = 0;
 			foreach (HeroState h in s.heroes)
 				if (s.formation.Contains(h.templateId))

@@ -19,6 +19,8 @@ namespace GameServer
 		// The game server's character of this link, from the auth request on; closed once the link ends.
 		public PlayerState player;
 		public volatile bool closed;
+		// Called on the link's thread as it ends.
+		public Action<Connection> left;
 
 		public Connection(TcpClient client, string name)
 		{
@@ -55,6 +57,8 @@ namespace GameServer
 				Console.WriteLine("[{0}] {1}", _name, e.Message);
 			}
 			closed = true;
+			if (left != null)
+				left(this);
 			_client.Close();
 			Console.WriteLine("[{0}] closed", _name);
 		}

@@ -41,6 +41,7 @@ namespace GameServer
 			f.photo = p.photo;
 			f.charLevel = p.level;
 			f.vipLevel = p.vipLevel;
+			f.effect = p.power;
 			f.guildName = new byte[0];
 			if (me != null)
 			{
@@ -279,6 +280,7 @@ namespace GameServer
 				ret.photo = p.photo;
 				ret.charLevel = p.level;
 				ret.vipLevel = p.vipLevel;
+				ret.effect = p.power;
 				ret.guildName = f.guildName;
 				ret.bfriend = me.friends.Contains(p.charId);
 				ret.black = me.blackList.Contains(p.charId);

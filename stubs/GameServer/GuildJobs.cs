@@ -264,11 +264,13 @@ namespace GameServer
 			c.photo = m.photo;
 			c.level = m.level;
 			c.vip = m.vipLevel;
+			c.effect = m.power;
 			c.online = 1;
 			c.job = job;
 			uint devote;
 			m.coins.TryGetValue(CoinType.CoinType_GuildDevote, out devote);
 			c.devote = devote;
+			c.dailyDevote = m.devoteDate == Today() ? m.devoteToday : 0;
 			return c;
 		}
 
@@ -286,12 +288,14 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GUILDTECHNOLOGY_NTF, new LOBBY2CLIENT_GuildTechnology_Ntf { data = tech });
 		}
 
-		// A member's contribution is a coin of theirs; it is there (0) from the day they join.
+		// A member's contribution is a coin of theirs; it is there (0) from the day they join. The day's is counted too (the member rows).
 		private static void GiveDevote(Connection conn, uint amount)
 		{
 			uint have;
 			conn.player.coins.TryGetValue(CoinType.CoinType_GuildDevote, out have);
 			conn.player.coins[CoinType.CoinType_GuildDevote] = have + amount;
+			conn.player.devoteToday = (conn.player.devoteDate == Today() ? conn.player.devoteToday : 0) + amount;
+			conn.player.devoteDate = Today();
 			conn.player.Save();
 			SendCoins(conn, CoinType.CoinType_GuildDevote);
 		}
@@ -322,9 +326,7 @@ namespace GameServer
 		private void SendTechRewardTaken(Connection conn, uint techLevel)
 		{
 			LOBBY2CLIENT_PrizeInfoNtf ntf = new LOBBY2CLIENT_PrizeInfoNtf();
-			uint since;
-			lock (_onlineGot)
-				ntf.onlinetime = _onlineSince.TryGetValue(conn, out since) ? Now() - since : 0;
+			ntf.onlinetime = OnlineTime(conn);
 			ntf.item.Add(new PrizeInfo { type = (int)ePrizeGet.ePrizeGet_GuildTechnologyReward, got = 1, value = (int)techLevel });
 			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, ntf);
 		}

@@ -50,7 +50,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_HEROUPWINGS_RET, ret);
 		}
 
-		// The line-up is taken as sent when every hero in it is owned; the main (campaign) line-up is kept.
+		// The line-up is taken as sent when every hero in it is owned; the main (campaign) line-up and its support heroes are kept.
 		private static void ChangeFormation(Connection conn, CLIENT2LOBBY_ChangeFormation_Req req)
 		{
 			LOBBY2CLIENT_ChangeFormation_Ret ret = new LOBBY2CLIENT_ChangeFormation_Ret();
@@ -62,6 +62,7 @@ namespace GameServer
 				if (req.type == ChangeFormationType.ChangeFormationType_Copy)
 				{
 					conn.player.formation = new List<uint>(req.formation);
+					conn.player.assistFormations[req.type] = new List<uint>(req.assistFormation);
 					conn.player.Save();
 					SendPower(conn);
 				}

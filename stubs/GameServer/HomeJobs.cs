@@ -14,9 +14,9 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		// Online gifts count from the login: when it was and what was taken since.
-		private readonly Dictionary<Connection, uint> _onlineSince = new Dictionary<Connection, uint>();
-		private readonly Dictionary<Connection, List<uint>> _onlineGot = new Dictionary<Connection, List<uint>>();
+		// Online gifts count the day's time online: the seconds before this link's login (kept with the character, with the gifts taken)
+		// and those since it.
+		private static readonly Dictionary<Connection, uint> _onlineSince = new Dictionary<Connection, uint>();
 
 		private void HomeJobs()
 		{
@@ -48,16 +48,41 @@ namespace GameServer
 			sign.signList.AddRange(s.signDays);
 			sign.bSignToday = s.signDate == Today();
 			Send(conn, PacketDef.LOBBY2CLIENT_SIGNIN_INFO_NTF, sign);
-			lock (_onlineGot)
+			if (s.onlineDate != Today())
 			{
-				_onlineSince[conn] = Now();
-				_onlineGot[conn] = new List<uint>();
+				s.onlineDate = Today();
+				s.onlineSeconds = 0;
+				s.onlineGot.Clear();
 			}
-			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, new LOBBY2CLIENT_PrizeInfoNtf());
+			lock (_onlineSince)
+				_onlineSince[conn] = Now();
+			conn.left = OnlineLeft;
+			LOBBY2CLIENT_PrizeInfoNtf prizes = new LOBBY2CLIENT_PrizeInfoNtf();
+			prizes.onlinetime = s.onlineSeconds;
+			foreach (uint id in s.onlineGot)
+				prizes.item.Add(new PrizeInfo { type = (int)ePrizeGet.ePrizeGet_OnlineGift, got = 1, value = (int)id });
+			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, prizes);
 			if (!s.HasCharacter)
 				return;
 			SendRefreshTimes(conn, ERefershType.ChangeName, s.renameTimes);
 			SendRefreshTimes(conn, ERefershType.ChangePhoto, s.photoTimes);
+		}
+
+		// The seconds online today, which every prize notice carries (the client counts on from them).
+		private static uint OnlineTime(Connection conn)
+		{
+			uint since;
+			lock (_onlineSince)
+				return conn.player.onlineSeconds + (_onlineSince.TryGetValue(conn, out since) ? Now() - since : 0);
+		}
+
+		// As the link ends, its time online is kept.
+		private static void OnlineLeft(Connection conn)
+		{
+			conn.player.onlineSeconds = OnlineTime(conn);
+			lock (_onlineSince)
+				_onlineSince.Remove(conn);
+			conn.player.Save();
 		}
 
 		private static void SendRefreshTimes(Connection conn, ERefershType type, uint times)
@@ -167,13 +192,8 @@ namespace GameServer
 		// One gift (para = its id) or all that the time online has reached (para 0).
 		private void OnlineGift(Connection conn, CLIENT2LOBBYGetPrizeReq req)
 		{
-			uint online;
-			List<uint> got;
-			lock (_onlineGot)
-			{
-				online = Now() - _onlineSince[conn];
-				got = _onlineGot[conn];
-			}
+			uint online = OnlineTime(conn);
+			List<uint> got = conn.player.onlineGot;
 			LOBBY2CLIENTGetPrizeRet ret = new LOBBY2CLIENTGetPrizeRet();
 			ret.choose = req.choose;
 			ret.para = req.para;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using GameBase.Protocol;
+using Zenlavio.Game.Model;
 using Zenlavio.Protocol;
 
 namespace GameServer
@@ -43,7 +44,13 @@ namespace GameServer
 
 		public void On<T>(PacketDef id, Action<Connection, T> handler)
 		{
-			handlers[(uint)id] = (conn, body) => handler(conn, (T)ProtocolPacket.Deserialize(typeof(T), body));
+			handlers[(uint)id] = (conn, body) =>
+			{
+				CoinType[] recovered = Recover(conn.player);
+				if (recovered.Length > 0)
+					SendCoins(conn, recovered);
+				handler(conn, (T)ProtocolPacket.Deserialize(typeof(T), body));
+			};
 		}
 
 		// What a job area sends after a request's own replies: the request's handler runs first, then `send`.
@@ -63,7 +70,59 @@ namespace GameServer
 
 		public static void Send(Connection conn, PacketDef id, object msg)
 		{
+			// Stamina and energy carry their next recovery in every coin notice.
+			if (msg is LOBBY2CLIENT_CharBaseInfoUpdate && conn.player != null)
+				NextRecoveries(conn.player, ((LOBBY2CLIENT_CharBaseInfoUpdate)msg).attrList);
 			conn.Send((uint)id, ProtocolPacket.Serialize(msg));
+		}
+
+		// Stamina and energy recover a point each config/global TiLiRecoverTime / EnergyRecoverTime minutes (as GameData reads them) up to
+		// their caps (config/playerexp TokenLimitVal at the player's level, config/global energymax).
+		private static readonly CoinType[] Recovering = { CoinType.CoinType_TiLi, CoinType.CoinType_Energy };
+
+		private static uint RecoveryMax(PlayerState s, CoinType coin)
+		{
+			return coin == CoinType.CoinType_TiLi ? PlayerExpData.GetPlayerExpData(s.level).tiLiMax : GameData.GetGameData().jinliMax;
+		}
+
+		private static uint RecoveryPace(CoinType coin)
+		{
+			return coin == CoinType.CoinType_TiLi ? GameData.GetGameData().tiLiRecoveryTimeSec : GameData.GetGameData().jinLiRecoveryTimeSec;
+		}
+
+		// The points recovered since the last recovery, before each request; a coin at its cap starts counting when it drops below it.
+		private static CoinType[] Recover(PlayerState s)
+		{
+			List<CoinType> changed = new List<CoinType>();
+			if (s == null || !s.HasCharacter)
+				return changed.ToArray();
+			foreach (CoinType coin in Recovering)
+			{
+				uint have, last, max = RecoveryMax(s, coin), pace = RecoveryPace(coin), n;
+				s.coins.TryGetValue(coin, out have);
+				if (have >= max || !s.recovered.TryGetValue(coin, out last))
+				{
+					s.recovered[coin] = Now();
+					continue;
+				}
+				if ((n = Math.Min((Now() - last) / pace, max - have)) == 0)
+					continue;
+				s.coins[coin] = have + n;
+				s.recovered[coin] = have + n >= max ? Now() : last + n * pace;
+				changed.Add(coin);
+			}
+			if (changed.Count > 0)
+				s.Save();
+			return changed.ToArray();
+		}
+
+		// The time of the next point of the stamina and energy listed, below their caps.
+		private static void NextRecoveries(PlayerState s, List<ClientBaseAttr> attrs)
+		{
+			uint last;
+			foreach (ClientBaseAttr attr in attrs)
+				if (Array.IndexOf(Recovering, attr.attrType) >= 0 && attr.attrVal < RecoveryMax(s, attr.attrType) && s.recovered.TryGetValue(attr.attrType, out last))
+					attr.reTime = last + RecoveryPace(attr.attrType);
 		}
 
 		private static uint Now()
@@ -75,6 +134,7 @@ namespace GameServer
 		private void Auth(Connection conn, CLIENT2LOBBY_AuthReq req)
 		{
 			conn.player = PlayerState.Load(req.charId, _start);
+			Recover(conn.player);
 			Console.WriteLine("[game] auth {0}: {1}", req.charId, conn.player.HasCharacter ? conn.player.name : "no character");
 			Send(conn, PacketDef.LOBBY2CLIENT_CHARACTER_INFO_NTF, CharInfo(conn.player));
 			// Also login data, read by the main screen: the server's settings (open time, no feature flags) and the shops.
@@ -91,6 +151,10 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_LOGINDATACOMPLETE_NTF, new LOBBY2CLIENT_LoginDataComplete_Ntf());
 			StartHeartbeat(conn);
 		}
+
+		// The coins the client reads from the login on (shops, profile, guild), sent as 0 where the player has none.
+		private static readonly CoinType[] LoginCoins = { CoinType.CoinType_Conquer, CoinType.CoinType_Sports, CoinType.CoinType_GuildDevote, CoinType.CoinType_Crystal,
+			CoinType.CoinType_ServerWarHonor, CoinType.CoinType_TeamScore, CoinType.CoinType_TeamHonor, CoinType.CoinType_Courage };
 
 		private LOBBY2CLIENT_CharInfo CharInfo(PlayerState s)
 		{
@@ -136,6 +200,16 @@ namespace GameServer
 				attr.attrType = coin.Key;
 				attr.attrVal = coin.Value;
 				p.coins.Add(attr);
+			}
+			foreach (CoinType coin in LoginCoins)
+				if (!s.coins.ContainsKey(coin))
+					p.coins.Add(new ClientBaseAttr { attrType = coin });
+			NextRecoveries(s, p.coins);
+			foreach (KeyValuePair<ChangeFormationType, List<uint>> assist in s.assistFormations)
+			{
+				ClientAssistFormation a = new ClientAssistFormation { type = (uint)assist.Key };
+				a.heroid.AddRange(assist.Value);
+				p.assistFor.Add(a);
 			}
 			// Arena: the defence line-up, where one was set.
 			if (s.arenaDefence.Count > 0)

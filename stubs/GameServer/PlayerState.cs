@@ -43,6 +43,17 @@ namespace GameServer
 		public uint resets;
 	}
 
+	// A letter of the mailbox: when it came, the copper it carries (0: none) and whether it was read.
+	public class MailState
+	{
+		public ulong id;
+		public string subject = "";
+		public string text = "";
+		public uint copper;
+		public uint time;
+		public bool read;
+	}
+
 	public class PlayerState
 	{
 		private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true, Converters = { new JsonStringEnumConverter() } };
@@ -94,6 +105,8 @@ namespace GameServer
 		private Coins _coins = new Coins();
 		public List<HeroState> heroes = new List<HeroState>();
 		public List<uint> formation = new List<uint>();
+		// The support heroes of the campaign and arena line-ups, by line-up kind.
+		public Dictionary<ChangeFormationType, List<uint>> assistFormations = new Dictionary<ChangeFormationType, List<uint>>();
 		// Hero awakenings done (config/heroawake ids).
 		public List<uint> awakened = new List<uint>();
 		// Bag items: item id -> count.
@@ -168,6 +181,17 @@ namespace GameServer
 		public uint allPower;
 		// Activity area: the diamonds the player has spent, which the spending gift counts.
 		public uint diamondsSpent;
+		// When stamina and energy last recovered a point (or were last seen full), by coin.
+		public Dictionary<CoinType, uint> recovered = new Dictionary<CoinType, uint>();
+		// The mailbox; null until the new character's letters are given.
+		public List<MailState> mails;
+		// The online-time gifts' day (yyyyMMdd), the seconds online that day before this login, and the gifts taken that day.
+		public string onlineDate = "";
+		public uint onlineSeconds;
+		public List<uint> onlineGot = new List<uint>();
+		// The guild contribution given on devoteDate (yyyyMMdd).
+		public string devoteDate = "";
+		public uint devoteToday;
 
 		public PlayerState()
 		{
@@ -229,7 +253,9 @@ namespace GameServer
 			lock (SaveLock)
 			{
 				Directory.CreateDirectory(Dir);
-				File.WriteAllText(PathOf(charId), JsonSerializer.Serialize(this, Json));
+				// Written beside and moved in whole: a link's last save (as it ends, HomeJobs.cs) may meet the server's stop.
+				File.WriteAllText(PathOf(charId) + ".tmp", JsonSerializer.Serialize(this, Json));
+				File.Move(PathOf(charId) + ".tmp", PathOf(charId), true);
 			}
 		}
 	}

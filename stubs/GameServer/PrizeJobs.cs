@@ -45,6 +45,7 @@ namespace GameServer
 			if (s.scoreChestDate == Today())
 				foreach (uint score in s.scoreChests)
 					ntf.item.Add(Prize(ePrizeGet.ePrizeGet_TaskScore, score));
+			ntf.onlinetime = OnlineTime(conn);
 			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, ntf);
 		}
 
@@ -67,6 +68,7 @@ namespace GameServer
 				Credit(conn, ret.sources);
 				LOBBY2CLIENT_PrizeInfoNtf ntf = new LOBBY2CLIENT_PrizeInfoNtf();
 				ntf.item.Add(got);
+				ntf.onlinetime = OnlineTime(conn);
 				Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, ntf);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);

@@ -9,9 +9,6 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		// Each account's mailbox, kept while the server runs; a new one holds a welcome letter and a gift of copper.
-		private readonly Dictionary<ulong, List<ClientMailInfo>> _mails = new Dictionary<ulong, List<ClientMailInfo>>();
-
 		private void SocialJobs()
 		{
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); Online(conn); });
@@ -26,30 +23,29 @@ namespace GameServer
 			PowerJobs();
 		}
 
-		private List<ClientMailInfo> Mails(PlayerState s)
+		// Each character's mailbox, kept with the character; a new one holds a welcome letter and a gift of copper.
+		private static List<MailState> Mails(PlayerState s)
 		{
-			lock (_mails)
+			if (s.mails == null)
 			{
-				List<ClientMailInfo> list;
-				if (!_mails.TryGetValue(s.charId, out list))
-				{
-					list = new List<ClientMailInfo> { Mail(1, "Welcome", "Welcome to the realm, commander.", null), Mail(2, "A gift", "Copper for your first steps.", 500) };
-					_mails[s.charId] = list;
-				}
-				return list;
+				s.mails = new List<MailState> { new MailState { id = 1, subject = "Welcome", text = "Welcome to the realm, commander.", time = Now() - 1 },
+					new MailState { id = 2, subject = "A gift", text = "Copper for your first steps.", copper = 500, time = Now() - 2 } };
+				s.Save();
 			}
+			return s.mails;
 		}
 
-		private ClientMailInfo Mail(ulong id, string subject, string text, uint? copper)
+		private static ClientMailInfo Mail(MailState mail)
 		{
 			ClientMailInfo m = new ClientMailInfo();
-			m.instanceId = id;
-			m.subjectStr = Encoding.UTF8.GetBytes(subject);
-			m.contextStr = Encoding.UTF8.GetBytes(text);
+			m.instanceId = mail.id;
+			m.subjectStr = Encoding.UTF8.GetBytes(mail.subject);
+			m.contextStr = Encoding.UTF8.GetBytes(mail.text);
 			m.senderStr = Encoding.UTF8.GetBytes("System");
-			m.createtime = Now() - (uint)id;
-			if (copper != null)
-				m.accessory.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = copper.Value });
+			m.createtime = mail.time;
+			m.bRead = mail.read;
+			if (mail.copper > 0)
+				m.accessory.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = mail.copper });
 			return m;
 		}
 
@@ -58,7 +54,7 @@ namespace GameServer
 			if (conn.player == null || !conn.player.HasCharacter)
 				return;
 			LOBBY2CLIENT_MailList ntf = new LOBBY2CLIENT_MailList();
-			ntf.mailList.AddRange(Mails(conn.player));
+			ntf.mailList.AddRange(Mails(conn.player).ConvertAll(Mail));
 			Send(conn, PacketDef.LOBBY2CLIENT_MAIL_LIST, ntf);
 		}
 
@@ -67,12 +63,13 @@ namespace GameServer
 		{
 			LOBBY2CLIENT_ReadMail_Ret ret = new LOBBY2CLIENT_ReadMail_Ret();
 			ret.instanceId = req.instanceId;
-			ClientMailInfo m = conn.player == null ? null : Mails(conn.player).Find(x => x.instanceId == req.instanceId);
-			if (m == null)
+			MailState mail = conn.player == null ? null : Mails(conn.player).Find(x => x.id == req.instanceId);
+			if (mail == null)
 				ret.ret = (uint)emLobby2ClientErr.L2C_LOBBYCREATECHAR_ERR;
-			else if (!m.bRead)
+			else if (!mail.read)
 			{
-				m.bRead = true;
+				ClientMailInfo m = Mail(mail);
+				mail.read = true;
 				foreach (ClientSource src in m.accessory)
 				{
 					uint have;
@@ -90,9 +87,12 @@ namespace GameServer
 		{
 			LOBBY2CLIENT_DelMail_Ret ret = new LOBBY2CLIENT_DelMail_Ret();
 			if (conn.player != null)
+			{
 				foreach (ulong id in req.instanceId)
-					if (Mails(conn.player).RemoveAll(x => x.instanceId == id) > 0)
+					if (Mails(conn.player).RemoveAll(x => x.id == id) > 0)
 						ret.instanceId.Add(id);
+				conn.player.Save();
+			}
 			Send(conn, PacketDef.LOBBY2CLIENT_DELMAIL_RET, ret);
 		}
 

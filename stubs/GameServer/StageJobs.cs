@@ -182,6 +182,7 @@ namespace GameServer
 				p.gender = other.gender;
 				p.photo = other.photo;
 				p.star = other.heroes.Count > 0 ? other.heroes[0].star : 1;
+				p.effect = other.power;
 				p.guild = "";
 				ret.players.Add(p);
 			}

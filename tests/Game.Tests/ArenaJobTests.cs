@@ -46,7 +46,7 @@ namespace Game.Tests
 			string[] ben = o[1].Split("ui/arena/arena_view ArenaView");
 			Assert.Contains("labelRankNum: 101", ben[1]);
 			Assert.Contains("labelName: Guard 98", ben[1]);
-			Assert.Contains("labelName: Bryn", ben[1]);
+			Assert.Contains("labelName: Bryn\n  labelRank: Rank 100\n  labelFight: Power: 5750", ben[1]);
 			Assert.Contains("diamondLabel: 80", ben[1]);
 			Assert.Contains("label: [FFFFFF]No more today at your VIP level.[-]", ben[2]);
 			Assert.Contains("diamondLabel: 70", ben[2]);
@@ -134,7 +134,7 @@ namespace Game.Tests
 			string[] war = o.Split("ui/battle/battle_result_view BattleResultView");
 			Assert.Contains("labelTitle2: Championship", war[0]);
 			Assert.Contains("labelRank: My rank: 2", war[0]);
-			Assert.Contains("serverNameLabel: S1 Bryn", war[0]);
+			Assert.Contains("serverNameLabel: S1 Bryn\n  rankLabel: 1\n  powerLabel: Power: 5750", war[0]);
 			Assert.Contains("countLabel: 5", war[1]);
 			// the won fight's score puts ben first; its honour
 			Assert.Contains("labelRongyuB: 5", war[1]);
@@ -169,6 +169,7 @@ namespace Game.Tests
 			Assert.Contains("countLabel: 5", result);
 			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
 			Assert.Contains("m_nameLabel: Bryn", ranking);
+			Assert.DoesNotContain("Power: 0", ranking);
 			Assert.Contains("m_MyHonourLabel: My honour: 5", ranking);
 			Assert.DoesNotContain("Honour: 0", ranking);
 		}
@@ -184,6 +185,7 @@ namespace Game.Tests
 			string[] team = o.Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
 			Assert.Contains("lbRemainTimes: Rewards left today: 5", team[1]);
 			Assert.Contains("lbReady: Leader", team[1]);
+			Assert.Contains("lbPlayerName: Bryn\n  lbVIP: VIP 0 Recruit\n  lbPower: Power: 5750", team[1]);
 			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[2]);
 			Assert.Contains("m_MyRankingLabel: No. 1", team[2]);
 			Assert.Contains("contentLabel: Leave the team?", team[3]);

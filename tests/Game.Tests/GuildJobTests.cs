@@ -45,6 +45,9 @@ namespace Game.Tests
 			Assert.Contains("guildNameLabel: Wolves", o);
 			Assert.Contains("guildMemberCountLabel: Members: 1/30", o);
 			Assert.Contains("positionLabel: Leader", o);
+			Assert.Contains("powerLabel: Power 5750", o);
+			// the guild coin is known from the login on
+			Assert.DoesNotContain("not exist eBaseResType", o);
 			string after = GameRun.Last(o, "ui/mainui/main_ui_view");
 			Assert.Contains("You left the guild.", after);
 			Assert.DoesNotContain("GuildView", after);
@@ -217,8 +220,9 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(FoundGuild("rita", "Owls"), "wait 10", "tap GuildView ClickGuildRitual", "wait GuildRitualView", "wait 10", "show",
 				"tap GuildRitualView ClickRitual ritualOptions_2", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap GuildRitualView ClickChest chestTemplate(Clone)", "wait GuildRitualRewardView", "tap GuildRitualRewardView ClickReceive", "wait 20", "show",
-				"tap GuildRitualView ClickGetSevenDayReward", "wait 10", "show"));
+				"tap GuildRitualView ClickGetSevenDayReward", "wait 10", "show", "tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 60", "show"));
 			Assert.Contains("guildProgressLabel: Guild progress today: 0", o);
+			Assert.Contains("todayContributeLabel: Today 60", GameRun.Last(o, "ui/guild/guild_info_view"));
 			string ritual = o.Substring(o.IndexOf("Ritual done"));
 			Assert.Contains("guildProgressLabel: Guild progress today: 60", ritual);
 			Assert.Contains("sevenDayProgressLabel: Ritual days: 1/7", ritual);
@@ -288,12 +292,13 @@ namespace Game.Tests
 			string members = o.Substring(o.IndexOf("ui/guild/guild_choose_war_opponent_view"));
 			Assert.Contains("lbName: Wolves", members);
 			Assert.Contains("lbLeaderName: Leader: Ann", members);
-			Assert.Contains("nameLabel: Ann", members.Substring(members.IndexOf("ui/guild/guild_war_opponent_member_view")));
+			Assert.Contains("nameLabel: Ann\n  powerLabel: Power 5750", members.Substring(members.IndexOf("ui/guild/guild_war_opponent_member_view")));
 			string chosen = o.Substring(o.IndexOf("lbOppGuildName: Wolves"));
 			Assert.Contains("lbOppGuildLeader: Leader Ann", chosen);
 			Assert.Contains("lbRemainTimes: Attacks left: 1", chosen);
 			string matched = chosen.Substring(chosen.IndexOf("ui/guild/guild_got_opponent_member_view"));
 			Assert.Contains("lbName: Ann", matched);
+			Assert.Contains("lbPower: Power 5750", matched);
 			string after = GameRun.Last(matched, "ui/guild/guild_war_view");
 			Assert.Contains("ui/battle/battle_result_view", matched);
 			Assert.Contains("lbRemainTimes: Attacks left: 0", after);

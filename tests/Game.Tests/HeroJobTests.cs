@@ -105,6 +105,22 @@ namespace Game.Tests
 			Assert.DoesNotContain("Put at least one hero", o);
 		}
 
+		// A hero combined from souls supports the line-up; the server keeps the support heroes for the next login, after it restarts.
+		[Fact]
+		public void A_support_hero_is_still_in_the_line_up_after_the_server_restarts()
+		{
+			GameRun.Reset();
+			string[] support = { "tap MainUIView ClickEmbattle", "wait 15", "tap ArrangeHeroMainView ClickTag toggleList_1", "wait 10" };
+			GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("gus"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)",
+				"wait 5", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+				"tap ItemBagView ClickClose", "wait 30"), GameRun.Concat(support, "tap ArrangeSupportHeroView ClickHero selectHeroButtonViewTemplate(Clone)#2", "wait 10",
+				"tap ArrangeSupportHeroView ClickClose", "wait 30")));
+			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("gus"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(support, "show")));
+			string view = GameRun.Last(again, "ui/map/arrange_hero_main_view");
+			Assert.Contains("m_lbSupportPower: Support power 6101", view);
+			Assert.DoesNotContain("m_lbHeroName: [FFFFFF]Brina[-]", view);
+		}
+
 		[Fact]
 		public void Awakening_a_hero_marks_its_row_awakened()
 		{

@@ -41,6 +41,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(created, new[] { "", "Arden", "Brina" });
 			Assert.Contains("Please enter a name.", o);
 			Assert.Contains("m_needDiamondLabel: 100", o);
+			Assert.DoesNotContain("not exist eBaseResType", o);
 			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
 			Assert.Contains("label: [FFFFFF]Yan[-]", end);
 			Assert.Contains("diamondLabel: 0", end);
@@ -96,6 +97,9 @@ namespace Game.Tests
 			Assert.Contains("count: 50", o.Substring(o.IndexOf("ui/get_award/get_award_view GetAwardView")));
 			Assert.Contains("goldLabel: 1050", o);
 			Assert.Contains("timeLabel: After 5 minutes online", o);
+			// the next login, on a restarted server, finds the gift taken
+			string again = GameRun.Play(GameRun.Concat(GameRun.Login("lee"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickDailyPrize", "wait OnLinePirzeView", "wait 2", "show"));
+			Assert.Contains("stateLabel: Claimed\n  timeLabel: After 0 minutes online", again);
 		}
 	}
 }

@@ -34,6 +34,8 @@ namespace Game.Tests
 			string first = GameRun.Play(GameRun.Concat(GameRun.Create("bob"), "show"));
 			Assert.Contains("goldLabel: 1000", first);
 			Assert.Contains("diamondLabel: 100", first);
+			// every coin that the client reads is sent at login
+			Assert.DoesNotContain("not exist eBaseResType", first);
 			string again = GameRun.Play(GameRun.Concat(GameRun.Login("bob"), GameRun.Enter, "wait MainUIView", "show"));
 			Assert.DoesNotContain("CreateView", again);
 			Assert.Contains("goldLabel: 1000", again);

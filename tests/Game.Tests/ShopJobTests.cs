@@ -42,6 +42,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("4294967295", o);
 			string arena = o.Substring(o.LastIndexOf("ui/shop/shop_view"));
 			Assert.Contains("titleLabel: Arena Shop", arena);
+			// the shop's coin (the arena's) is known from the login on
+			Assert.DoesNotContain("not exist eBaseResType", o);
 			Assert.Contains("costTypeNameLabels_1: Arena Coins", arena);
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", arena);
 		}

@@ -17,6 +17,13 @@ namespace Game.Tests
 			Assert.Contains("m_lbContent: Welcome to the realm, commander.", o);
 			Assert.Contains("btnGet: Delete", o);
 			Assert.Contains("goldLabel: 1500", o);
+			// the mailbox is as left after the server restarts: the letter deleted, the gift collected once
+			string again = GameRun.Play(GameRun.Concat(Enter("mia"), "tap MainUIView ClickMail", "wait MailView", "wait 5", "show",
+				"tap MailView ClickMail m_T_MailBtn(Clone)", "wait 10", "tap MailView ClickOKMailInfo mailContent", "wait 30", "show"));
+			Assert.DoesNotContain("m_lbTitle: Welcome", again);
+			Assert.Contains("m_lbTitle: A gift", again);
+			Assert.DoesNotContain("GetAwardView", again);
+			Assert.Contains("goldLabel: 1500", GameRun.Last(again, "ui/mainui/main_ui_view"));
 		}
 
 		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request, declines it and blocks Cassia from the suggestions.
@@ -28,6 +35,7 @@ namespace Game.Tests
 			string ben = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
 				"tap FriendView ClickRecommandFriend", "wait 5", "show", "tap FriendInfoTemplate ClickAddFriend", "wait 5"));
 			Assert.Contains("m_nameLabel: Bryn", ben);
+			Assert.Contains("m_powerLabel: Power: 5750", ben);
 			string ann = GameRun.Play(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial",
 				"wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickDisagree", "wait 5",
 				"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack",

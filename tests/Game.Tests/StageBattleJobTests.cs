@@ -28,7 +28,8 @@ namespace Game.Tests
 		[Fact]
 		public void A_won_stage_brings_three_stars_gold_and_exp()
 		{
-			string o = PlayStage("lea", GameRun.Concat(Fight, "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show"));
+			string o = PlayStage("lea", GameRun.Concat(Fight, "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show",
+				"tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show"));
 			Assert.Contains("nextBossNameLabel: Bandit Chief", o);
 			Assert.DoesNotContain("Exception:", o);
 			int story = o.IndexOf("ui/story/story_view StoryView");
@@ -42,6 +43,9 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("m_lbMapIdx: 1-2", back) > back, o);
 			Assert.True(o.IndexOf("goldLabel: 1100", back) > back, o);
 			Assert.True(o.IndexOf("tiLiLabel: 94/100", back) > back, o);
+			// the stamina spent recovers a point each 6 minutes (config/global TiLiRecoverTime), the next one counted from the stage
+			Assert.DoesNotContain("timestamp should not 0", o);
+			Assert.Matches(@"Next stamina in: 0[0-5]:\d\d\n  m_contentLabel: Stamina full in: 3[0-5]:\d\d", GameRun.Last(o, "ui/player_info/player_info_view"));
 		}
 
 		[Fact]
@@ -110,6 +114,7 @@ namespace Game.Tests
 			string profile = GameRun.Last(o[1], "ui/friend/friend_info_view FriendInfoView");
 			Assert.Contains("m_nameLabel: [FFFFFF]Bryn[-]", profile);
 			Assert.Contains("m_removeFriendLabel: Add", profile);
+			Assert.Contains("m_powerLabel: Power: 5750", profile);
 		}
 
 		// J08: with the tutorial switched on (config/global's UseNewHand 1, beside the program for this play), a new account fights the
