@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using Zenlavio.UI;
@@ -88,7 +89,7 @@ namespace Start
 			{
 				switch (w[0])
 				{
-					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? w[3].Split((char[])null, StringSplitOptions.RemoveEmptyEntries) : new string[0]); break;
+					case "tap": if (w.Length >= 3) return Tap(w[1], w[2], w.Length > 3 ? Words(w[3]) : new string[0]); break;
 					case "type": if (w.Length >= 3) return TypeInto(w[1], w[2], w.Length == 4 ? w[3] : ""); break;
 					case "point": if (w.Length == 3) { Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f); return ""; } break;
 					case "show": return Show();
@@ -103,6 +104,12 @@ namespace Start
 				return "error: " + e.Message;
 			}
 			return Usage;
+		}
+
+		// A line's arguments: words apart, or a run in double quotes as one (a name with spaces).
+		static string[] Words(string args)
+		{
+			return Regex.Matches(args, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 		}
 
 		// The open views, oldest first: what UIMgr has put under its root.
@@ -140,10 +147,15 @@ namespace Start
 			BindingFlags access = BindingFlags.Public;
 			if (v == null && (v = FindSceneScript(view)) != null) access |= BindingFlags.NonPublic;
 			if (v == null) return "no open view " + view;
-			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | access).Where(m => m.Name == method && m.GetParameters().Length <= Math.Max(1, args.Length)).ToArray();
+			Func<ParameterInfo, bool> rest = p => p.IsDefined(typeof(ParamArrayAttribute));
+			MethodInfo[] ms = v.GetType().GetMethods(BindingFlags.Instance | access).Where(m => m.Name == method && m.GetParameters().Count(p => !rest(p)) <= Math.Max(1, args.Length)).ToArray();
 			MethodInfo mi = ms.FirstOrDefault(m => m.GetParameters().Length == args.Length) ?? ms.FirstOrDefault();
 			if (mi == null) return view + " has no public method " + method;
-			mi.Invoke(v, mi.GetParameters().Select((p, i) => Arg(v, p.ParameterType, i < args.Length ? args[i] : null)).ToArray());
+			// a params array that the line leaves out is empty, as the language passes it
+			object[] values = mi.GetParameters().Select((p, i) => i >= args.Length && rest(p) ? Array.CreateInstance(p.ParameterType.GetElementType(), 0) : Arg(v, p.ParameterType, i < args.Length ? args[i] : null)).ToArray();
+			// a toggle whose onChange calls this handler told it as the click switched it on (a click on an already-on one in a group does nothing more)
+			if (values.OfType<Component>().SelectMany(c => c.GetComponents<Component>().OfType<UIToggle>()).Any(t => t.value && t.onChange.Any(d => d != null && d.target == v && d.methodName == method))) return "";
+			mi.Invoke(v, values);
 			return "";
 		}
 

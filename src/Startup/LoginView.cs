@@ -255,6 +255,12 @@ namespace Zenlavio.Startup
 			caocaoPiFeng.gameObject.SetActive(true);
 		}
 
+		void PlaySound()
+		{
+			SoundMgr.PlayEff(UIMgr.instance.gameObject,
+					GameData.GetGameData().soundUILoginAnim);
+		}
+
 		void OnDestroy()
 		{
 			if(Language.instance != null)

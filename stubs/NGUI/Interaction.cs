@@ -120,18 +120,18 @@ public class UIToggle : MonoBehaviour
 	public bool optionCanBeNone;
 	public bool mValue;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
-	bool mStarted;
+	[System.NonSerialized] bool mStarted;
 
 	public bool value
 	{
 		get { return mValue; }
-		set { if (group == 0 || value || optionCanBeNone) Set(value); }
+		set { if (!mStarted || group == 0 || value || optionCanBeNone) Set(value); }
 	}
 
 	void OnEnable() { list.Add(this); }
 	void OnDisable() { list.Remove(this); }
 
-	// A toggle switched on before it starts (startsActive, or mValue written directly) tells its onChange as it starts;
+	// A toggle switched on before it starts (startsActive, value, or mValue written directly) tells its onChange as it starts;
 	// mValue written after that changes the toggle silently.
 	void Start()
 	{
@@ -144,8 +144,10 @@ public class UIToggle : MonoBehaviour
 
 	void OnClick() { if (enabled) value = !value; }
 
+	// before its start a toggle only keeps the state, which it tells as it starts
 	public void Set(bool state)
 	{
+		if (!mStarted) { mValue = state; return; }
 		if (mValue == state) return;
 		if (group != 0 && state)
 			foreach (UIToggle t in list.ToArray())

@@ -64,6 +64,12 @@ namespace Game.Tests
 			Assert.Contains("m_lbTitle: Equipment Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
+			// it opens on the fragment tab: its fragment listed and chosen, no equipment, no hero soul
+			string opened = o.Substring(o.IndexOf("ui/equip/equip_bag_view EquipBagView"));
+			opened = opened.Substring(0, opened.IndexOf("\nui/"));
+			Assert.Contains("m_lbItemName: Guard Mail Fragment", opened);
+			Assert.DoesNotContain("Iron Sword", opened);
+			Assert.DoesNotContain("Soul of", opened);
 			string equipment = GameRun.Last(o, "ui/equip/equip_bag_view EquipBagView");
 			Assert.Contains("nameLabel: Iron Sword", equipment);
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
@@ -75,11 +81,14 @@ namespace Game.Tests
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("frag"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10",
 				"tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap EquipBagView ClickCombine", "wait 15", "show",
-				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap CombineChipView ClickClose", "wait 10",
+				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap CombineChipView ClickClose", "wait 10", "show",
 				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5",
 				"tap EquipInfoWinView ClickSellHandler", "wait 15", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("m_lbChipCount: 5/5", o);
 			Assert.Contains("nameLabel: Guard Mail\n  count: 1", GameRun.Last(o, "ui/itembag/combine_chip_view").Replace("\r", ""));
+			// the new piece stays under the equipment tab: the fragment tab, still marked, lists no equipment
+			string combined = o.Substring(o.IndexOf("ui/equip/equip_bag_view EquipBagView", o.IndexOf("m_lbChipCount: 5/5")));
+			Assert.DoesNotContain("nameLabel: Guard Mail\n", combined.Substring(0, combined.IndexOf("\nui/")).Replace("\r", ""));
 			string sold = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
 			Assert.Contains("goldLabel: 1050", sold);
 			Assert.Contains("nameLabel: Guard Mail\n  nameLabel: Iron Sword\n  nameLabel: Guard Mail", sold);
@@ -106,12 +115,22 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("strong"), "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
-				"show", "tap StrongerItemView GotoBtnClickHandler", "wait LotteryView", "show"));
+				"show", "tap StrongerItemView GotoBtnClickHandler", "wait LotteryView", "show", "wait 20", "tap LotteryView CloseHandler", "wait 30",
+				"tap MainUIView ClickStronger", "wait StrongerView", "wait 10", "tap StrongerItemView#10 GotoBtnClickHandler", "wait 30", "show",
+				"tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
+				"tap StrongerItemView#7 GotoBtnClickHandler", "wait EquipNewSystemStrengView", "wait 5", "show"));
 			Assert.Contains("idealPowerLabel: Ideal power at level 1: 1000", o);
 			Assert.Contains("progressLabel: Blue heroes in formation: 0/5", o);
 			Assert.Contains("progressLabel: Train heroes to level 5: 1/5", o);
 			Assert.Contains("progressLabel: Break heroes through to level 1: 0/1", o);
 			Assert.Contains("ui/lottery/lottery_view LotteryView", o);
+			// the training row opens the hero screen on its training tab with a hero chosen
+			string train = o.Substring(o.IndexOf("ui/hero/hero_view HeroView"));
+			Assert.Contains("expContentLabel: 0/100", train);
+			Assert.Contains("nameLabel: [FFFFFF]", train);
+			// the strengthening row walks to the smith, whose screen reads the hero the hero screen chose
+			Assert.Contains("currLevel: Strengthen mastery 0", GameRun.Last(o, "ui/equipnew/equip_new_streng_system_view EquipNewSystemStrengView"));
+			Assert.DoesNotContain("Exception:", o);
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace Game.Tests
 	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J14 new equipment, J16 item bag, J17 recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
 	public class HeroJobTests
 	{
-		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
+		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30" };
 
 		[Fact]
 		public void The_hero_screen_lists_the_starting_hero_and_shows_its_name_and_level()
@@ -17,6 +17,9 @@ namespace Game.Tests
 			// the main hero carries the character's name, as the main screen shows it
 			Assert.Contains("nameLabel: " + Regex.Match(o, @"\n  label: (\[FFFFFF\]\w+\[-\])").Groups[1].Value, hero);
 			Assert.Contains("lvLabel: 1", hero);
+			// it opens on its first tab with the first hero chosen
+			Assert.Contains("heroPropertyList_0: 1018", hero);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
@@ -123,6 +126,11 @@ namespace Game.Tests
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15",
 				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
 			Assert.Contains("nameLabel: Soul of Brina", o);
+			// the bag opens on its first tab, the souls, with the first chosen
+			string opened = o.Substring(o.IndexOf("ui/itembag/item_bag_view ItemBagView"));
+			opened = opened.Substring(0, opened.IndexOf("\nui/"));
+			Assert.Contains("m_lbItemName: Soul of Brina", opened);
+			Assert.DoesNotContain("Chest of Choice", opened);
 			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1050", after);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
@@ -178,7 +186,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("chet"), "tap MainUIView ClickBag", "wait 30",
-				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20", "show",
+				"tap ItemBagView ClickTag m_listToggle_1", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20", "show",
 				"tap GetSelectAwardView ClickToggleHandler template(Clone)#3", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("m_lbItemName: Chest of Choice", o);
 			Assert.Contains("nameLabel: Exp Potion", GameRun.Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));

@@ -10,9 +10,17 @@ namespace Game.Tests
 		public void The_campaign_button_walks_to_the_battle_npc_and_opens_its_window()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("ada"), "tap MainUIView ClickCopy", "wait 5", "show", "wait 90", "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("ada"), "tap HomeCameraController ClickNpc \"Fortune Teller\" true", "wait LotteryView",
+				"wait 20", "tap LotteryView CloseHandler", "wait 30", "tap HomeCameraController ClickNpc Smith true", "wait EquipNewSystemStrengView", "wait 5", "show",
+				"tap EquipNewSystemStrengView CloseHandler", "wait 10", "tap HeroView CloseHandler", "wait 30",
+				"tap MainUIView ClickCopy", "wait 5", "show", "wait 90", "show"));
 			int walking = o.IndexOf("ui/home/auto_findpath_view AutoFindPathView");
 			Assert.True(walking > 0 && o.IndexOf("ui/map/select_battle_type_view") > walking, o);
+			// a tap on an NPC walks there too (a name with spaces quoted): the fortune teller's recruiting opens, and the smith's
+			// equipment mastery reads the hero that the hero screen chose
+			Assert.DoesNotContain("timeout waiting for LotteryView", o);
+			Assert.Contains("currLevel: Strengthen mastery 0", o);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]

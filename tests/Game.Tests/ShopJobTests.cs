@@ -12,8 +12,8 @@ namespace Game.Tests
 		public void The_general_shop_lists_its_goods_a_free_refresh_brings_the_next_batch_and_a_good_is_bought()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("shopper"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
-				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show", "tap ShopView ClickShopRefreshHandler", "wait 30", "show",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("shopper"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 40",
+				"show", "tap ShopView ClickShopRefreshHandler", "wait 30", "show",
 				"tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 10", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("titleLabel: General Shop", o);
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", o);
@@ -29,9 +29,9 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string[] refresh = { "tap ShopView ClickShopRefreshHandler", "wait 40" };
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
-				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30"), GameRun.Concat(refresh, "show")), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
-				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show"))));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView",
+				"wait 40"), GameRun.Concat(refresh, "show")), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 40", "show"))));
 			Assert.Contains("refreshCostLabel: 10", o);
 			Assert.Contains("diamondLabel: 90", o);
 			Assert.Contains("refreshCostLabel: 20", o);
@@ -231,11 +231,13 @@ namespace Game.Tests
 			foreach (string view in new[] { "RechargeFirstPayOtherView", "FirstRecahrgeMainView" })
 			{
 				GameRun.Reset();
-				string[] lines = GameRun.Concat(GameRun.Create("firstpay2"), "tap MainUIView ClickFirstRecharge", "wait " + view, "wait 10",
+				string[] lines = GameRun.Concat(GameRun.Create("firstpay2"), "tap MainUIView ClickFirstRecharge", "wait " + view, "wait 10", "show",
 					"tap " + view + " ClickInfluenceBtn m_btnInfluence_1", "wait 5", "show", "tap " + view + " ClickPayBtn", "wait RechargeShopView", "wait 10", "show");
 				string o = view == "RechargeFirstPayOtherView" ? GameRun.WithGlobal(() => GameRun.Play(lines), "FirstPaySum", "6|30|98")
 					: PlayWith("settings.json", s => s.Replace("\"newCharacter\"", "\"continueCharge\": { \"name\": \"Hero Pack\", \"chargeValues\": [6, 30, 98], \"seconds\": 86400 },\n  \"newCharacter\""), lines);
 				string shown = o.Substring(o.IndexOf(" " + view));
+				// it opens with a faction chosen and its tiers shown
+				Assert.Contains("m_lbPayCount: Top up 6", shown.Substring(0, shown.IndexOf(" " + view, 1)));
 				Assert.Contains("m_lbPayCount: Top up 6\n  m_lbTitle: Rewards\n  nameLabel: Diamonds\n  count: 60", shown);
 				Assert.Contains("m_lbPayCount: Top up 98", shown);
 				Assert.Contains("nameLabel: Corvin", shown);
@@ -276,7 +278,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("vipper"), "tap MainUIView ClickRechargeShop", "wait RechargeShopView", "wait 10",
-				"tap RechargeShopView ClickTabToggleHandler m_toggleList_1", "wait 10", "show", "tap RechargeShopView ClickTabToggleHandler m_toggleList_2", "wait 10", "show",
+				"show", "tap RechargeShopView ClickTabToggleHandler m_toggleList_2", "wait 10", "show",
 				"tap RechargeShopView ClickBuyBtnHandler template(Clone)", "wait BuyGoodChooseNumView", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show",
 				"tap RechargeShopView ClickPrivilege", "wait RechargeVipDetailView", "wait 10", "show", "tap RechargeVipDetailView ClickNextLevelHandler", "wait 10", "show"));
 			Assert.Contains("goodName: Stamina Potion x1", o);
@@ -294,8 +296,7 @@ namespace Game.Tests
 			GameRun.Reset();
 			string[] buy = { "tap SevendaysAwardHalfSaleView ClickBuyBtn Server", "wait SelectView", "tap SelectView ClickConfirm", "wait 30" };
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
-				"tap SevendaysAwardView ClickDaysToggleHandler m_dayListToggle_0", "wait 10", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_0",
-				"wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait 20",
+				"show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait 20",
 				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"), buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")));
 			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o);
 			Assert.Contains("goldLabel: 1500", o);
@@ -317,7 +318,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickDailyTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
-				"wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 10", "tap ShopView ClickShopRefreshHandler", "wait 30",
+				"wait ShopView", "wait 20", "tap ShopView ClickShopRefreshHandler", "wait 30",
 				"show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30", "show",
 				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show"));
 			Assert.Contains("describe: Refresh the general shop\n", o);

@@ -421,12 +421,22 @@ namespace Zenlavio.Platform.Sdk
 
         public void ShowUserCenter()
         {
-
+#if UNITY_ANDROID
+            if (this._sdkJavaClass != null)
+            {
+                this._sdkJavaClass.CallStatic("showUserCenter");
+            }
+#endif
         }
 
         public void ShowCustomerService()
         {
- 
+#if UNITY_ANDROID
+            if (this._sdkJavaClass != null)
+            {
+                this._sdkJavaClass.CallStatic("showCustomerService");
+            }
+#endif
         }
 
         public bool LoginSucced

@@ -395,7 +395,12 @@ namespace Zenlavio.Stronger.View
                     this.RealClose();
 					GameProxy.instance.OpenFunctionWindow(FunctionType.EquipStrengthen, 0u);
 					HeroView heroView = UIMgr.instance.Get<HeroView>(HeroView.PrefabPath);
-					heroView.DefaulteSelectHero = HeroUtil.GetLowestHero(heroesList, HeroLowestType.EquipStrengthLevel);
+					// From home the hero window opens only once the player has walked to the smith,
+					// so the default hero is set only when the window was found.
+					if (heroView)
+					{
+						heroView.DefaulteSelectHero = HeroUtil.GetLowestHero(heroesList, HeroLowestType.EquipStrengthLevel);
+					}
 				};
 				items.Add(strongerItemView);
 			}
@@ -418,8 +423,8 @@ namespace Zenlavio.Stronger.View
 					GameProxy.instance.OpenFunctionWindow(FunctionType.EquipRefine, 0u);
 					HeroView heroView = UIMgr.instance.Get<HeroView>(HeroView.PrefabPath);
 					HeroInfo defaulteSelectHero = HeroUtil.GetLowestHero(heroesList, HeroLowestType.EquipRefineLevel);
-					// Unlike the other shortcuts, this one sets the default hero only when the
-					// hero window was found.
+					// Like the strengthen row, this one sets the default hero only when the hero
+					// window was found.
 					if (heroView)
 					{
 						heroView.DefaulteSelectHero = defaulteSelectHero;
