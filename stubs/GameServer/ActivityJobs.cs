@@ -25,7 +25,7 @@ namespace GameServer
 	{
 		private const uint ACT_PAY = 1, ACT_FIRST_PAY = 7, ACT_SHARE = 4, ACT_STRONG = 30, ACT_SIGN = 2, ACT_ARENA_WEEK = 6, ACT_EXCHANGE = 12, ACT_SALE = 10, ACT_SALE_CHOOSE = 11, ACT_SINGLE_EXCHANGE = 21, ACT_ARENA_BONUS = 23, ACT_FUND = 9, ACT_VIP_DAILY = 24, ACT_TARGET_TIMES = 27, ACT_GIFT_CODE = 5, ACT_MONTH_CARD = 15, ACT_WHEEL = 28, ACT_WHEEL_RANK = 29, WHEEL = 17, ACT_PASSWORD = 16, ACT_RECOMMEND = 13, ACT_RECOMMEND_GIFT = 14, RECOMMEND_GIFT = 21, ACT_DOUBLE = 22, ACT_EAT = 3, ACT_CONSUME = 18;
 		// The exchange's trade: an Exp Potion (config/item) for 2000 gold, twice.
-		private const uint EXP_POTION = 121000100, TRADES = 2;
+		private const uint EXP_POTION = 121000010, TRADES = 2;
 		// The shared trade's stock, and how much of it the server's players have taken.
 		private const uint STOCK = 100;
 		private static uint _stockTaken;

@@ -70,7 +70,6 @@ namespace GameServer
 			me.vipLevel = s.vipLevel;
 			me.position = s.position;
 			me.effect = s.power;
-			uint pos = 0;
 			foreach (HeroState h in s.heroes)
 				if (s.formation.Contains(h.templateId))
 				{
@@ -78,7 +77,8 @@ namespace GameServer
 					hero.templateId = h.templateId;
 					hero.level = h.level;
 					hero.evolutionLevel = h.star;
-					hero.postion = pos++;
+					// its seat in the line-up
+					hero.postion = (uint)s.formation.IndexOf(h.templateId);
 					me.hero.Add(hero);
 				}
 			return me;

@@ -150,7 +150,8 @@ namespace GameServer
 				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
 				for (int i = 0; i < n; i++)
 				{
-					uint id = uint.Parse(heroes[EqRandom.Next(heroes.Length)].Split(',')[0]);
+					// the tutorial's draw (its saved step 400) brings the hero that the step names, Daria
+					uint id = s.progress == 400 ? 42 : uint.Parse(heroes[EqRandom.Next(heroes.Length)].Split(',')[0]);
 					ClientSource src = new ClientSource();
 					src.sourceType = 3;
 					src.sourceId = id;

@@ -11,10 +11,11 @@ namespace GameServer
 	public partial class LobbyServer
 	{
 		// What using a plain item gives (the server's own table; the client's config/item does not hold it): the gold pouch, 100 gold;
-		// Corvin's letter, the hero Corvin.
+		// Corvin's letter, the hero Corvin; Galen's oath (the tutorial's), the hero Galen.
 		private static readonly Dictionary<uint, GameResData> UseGives = new Dictionary<uint, GameResData> {
 			{ 121000170, new GameResData { eGameResType = EGameResType.RES, subId = (uint)CoinType.CoinType_Copper, count = 100 } },
-			{ 121000180, new GameResData { eGameResType = EGameResType.HERO, subId = 3, count = 1 } } };
+			{ 121000180, new GameResData { eGameResType = EGameResType.HERO, subId = 3, count = 1 } },
+			{ 123009000, new GameResData { eGameResType = EGameResType.HERO, subId = 33, count = 1 } } };
 
 		private void ItemJobs()
 		{

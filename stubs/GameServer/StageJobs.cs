@@ -81,6 +81,8 @@ namespace GameServer
 				for (uint l = level + 1; l <= s.level; l++)
 					s.coins[CoinType.CoinType_TiLi] += Num(EqCell("playerexp", l, "TokenAddVal"));
 				s.Save();
+				if (EqCell("map", mapId, "MapSubType") == "1")
+					QuestProgress(conn, Zenlavio.Task.Model.ETaskTarget.ETaskTarget_FinishNormalStage);
 			}
 			s.stageReward = "";
 			ret.evaluation = StageEvaluation(mapId, stage);
