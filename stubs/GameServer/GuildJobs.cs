@@ -97,6 +97,8 @@ namespace GameServer
 		public Dictionary<ulong, uint> warAttacks = new Dictionary<ulong, uint>();
 		public string warAttacksDate = "";
 		public Dictionary<ulong, ulong> warMatches = new Dictionary<ulong, ulong>();
+		// The war's log: a line for each attack's result, sent with the war info.
+		public List<ClientGuildWarMsg> warMessages = new List<ClientGuildWarMsg>();
 		// The stage chapter the guild attacks, 0 before one is chosen; the chapters cleared, the map under attack and its monsters' hp
 		// (monster id, hp; none before the first fight), whether the chapter is cleared.
 		public uint chapter;
@@ -243,6 +245,7 @@ namespace GameServer
 			info.technology_level = g.techLevel;
 			info.technology_exp = g.techExp;
 			info.unlocked_skill.AddRange(g.unlockedSkills);
+			info.guildwar_enemy = GuildById(g.enemy)?.name ?? "";
 			info.guildwar_enemy_exp = g.warExp;
 			ClientGuildInfo c = new ClientGuildInfo();
 			c.info = info;
@@ -316,6 +319,8 @@ namespace GameServer
 					GiveDevote(conn, 0);
 				if (Suppressions(g, conn.player.charId) > 0)
 					SendRefreshCount(conn, (uint)ERefershType.GuildSuppressTimes, Suppressions(g, conn.player.charId));
+				if (WarAttacks(g, conn.player.charId) > 0)
+					SendRefreshCount(conn, (uint)ERefershType.GuildWarTimes, WarAttacks(g, conn.player.charId));
 				List<uint> taken;
 				if (g.techRewards.TryGetValue(conn.player.charId, out taken) && taken.Contains(g.techLevel))
 					SendTechRewardTaken(conn, g.techLevel);
@@ -470,8 +475,9 @@ namespace GameServer
 							other.applicants.Remove(req.charid);
 						g.members.Add(new GuildMemberState { charId = req.charid, job = GUILD_MEMBER });
 						AddNews(g, eGuildStateType.eGuildStateType_NewMember, GUILD_MEMBER, Player(conn, req.charid).name, null, 0);
-						SendGuildMember(conn, req.charid, GUILD_MEMBER, eGuildMemberType.eGuildMemberType_New);
+						// The guild info first: the member notice counts the client's member list into the info it holds.
 						SendGuildInfo(conn, g);
+						SendGuildMember(conn, req.charid, GUILD_MEMBER, eGuildMemberType.eGuildMemberType_New);
 					}
 					SaveGuilds();
 				}
@@ -557,10 +563,10 @@ namespace GameServer
 							break;
 					}
 					SaveGuilds();
+					SendGuildInfo(conn, g);
 					if (op == EGuildMemberOperate.HandLeader)
 						SendGuildMember(conn, me.charId, me.job, eGuildMemberType.eGuildMemberType_Update);
 					SendGuildMember(conn, target.charId, target.job, op == EGuildMemberOperate.Expel ? eGuildMemberType.eGuildMemberType_Quit : eGuildMemberType.eGuildMemberType_Update);
-					SendGuildInfo(conn, g);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_OPERATEGUILDMEMBER_RET, ret);
@@ -573,7 +579,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GUILDMEMBER_NTF, new LOBBY2CLIENT_GuildMember_Ntf { member = member });
 		}
 
-		// The leader or a deputy edits the notice or the manifesto (the request carries the one edited).
+		// The leader or a deputy edits the notice or the manifesto (the request carries the one edited; the other, left empty, is not sent).
 		private void ModifyGuildText(Connection conn, CLIENT2LOBBY_ModifyGuildText_Req req)
 		{
 			LOBBY2CLIENT_ModifyGuildText_Ret ret = new LOBBY2CLIENT_ModifyGuildText_Ret();
@@ -586,9 +592,9 @@ namespace GameServer
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_JOB_NOT_ENOUGH;
 				else
 				{
-					if (req.notice != null)
+					if (req.notice != "")
 						g.notice = req.notice;
-					if (req.manifesto != null)
+					if (req.manifesto != "")
 						g.manifesto = req.manifesto;
 					SaveGuilds();
 					SendGuildInfo(conn, g);
@@ -907,7 +913,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);
 		}
 
-		// The war runs until the end of the day (UTC); the opponent is the guild chosen for it, if any.
+		// The war runs until the end of the day (UTC); the opponent is the guild chosen for it, if any; the log of the guild's attacks.
 		private void GuildWarInfo(Connection conn, CLIENT2LOBBY_GetGuildWarInfo_Req req)
 		{
 			LOBBY2CLIENT_GetGuildWarInfo_Ret ret = new LOBBY2CLIENT_GetGuildWarInfo_Ret();
@@ -919,6 +925,7 @@ namespace GameServer
 				ret.opening = true;
 				ret.seconds = 86400 - Now() % 86400;
 				ret.total_exp = g.warExp;
+				ret.msg.AddRange(g.warMessages);
 				enemy = GuildById(g.enemy);
 				if (enemy != null)
 					ret.enemyGuild = GuildView(enemy, conn);
@@ -1051,6 +1058,7 @@ namespace GameServer
 						g.warExp += enemy.level;
 					}
 					msg.total_exp = g.warExp;
+					g.warMessages.Add(msg);
 					SaveGuilds();
 					LOBBY2CLIENT_GuildWarMsg_Ntf ntf = new LOBBY2CLIENT_GuildWarMsg_Ntf();
 					ntf.msg.Add(msg);
@@ -1350,8 +1358,11 @@ namespace GameServer
 			return t;
 		}
 
+		// The patrol's events, which the client shows config/global's GuildPatrolApart seconds apart from its start: the riot it meets as it
+		// sets out, then a round each (word GuildPatrolEvent + 1) up to the last at the patrol's end, after which the client shows the end.
 		private static GuildTerritoryChapter PatrolView(GuildPatrolState patrol)
 		{
+			GameData data = GameData.GetGameData();
 			GuildTerritoryChapter c = new GuildTerritoryChapter { chapter_id = patrol.chapter, hero_id = patrol.hero, begin_time = patrol.begin, source_rate = 1 };
 			GuildTerritoryEvent riot = new GuildTerritoryEvent { type = patrol.riot, suppress_charid = patrol.suppressor, suppress_name = patrol.suppressorName };
 			foreach (GuildRewardState r in patrol.sources)
@@ -1360,6 +1371,8 @@ namespace GameServer
 				riot.sources.Add(new ClientSource { sourceType = r.type, sourceId = r.id, sourceNum = r.num });
 			}
 			c.@event.Add(riot);
+			for (uint i = 1; i <= data.guildPatrolTime / data.guildPatrolApart; i++)
+				c.@event.Add(new GuildTerritoryEvent { id = data.guildPatrolEventWordIDFrom + 1, type = GuildTerritoryEventType.GuildTerritoryEventType_None });
 			return c;
 		}
 

@@ -91,7 +91,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_second_player_applies_to_a_founded_guild_whose_leader_takes_them_in_promotes_them_and_edits_the_notice()
+		public void A_second_player_applies_to_a_founded_guild_whose_leader_takes_them_in_promotes_them_edits_the_notice_and_the_manifesto_and_expels_them()
 		{
 			GameRun.Reset();
 			string first = PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
@@ -109,16 +109,26 @@ namespace Game.Tests
 
 			string third = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
 				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20", "show",
-				"tap GuildApplicationTemplate ClickApprove", "wait 20", "tap GuildInfoView ClickOpenMemberList", "wait 20",
-				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "tap GuildMemberInfoView ClickPromote", "wait SelectView",
-				"tap SelectView ClickConfirm", "wait 20", "show", "tap GuildInfoView ClickOpenNews", "wait 20",
-				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20", "show"));
+				"tap GuildApplicationTemplate ClickApprove", "wait 20", "show", "tap GuildInfoView ClickOpenMemberList", "wait 20",
+				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "show", "tap GuildMemberInfoView ClickPromote", "wait SelectView",
+				"tap SelectView ClickConfirm", "wait 20", "tap GuildInfoView ClickOpenNews", "wait 20",
+				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20",
+				"tap GuildInfoView ClickGuildManifesto", "type GuildModifyText input Wolves hunt together", "tap GuildModifyText ClickSubmit", "wait 20", "show",
+				"tap GuildInfoView ClickOpenMemberList", "wait 20", "tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView",
+				"tap GuildMemberInfoView ClickFire", "wait SelectView", "tap SelectView ClickConfirm", "wait 20", "show"));
 			Assert.Contains("nameLabel: Bob", third);
-			string after = GameRun.Last(third, "ui/guild/guild_info_view");
-			Assert.Contains("guildMemberCountLabel: Members: 2/30", after);
-			Assert.Contains("Bob joined the guild.", after);
-			Assert.Contains("Bob was promoted from Member to Elite.", after);
-			Assert.Contains("guildAnnouncementLabel: Hunt at dawn", after);
+			string[] info = third.Split("ui/guild/guild_info_view GuildInfoView");
+			// the member count follows the approval
+			Assert.Contains("guildMemberCountLabel: Members: 2/30", info[2]);
+			string member = third.Substring(third.IndexOf("ui/guild/guild_member_info_view"));
+			Assert.Contains("lbBtns_5: View team", member);
+			Assert.DoesNotContain("lbBtns_6", member);
+			Assert.Contains("Bob joined the guild.", info[4]);
+			Assert.Contains("Bob was promoted from Member to Elite.", info[4]);
+			// the notice and the manifesto side by side
+			Assert.Contains("guildAnnouncementLabel: Hunt at dawn\n  guildManifestoLabel: Wolves hunt together", info[4]);
+			// and the expel
+			Assert.Contains("guildMemberCountLabel: Members: 1/30", info[5]);
 		}
 
 		[Fact]
@@ -176,6 +186,9 @@ namespace Game.Tests
 			Assert.Contains("lbEnemyName: [FFE400]Corvin[-]", patrol);
 			Assert.Contains("Corvin[-] set out on patrol.", patrol);
 			Assert.Contains("Corvin[-] met a riot on patrol.", patrol);
+			// the patrol's rounds and its end come over its time
+			Assert.DoesNotContain("patrolled the territory.", patrol);
+			Assert.DoesNotContain("The patrol ended", patrol);
 			Assert.Contains("territoryStatusLabel: Territories 1  In riot 1", suppress);
 			Assert.Contains("Suppress this riot? Suppressions left today: 3", suppress);
 			string suppressed = suppress.Substring(suppress.IndexOf("ui/alert/select_view"));
@@ -184,7 +197,10 @@ namespace Game.Tests
 			string after = GameRun.Last(suppress, "ui/guild/guild_member_territory_list_view");
 			Assert.Contains("remainTimesLabel: Suppressions left today: 2", after);
 			Assert.Contains("territoryStatusLabel: Territories 1  In riot 0", after);
-			Assert.Contains("Bob suppressed the riot.", claim.Substring(claim.IndexOf("ui/guild/guild_territory_list_view")));
+			string report = claim.Substring(claim.IndexOf("ui/guild/guild_territory_list_view"));
+			Assert.Contains("Bob suppressed the riot.", report);
+			// a round every GuildPatrolApart (10 s) up to its end, then the end
+			Assert.Matches(@"(patrolled the territory\. \n.*){3}The patrol ended and brought back \[ffffff\]Gold\[-\] x500\.", report);
 			string claimed = GameRun.Last(claim, "ui/mainui/main_ui_view");
 			Assert.Contains("goldLabel: 2000", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
@@ -270,7 +286,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_guild_leader_opens_the_war_sees_the_other_guild_and_its_members_chooses_it_and_fights_a_matched_member()
+		public void A_guild_leader_opens_the_war_sees_the_other_guild_and_its_members_chooses_it_and_fights_a_matched_member_a_lost_and_a_won_fight_kept_in_the_war_log()
 		{
 			GameRun.Reset();
 			PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
@@ -302,6 +318,31 @@ namespace Game.Tests
 			string after = GameRun.Last(matched, "ui/guild/guild_war_view");
 			Assert.Contains("ui/battle/battle_result_view", matched);
 			Assert.Contains("lbRemainTimes: Attacks left: 0", after);
+			// the lost fight's line in the war log
+			Assert.Contains("templateLabelWarResult(Clone): Bob lost to Ann of Wolves.", after);
+
+			// Bob's hero is raised to level 30 and Bob to VIP 1 (two war attacks a day) in the server's saved state.
+			foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "state"), "*.json"))
+			{
+				JsonNode bob = JsonNode.Parse(File.ReadAllText(file));
+				if ((string)bob["name"] != "Bob")
+					continue;
+				foreach (JsonNode hero in bob["heroes"].AsArray())
+					hero["level"] = 30;
+				bob["vipLevel"] = 1;
+				File.WriteAllText(file, bob.ToJsonString());
+			}
+			o = PlayNext(GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30", "show",
+				"tap GuildWarView ClickFight", "wait GuildGotOpponentMemberView", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait GuildWarView", "wait 30", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			string back = o.Substring(o.IndexOf("ui/guild/guild_war_view"));
+			Assert.Contains("lbRemainTimes: Attacks left: 1", back);
+			Assert.Contains("templateLabelWarResult(Clone): Bob lost to Ann of Wolves.", back);
+			// the won fight's line after it
+			after = GameRun.Last(o, "ui/guild/guild_war_view");
+			Assert.Contains("lbMyGuildTotalPower: War exp 1", after);
+			Assert.Contains("Bob lost to Ann of Wolves.\n  templateLabelWarResult(Clone): Bob beat Ann of Wolves: war exp +1", after);
 		}
 	}
 }

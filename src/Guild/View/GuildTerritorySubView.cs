@@ -197,9 +197,9 @@ namespace Zenlavio.Guild.View
                     if (_timer < 0) _timer = 0;
                     UpdateCountDownAndRewards();
                     svPatrolRewards.ResetPosition();
-                    // Ticks every second starting immediately. CancelInvoke in the update stops it
-                    // for visitors and at expiry.
-                    InvokeRepeating("UpdateCountDownAndRewardsCoroutine", 0, 1);
+                    // Ticks every second from a second on (the update above shows the start).
+                    // CancelInvoke in the update stops it for visitors and at expiry.
+                    InvokeRepeating("UpdateCountDownAndRewardsCoroutine", 1, 1);
                     }
                 lbEnemyName.text = _enemyData.monsterNameWithColor;
                 lbEnemyCountry.text = GameUtil.GetHeroCampName(_enemyData.eCountry);
@@ -249,7 +249,7 @@ namespace Zenlavio.Guild.View
                 if (_timer < 0) _timer = 0;
                 UpdateCountDownAndRewards();
                 svPatrolRewards.ResetPosition();
-                InvokeRepeating("UpdateCountDownAndRewardsCoroutine", 0, 1);
+                InvokeRepeating("UpdateCountDownAndRewardsCoroutine", 1, 1);
                 }
 
             lbEnemyName.text = heroInfo.data.NameWithColor;
