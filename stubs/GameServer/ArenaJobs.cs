@@ -64,6 +64,13 @@ namespace GameServer
 			return b;
 		}
 
+		// A skipped fight (the battle view's skip, config/global SkipBattleMapSubType) is the server's to settle: the player's line-up wins
+		// against a side of no more power.
+		private static bool SkipWon(PlayerState s, uint foePower)
+		{
+			return ArenaPlayer(s).effect >= foePower;
+		}
+
 		private List<PlayerState> ArenaPlayers()
 		{
 			return AllPlayers().FindAll(p => p.arenaRank != 0);
@@ -183,7 +190,7 @@ namespace GameServer
 		private void ChallengeArenaResult(Connection conn, CLIENT2LOBBY_ChallengeArenaResult req)
 		{
 			PlayerState s = conn.player;
-			LOBBY2CLIENT_ChallengeArenaReward ret = new LOBBY2CLIENT_ChallengeArenaReward { isWin = req.bWin, isSkip = req.isSkip };
+			LOBBY2CLIENT_ChallengeArenaReward ret = new LOBBY2CLIENT_ChallengeArenaReward { isSkip = req.isSkip };
 			ClientArenaOpponent foe;
 			lock (_arenaFights)
 				if (_arenaFights.TryGetValue(s.charId, out foe))
@@ -193,7 +200,8 @@ namespace GameServer
 			else
 			{
 				ret.lastBestRank = s.arenaBest;
-				if (req.bWin && foe.rank < s.arenaRank)
+				ret.isWin = req.isSkip != 0 ? SkipWon(s, foe.battle_player.effect) : req.bWin;
+				if (ret.isWin && foe.rank < s.arenaRank)
 				{
 					PlayerState holder = ArenaPlayers().Find(p => p.arenaRank == foe.rank && p.charId != s.charId);
 					if (holder != null)
@@ -209,7 +217,7 @@ namespace GameServer
 					s.arenaBest = s.arenaRank;
 				}
 				ret.newRank = s.arenaRank;
-				uint coins = req.bWin ? ArenaWinCoins : ArenaLoseCoins;
+				uint coins = ret.isWin ? ArenaWinCoins : ArenaLoseCoins;
 				ret.items.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Conquer, sourceNum = coins });
 				Credit(s, CoinType.CoinType_Conquer, coins);
 				Credit(s, CoinType.CoinType_Diamonds, ret.coinDiamond);

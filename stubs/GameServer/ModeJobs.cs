@@ -548,6 +548,7 @@ namespace GameServer
 				s.robTreasure = req.treasureId;
 				s.robItem = req.itemId;
 				s.robOpt = req.opt;
+				s.robFoe = (uint)req.charId;
 				s.Save();
 				ret.battle_player = MdMe(s);
 				ret.enemy_player = MdRobot((uint)req.charId);
@@ -559,10 +560,11 @@ namespace GameServer
 		private static void RobEnd(Connection conn, CLIENT2LOBBYRobTreasureBattleEndReq req)
 		{
 			PlayerState s = conn.player;
-			LOBBY2CLIENTRobTreasureBattleEndRet ret = new LOBBY2CLIENTRobTreasureBattleEndRet { opt = req.opt, itemId = req.itemId, iswin = req.iswin, isSkip = req.isSkip };
+			LOBBY2CLIENTRobTreasureBattleEndRet ret = new LOBBY2CLIENTRobTreasureBattleEndRet { opt = req.opt, itemId = req.itemId, isSkip = req.isSkip,
+				iswin = req.isSkip == 0 ? req.iswin : SkipWon(s, RobotPower(s.robFoe)) ? 1u : 0u };
 			if (s.robTreasure == 0 || req.opt != s.robOpt || req.itemId != s.robItem)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else if (req.iswin == 1)
+			else if (ret.iswin == 1)
 			{
 				int raids = s.robOpt == 1 ? 5 : 1;
 				for (int i = 0; i < raids; i++)

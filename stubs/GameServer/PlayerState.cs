@@ -128,11 +128,13 @@ namespace GameServer
 		public uint arenaTimes;
 		public uint arenaCdResets;
 		public uint arenaBuys;
-		// The cross-server war: the faction (ECountryType, 0 before the choice), the score, the day's challenges and refreshes.
+		// The cross-server war: the faction (ECountryType, 0 before the choice), the score, the day's challenges and refreshes, and the
+		// opponents beaten since the last refresh.
 		public uint warCountry;
 		public uint warScore;
 		public uint warTimes;
 		public uint warRefreshes;
+		public List<ulong> warBeaten = new List<ulong>();
 		// The honour won in the cross-server team war, and its fights rewarded (team war).
 		public uint teamHonor;
 		public uint teamRewards;
@@ -166,6 +168,8 @@ namespace GameServer
 		public uint robTreasure;
 		public uint robItem;
 		public uint robOpt;
+		// The robot raided (config/playerrobot).
+		public uint robFoe;
 		// The box after a single raid, not yet opened.
 		public bool robBox;
 		// Attempts bought per price type.

@@ -173,7 +173,7 @@ namespace GameServer
 
 		// The two teams' fighters meet in their places' order, each with the strength of its line-up (its heroes' levels, 100 a
 		// level; a guard fills a free place): each loses what the weaker had, and the one left with none is out, the next of its
-		// team coming in. The team with a fighter left wins; the members are told the fight and given their honour.
+		// team coming in. The team with a fighter left wins; the members are told the fight and given their honour (ranked, and as their coin).
 		private void TeamFight(List<ulong> team1, List<ulong> team2)
 		{
 			List<ulong>[] ids = { team1, team2 };
@@ -244,6 +244,7 @@ namespace GameServer
 						p.teamRewards++;
 						uint honor = win ? TeamWinHonor : TeamLoseHonor;
 						p.teamHonor += honor;
+						Credit(p, CoinType.CoinType_TeamHonor, honor);
 						ntf.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_TeamHonor, sourceNum = honor });
 					}
 					p.Save();
@@ -256,6 +257,7 @@ namespace GameServer
 					ntf.res.mvp.AddRange(res.mvp);
 					ntf.ismvp = res.mvp.Contains(p.charId);
 					SendRefreshCount(online[t][i], (uint)Zenlavio.Game.ERefershType.ServerTeamWarCanGetRewardTimes, p.teamRewards);
+					SendCoins(online[t][i], CoinType.CoinType_TeamHonor);
 					Send(online[t][i], PacketDef.LOBBY2CLIENT_SERVERTEAMFIGHTRESULT_NTF, ntf);
 				}
 		}

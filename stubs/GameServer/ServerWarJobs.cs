@@ -11,10 +11,9 @@ namespace GameServer
 	public partial class LobbyServer
 	{
 		// The day's free refreshes (vip 0, config/vip serverwarjifenrefreshcount), the diamonds of a paid one (config/global
-		// JifenRefreshOpponentCost), the day's challenges, and the score and honour a won and a lost fight bring.
+		// JifenRefreshOpponentCost), and the score and honour a won and a lost fight bring.
 		private const uint ServerWarFreeRefreshes = 1;
 		private const uint ServerWarRefreshCost = 10;
-		private const uint ServerWarTimes = 5;
 		private const uint ServerWarWinScore = 10;
 		private const uint ServerWarLoseScore = 2;
 		private const uint ServerWarHonor = 5;
@@ -48,7 +47,7 @@ namespace GameServer
 			return all;
 		}
 
-		// Three opponents of other factions: the players who joined them, then their robots.
+		// Three opponents of other factions: the players who joined them, then their robots; those beaten since the last refresh are marked.
 		private List<ClientServerWarPlayer> WarOpponents(PlayerState s)
 		{
 			List<ClientServerWarPlayer> list = new List<ClientServerWarPlayer>();
@@ -59,6 +58,8 @@ namespace GameServer
 				if (c != s.warCountry)
 					list.Add(new ClientServerWarPlayer { country = c, battle_player = new ClientBattlePlayer { charName = new[] { "", "Wei", "Shu", "Wu", "Qun" }[c] + " soldier",
 						charLevel = s.level, photo = s.photo, isRobot = 1, server_name = "S2", charId = c } });
+			foreach (ClientServerWarPlayer o in list)
+				o.win = s.warBeaten.Contains(o.battle_player.charId);
 			return list;
 		}
 
@@ -120,6 +121,7 @@ namespace GameServer
 				else
 					SendRefreshCount(conn, 35, s.warRefreshes + 1);
 				s.warRefreshes++;
+				s.warBeaten.Clear();
 				s.Save();
 				ret.enemy.AddRange(WarOpponents(s));
 			}
@@ -170,16 +172,19 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARGETFIGHTRANK_RET, ret);
 		}
 
-		// A challenge (of the score war or the championship) takes one of the day's challenges.
+		// A challenge (of the score war or the championship) takes one of the day's challenges: the vip level's (config/vip
+		// serverjifenfreetimes) and those bought.
 		private void ServerWarAttack(Connection conn, CLIENT2LOBBY_ServerWarAttack_Req req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_ServerWarAttack_Ret ret = new LOBBY2CLIENT_ServerWarAttack_Ret();
+			uint bought;
+			s.bought.TryGetValue(eRefershType.ePriceType_ServerWarTimes, out bought);
 			ClientServerWarPlayer foe = s.warCountry == 0 ? null : WarOpponents(s).Find(o => o.battle_player.charId == req.enemy_charid)
 				?? ChampionshipOpponents(s).Find(o => o.battle_player.charId == req.enemy_charid);
 			if (foe == null)
 				ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
-			else if (s.warTimes >= ServerWarTimes)
+			else if (s.warTimes >= uint.Parse(EqCell("vip", s.vipLevel, "serverjifenfreetimes")) + bought)
 				ret.ret = (uint)emLobby2ClientErr.L2C_ARENA_TIMES_LIMIT;
 			else
 			{
@@ -194,11 +199,12 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SERVERWARATTACK_RET, ret);
 		}
 
-		// A win brings score and counts for the war's point rewards (config/task Show 3, handed in as quests); every fight brings honour.
+		// A win (a skipped fight settled by SkipWon) brings score, marks the opponent beaten and counts for the war's point rewards
+		// (config/task Show 3, handed in as quests); every fight brings honour.
 		private void ServerWarAttackResult(Connection conn, CLIENT2LOBBY_ServerWarAttackResult_Req req)
 		{
 			PlayerState s = conn.player;
-			LOBBY2CLIENT_ServerWarAttackResult_Ret ret = new LOBBY2CLIENT_ServerWarAttackResult_Ret { iswin = req.iswin, isSkip = req.isSkip };
+			LOBBY2CLIENT_ServerWarAttackResult_Ret ret = new LOBBY2CLIENT_ServerWarAttackResult_Ret { isSkip = req.isSkip };
 			ClientServerWarPlayer foe;
 			lock (_serverWarFights)
 				if (_serverWarFights.TryGetValue(s.charId, out foe))
@@ -207,12 +213,15 @@ namespace GameServer
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else
 			{
-				uint score = req.iswin ? ServerWarWinScore : ServerWarLoseScore;
+				ret.iswin = req.isSkip != 0 ? SkipWon(s, foe.battle_player.effect) : req.iswin;
+				if (ret.iswin)
+					s.warBeaten.Add(foe.battle_player.charId);
+				uint score = ret.iswin ? ServerWarWinScore : ServerWarLoseScore;
 				s.warScore += score;
 				Credit(s, CoinType.CoinType_ServerWarHonor, ServerWarHonor);
 				s.Save();
 				SendCoins(conn, CoinType.CoinType_ServerWarHonor);
-				if (req.iswin)
+				if (ret.iswin)
 					QuestProgress(conn, ETaskTarget.ETargetType_ServerWarWin);
 				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_ServerWarHonor, sourceNum = ServerWarHonor });
 			}

@@ -213,7 +213,8 @@ namespace GameServer
 		}
 
 		// A refresh is free while global's free refreshes last, then costs config/refresh (row: the shop id less one, the row
-		// whose cost the shop view shows) at the paid refreshes made (the view's index), in the shop's money, up to the VIP level's paid refreshes. The reply's shop type is the shop's less one.
+		// whose cost the shop view shows) at the paid refreshes made (the view's index), in the shop's money, up to the VIP level's paid refreshes; a shop
+		// without money (config/shop MoneyType 0, whose refresh the view hides) is not refreshed. The reply's shop type is the shop's less one.
 		private static void RefreshShop(Connection conn, CLIENT2LOBBY_RefreshShop_Req req)
 		{
 			PlayerState p = conn.player;
@@ -231,7 +232,7 @@ namespace GameServer
 			RefreshData costs = RefreshData.GetRefreshData(data.shopID - 1);
 			uint cost = done < free || costs == null ? 0 : costs.GetrefreshValueArrByIndex(done - free);
 			p.coins.TryGetValue((CoinType)data.moneyType, out have);
-			if (done >= free + PaidRefreshes((EShopType)data.shopType, VipData.GetVipData(p.vipLevel)))
+			if (!ShopProxy.IsShopAllowManuallyRefresh(data) || done >= free + PaidRefreshes((EShopType)data.shopType, VipData.GetVipData(p.vipLevel)))
 				ret.ret = (uint)emLobby2ClientErr.L2C_LIMIT_ERROR;
 			else if (have < cost)
 				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;

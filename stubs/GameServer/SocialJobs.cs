@@ -98,7 +98,8 @@ namespace GameServer
 
 		// The rankings of what the server holds: the characters by level, by their best hero (its level), by their campaign stars,
 		// by their best weapon (its strengthening, then its refining), by the power of all their heroes and of their line-up (kept
-		// by PowerJobs.cs) and the guilds by level.
+		// by PowerJobs.cs), by the most crusade stages cleared, and the guilds by level; the arena's places in their order, down to
+		// the lowest a player holds, each its player's or its guard's (as the arena's opponents show them).
 		private void Rank(Connection conn, CLIENT2LOBBY_GetRankData_Req req)
 		{
 			LOBBY2CLIENT_GetRankData_Ret ret = new LOBBY2CLIENT_GetRankData_Ret();
@@ -106,7 +107,8 @@ namespace GameServer
 			ret.info.type = req.type;
 			List<ClientRank> rows = new List<ClientRank>();
 			if (conn.player != null && (req.type == ERankType.ERankType_PlayerLevel || req.type == ERankType.ERankType_Hero || req.type == ERankType.ERankType_CopyStars
-				|| req.type == ERankType.ERankType_Weapon || req.type == ERankType.ERankType_AllHeroEffect || req.type == ERankType.ERankType_FiveHeroEffect))
+				|| req.type == ERankType.ERankType_Weapon || req.type == ERankType.ERankType_AllHeroEffect || req.type == ERankType.ERankType_FiveHeroEffect
+				|| req.type == ERankType.ERankType_Crusade))
 				foreach (PlayerState p in AllPlayers())
 				{
 					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
@@ -130,6 +132,8 @@ namespace GameServer
 						r.value = p.allPower;
 					else if (req.type == ERankType.ERankType_FiveHeroEffect)
 						r.value = p.power;
+					else if (req.type == ERankType.ERankType_Crusade)
+						r.value = p.crusadeMax;
 					else if (best == null)
 						continue;
 					else
@@ -145,7 +149,21 @@ namespace GameServer
 				lock (_guilds)
 					foreach (GuildState g in _guilds)
 						rows.Add(new ClientRank { type = req.type, charid = g.Leader, playerName = Player(conn, g.Leader).name, playerGuild = g.name, value = g.level });
-			rows.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.charid.CompareTo(b.charid));
+			else if (conn.player != null && req.type == ERankType.ERankType_Arena)
+			{
+				List<PlayerState> ranked = ArenaPlayers();
+				uint last = 0;
+				foreach (PlayerState p in ranked)
+					last = Math.Max(last, p.arenaRank);
+				for (uint place = 1; place <= last; place++)
+				{
+					PlayerState p = ranked.Find(x => x.arenaRank == place);
+					rows.Add(p != null ? new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo }
+						: new ClientRank { type = req.type, playerLev = conn.player.level, playerName = "Guard " + place, playerGuild = "", photo = conn.player.photo });
+				}
+			}
+			if (req.type != ERankType.ERankType_Arena)
+				rows.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.charid.CompareTo(b.charid));
 			foreach (ClientRank r in rows)
 			{
 				r.rank = (uint)ret.info.items.Count + 1;

@@ -10,7 +10,9 @@ namespace Game.Tests
 			return GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines));
 		}
 
-		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup.
+		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup. The
+		// next challenge, skipped, is settled by the server (the line-up's power above the guard's): its place is taken too; the
+		// ranking lists the guards and the player in their places.
 		[Fact]
 		public void The_arena_lists_the_opponents_above_the_player_and_a_won_challenge_takes_the_place()
 		{
@@ -18,7 +20,9 @@ namespace Game.Tests
 			string o = PlayFromHub("ares", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
 				"tap ArenaView ClickChallengeHandler enemy_2", "wait BattleView", "tap BattleView ClickChangeSpeed",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 60", "show",
-				"tap BattleResultView CloseHandler", "wait 150", "show");
+				"tap BattleResultView CloseHandler", "wait 150", "show", "tap ArenaWinView ClickClose", "wait 10",
+				"tap ArenaView ClickChallengeHandler enemy_0", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
+				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show", "tap ArenaView ClickRankHandler", "wait 30", "show");
 			Assert.DoesNotContain("Exception:", o);
 			string[] arena = o.Split("ui/battle/battle_result_view BattleResultView");
 			Assert.Contains("labelRankNum: 100", arena[0]);
@@ -30,6 +34,15 @@ namespace Game.Tests
 			Assert.Contains("labelCurrentJinJi: 10", arena[1]);
 			Assert.Contains("ui/arena/arena_win_view ArenaWinView", arena[1]);
 			Assert.Contains("m_currentLabel: 99", arena[1]);
+			string skipped = GameRun.Last(o, "ui/arena/arena_view ArenaView");
+			Assert.Contains("labelRankNum: 96", skipped);
+			Assert.Contains("m_currentLabel: 96", skipped);
+			string ranking = GameRun.Last(o, "ui/rank/rank_arena_view RankArenaView");
+			Assert.Contains("m_labelMyRank: My rank: 96", ranking);
+			Assert.Contains("m_nameLabel: Guard 1\n", ranking);
+			Assert.Contains("m_nameLabel: Guard 95\n", ranking);
+			Assert.Contains("m_nameLabel: Bryn\n  m_guildLabel: Guild: None\n  m_rankLabel: No. 96", ranking);
+			Assert.DoesNotContain("Guard 96", ranking);
 		}
 
 		// ann takes the arena's place 100 first; ben, placed below her, finds her among his opponents, buys challenges (once, as
@@ -79,7 +92,9 @@ namespace Game.Tests
 		}
 
 		// The score war's hours (config/global) are set for this play to run from the day after tomorrow, 0:00, to tomorrow, 21:00,
-		// and the championship's to tomorrow, 22:00 to 23:00, so that the score war is on whenever the test runs.
+		// and the championship's to tomorrow, 22:00 to 23:00, so that the score war is on whenever the test runs. The opponent beaten
+		// is not fought again; vip 0's one challenge used, one is bought and used on the next opponent, a fight skipped and settled
+		// by the server (a robot's side has no power).
 		[Fact]
 		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
@@ -90,6 +105,9 @@ namespace Game.Tests
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
+				"tap JifenView ClickOpponent opponentList_0", "wait 10", "tap JifenView ClickBuyChallengeCount", "wait 10", "tap SelectView ClickConfirm", "wait 20", "show",
+				"tap JifenView ClickOpponent opponentList_1", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView",
+				"wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
 				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",
 				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show"), "JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0",
 				"JifenDayOfWeekEnd", tomorrow.ToString(), "JifenHourEnd", "21", "ZhengbaDayOfWeekStart", tomorrow.ToString(), "ZhengbaHourStart", "22",
@@ -104,11 +122,17 @@ namespace Game.Tests
 			// the fight against the first opponent, won: score and honour
 			Assert.Contains("bottomDescLabel: Honour 5   Score 10   Rank 1", war[3]);
 			Assert.Contains("labelRongyuB: 5", war[2]);
-			// the first win's point reward, claimed: 10 honour
+			Assert.Contains("label: Challenges left: 1", war[1]);
+			Assert.Contains("label: Challenges left: 0", war[3]);
+			Assert.Contains("label: [FFFFFF]This opponent is already beaten.[-]", war[4]);
+			Assert.Contains("label: Challenges left: 1", war[4]);
+			Assert.Contains("bottomDescLabel: Honour 10   Score 20   Rank 1", war[5]);
+			Assert.Contains("label: Challenges left: 0", war[5]);
+			// the first win's point reward, claimed: 10 honour; the next counts the two wins
 			string reward = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/server_war/server_war_view")), "ui/server_war/server_war_view");
-			Assert.Contains("labelRongyuB: 15", reward);
+			Assert.Contains("labelRongyuB: 20", reward);
 			Assert.Contains("nameLabel: Win 1 score war fights", reward);
-			Assert.Contains("progressLabel: 1/3", reward);
+			Assert.Contains("progressLabel: 2/3", reward);
 			// the championship's places, outside its hour: the score ranking's
 			Assert.Contains("serverNameLabel: S1 Bryn", GameRun.Last(o, "ui/server_war/zhengba_view"));
 			Assert.DoesNotContain("Exception:", o);
@@ -147,7 +171,8 @@ namespace Game.Tests
 		}
 
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
-		// is gone): each leader and four guards, of equal strength, fall in five rounds; each player has the honour of a lost fight.
+		// is gone): each leader and four guards, of equal strength, fall in five rounds; each player has the honour of a lost fight,
+		// which the main view shows.
 		// The battle view's animations end in the callbacks that the lines stand for.
 		[Fact]
 		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
@@ -174,6 +199,7 @@ namespace Game.Tests
 			string result = GameRun.Last(o[1], "ui/battle/battle_result_view BattleResultView");
 			Assert.Contains("countLabel: 5", result);
 			Assert.Contains("lbMvpWord: MVP", result);
+			Assert.Contains("lbRenown: Honour: 5 (No. ", GameRun.Last(o[1], "ui/server_team_war/server_team_main_view"));
 			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
 			Assert.Contains("m_nameLabel: Bryn", ranking);
 			Assert.DoesNotContain("Power: 0", ranking);

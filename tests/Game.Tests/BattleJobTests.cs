@@ -54,7 +54,8 @@ namespace Game.Tests
 		static readonly string[] Fight = { "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickChangeSpeed",
 			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler" };
 
-		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins.
+		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins. The crusade's
+		// ranking lists the player by the most stages cleared.
 		[Fact]
 		public void The_crusade_ladder_s_first_robot_is_beaten_the_reset_takes_the_ladder_back_and_the_sweep_clears_the_stage_again()
 		{
@@ -62,7 +63,7 @@ namespace Game.Tests
 				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
 				"tap SelectView ClickConfirm" }, Fight), "wait 120", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
 				"wait 45", "show", "tap CrusadeView ClickClearHandler", "wait 90", "show", "tap CrusadeClearMapView ClickClose", "wait 5",
-				"tap CrusadeClearMapView ClickClose", "wait 60", "show"));
+				"tap CrusadeClearMapView ClickClose", "wait 60", "show", "tap CrusadeView ClickRankHandler", "wait 15", "show"));
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
@@ -75,6 +76,10 @@ namespace Game.Tests
 			Assert.Contains("levleIndex: Stage 1", swept);
 			Assert.Contains("count: 50", swept);
 			Assert.Contains("currProgress: Stage 2/3", GameRun.Last(o, "ui/crusade/crusade_view"));
+			string ranking = GameRun.Last(o, "ui/rank/rank_view RankView");
+			Assert.Contains("m_listLabelValue_1: Crusade stage: 1", ranking);
+			Assert.Contains("m_nameLabel: Bryn", ranking);
+			Assert.Contains("m_contentLabel: Crusade stage: 1", ranking);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -274,21 +279,25 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o[3]);
 		}
 
-		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
+		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half. The left half's raid, skipped, is
+		// settled by the server (the line-up's power above the robot's); its box is left closed.
 		[Fact]
 		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
 		{
 			string o = PlayFromHub("rob", "tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
 				"tap TreasureMainUiView ClickTreasureBtnView m_tempTreasure(Clone)", "wait 10",
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "show",
-				"tap TreasureListView ClickFiveWarHandler 1", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
-				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
-				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
+				"tap TreasureListView ClickOneWarHandler 3", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
+				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait CarttonOpenBoxView", "wait 10",
+				"tap CarttonOpenBoxView ClickCloseBtn", "wait 30", "tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
+				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
 				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show");
 			Assert.Contains("m_lbPlayerName: Crypt Knight", o);
 			Assert.Contains("m_lbTimes: Raid 5", o);
 			Assert.Contains("m_lbDebrisName: Left Half of the Jade Seal", o);
-			Assert.Contains("goldLabel: 2000", o);
+			string raid = GameRun.Last(o.Substring(0, o.IndexOf("ui/treasure/treasure_five_war_result_view")), "ui/battle/battle_result_view");
+			Assert.Contains("countLabel: 100", raid);
+			Assert.Contains("getDebrisTips: Debris found", raid);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", o);
 			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
 			Assert.DoesNotContain("Exception:", o);

@@ -24,6 +24,7 @@ namespace Game.Tests
 		}
 
 		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown before it (the next 20). The Arena shop lists its own goods.
+		// The cross-server shop, which has no money to refresh with (config/shop MoneyType 0), is not refreshed: its free refresh stays.
 		[Fact]
 		public void A_paid_refresh_is_charged_the_day_s_refreshes_end_and_another_shop_lists_its_goods()
 		{
@@ -31,7 +32,9 @@ namespace Game.Tests
 			string[] refresh = { "tap ShopView ClickShopRefreshHandler", "wait 40" };
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 10",
 				"tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30"), GameRun.Concat(refresh, "show")), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
-				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show"))));
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)", "wait 30", "show",
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickCrossServerShop", "wait ShopView", "wait 10", "tap ShopView ClickShopTypeToggle templateTabs(Clone)",
+				"wait 30", "tap ShopView ClickShopRefreshHandler", "wait 30", "show"))));
 			Assert.Contains("refreshCostLabel: 10", o);
 			Assert.Contains("diamondLabel: 90", o);
 			Assert.Contains("refreshCostLabel: 20", o);
@@ -40,12 +43,16 @@ namespace Game.Tests
 			Assert.Contains("count: 300", o);
 			Assert.DoesNotContain("count: 400", o);
 			Assert.DoesNotContain("4294967295", o);
-			string arena = o.Substring(o.LastIndexOf("ui/shop/shop_view"));
+			string arena = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/shop/shop_view")), "ui/shop/shop_view");
 			Assert.Contains("titleLabel: Arena Shop", arena);
 			// the shop's coin (the arena's) is known from the login on
 			Assert.DoesNotContain("not exist eBaseResType", o);
 			Assert.Contains("costTypeNameLabels_1: Arena Coins", arena);
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", arena);
+			string cross = GameRun.Last(o, "ui/shop/shop_view");
+			Assert.Contains("titleLabel: Cross-Server Shop", cross);
+			Assert.Contains("freeRefreshTimesLabel: Free refreshes: 1/1", cross);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
