@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -120,17 +121,44 @@ namespace Game.Tests
 		// J08: with the tutorial switched on (config/global's UseNewHand 1, beside the program for this play), a new account fights the
 		// opening battle: the first hero whose anger fills is pressed and released on the battlefield for its great skill, the raider
 		// captain's great skill comes with its story, and the guide's drag from slot 0 to slot 5 joins Elsa and Rook's combo, which
-		// ends the battle; the character is created and the guide goes on on the main screen, where the next login resumes it.
+		// ends the battle; the character is created and the guide goes on on the main screen through its steps (the draw of Daria,
+		// stages 1-1 to 1-5, the quest, training, Galen's oath from the bag, the line-up, the star chest, strengthening) to its last,
+		// the next chapter; the next login, its step saved by the server, has no guide.
 		[Fact]
 		public void The_tutorial_s_opening_battle_leads_to_the_character_and_the_main_screen()
 		{
 			GameRun.Reset();
+			string[] story = { "wait StoryView", "wait 400" }, campaign = { "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15" },
+				anger = { "point 900 400", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_0",
+				"tap BattleView PressBattleSoldierItem battleSoldierItemList_1", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_1" },
+				won = { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait 60" },
+				fight = { "tap ChapterInfoView ClickFight", "wait BattleView", "wait 300" };
+			string[] Seq(params string[][] parts) => parts.SelectMany(p => p).ToArray();
+			string[] guide = Seq(new[] { "tap MainUIView ClickLottery", "wait LotteryView", "wait 20", "tap LotteryView ClickLotteryStateHandler objNormal",
+				"tap LotteryView CallOne", "wait 90", "tap LotteryView OnClickCloseHeroModelHandler" }, story, new[] { "wait 20",
+				"tap LotteryView CloseCallHandler callInterface_1", "wait 10", "tap LotteryView CloseHandler", "wait 60" }, campaign, new[] {
+				"tap ChapterInfoView ClickSetHero", "wait 15", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10", "tap ArrangeHeroMainView ClickClose",
+				"wait 30", "tap ChapterInfoView ClickFight", "wait BattleView", "wait 200" }, story, anger, new[] { "wait 300" }, anger, won, new[] {
+				"tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickTask", "wait TaskView", "wait 20", "tap TaskView ClickTaskHandler 610100010",
+				"wait 150", "tap TaskView CloseHandler", "wait 30", "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10",
+				"tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90", "tap HeroViewTrain Release", "wait 30", "tap HeroView CloseHandler", "wait 60" },
+				campaign, fight, anger, new[] { "wait 300" }, anger, won, story, new[] { "tap MainUIView ClickBag", "wait ItemBagView", "wait 20", "show",
+				"tap ItemBagView ClickNomalUse", "wait 210", "tap ItemBagView ClickClose", "wait 30" }, story, new[] { "tap MainUIView ClickEmbattle", "wait 15",
+				"tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#3", "wait 10", "tap ArrangeHeroMainView ClickClose", "wait 30" }, campaign, fight, new[] { "wait 100",
+				"tap BattleView PressBattleSoldierItem battleSoldierItemList_1", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_3",
+				"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_3" }, won, story, campaign, new[] { "tap ChapterInfoView ClickChest chests_0", "wait 180" },
+				fight, new[] { "wait 100" }, anger.Take(3).ToArray(), won, new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_1",
+				"wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 90", "show", "tap StrengthenSuccessView CloseHandler", "wait 30", "tap HeroView CloseHandler",
+				"wait 60" }, campaign, fight, new[] { "wait 100" }, anger.Take(3).ToArray(), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler",
+				"wait 70", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30" }, story, campaign.Take(4).ToArray(), new[] { "show" });
 			string[] o = GameRun.WithGlobal(() => GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait BattleView", "tap BattleView ClickChangeSpeed", "wait 150",
 				"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
 				"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
 				"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_5", "wait CreateView", "show", "wait 10", "tap CreateView ClickCreateHandler",
-				"wait MainUIView", "wait 30", "show"), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show")), "UseNewHand", "1");
+				"wait MainUIView", "wait 30", "show").Concat(guide).ToArray(), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show")), "UseNewHand", "1");
 			Assert.DoesNotContain("Exception:", o[0]);
+			Assert.DoesNotContain("timeout waiting", o[0]);
 			int battle = o[0].IndexOf("label: [FF0000]Raider Captain[-]");
 			Assert.True(battle >= 0, o[0]);
 			int create = o[0].IndexOf("ui/create_player/create_player_view CreateView", battle);
@@ -139,8 +167,15 @@ namespace Game.Tests
 			Assert.Contains("Drag one hero onto another to launch a combo skill!", o[0].Substring(0, create));
 			int home = o[0].IndexOf("ui/mainui/main_ui_view MainUIView", create);
 			Assert.True(o[0].IndexOf("ui/newhand/newhand_view NewHandView", home) > home, o[0]);
+			// each step after the character's in turn, the bag's oath and the strengthening on the way, to the last and the end
+			int at = home;
+			foreach (string step in new[] { "400", "500", "600", "700", "800", "900", "m_lbItemName: Galen's Oath", "1000", "1100", "1200", "1300", "1400",
+				"strengthen_success_view", "1500", "1600" })
+				Assert.True((at = o[0].IndexOf(char.IsDigit(step[0]) ? "Step0" + step.PadLeft(4, '0') : step, at)) > 0, step + "\n" + o[0]);
+			Assert.True(o[0].IndexOf("2147483647", at) > at, o[0]);
+			Assert.Contains("m_lbChapterName: The Mountain Pass", GameRun.Last(o[0], "ui/map/select_chapter_view"));
 			Assert.DoesNotContain("BattleView", o[1]);
-			Assert.Contains("ui/newhand/newhand_view NewHandView", GameRun.Last(o[1], "ui/mainui/main_ui_view MainUIView"));
+			Assert.DoesNotContain("NewHandView", GameRun.Last(o[1], "ui/mainui/main_ui_view MainUIView"));
 		}
 	}
 }
