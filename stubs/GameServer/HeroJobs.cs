@@ -1,6 +1,7 @@
-// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items and equipment, hero rebirth).
+// Hero jobs of the stand-in server: hero wings (activating, upgrading), formation, hero awakening, item bag (the bag at login, selling items), recycle (resolving items, equipment and heroes, hero rebirth).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
@@ -150,7 +151,8 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHAR_BASEINFO_UPDATE, upd);
 		}
 
-		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward; a hero alone is reborn.
+		// Resolving hero cards (bag items, by item id): each gives its config/item ReclaimSoul coins; equipment, its RecyclingReward; a hero other
+		// than the main one (HeroDel, by template id) leaves the hero list, giving back what a rebirth does and its config/hero FenjiResult; a hero alone is reborn.
 		private void Resolve(Connection conn, CLIENT2LOBBY_ResolveReq req)
 		{
 			if (req.items.Count == 1 && req.items[0].type == EResolveType.EResolveType_Hero)
@@ -163,9 +165,21 @@ namespace GameServer
 			List<Zenlavio.Protocol.ItemInfo> items = new List<Zenlavio.Protocol.ItemInfo>();
 			Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 			List<EquipState> equips = new List<EquipState>();
+			List<HeroState> heroes = new List<HeroState>();
 			foreach (ResolveItem r in req.items)
 			{
 				uint have = 0, old;
+				if (r.type == EResolveType.EResolveType_HeroDel)
+				{
+					HeroState h = Hero(conn, (uint)r.id);
+					if (h == null || _start.heroIds.Contains(h.templateId) || heroes.Contains(h))
+					{
+						ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+						break;
+					}
+					heroes.Add(h);
+					continue;
+				}
 				// a piece of equipment not worn gives its config/equipnew RecyclingReward coins
 				EquipState e = r.type == EResolveType.EResolveType_Equip ? Equip(conn, r.id) : null;
 				if (e != null && e.hero == 0 && !equips.Contains(e))
@@ -192,7 +206,7 @@ namespace GameServer
 					coins[(CoinType)g.subId] = old + g.count * r.num;
 				}
 			}
-			if (ret.ret == 0 && (items.Count > 0 || equips.Count > 0))
+			if (ret.ret == 0 && (items.Count > 0 || equips.Count > 0 || heroes.Count > 0))
 			{
 				LOBBY2CLIENT_ReduceThings gone = new LOBBY2CLIENT_ReduceThings();
 				foreach (EquipState e in equips)
@@ -211,37 +225,38 @@ namespace GameServer
 					src.sourceNum = coin.Value;
 					ret.items.Add(src);
 				}
+				LOBBY2CLIENT_HeroDelete_Ntf del = new LOBBY2CLIENT_HeroDelete_Ntf();
+				List<GameResData> back = new List<GameResData>();
+				foreach (HeroState h in heroes)
+				{
+					s.heroes.Remove(h);
+					del.id.Add(h.templateId);
+					back.AddRange(Refund(h));
+					back.AddRange(HeroData.GetHeroData(h.templateId).fenjieRes);
+				}
+				if (heroes.Count > 0)
+				{
+					Send(conn, PacketDef.LOBBY2CLIENT_HERODELETE_NTF, del);
+					// one row a kind, as the client's list before showed them
+					Give(conn, back.GroupBy(g => new { g.eGameResType, g.subId }).Select(g => Res(g.Key.eGameResType, g.Key.subId, (uint)g.Sum(x => x.count))), ret.items);
+				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_RESOLVERET, ret);
 		}
 
 		// A hero other than the main one is reborn for config/global RebirthConsumption diamonds: back to level 1, break 0 and
-		// deification 0, giving back its break and deification costs and its exp in the training items (the largest first).
+		// deification 0, giving back what Refund counts.
 		private void Rebirth(Connection conn, uint templateId)
 		{
 			LOBBY2CLIENT_ResolveRet ret = new LOBBY2CLIENT_ResolveRet();
 			HeroState h = Hero(conn, templateId);
-			HeroData data = h == null ? null : HeroData.GetHeroData(h.templateId);
 			if (h == null || _start.heroIds.Contains(h.templateId))
 				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
 			else if (!Pay(conn, new[] { Res(EGameResType.RES, (uint)CoinType.CoinType_Diamonds, GameData.GetGameData().rebirthConsumption) }))
 				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
-				List<GameResData> back = new List<GameResData>();
-				for (uint i = 0; i < h.force; i++)
-					back.AddRange(AdvancedData.GetAdvancedData(data.GetStrengthenIdByStrengthenLevel((ushort)i)).resArr);
-				for (uint i = 1; i <= h.deification; i++)
-					back.AddRange(HuaShenData.GetHuaShenData(h.templateId, i).useResList);
-				uint exp = h.exp;
-				for (uint i = 1; i < h.level; i++)
-					exp += HeroExpData.GetHeroExp(i);
-				GameResData[] training = GameData.GetGameData().TrainingItemList;
-				GameResData great = training[training.Length - 1], middle = training[0];
-				if (exp / great.count > 0)
-					back.Add(Res(great.eGameResType, great.subId, exp / great.count));
-				if (exp % great.count / middle.count > 0)
-					back.Add(Res(middle.eGameResType, middle.subId, exp % great.count / middle.count));
+				List<GameResData> back = Refund(h);
 				h.level = 1;
 				h.exp = 0;
 				h.force = 0;
@@ -252,6 +267,27 @@ namespace GameServer
 				Give(conn, back, ret.items);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_RESOLVERET, ret);
+		}
+
+		// A hero's break and deification costs, and its exp in the training items (the largest first).
+		private static List<GameResData> Refund(HeroState h)
+		{
+			HeroData data = HeroData.GetHeroData(h.templateId);
+			List<GameResData> back = new List<GameResData>();
+			for (uint i = 0; i < h.force; i++)
+				back.AddRange(AdvancedData.GetAdvancedData(data.GetStrengthenIdByStrengthenLevel((ushort)i)).resArr);
+			for (uint i = 1; i <= h.deification; i++)
+				back.AddRange(HuaShenData.GetHuaShenData(h.templateId, i).useResList);
+			uint exp = h.exp;
+			for (uint i = 1; i < h.level; i++)
+				exp += HeroExpData.GetHeroExp(i);
+			GameResData[] training = GameData.GetGameData().TrainingItemList;
+			GameResData great = training[training.Length - 1], middle = training[0];
+			if (exp / great.count > 0)
+				back.Add(Res(great.eGameResType, great.subId, exp / great.count));
+			if (exp % great.count / middle.count > 0)
+				back.Add(Res(middle.eGameResType, middle.subId, exp % great.count / middle.count));
+			return back;
 		}
 	}
 }

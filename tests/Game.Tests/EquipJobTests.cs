@@ -41,14 +41,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_god_weapon_upgrades_twice_paying_gold_and_godstones_to_its_highest_level()
+		public void A_god_weapon_upgrades_twice_paying_gold_and_godstones_to_its_highest_level_and_its_hp_reaches_the_hero()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("thor"), "tap MainUIView ClickGodWeapon", "wait 30", "show",
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30",
-				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show"));
+				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show", "tap GodWeaponListView ClickClose", "wait 30",
+				"tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "show"));
 			Assert.Contains("lbCount: Godstones 3/1", o);
-			string last = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
+			// the hero's 1018 HP and the weapon's 100
+			Assert.Contains("heroPropertyList_0: 1118", GameRun.Last(o, "ui/hero/hero_view HeroView"));
+			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
+			string last = shows[shows.Length - 2];
 			Assert.Contains("goldLabel: 700", last);
 			Assert.Contains("lbLevel: 2", last);
 			Assert.Contains("lbProp: HP +100", last);

@@ -9,14 +9,21 @@ namespace Game.Tests
 		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30" };
 
 		[Fact]
-		public void The_hero_screen_lists_the_starting_hero_and_shows_its_name_and_level()
+		public void The_hero_screen_lists_the_starting_hero_and_shows_its_name_level_and_bonds_whose_detail_opens()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("hera"), OpenHero), "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("hera"), OpenHero), "show", "tap HeroView ClickFateDetail", "wait 20", "show"));
 			string hero = GameRun.Last(o, "ui/hero/hero_view HeroView");
 			// the main hero carries the character's name, as the main screen shows it
 			Assert.Contains("nameLabel: " + Regex.Match(o, @"\n  label: (\[FFFFFF\]\w+\[-\])").Groups[1].Value, hero);
 			Assert.Contains("lvLabel: 1", hero);
+			// its bonds (config/fate), none active alone, and their detail
+			Assert.Contains("fateNameList_0: Sworn Companions", hero);
+			Assert.Contains("fateNameList_1: Arrow and Blade", hero);
+			string fates = GameRun.Last(o, "ui/map/fate_detail_view FateDetailView");
+			Assert.Contains("label_activated_fate: Active bonds: 0", fates);
+			Assert.Contains("[808080]Sworn Companions (with Brina): Attack +10%[-]", fates);
+			Assert.Contains("[808080]Arrow and Blade (with Corvin): HP +200[-]", fates);
 		}
 
 		[Fact]
@@ -87,22 +94,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_hero_combined_from_souls_joins_the_line_up_and_stays_there_when_the_formation_screen_reopens()
+		public void A_hero_combined_from_souls_joins_the_line_up_stays_there_when_the_formation_screen_reopens_and_makes_the_main_heros_bond_active()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickBag", "wait 30",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickBag", "wait 30",
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickCombine", "wait 15",
 				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickEmbattle", "wait 15", "show", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
-				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap MainUIView ClickEmbattle", "wait 15", "show"));
+				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap MainUIView ClickEmbattle", "wait 15", "show",
+				"tap ArrangeHeroMainView ClickClose", "wait 30"), GameRun.Concat(OpenHero, "show")));
 			Assert.Contains("ui/itembag/get_hero_view GetHeroView", o);
 			string first = o.Substring(o.IndexOf("ui/map/arrange_hero_main_view"));
 			Assert.Contains("m_lbHeroName: [FFFFFF]Brina[-]", first);
 			Assert.DoesNotContain("m_lbHeroName: [FFFFFF]Arden[-]", first);
 			string reopened = GameRun.Last(o, "ui/map/arrange_hero_main_view");
+			reopened = reopened.Substring(0, reopened.IndexOf("ui/hero/hero_view"));
 			Assert.Contains("m_lbTheGenerals: Heroes", reopened);
 			Assert.DoesNotContain("m_lbHeroName", reopened);
 			Assert.DoesNotContain("Put at least one hero", o);
+			// Brina in the line-up makes the main hero's bond with her active: attack +10%
+			string hero = GameRun.Last(o, "ui/hero/hero_view HeroView");
+			Assert.Contains("fateNameList_0: [00DE4C]Sworn Companions[-]", hero);
+			Assert.Contains("heroPropertyList_1: 123", hero);
 		}
 
 		// A hero combined from souls supports the line-up; the server keeps the support heroes for the next login, after it restarts.
@@ -161,17 +174,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_recycle_screen_resolves_the_recruit_tokens_it_adds_into_hero_souls()
+		public void The_recycle_screen_resolves_the_recruit_tokens_it_adds_into_hero_souls_and_two_heroes_picked_by_hand_into_their_rewards()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickRecycleHandler", "wait 30",
+			// Corvin from his letter, Aldric from the chest of choice
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#5",
+				"wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
+				"tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20",
+				"tap GetSelectAwardView ClickToggleHandler template(Clone)#4", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap ItemBagView ClickClose", "wait 30",
+				"tap MainUIView ClickRecycleHandler", "wait 30",
 				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
-				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show",
+				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 20", "tap SelectItemView SelectHandler 3", "tap SelectItemView SelectHandler 2001",
+				"tap SelectItemView CloseHandler", "wait 20", "tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 20", "show",
+				"tap RecycleGetRewardView ClickConfimHandler", "wait 40", "show", "tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show"));
 			Assert.Contains("nameLabel: Recruit Token: Brina", o);
-			string award = GameRun.Last(o, "ui/get_award/get_award_view GetAwardView");
+			string tokens = o.Substring(0, o.LastIndexOf("ui/recycle/recycle_get_reward_view"));
+			string award = GameRun.Last(tokens, "ui/get_award/get_award_view GetAwardView");
 			Assert.Contains("nameLabel: Hero Souls", award);
 			Assert.Contains("count: 40", award);
 			Assert.DoesNotContain("not exist eBaseResType", o);
+			// the heroes' rewards (config/hero FenjiResult) listed before, then credited; they leave the hero list
+			string heroes = GameRun.Last(o, "ui/recycle/recycle_get_reward_view RecycleGetRewardView").Replace("\r", "");
+			Assert.Contains("nameLabel: Soul of Corvin\n  count: 10\n  nameLabel: Hero Souls\n  count: 50", heroes);
+			string credited = GameRun.Last(o, "ui/get_award/get_award_view GetAwardView").Replace("\r", "");
+			Assert.Contains("nameLabel: Soul of Corvin\n  count: 10\n  nameLabel: Hero Souls\n  count: 50", credited);
+			Assert.Contains("Put something in to resolve first.", credited);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
@@ -207,36 +236,47 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_adds_its_attack_and_strengthens_for_gold()
+		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_adds_its_attack_and_strengthens_for_gold_then_refines_and_reopens()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("smith"), OpenHero), "show",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "show", "tap SelectItemView SelectHandler 1", "wait 30", "show",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_0",
-				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show"));
+				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show",
+				// strengthened and refined, its icon's two marks take turns (their manager in the icon's prefab)
+				"tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1", "wait 5", "tap EquipNewRefineView RefineHandler", "wait 80",
+				"tap EquipNewView CloseHandler", "wait 10", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 150", "show"));
 			Assert.Contains("heroPropertyList_1: 112", o);
 			Assert.Contains("nameLabel: Iron Sword", GameRun.Last(o, "ui/recycle/select_item_view SelectItemView"));
 			string worn = o.Substring(o.IndexOf("heroPropertyList_1: 142"));
 			Assert.Contains("Attack +30", worn);
-			string strengthened = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
+			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
+			string strengthened = shows[shows.Length - 2];
 			Assert.Contains("goldLabel: 950", strengthened);
 			Assert.Contains("currEquipName: Iron Sword +1", strengthened);
 			Assert.DoesNotContain("select_item_view", strengthened);
+			string reopened = shows[shows.Length - 1];
+			Assert.Contains("goldLabel: 850", reopened);
+			Assert.Contains("ui/equipnew/equip_new_view EquipNewView", reopened);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
-		public void A_worn_sword_refines_a_worn_mail_evolves_and_awakens_for_gold_and_the_mastery_screen_shows_the_refine_goal()
+		public void A_worn_sword_refines_a_worn_mail_adds_its_hp_evolves_and_awakens_for_gold_and_the_mastery_screen_shows_the_refine_goal()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("forge"), OpenHero),
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "tap SelectItemView SelectHandler 1", "wait 30",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1",
 				"wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "tap EquipNewView CloseHandler", "wait 10",
-				"tap HeroViewNewEquip ClickEquipSoltHandler Armor HaveBag null", "wait 20", "tap SelectItemView SelectHandler 3", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Armor HaveBag null", "wait 20", "tap SelectItemView SelectHandler 3", "wait 30", "show",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Armor Have heroEquipList_2", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_2",
 				"wait 5", "tap EquipNewEvolvedView EvolvedHandler", "wait 40", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_3", "wait 5",
 				"tap EquipNewAwakeView AwakeHandler", "wait 40", "show", "tap EquipNewView CloseHandler", "wait 10",
 				"tap HeroViewNewEquip ClickEquipStrengSystemHandler", "wait 30", "tap EquipNewSystemStrengView ClickToggleEquipRefineHandler toggleList_1", "wait 10", "show"));
+			// the mail's HP reaches the hero's 1018
+			Assert.Contains("HP +120", o);
+			Assert.Contains("heroPropertyList_0: 1138", o);
 			string awakened = GameRun.Last(o, "ui/equipnew/equip_new_view EquipNewView");
 			Assert.Contains("currEquipName: Dragon Mail", awakened);
 			Assert.Contains("currAwakeLevelTitle: Awakened I", awakened);
