@@ -188,7 +188,7 @@ namespace Game.Tests
 			// Corvin from his letter, Aldric from the chest of choice
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#5",
 				"wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
-				"tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20",
+				"tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20",
 				"tap GetSelectAwardView ClickToggleHandler template(Clone)#4", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickRecycleHandler", "wait 30",
 				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
