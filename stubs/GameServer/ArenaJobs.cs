@@ -269,13 +269,21 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET, ret);
 		}
 
-		// Every character has found one boss of its own level (config/rebelarmy 1), at full health.
+		// Every character finds one boss of its own level (config/rebelarmy 1) at full health when it first looks; the boss keeps
+		// its health and share flag with the character until beaten.
 		private static List<RebelArmyBoss> WorldBosses(Connection conn)
 		{
 			List<RebelArmyBoss> list = new List<RebelArmyBoss>();
-			if (conn.player != null && conn.player.HasCharacter)
-				list.Add(new RebelArmyBoss { ownerUserId = conn.player.charId, index = 1, lv = conn.player.level, maxHealth = 10000 * conn.player.level,
-					curHealth = 10000 * conn.player.level, createTime = conn.player.createTime, name = System.Text.Encoding.UTF8.GetBytes(conn.player.name) });
+			PlayerState s = conn.player;
+			if (s != null && s.HasCharacter && s.bossLevel == 0)
+			{
+				s.bossLevel = s.level;
+				s.bossHealth = 10000 * s.level;
+				s.Save();
+			}
+			if (s != null && s.HasCharacter && s.bossHealth > 0)
+				list.Add(new RebelArmyBoss { ownerUserId = s.charId, index = 1, lv = s.bossLevel, maxHealth = 10000 * s.bossLevel,
+					curHealth = s.bossHealth, createTime = s.createTime, name = System.Text.Encoding.UTF8.GetBytes(s.name), share = s.bossShared ? 1u : 0u });
 			return list;
 		}
 
@@ -292,7 +300,7 @@ namespace GameServer
 		{
 			// The run's floors cleared and stars (uncharted, modes area).
 			LOBBY2CLIENT_GetSecretHoleInfo_Ret ret = new LOBBY2CLIENT_GetSecretHoleInfo_Ret { currid = conn.player.secretHole, floor = conn.player.holeFloor,
-				stars = conn.player.holeStars - conn.player.holeStarsSpent, floor_stars = conn.player.holeStars, totalstar = conn.player.holeStars,
+				stars = conn.player.holeStars - conn.player.holeStarsSpent, floor_stars = conn.player.holeStars, totalstar = conn.player.holeStarsBest,
 				boxtimes = conn.player.holeBoxes, goods = HoleGoods(conn.player) };
 			ret.buff.AddRange(conn.player.holeBuffs);
 			ret.buff_buy.AddRange(conn.player.holeBuffOffer);

@@ -180,6 +180,7 @@ namespace GameServer
 			p.arenaHero.AddRange(s.formation);
 			p.AwakeHeroes.AddRange(s.awakened);
 			p.instanceEvaluation.AddRange(StageEvaluations(s));
+			p.elitemap_count = EliteTimes(s);
 			p.chapterBox.AddRange(ChapterBoxes(s));
 			p.chargeShop.AddRange(ChargeShops(s));
 			foreach (HeroState h in s.heroes)

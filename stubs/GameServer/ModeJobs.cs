@@ -76,7 +76,11 @@ namespace GameServer
 			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = conn.player.holeBoxes = 0; conn.player.Save(); } });
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
-				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
+			{
+				conn.player.bossShared = true;
+				conn.player.Save();
+				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet());
+			});
 		}
 
 		// A robot's power: its level (config/playerrobot/<id>) times 100.
@@ -158,6 +162,9 @@ namespace GameServer
 				conn.player.Save();
 				ret.boss = boss;
 				ret.battle_player = MdMe(conn.player);
+				// Each hero's attack (its config/hero base attack), which the client sets for the fight (tripled for full force).
+				foreach (ClientBattleHero h in ret.battle_player.hero)
+					h.effect = (uint)new Zenlavio.Hero.Model.HeroInfo(h.templateId).data.propertyData.basePhyAtk;
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_START_RET, ret);
 		}
@@ -678,6 +685,7 @@ namespace GameServer
 				{
 					ret.floor_star = s.holeChoose;
 					s.holeStars += s.holeChoose;
+					s.holeStarsBest = Math.Max(s.holeStarsBest, s.holeStars);
 					s.holeFloor++;
 					string[] reward = EqCell("damijing", s.secretHole, "diff" + s.holeChoose).Split(';');
 					ret.sources.Add(new ClientSource { sourceType = uint.Parse(reward[0]), sourceId = uint.Parse(reward[1]), sourceNum = uint.Parse(reward[2]) });
@@ -693,7 +701,7 @@ namespace GameServer
 						s.holeGoods = s.secretHole;
 				}
 				ret.floor = s.holeFloor;
-				ret.totalstar = s.holeStars;
+				ret.totalstar = s.holeStarsBest;
 				ret.stars = s.holeStars - s.holeStarsSpent;
 				ret.goods = HoleGoods(s);
 				s.holeChoose = 0;
@@ -746,6 +754,7 @@ namespace GameServer
 					s.holeBoxes = 0;
 					ret.item.Add(floor);
 				}
+				s.holeStarsBest = Math.Max(s.holeStarsBest, s.holeStars);
 				ret.floor = s.holeFloor;
 				ret.stars = s.holeStars - s.holeStarsSpent;
 				ret.floor_stars = s.holeStars;
@@ -834,7 +843,8 @@ namespace GameServer
 			return list;
 		}
 
-		// The damage dealt counts toward the day's damage, and one exploit a hundred damage, credited.
+		// The damage dealt is taken from the boss's health and counts toward the day's damage, and one exploit a hundred damage,
+		// credited.
 		private static void WorldBossEnd(Connection conn, CLIENT2LOBBYRebelArmyBattleEndReq req)
 		{
 			PlayerState s = conn.player;
@@ -849,19 +859,22 @@ namespace GameServer
 				s.bossHarm += harm;
 				s.bossExploits += exploits;
 				boss.curHealth -= harm;
+				s.bossHealth = boss.curHealth;
 				ret.boss = boss;
 				ret.rebelarmy = new RebelArmyInfo { dayHarm = s.bossHarm, dayExploits = s.bossExploits };
 				if (exploits > 0)
 				{
 					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Exploits, sourceNum = exploits });
 					MdGive(conn, CoinType.CoinType_Exploits, exploits);
+					ExploitQuests(conn);
 				}
 				s.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_END_RET, ret);
 		}
 	
-		// A player's value in a mode's ranking: exploits and damage of the day, best crusade stage, uncharted stars; null for other rankings.
+		// A player's value in a mode's ranking: exploits and damage of the day, best crusade stage, most uncharted stars of a run; null for
+		// other rankings.
 		private static uint? ModeRankValue(ERankType type, PlayerState p)
 		{
 			switch (type)
@@ -869,7 +882,7 @@ namespace GameServer
 				case ERankType.ERankType_Exploits: return p.bossExploits;
 				case ERankType.ERankType_Harm: return p.bossHarm;
 				case ERankType.ERankType_Crusade: return p.crusadeMax;
-				case ERankType.ERankType_SecretHoleStar: return p.holeStars;
+				case ERankType.ERankType_SecretHoleStar: return p.holeStarsBest;
 				default: return null;
 			}
 		}

@@ -150,6 +150,8 @@ namespace GameServer
 		// Uncharted: the chests opened since the last floor won, and the floors a run cleared all with three stars.
 		public uint holeBoxes;
 		public uint holeBest;
+		// Uncharted: the most stars a run has had, the history that the main view shows and the star ranking ranks.
+		public uint holeStarsBest;
 		// Uncharted: the buffs bought in the run, those offered after its last group of three floors, the stars spent on them,
 		// and the chapter whose sale goods are offered (0: none).
 		public List<uint> holeBuffs = new List<uint>();
@@ -159,6 +161,10 @@ namespace GameServer
 		// The world boss's damage and exploits of the day.
 		public uint bossHarm;
 		public uint bossExploits;
+		// The world boss found: its level (0: none found yet), the health it has left (0: beaten) and whether it was shared.
+		public uint bossLevel;
+		public uint bossHealth;
+		public bool bossShared;
 		// Dragon hunt: the chapter's squares passed and the event waiting on the square (config/xunlongevent, 0: none).
 		public uint tombRate;
 		public uint tombEvent;
@@ -174,6 +180,9 @@ namespace GameServer
 		public Dictionary<uint, StageState> stages = new Dictionary<uint, StageState>();
 		public uint stageFighting;
 		public string stageReward = "";
+		// The elite stages won on eliteDate (yyyyMMdd).
+		public string eliteDate = "";
+		public uint eliteTimes;
 		// Star chests claimed: "chapter copyType box".
 		public List<string> chests = new List<string>();
 		// Power area: the main line-up's power (sent as the team power) and all the heroes' power.

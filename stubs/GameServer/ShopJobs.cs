@@ -42,6 +42,7 @@ namespace GameServer
 			On<CLIENT2LOBBYSevenHalfBuyReq>(PacketDef.CLIENT2LOBBY_SEVEN_HALF_BUY_REQ, SevenHalfBuy);
 			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
+			On<CLIENT2LOBBY_CommitQuestAllReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_ALL_REQ, CommitQuestAll);
 			PrizeJobs();
 		}
 
@@ -419,6 +420,41 @@ namespace GameServer
 				Credit(conn, reward);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_COMMIT_QUEST_RET, ret);
+		}
+
+		// Every finished quest of the kind asked (config/task Show) is handed in at once for its rewards.
+		private static void CommitQuestAll(Connection conn, CLIENT2LOBBY_CommitQuestAllReq req)
+		{
+			PlayerState p = conn.player;
+			LOBBY2CLIENT_CommitQuestAllRet ret = new LOBBY2CLIENT_CommitQuestAllRet();
+			ret.show = req.show;
+			foreach (TaskData data in OpenQuests(p))
+			{
+				uint count;
+				p.questCounts.TryGetValue(data.id, out count);
+				if (data.show != req.show || count < data.targetVal2)
+					continue;
+				p.questsHandedIn.Add(data.id);
+				foreach (GameResData res in data.taskReward)
+					ret.sources.Add(Source(res));
+			}
+			if (ret.sources.Count == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
+			else
+				Credit(conn, ret.sources);
+			Send(conn, PacketDef.LOBBY2CLIENT_COMMIT_QUEST_ALL_RET, ret);
+		}
+
+		// The exploit rewards (config/task Show 2) count the day's exploits; each is sent.
+		private static void ExploitQuests(Connection conn)
+		{
+			PlayerState p = conn.player;
+			foreach (TaskData data in OpenQuests(p))
+				if (data.show == 2)
+				{
+					p.questCounts[data.id] = Math.Min(p.bossExploits, data.targetVal2);
+					Send(conn, PacketDef.LOBBY2CLIENT_QUEST_OBJ_NTF, new LOBBY2CLIENT_QuestObj { quest = Quest(p, data) });
+				}
 		}
 
 		// Buys stamina potions from the diamond shop: the reply carries what was bought and the new count.

@@ -1,5 +1,5 @@
 // Campaign stage area of the stand-in server: the reported result of a stage battle (stars kept, stamina taken, rewards
-// credited and sent as the coin notice, the level raised), star chests, a stage's tries reset, the stars and chests at login,
+// credited and sent as the coin notice, the level raised, the day's elite wins counted), star chests, a stage's tries reset, the stars and chests at login,
 // and the nearby players the client asks for after a battle. Unknown maps or a result without a fight answer L2C_DB_DATA.
 using System;
 using System.Collections.Generic;
@@ -67,6 +67,11 @@ namespace GameServer
 				s.stages[mapId] = stage;
 				stage.stars = Math.Max(stage.stars, Math.Min(req.evaluation, 3u));
 				stage.times++;
+				if (EqCell("map", mapId, "MapSubType") == "2")
+				{
+					s.eliteTimes = EliteTimes(s) + 1;
+					s.eliteDate = Today();
+				}
 				List<CoinType> changed = new List<CoinType> { CoinType.CoinType_TiLi };
 				s.coins[CoinType.CoinType_TiLi] = s.coins[CoinType.CoinType_TiLi] - Math.Min(s.coins[CoinType.CoinType_TiLi], Num(EqCell("map", mapId, "TokenCost")));
 				uint level = s.level;
@@ -84,7 +89,14 @@ namespace GameServer
 			}
 			s.stageReward = "";
 			ret.evaluation = StageEvaluation(mapId, stage);
+			ret.elitemap_count = EliteTimes(s);
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_RESULT, ret);
+		}
+
+		// The elite stages won today.
+		private static uint EliteTimes(PlayerState s)
+		{
+			return s.eliteDate == Today() ? s.eliteTimes : 0;
 		}
 
 		// The coin notice, with the exp and the level as the client reads them.

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -29,14 +30,18 @@ namespace Game.Tests
 			Assert.Contains("m_lbFight: Fight", o);
 		}
 
+		// Arden's trial and the gold mine are fought (their monsters from their maps) and won.
 		[Fact]
 		public void The_challenge_copies_sell_one_more_try_for_diamonds_up_to_the_VIP_limit_and_the_hero_trials_list_their_own()
 		{
-			string o = PlayFromHub("jon", "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
+			string o = PlayFromHub("jon", GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15", "show",
-				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show");
+				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show", "tap ChapterInfoView ClickFight" }, Fight),
+				"wait 60", "show", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)",
+				"wait 15", "show", "tap ChapterInfoView ClickFight"), SecondFight), "wait 60", "show"));
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
 			Assert.DoesNotContain("Trial of Arden", o.Substring(0, o.IndexOf("lbTitle: Hero Trials")));
 			Assert.Contains("m_labelActivityName1: Trial of Arden", o.Substring(o.IndexOf("lbTitle: Hero Trials")));
@@ -48,11 +53,23 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 90", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 			Assert.Contains("ui/map/chapter_info_view ChapterInfoView", o);
 			Assert.Contains("m_lbMapName: Arden's Trial", o);
+			int trial = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			Assert.True(trial >= 0, o);
+			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 0/1", trial) > trial, o);
+			int mine = o.IndexOf("m_lbMapName: Gold Mine", trial);
+			Assert.True(mine > trial, o);
+			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView", mine) > mine, o);
+			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", GameRun.Last(o, "ui/map/chapter_info_view"));
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		// The battle view fades in when its stage starts: the speed and auto-skill taps wait for that (BattleView ignores them before).
 		static readonly string[] Fight = { "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickChangeSpeed",
 			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler" };
+
+		// A fight after the first keeps its speed and auto skill.
+		static readonly string[] SecondFight = { "wait BattleView", "wait 30", "wait BattleView", "wait BattleResultView", "wait 60", "show",
+			"tap BattleResultView CloseHandler" };
 
 		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins.
 		[Fact]
@@ -104,40 +121,46 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
-		// The hero trained to level 3 outlasts the chapter's level 1 guards. After the third floor the chest is opened once (free), a buff
-		// is bought for a star, and leaving the finished chapter offers its sale goods: 100 uncharted coins for 50 diamonds.
+		// The hero trained to level 3 outlasts the chapter's level 1 guards, here on the hard difficulty too (config/damijing's third robot
+		// of each floor the first for this play). After the third floor the chest is opened once (free), a buff is bought for a star, and
+		// leaving the finished chapter offers its sale goods: 100 uncharted coins for 50 diamonds. The star ranking lists the chapter's nine
+		// stars, and the chapter entered again sweeps its three floors cleared on three stars.
 		[Fact]
 		public void Three_uncharted_floors_won_open_the_chest_a_buff_is_bought_for_stars_and_the_finished_chapter_sells_its_goods()
 		{
 			GameRun.Reset();
 			// The battle speed and auto skill chosen in the first fight stay for the next.
-			string[] floor = { "wait 10", "tap UnchartedChooseDiffView ClickDiff 0", "wait BattleView", "wait BattleResultView", "wait 60",
+			string[] floor = { "wait 10", "tap UnchartedChooseDiffView ClickDiff 2", "wait BattleView", "wait BattleResultView", "wait 60",
 				"tap BattleResultView CloseHandler", "wait 120" };
 			string[] lines = GameRun.Concat(GameRun.Concat(GameRun.Create("cora"), "tap MainUIView ClickHero", "wait 30",
 				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10",
 				"tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90", "tap HeroViewTrain Release", "wait 30", "tap HeroView CloseHandler",
 				"wait 30", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
-				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "tap UnchartedChooseDiffView ClickDiff 0"),
+				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "tap UnchartedChooseDiffView ClickDiff 2"),
 				Fight);
 			lines = GameRun.Concat(GameRun.Concat(GameRun.Concat(lines, "wait 120", "tap UnchartedMainView ClickStage 1"), floor), "tap UnchartedMainView ClickStage 2");
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(lines, floor),
+			string o = GameRun.WithFile("Resources/config/damijing.csv", csv => csv.Replace("1|2|3#1|2|3#1|2|3", "1|2|1#1|2|1#1|2|1"), () => GameRun.Play(GameRun.Concat(GameRun.Concat(lines, floor),
 				"show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show", "tap UnchartedMainView ClickBuyBuff", "wait 10", "show",
 				"tap UnchartedBuyBuffView ClickChooseBuff 0", "tap UnchartedBuyBuffView ClickConfirmBuy", "wait 30", "tap UnchartedMainView ClickCurrentBuffs",
 				"wait 10", "show", "tap UnchartedCurrentBuffsView ClickClose", "tap UnchartedOpenBoxView ClickClose", "wait 5", "tap SelectView ClickConfirm",
-				"wait 60", "show", "tap UnchartedPurchaseOnSaleGoodsView ClickPurchase", "wait 60", "show", "tap UnchartedMainView ClickClose", "wait 10",
-				"tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
-			Assert.Contains("lbCurrentStar: Stars 3/9", o);
+				"wait 60", "show", "tap UnchartedPurchaseOnSaleGoodsView ClickPurchase", "wait 60", "show", "tap UnchartedMainView ClickRanking", "wait 30", "show",
+				"tap UnchartedRankingView ClickClose", "wait 10", "tap UnchartedMainView ClickChapter 1", "wait SelectView", "tap SelectView ClickConfirm", "wait 30",
+				"tap UnchartedMainView ClickSweep", "wait 150", "show", "tap UnchartedOpenBoxView ClickClose", "wait 60", "tap UnchartedMainView ClickClose", "wait 10",
+				"tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show")));
+			Assert.Contains("lbCurrentStar: Stars 9/9", o);
 			Assert.Contains("lbFreeOpen: Free", o);
 			string opened = o.Substring(o.IndexOf("lbOpenCost: 20"));
 			Assert.Contains("lbRemainTimes: Openings left: 2", opened);
 			Assert.Contains("nameLabel: Uncharted Coins\n  count: 50", opened.Replace("\r", ""));
-			Assert.Contains("lbCanUseStarCount: Stars to spend: 3", o);
+			Assert.Contains("lbCanUseStarCount: Stars to spend: 9", o);
 			Assert.Contains("goPropTemplate(Clone): Attack", GameRun.Last(o, "ui/uncharted/uncharted_current_buffs_view"));
 			string goods = o.Substring(o.IndexOf("ui/uncharted/uncharted_purchase_onsale_goods_view"));
 			Assert.Contains("lbGoodsCount: 100", goods);
 			Assert.Contains("lbCoinCount: 50", goods);
 			Assert.Contains("nameLabel: Uncharted Coins\n  count: 100", GameRun.Last(o, "ui/get_award/get_award_view").Replace("\r", ""));
 			Assert.Contains("diamondLabel: 50", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			Assert.Contains("m_contentLabel: Stars: 9", GameRun.Last(o, "ui/uncharted/uncharted_ranking_view"));
+			Assert.Contains("timesLabel: Floor 3", GameRun.Last(o, "ui/uncharted/uncharted_sweep_result_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -168,24 +191,48 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
-		// The boss outlives the 90 seconds of the fight: the damage dealt counts, one exploit a hundred damage.
+		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
+		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
+		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
+		// alone and the others all at once.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
-			string o = PlayFromHub("wolf", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
+			string o = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => PlayFromHub("wolf",
+				"tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
 				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
-				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show");
+				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show", "tap WorldBossButtonView Click", "wait 15", "show",
+				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
+				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
+				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
+				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
-			Assert.Contains("punitiveTokenCountLabel: 3/3", o);
+			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
 			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
 			Assert.True(result >= 0, o);
-			Assert.True(o.IndexOf("bossShangHaiLabel: Damage ", result) > result, o);
+			uint normal = uint.Parse(Regex.Match(o.Substring(result), @"bossShangHaiLabel: Damage (\d+)").Groups[1].Value);
+			Assert.InRange(normal, 1u, 9999u);
 			int back = o.IndexOf("ui/world_boss/world_boss_main_view", result);
 			Assert.True(back > result, o);
-			Assert.Matches("labelTodayExploitInTotalValue: [1-9][0-9]*", o.Substring(back));
+			Assert.Contains("labelTodayExploitInTotalValue: " + normal / 100, o.Substring(back));
 			Assert.Contains("labelMyExploitRankingValue: 1", o.Substring(back));
+			int again = o.IndexOf("bossHPLabel: HP " + (10000 - normal) + "/10000", back);
+			Assert.True(again > back, o);
+			// the full force takes all that is left, more than the normal attack dealt
+			int beaten = o.IndexOf("ui/battle/battle_result_view BattleResultView", again);
+			Assert.True(beaten > again, o);
+			Assert.True(o.IndexOf("bossShangHaiLabel: Damage " + (10000 - normal), beaten) > beaten, o);
+			Assert.True(10000 - normal > normal, o);
+			string rewards = o.Substring(o.IndexOf("ui/world_boss/exploit_reward_view", beaten));
+			Assert.Contains("nameLabel: Earn 60 exploits today\n  rewardLabel: Gold x300\n  claimLabel: Claim", rewards.Replace("\r", ""));
+			Assert.Contains("count: 100", GameRun.Last(rewards.Substring(0, rewards.LastIndexOf("ui/world_boss/exploit_reward_view")), "ui/get_award/get_award_view"));
+			string all = GameRun.Last(rewards, "ui/world_boss/exploit_reward_view");
+			Assert.Equal(3, all.Split("claimedLabel: Claimed").Length - 1);
+			Assert.Contains("count: 300", GameRun.Last(all, "ui/get_award/get_award_view"));
+			// 1000 gold and the three rewards
+			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 

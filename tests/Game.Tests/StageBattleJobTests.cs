@@ -48,12 +48,14 @@ namespace Game.Tests
 			Assert.Matches(@"Next stamina in: 0[0-5]:\d\d\n  m_contentLabel: Stamina full in: 3[0-5]:\d\d", GameRun.Last(o, "ui/player_info/player_info_view"));
 		}
 
+		// The sweep goes as far as the stamina, up to ten: the eighth brings level 2, whose screen pauses it until closed.
 		[Fact]
 		public void Three_stars_open_the_star_chest_and_sweep_the_stage()
 		{
 			string o = PlayStage("max", GameRun.Concat(Fight, "tap ChapterInfoView ClickChest chests_0", "wait 30", "show",
 				"tap ChapterInfoView ClickClearMap", "wait 10", "show",
-				"tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap", "wait 150", "show",
+				"tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap", "wait LevelupView", "wait 70", "show",
+				"tap LevelupView CloseHandler", "wait 120", "show",
 				"tap ClearMapView ClickClose", "wait 10", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			int chest = o.IndexOf("ui/get_award/get_award_view GetAwardView");
@@ -65,9 +67,13 @@ namespace Game.Tests
 			int sweep = o.IndexOf("timesLabel: Sweep 1", refused);
 			Assert.True(sweep > refused, o);
 			Assert.True(o.IndexOf("goldValueLabel: 50", sweep) > sweep, o);
-			// 1000 gold + 100 for the win + 200 from the chest + 50 from the sweep; two stages' stamina
-			Assert.True(o.IndexOf("goldLabel: 1350", sweep) > sweep, o);
-			Assert.True(o.IndexOf("tiLiLabel: 88/100", sweep) > sweep, o);
+			Assert.True(o.IndexOf("lvNew: 2", sweep) > sweep, o);
+			Assert.Contains("timesLabel: Sweep 10", GameRun.Last(o, "ui/map/clear_map_view"));
+			// 1000 gold + 100 for the win + 200 from the chest + 50 from each sweep; eleven stages' stamina and level 2's
+			string home = GameRun.Last(o, "ui/mainui/main_ui_view");
+			Assert.Contains("goldLabel: 1800", home);
+			Assert.Contains("tiLiLabel: 44/102", home);
+			Assert.DoesNotContain("ClearMapView", home);
 		}
 
 		[Fact]
@@ -82,13 +88,17 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("diamondLabel: 80", confirm) > confirm, o);
 		}
 
-		// J09: the first clears of 1-1 and 1-2 bring 120 exp, past level 1's 100.
+		// J09: the first clears of 1-1 and 1-2 bring 120 exp, past level 1's 100. J23: the chapter cleared (its clear mark played),
+		// the elite tab opens, and the elite stage won counts against the day's elite tries.
 		[Fact]
 		public void Exp_from_won_stages_raises_the_level()
 		{
 			string o = PlayStage("ola", GameRun.Concat(Fight, "tap ChapterInfoView ClickFight", "wait BattleView",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait LevelupView", "wait 10", "show",
-				"wait 70", "tap LevelupView CloseHandler", "wait SelectChapterView", "wait 30", "show"));
+				"wait 70", "tap LevelupView CloseHandler", "wait SelectChapterView", "wait 30", "show",
+				"tap SelectChapterView ClickGoEliteStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			int up = o.IndexOf("ui/levelup/levelup_view LevelupView");
 			Assert.True(up >= 0, o);
@@ -97,6 +107,10 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("tiLiOld: 88", up) > up, o);
 			Assert.True(o.IndexOf("tiLiNew: 98", up) > up, o);
 			Assert.True(o.IndexOf("m_lbStarCount: 6/6", up) > up, o);
+			int elite = o.IndexOf("m_lbTitle: Elite", up);
+			Assert.True(elite > up, o);
+			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", elite) > elite, o);
+			Assert.Contains("m_TotalRemainTimesLabel: Tries left 2/3", GameRun.Last(o, "ui/map/select_chapter_view"));
 		}
 
 		// J03: after ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.

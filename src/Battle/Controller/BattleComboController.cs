@@ -299,6 +299,9 @@ namespace Zenlavio.Battle.Controller
                 case EMapSubType.TowerTeamP1:
                 case EMapSubType.Normal:
                 case EMapSubType.Hard:
+                case EMapSubType.Activity:
+                case EMapSubType.Epic:
+                case EMapSubType.GodChallenge:
                 case EMapSubType.SearchDragonBoss:
                 case EMapSubType.TowerDoubleP1:
                 case EMapSubType.TowerDoubleP2:

@@ -456,10 +456,10 @@ namespace Zenlavio.Map.View
 
                     ((INotifier)Facade.Instance).SendNotification("NEW_HAND_OPEN_NEW_CHAPTER_ANI_COMP");
                 }
-                this._onUnlockEffectPlaying = false;
             }
-            // Runs even when no unlock was pending, so the shown-state is always recorded once the
-            // chain finishes.
+            // Runs even when no unlock was pending (the last chapter cleared), so the tabs are
+            // released and the shown-state is always recorded once the chain finishes.
+            this._onUnlockEffectPlaying = false;
             MapProxy.instance.HasShownNewChapterUnlockEffect();
             this._lastUnlockedChapterButton = null;
         }

@@ -162,7 +162,8 @@ namespace Zenlavio.WorldBoss.Controller
 
             // The boss enters the battle with the health it has left on the server.
             BattleSoldierInfo boss = new BattleSoldierInfo(MonsterData.GetMonsterData(bossInfo.worldBossData.monsterID), null, null, 0, true);
-            boss.propertyData.hpMax = bossInfo.maxHealth;
+            // Its dynamic maximum, which outlasts the rebuilds of the monster's stats in the fight.
+            boss.DynamicHpMax = bossInfo.maxHealth;
             boss.Hp = bossInfo.curHealth;
             startInfo.enemySoldierInfoList = new List<BattleSoldierInfo>();
             startInfo.enemySoldierInfoList.Add(boss);

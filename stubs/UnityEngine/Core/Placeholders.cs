@@ -64,7 +64,7 @@ namespace UnityEngine
 			catch (Exception) { return null; }
 		}
 
-		internal static void Fill(Component c)
+		internal static void Fill(Component c, Func<string, bool> keptNull = null)
 		{
 			if (s_Depth >= MaxDepth) return;
 			s_Depth++;
@@ -72,7 +72,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in Cloner.Fields(c.GetType()))
 				{
-					if (!Cloner.Serialized(f) || f.FieldType.IsValueType || f.GetValue(c) != null) continue;
+					if (!Cloner.Serialized(f) || f.FieldType.IsValueType || f.GetValue(c) != null || keptNull != null && keptNull(f.Name)) continue;
 					object v = Blank(c.gameObject, f.FieldType, f.Name);
 					if (v != null) f.SetValue(c, v);
 				}

@@ -1,7 +1,8 @@
 // The engine's stand-in: what a missing prefab or data asset holds that the code reads, from a small text file at its path
 // (`<path>.prefab.json`, `<path>.asset.json` under Resources/). A node is {"active", "components": {"Type": {fields}},
 // "children": {"name": node}}; a field's value is a number, text, enum name, list, an object for a serializable class, an
-// inline node (or, for a component, just its fields), or "@path" for an object of the prefab ("@" is its root). What a file leaves out stays a blank placeholder.
+// inline node (or, for a component, just its fields), or "@path" for an object of the prefab ("@" is its root). What a file leaves out stays a blank placeholder;
+// a reference set to null stays null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,8 @@ namespace UnityEngine
 	internal static class Specs
 	{
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+		// the references that the prefab being built sets to null: no blanks for them
+		static readonly HashSet<KeyValuePair<object, string>> s_Nulls = new HashSet<KeyValuePair<object, string>>();
 
 		internal static string File(string path, string kind)
 		{
@@ -36,7 +39,8 @@ namespace UnityEngine
 			var fields = new List<KeyValuePair<Component, JsonElement>>();
 			Node(root, spec, made, fields);
 			foreach (var p in fields) SetFields(p.Key, p.Value, root, p.Key.gameObject, made);
-			foreach (Component c in made) Placeholders.Fill(c);
+			foreach (Component c in made) Placeholders.Fill(c, f => s_Nulls.Contains(new KeyValuePair<object, string>(c, f)));
+			s_Nulls.Clear();
 		}
 
 		internal static Object BuildAsset(Type type, string name, string file)
@@ -72,6 +76,7 @@ namespace UnityEngine
 			{
 				FieldInfo f = all.FirstOrDefault(x => x.Name == p.Name);
 				if (f == null) throw new MissingFieldException(target.GetType().Name, p.Name);
+				if (p.Value.ValueKind == JsonValueKind.Null) s_Nulls.Add(new KeyValuePair<object, string>(target, p.Name));
 				f.SetValue(target, Value(p.Value, f.FieldType, f.GetValue(target), root, owner, p.Name, made));
 			}
 		}
