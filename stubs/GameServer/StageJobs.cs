@@ -1,6 +1,7 @@
 // Campaign stage area of the stand-in server: the reported result of a stage battle (stars kept, stamina taken, rewards
-// credited and sent as the coin notice, the level raised, the day's elite wins counted), star chests, a stage's tries reset, the stars and chests at login,
-// and the nearby players the client asks for after a battle. Unknown maps or a result without a fight answer L2C_DB_DATA.
+// credited and sent as the coin notice, the level raised, the day's elite wins counted), star chests, a stage's tries reset,
+// the stars and chests at login, and the nearby players the client asks for after a battle. Unknown maps or a result without
+// a fight answer L2C_DB_DATA.
 using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
