@@ -1,4 +1,4 @@
-// Home jobs of the stand-in server: the player's name, rename and avatar, daily sign-in and online-time gifts (rewards read from the game's own tables).
+// Home jobs of the stand-in server: the player's name, rename and avatar, daily sign-in (its catch-ups and VIP doubles) and online-time gifts (rewards read from the game's own tables).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -25,6 +25,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChangePhotoReq>(PacketDef.CLIENT2LOBBY_CHANGEPHOTO_REQ, ChangePhoto);
 			On<CLIENT2LOBBY_ChangeNameReq>(PacketDef.CLIENT2LOBBY_CHANGENAME_REQ, ChangeName);
 			On<CLIENT2LOBBY_SignIn_Req>(PacketDef.CLIENT2LOBBY_SIGNIN_REQ, SignIn);
+			On<CLIENT2LOBBY_GetVipSignInReward_Req>(PacketDef.CLIENT2LOBBY_GET_VIPSIGNIN_REWARD_REQ, VipSignIn);
 			Prize(ePrizeGet.ePrizeGet_OnlineGift, OnlineGift);
 			On<CLIENT2LOBBYGetPrizeReq>(PacketDef.CLIENT2LOBBY_GET_PRIZE_REQ, (conn, req) =>
 			{
@@ -47,6 +48,7 @@ namespace GameServer
 				s.signDays.Clear();
 			sign.signList.AddRange(s.signDays);
 			sign.bSignToday = s.signDate == Today();
+			sign.oweSignNum = SignOwed(s);
 			Send(conn, PacketDef.LOBBY2CLIENT_SIGNIN_INFO_NTF, sign);
 			if (s.onlineDate != Today())
 			{
@@ -165,7 +167,15 @@ namespace GameServer
 			return src;
 		}
 
-		// The next day of the month's table; its reward twice from the VIP level it names.
+		// The days of the month before today not signed for: the catch-ups left (today's own sign-in is not one).
+		private static uint SignOwed(PlayerState s)
+		{
+			int owed = DateTime.Now.Day - s.signDays.Count - (s.signDate == Today() ? 0 : 1);
+			return owed > 0 ? (uint)owed : 0;
+		}
+
+		// The next day of the month's table, today's once and then a missed day's (a catch-up) while any is owed; its reward
+		// twice from the VIP level it names.
 		private static void SignIn(Connection conn, CLIENT2LOBBY_SignIn_Req req)
 		{
 			PlayerState s = conn.player;
@@ -173,8 +183,11 @@ namespace GameServer
 			ret.signType = req.signType;
 			DateTime now = DateTime.Now;
 			SignInData data = SignInData.GetSignInDataByDate(now.Year.ToString() + now.Month);
-			if (req.signType != (uint)EsignInDoType.SignIn || s.signDate == Today())
+			bool catchUp = req.signType == (uint)EsignInDoType.Supplement;
+			if (!catchUp && (req.signType != (uint)EsignInDoType.SignIn || s.signDate == Today()))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (catchUp && (s.signDate != Today() || SignOwed(s) == 0))
+				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else if (data == null || s.signDays.Count >= data.signInRewards.Length)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else
@@ -187,6 +200,29 @@ namespace GameServer
 				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SIGNIN_RET, ret);
+		}
+
+		// A day signed before the player reached the VIP level it names (signDay, from 1): its reward once more, the VIP double.
+		private static void VipSignIn(Connection conn, CLIENT2LOBBY_GetVipSignInReward_Req req)
+		{
+			PlayerState s = conn.player;
+			LOBBY2CLIENT_GetVipSignInReward_Ret ret = new LOBBY2CLIENT_GetVipSignInReward_Ret();
+			ret.signDay = req.signDay;
+			DateTime now = DateTime.Now;
+			SignInData data = SignInData.GetSignInDataByDate(now.Year.ToString() + now.Month);
+			int day = (int)req.signDay - 1;
+			if (data == null || day < 0 || day >= s.signDays.Count || data.signInRewards[day].vipLevel == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (s.signDays[day] != (uint)EsignInType.Normal)
+				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (s.vipLevel < data.signInRewards[day].vipLevel)
+				ret.ret = (uint)emLobby2ClientErr.L2C_VIP_NOT_ENOUGH;
+			else
+			{
+				s.signDays[day] = (uint)EsignInType.Vip;
+				Credit(conn, new[] { Source(data.signInRewards[day].resource, 1) });
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GET_VIPSIGNIN_REWARD_RET, ret);
 		}
 
 		// One gift (para = its id) or all that the time online has reached (para 0).

@@ -73,6 +73,9 @@ namespace GameServer
 			// Stamina and energy carry their next recovery in every coin notice.
 			if (msg is LOBBY2CLIENT_CharBaseInfoUpdate && conn.player != null)
 				NextRecoveries(conn.player, ((LOBBY2CLIENT_CharBaseInfoUpdate)msg).attrList);
+			// and every prize notice the treasure raid's truce (when it ends)
+			if (msg is LOBBY2CLIENT_PrizeInfoNtf && conn.player != null)
+				((LOBBY2CLIENT_PrizeInfoNtf)msg).avoidTime = conn.player.avoidTime;
 			conn.Send((uint)id, ProtocolPacket.Serialize(msg));
 		}
 

@@ -548,6 +548,8 @@ namespace GameServer
 				s.robTreasure = req.treasureId;
 				s.robItem = req.itemId;
 				s.robOpt = req.opt;
+				// raiding ends the truce
+				s.avoidTime = 0;
 				s.Save();
 				ret.battle_player = MdMe(s);
 				ret.enemy_player = MdRobot((uint)req.charId);
@@ -571,6 +573,9 @@ namespace GameServer
 					prize.@base.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 100 });
 					if (i == raids - 1)
 						prize.@base.Add(new ClientSource { sourceType = 2, sourceId = s.robItem, sourceNum = 1 });
+					// the single raid's box: its cards, config/treasure Box
+					if (raids == 1)
+						prize.show.AddRange(RobCards(s.robTreasure));
 					ret.prize.Add(prize);
 				}
 				MdGive(conn, CoinType.CoinType_Copper, 100 * (uint)raids);
@@ -606,12 +611,19 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET, ret);
 		}
 
-		// A truce flag is used up: the normal one (125000190) or the advanced one (125000200).
+		// A truce flag is used up: the normal one (125000190, an hour) or the advanced one (125000200, eight hours), each adding its
+		// time to the truce, which the prize notice carries.
 		private static void UseTruce(Connection conn, CLIENT2LOBBYUseItemSpecialReq req)
 		{
 			LOBBY2CLIENTUseItemSpecialRet ret = new LOBBY2CLIENTUseItemSpecialRet();
-			if (!MdTakeItem(conn, req.value == (uint)Zenlavio.Game.eFreeWar.advanced ? 125000200u : 125000190u, 1))
+			bool advanced = req.value == (uint)Zenlavio.Game.eFreeWar.advanced;
+			if (!MdTakeItem(conn, advanced ? 125000200u : 125000190u, 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				conn.player.avoidTime = Math.Max(conn.player.avoidTime, Now()) + (advanced ? 8u : 1u) * 3600;
+				Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, new LOBBY2CLIENT_PrizeInfoNtf { onlinetime = OnlineTime(conn) });
+			}
 			conn.player.Save();
 			Send(conn, PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET, ret);
 		}
@@ -895,17 +907,30 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
 		}
 	
-		// The box after a single raid opens once, with 50 gold.
+		// The cards of a treasure's box (config/treasure Box).
+		private static List<ClientSource> RobCards(uint treasure)
+		{
+			List<ClientSource> cards = new List<ClientSource>();
+			foreach (string c in (EqCell("treasure", treasure, "Box") ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] p = c.Split(';');
+				cards.Add(new ClientSource { sourceType = uint.Parse(p[0]), sourceId = uint.Parse(p[1]), sourceNum = uint.Parse(p[2]) });
+			}
+			return cards;
+		}
+
+		// The box after a single raid opens once: one of its cards, picked at random, credited.
 		private static void RobOpenBox(Connection conn, CLIENT2LOBBYRobOpenBoxReq req)
 		{
 			LOBBY2CLIENTRobOpenBoxRet ret = new LOBBY2CLIENTRobOpenBoxRet();
-			if (!conn.player.robBox)
+			List<ClientSource> cards = RobCards(req.treasureIndex);
+			if (!conn.player.robBox || cards.Count == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else
 			{
 				conn.player.robBox = false;
-				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 50 });
-				MdGive(conn, CoinType.CoinType_Copper, 50);
+				ret.sources.Add(cards[Random.Shared.Next(cards.Count)]);
+				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET, ret);
 		}

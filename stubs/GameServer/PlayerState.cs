@@ -93,6 +93,8 @@ namespace GameServer
 		public string questDate = "";
 		// The seven-day awards claimed and half-price goods bought (config/sevenday ids).
 		public List<uint> sevenTaken = new List<uint>();
+		// The times done of each kind that quests count (ETaskTarget), all days: the seven-day awards count them.
+		public Dictionary<uint, uint> targetsDone = new Dictionary<uint, uint>();
 		// The activity tiers taken ("activity id:tier").
 		public List<string> activityTaken = new List<string>();
 		// Activity area: the days (yyyyMMdd) the character logged in on.
@@ -168,6 +170,8 @@ namespace GameServer
 		public uint robOpt;
 		// The box after a single raid, not yet opened.
 		public bool robBox;
+		// When the truce that the truce flags give ends (0: none).
+		public uint avoidTime;
 		// Attempts bought per price type.
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.

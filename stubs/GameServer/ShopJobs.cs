@@ -38,9 +38,12 @@ namespace GameServer
 			On<CLIENT2LOBBY_BuyGoods_Req>(PacketDef.CLIENT2LOBBY_BUYGOODS_REQ, BuyGoods);
 			On<CLIENT2LOBBY_ShopBuyGoods_Req>(PacketDef.CLIENT2LOBBY_SHOP_BUY_GOODS_REQ, ShopBuyGoods);
 			ActivityJobs();
+			// the seven-day awards, once the day's login is counted (ActivityJobs' LoginDay)
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, SendSeven);
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { if (conn.player != null && conn.player.HasCharacter) SendSeven(conn); });
 			On<CLIENT2LOBBYGetSevenRewardReq>(PacketDef.CLIENT2LOBBY_GET_SEVEN_REWARD_REQ, SevenReward);
 			On<CLIENT2LOBBYSevenHalfBuyReq>(PacketDef.CLIENT2LOBBY_SEVEN_HALF_BUY_REQ, SevenHalfBuy);
-			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, (conn, req) => Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, new LOBBY2CLIENT_GetSevenDayRank_Ret()));
+			On<CLIENT2LOBBY_GetSevenDayRank_Req>(PacketDef.CLIENT2LOBBY_GETSEVENDAYRANK_REQ, SevenRank);
 			On<CLIENT2LOBBY_CommitQuestReq>(PacketDef.CLIENT2LOBBY_COMMIT_QUEST_REQ, CommitQuest);
 			PrizeJobs();
 		}
@@ -54,25 +57,7 @@ namespace GameServer
 				if (data.show != 3)
 					quests.newquest.Add(Quest(conn.player, data));
 			Send(conn, PacketDef.LOBBY2CLIENT_NEW_QUEST_NTF, quests);
-			SendSeven(conn);
-			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
-			// The client counts the seven-day event from this: the seconds since the server opened.
-			global.openServerTime = Now() - _openTime;
-			global.halfbuy = new HalfBuy();
-			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
-			{
-				if (data.tabId != HALF_PRICE_TAB)
-					continue;
-				global.goodList.Add(HalfPriceGoods(data.achieveId));
-				HalfBuyElement sold = new HalfBuyElement();
-				sold.index = data.sevendaysAwardId;
-				uint n;
-				lock (_halfPriceSold)
-					_halfPriceSold.TryGetValue(data.achieveId, out n);
-				sold.number = n;
-				global.halfbuy.halfBuyEle.Add(sold);
-			}
-			global.content = "";
+			LOBBY2CLIENTGlobalNtf global = SevenGlobal();
 			global.shop.Add(ChargeGoods(1, 60, 600, "10610101"));
 			global.shop.Add(ChargeGoods(2, 300, 3000, "10610102"));
 			ClientChargeShopConf potion = ChargeGoods(POTION_GOODS, 0, POTION_PRICE, "10610103");
@@ -108,6 +93,30 @@ namespace GameServer
 				global.shop.Add(card);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
+		}
+
+		// The global notice's seven-day part: the seconds since the server opened, which the client counts the event from, and the
+		// half-price goods with how many of each the server has sold.
+		private LOBBY2CLIENTGlobalNtf SevenGlobal()
+		{
+			LOBBY2CLIENTGlobalNtf global = new LOBBY2CLIENTGlobalNtf();
+			global.openServerTime = Now() - _openTime;
+			global.halfbuy = new HalfBuy();
+			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
+			{
+				if (data.tabId != HALF_PRICE_TAB)
+					continue;
+				global.goodList.Add(HalfPriceGoods(data.achieveId));
+				HalfBuyElement sold = new HalfBuyElement();
+				sold.index = data.sevendaysAwardId;
+				uint n;
+				lock (_halfPriceSold)
+					_halfPriceSold.TryGetValue(data.achieveId, out n);
+				sold.number = n;
+				global.halfbuy.halfBuyEle.Add(sold);
+			}
+			global.content = "";
+			return global;
 		}
 
 		// The recharge goods with what this character has bought of each (sent with the character).
@@ -286,6 +295,8 @@ namespace GameServer
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYGOODS_RET, ret);
+			if (ret.ret == 0)
+				QuestProgress(conn, ETaskTarget.ETargetType_ShopBuyTimesX, ShopData.GetShopData(req.shopType).shopType);
 		}
 
 		// Rewards credited to the player and sent as the coin and item notices: coins (type 1) and bag items (type 2).
@@ -373,15 +384,22 @@ namespace GameServer
 			return q;
 		}
 
-		// One more of what the open quests of this target count; each that changes is sent.
-		private static void QuestProgress(Connection conn, ETaskTarget target)
+		// One more of what the open quests of this target count (of those naming a target value, the quests of that value: the
+		// shop's type); each that changes is sent, and so are the seven-day awards that count the target (kept in targetsDone).
+		private static void QuestProgress(Connection conn, ETaskTarget target, uint value = 0)
 		{
 			PlayerState p = conn.player;
+			uint done;
+			p.targetsDone.TryGetValue((uint)target, out done);
+			p.targetsDone[(uint)target] = done + 1;
+			foreach (SevendaysAwardData award in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
+				if (award.sevendaysAwardType == (uint)target && award.tabId != HALF_PRICE_TAB)
+					SendSeven(conn, award);
 			foreach (TaskData data in OpenQuests(p))
 			{
 				uint count;
 				p.questCounts.TryGetValue(data.id, out count);
-				if (data.taskTarget != target || count >= data.targetVal2)
+				if (data.taskTarget != target || data.targetVal1 != 0 && data.targetVal1 != value || count >= data.targetVal2)
 					continue;
 				p.questCounts[data.id] = count + 1;
 				LOBBY2CLIENT_QuestObj obj = new LOBBY2CLIENT_QuestObj();
@@ -508,7 +526,8 @@ namespace GameServer
 			return g;
 		}
 
-		// Each award of config/sevenday: claimable (status 1) until taken (2); a half-price good counts step 1 once bought.
+		// Each award of config/sevenday: its step counts what its Type names (SevenStep), done (status 1) at its Num, taken (2) once
+		// claimed; a half-price good counts step 1 once bought.
 		private static void SendSeven(Connection conn)
 		{
 			foreach (SevendaysAwardData data in SevendaysAwardData.GetSevendaysAwardDataDic().Values)
@@ -521,25 +540,59 @@ namespace GameServer
 			LOBBY2CLIENTSevenNtf ntf = new LOBBY2CLIENTSevenNtf();
 			ntf.seven = new ClientSevenDayElement();
 			ntf.seven.index = data.sevendaysAwardId;
-			ntf.seven.status = taken ? 2u : 1u;
-			ntf.seven.step = data.tabId == HALF_PRICE_TAB ? (taken ? 1u : 0u) : data.num;
+			ntf.seven.step = data.tabId == HALF_PRICE_TAB ? (taken ? 1u : 0u) : SevenStep(conn.player, data);
+			ntf.seven.status = taken ? 2u : data.tabId == HALF_PRICE_TAB || ntf.seven.step >= data.num ? 1u : 0u;
 			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_NTF, ntf);
 		}
 
-		// An award's config/sevenday reward, once.
+		// What an award's Type counts: the times the player did a kind that the quests count (ETaskTarget's numbers: 4 the general
+		// shop's refreshes, 135 the shops' purchases...), any other Type the days logged in.
+		private static uint SevenStep(PlayerState p, SevendaysAwardData data)
+		{
+			uint done;
+			if (!Enum.IsDefined(typeof(ETaskTarget), (int)data.sevendaysAwardType))
+				return (uint)p.loginDays.Count;
+			return p.targetsDone.TryGetValue(data.sevendaysAwardType, out done) ? done : 0;
+		}
+
+		// Each open day's ranking (from the server's opening, one a day up to the seventh): the players by their power, with the
+		// seconds left of the day (0 for the days gone).
+		private void SevenRank(Connection conn, CLIENT2LOBBY_GetSevenDayRank_Req req)
+		{
+			LOBBY2CLIENT_GetSevenDayRank_Ret ret = new LOBBY2CLIENT_GetSevenDayRank_Ret();
+			uint gone = Now() - _openTime, today = Math.Min(7, gone / 86400 + 1);
+			List<PlayerState> all = AllPlayers().FindAll(p => p.HasCharacter);
+			all.Sort((a, b) => b.power.CompareTo(a.power));
+			for (uint day = 1; day <= today; day++)
+			{
+				ClientSevenDayRank rank = new ClientSevenDayRank();
+				rank.day = day;
+				rank.seconds = day == today && gone < 7 * 86400 ? day * 86400 - gone : 0;
+				for (int i = 0; i < Math.Min(10, all.Count); i++)
+					rank.item.Add(new ClientSevenDayRankEle { rank = (uint)i + 1, charid = all[i].charId, name = all[i].name, level = all[i].level, photo = all[i].photo, value = all[i].power });
+				ret.item.Add(rank);
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_GETSEVENDAYRANK_RET, ret);
+		}
+
+		// An award's config/sevenday reward, once its task is done; of a choose-one award (Type 98 or 201), the reward chosen
+		// (the request's choose, from 0).
 		private static void SevenReward(Connection conn, CLIENT2LOBBYGetSevenRewardReq req)
 		{
 			PlayerState p = conn.player;
 			SevendaysAwardData data = SevendaysAwardData.GetSevendaysAwardData(req.index);
 			LOBBY2CLIENTGetSevenRewardRet ret = new LOBBY2CLIENTGetSevenRewardRet();
-			if (p == null || data == null || data.tabId == HALF_PRICE_TAB)
+			bool choose = data != null && (data.sevendaysAwardType == 98 || data.sevendaysAwardType == 201);
+			if (p == null || data == null || data.tabId == HALF_PRICE_TAB || choose && req.choose >= data.awards.Length)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_EXECERR;
 			else if (p.sevenTaken.Contains(req.index))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
+			else if (SevenStep(p, data) < data.num)
+				ret.ret = (uint)emLobby2ClientErr.L2C_QUEST_NOT_FINISH;
 			else
 			{
 				p.sevenTaken.Add(req.index);
-				foreach (GameResData res in data.awards)
+				foreach (GameResData res in choose ? new[] { data.awards[req.choose] } : data.awards)
 					ret.sources.Add(Source(res));
 				Credit(conn, ret.sources);
 			}
@@ -549,7 +602,7 @@ namespace GameServer
 		}
 
 		// A half-price good, once per player, for its diamonds.
-		private static void SevenHalfBuy(Connection conn, CLIENT2LOBBYSevenHalfBuyReq req)
+		private void SevenHalfBuy(Connection conn, CLIENT2LOBBYSevenHalfBuyReq req)
 		{
 			PlayerState p = conn.player;
 			SevendaysAwardData data = SevendaysAwardData.GetSevendaysAwardData(req.index);
@@ -579,6 +632,8 @@ namespace GameServer
 					_halfPriceSold[data.achieveId] = sold + 1;
 				}
 				SendSeven(conn, data);
+				// the sold count, which the stock label reads as the reply comes
+				Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, SevenGlobal());
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SEVEN_HALF_BUY_RET, ret);
 		}

@@ -92,7 +92,8 @@ namespace Zenlavio.SignIn.View
         {
             if (SignInProxy.instance.CurrDayIsSign)
             {
-                signInBtn.gameObject.SetActive(false);
+                // Once today is signed, the button stays for catching up a missed day.
+                signInBtn.gameObject.SetActive(!SignInProxy.instance.IsFull());
                 btnSignInTipLabel.text = GameBase.Language.Language.GetLanguageById(10200003);
             }
             else
@@ -140,7 +141,7 @@ namespace Zenlavio.SignIn.View
         /// </summary>
         public void ClickSignInHandler()
         {
-            if (!SignInProxy.instance.CurrDayIsSign)
+            if (!SignInProxy.instance.CurrDayIsSign || !SignInProxy.instance.IsFull())
             {
                 // The mask blocks input until the sign-in response arrives.
                 Zenlavio.Util.Alert.ShowMaskView();
@@ -174,7 +175,7 @@ namespace Zenlavio.SignIn.View
             uint vipLevel = info.DoubleRewardVipLevel;
             // Only days already signed as Normal that still offer a VIP double can reach the
             // reward path below.
-            if (info.SignInType == EsignInType.Vip || vipLevel <= 0 || info.SignInType == EsignInType.Normal)
+            if (info.SignInType == EsignInType.Vip || vipLevel <= 0 || info.SignInType == EsignInType.Null)
             {
                 return;
             }
