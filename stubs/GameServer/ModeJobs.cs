@@ -491,18 +491,18 @@ namespace GameServer
 			return compose != null && Array.Exists(compose.Split('|'), c => c.Split(';')[1] == item.ToString());
 		}
 
-		// Gives bag items, telling the client.
+		// Gives bag items, telling the client the count now held.
 		private static void MdGiveItem(Connection conn, uint item, uint n)
 		{
 			uint have;
 			conn.player.items.TryGetValue(item, out have);
 			conn.player.items[item] = have + n;
 			LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
-			things.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			things.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = have + n });
 			Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
 		}
 
-		// Takes bag items, telling the client; false when there are too few.
+		// Takes bag items, telling the client the count left; false when there are too few.
 		private static bool MdTakeItem(Connection conn, uint item, uint n)
 		{
 			uint have;
@@ -511,7 +511,7 @@ namespace GameServer
 			if ((conn.player.items[item] = have - n) == 0)
 				conn.player.items.Remove(item);
 			LOBBY2CLIENT_ReduceThings taken = new LOBBY2CLIENT_ReduceThings();
-			taken.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			taken.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = have - n });
 			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, taken);
 			return true;
 		}

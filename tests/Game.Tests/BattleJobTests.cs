@@ -274,23 +274,36 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o[3]);
 		}
 
-		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half.
+		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half. A truce flag (one given to the
+		// new character) starts the truce's timer; a raid then asks before ending it, and the won raid's box opens one card of its five.
 		[Fact]
 		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
 		{
-			string o = PlayFromHub("rob", "tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
+			string o = GameRun.WithFile("settings.json", s => s.Replace("\"60101\": 5,", "\"60101\": 5, \"125000190\": 1,"), () => PlayFromHub("rob",
+				GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
 				"tap TreasureMainUiView ClickTreasureBtnView m_tempTreasure(Clone)", "wait 10",
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "show",
 				"tap TreasureListView ClickFiveWarHandler 1", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
 				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
-				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show");
+				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show",
+				"tap TreasureDebrisView ClickFreeWarBtn", "wait UseFreeWarView", "wait 5", "tap UseFreeWarView ClickUseOneHoursHanlder", "wait 40", "show",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "tap TreasureListView ClickOneWarHandler 1", "wait SelectView", "show",
+				"tap SelectView ClickConfirm" }, GameRun.Concat(Fight, "wait CarttonOpenBoxView", "wait 10", "show",
+				"tap CarttonRewardContainerView#3 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 40", "show"))));
 			Assert.Contains("m_lbPlayerName: Crypt Knight", o);
 			Assert.Contains("m_lbTimes: Raid 5", o);
 			Assert.Contains("m_lbDebrisName: Left Half of the Jade Seal", o);
 			Assert.Contains("goldLabel: 2000", o);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", o);
 			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
+			Assert.Matches(@"m_lbFreeWarTimer: Truce ends in (01:00:00|59:5\d)", o);
+			Assert.Contains("Raiding ends your truce. Raid anyway?", o);
+			string box = GameRun.Last(o, "ui/treasure/cartton_open_box_view");
+			Assert.Contains("m_lbTips1: Pick a card", o);
+			Assert.Contains("m_lbTips: Tap to continue", box);
+			foreach (string card in new[] { "Gold\n  count: 100", "Stamina\n  count: 10", "Diamonds\n  count: 5", "Exp Potion\n  count: 1", "Stamina Potion\n  count: 1" })
+				Assert.Contains("nameLabel: " + card, box);
 			Assert.DoesNotContain("Exception:", o);
 		}
 	}

@@ -85,16 +85,35 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
+		// Today's sign-in gives the table's day 1 (100 gold); the button then catches up a missed day of the month (none on its
+		// 1st): day 2, 10 diamonds, whose VIP 1 double is claimed at the next login once the saved character is VIP 1.
 		[Fact]
-		public void A_daily_sign_in_gives_the_days_reward()
+		public void A_daily_sign_in_gives_the_days_reward_a_missed_day_is_caught_up_and_its_vip_double_claimed()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("kim"), "tap MainUIView ClickSignIn", "wait SignInView", "wait 2",
+			string[] open = { "tap MainUIView ClickSignIn", "wait SignInView", "wait 2" };
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("kim"), open), "tap SignInView ClickSignInHandler", "wait 30", "show",
 				"tap SignInView ClickSignInHandler", "wait 30", "show"));
 			Assert.Contains("signInCountLabel: Signed in 1 days this month", o);
 			Assert.Contains("btnSignInTipLabel: You have signed in today.", o);
 			Assert.Contains("count: 100", o.Substring(o.IndexOf("ui/get_award/get_award_view GetAwardView")));
 			Assert.Contains("goldLabel: 1100", o);
+			if (System.DateTime.Now.Day == 1)
+			{
+				Assert.Contains("You have signed in today.", GameRun.Last(o, "ui/alert/alert_view"));
+				return;
+			}
+			Assert.Contains("signInCountLabel: Signed in 2 days this month", GameRun.Last(o, "ui/signin/signin_view"));
+			Assert.Contains("diamondLabel: 110", o);
+			string file = System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "state"), "*.json")[0];
+			System.Text.Json.Nodes.JsonNode kim = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(file));
+			kim["vipLevel"] = 1;
+			System.IO.File.WriteAllText(file, kim.ToJsonString());
+			o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("kim"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
+				"tap SignInView ClickSignInTemplateHandler 1", "wait 30", "show", "tap SignInView ClickSignInTemplateHandler 1", "wait 30", "show")));
+			Assert.Contains("nameLabel: Diamonds\n  count: 10", o.Substring(o.IndexOf("ui/get_award/get_award_view GetAwardView")));
+			Assert.Contains("diamondLabel: 120", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			Assert.DoesNotContain("diamondLabel: 130", o);
 		}
 
 		[Fact]

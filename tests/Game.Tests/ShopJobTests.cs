@@ -63,14 +63,19 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Stamina Potion", o);
 		}
 
-		// The top-up milestones list their tiers against the diamonds topped up; a tier's reward waits for the top-up.
+		// The first recharge lists its rewards and its button, with nothing topped up, leads to the recharge shop. The top-up milestones
+		// list their tiers against the diamonds topped up; a tier's reward waits for the top-up.
 		[Fact]
 		public void The_activity_center_lists_the_running_activities_and_a_panel_s_tiers()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("events"), "tap MainUIView ClickActivity", "wait 20",
-				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 4", "wait 10", "show",
-				"tap ActivityPayTemplate ClickButton", "wait 20", "show"));
+				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#1 1", "wait 10", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 4", "wait 10", "show",
+				"tap ActivityPayTemplate ClickButton", "wait 20", "show", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#1 1", "wait 10",
+				"tap ActivityFirstPayView ClickGoToPay", "wait RechargeShopView", "wait 10", "show"));
+			Assert.Contains("m_labelPayBtn: Top up any amount to claim these rewards.\n  lbTitle: First Recharge\n  nameLabel: Diamonds\n  count: 200\n  nameLabel: Gold\n  count: 10000", o);
+			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
 			Assert.Contains("ui/activity/activity_view ActivityView", o);
 			Assert.Contains("toggleName: Share for Stamina", o);
 			Assert.Contains("m_labelCurValue: Topped up: 0", o);
@@ -134,7 +139,7 @@ namespace Game.Tests
 		// The monthly card shows its price and gift, and paying (the platform's) leaves it unbought; a wrong password is refused
 		// and the right one gives 3000 gold; the name of who recommended the player gives the recommended gift (5000 gold), and
 		// the recommender's first tier is then claimed; a spin of the wheel costs its 10 diamonds and lands on a prize of its
-		// slots, and the wheel's ranking lists the player with the spin.
+		// slots, counted by the spending gift, and the wheel's ranking lists the player with the spin.
 		[Fact]
 		public void The_activity_center_s_card_password_recommendation_and_wheel_panels()
 		{
@@ -149,6 +154,7 @@ namespace Game.Tests
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "type ActivityRecommandView m_labelInputContent Amber",
 				"tap ActivityRecommandView ClickConfirm", "wait 40", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#16 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#22 24", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#17 18", "wait 20", "show"),
 				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "tap ActivityRecommandTemplate ClickButton", "wait 30", "show")));
@@ -162,6 +168,8 @@ namespace Game.Tests
 			Assert.Contains(" x1;", o[1].Substring(o[1].IndexOf("prizeInfo: ")));
 			Assert.Contains("diamondLabel: 90", GameRun.Last(o[1], "ui/mainui/main_ui_view"));
 			Assert.Contains("rankPrizeDesc: Ranks 2 to 3", o[1]);
+			// the spins' diamonds count for the spending gift
+			Assert.Contains("m_labelConsume: Diamonds spent: 10", o[1]);
 			Assert.Contains("turnTableTimes: Spins: 1", o[1]);
 			Assert.Contains("m_labelValue: 1/1\n  nameLabel: Diamonds\n  count: 50\n  AlreadyGotLabel: Claimed", o[2]);
 			Assert.Contains("diamondLabel: 150", o[2]);
@@ -292,43 +300,70 @@ namespace Game.Tests
 			Assert.Contains("title: VIP 1 Privileges", o);
 		}
 
+		// The first day's choose-one award (500 gold or 20 stamina, for the day's login) pays the one chosen; the shop refresh award is
+		// refused until done, its Go leading to the shop, and then gives its 20 diamonds. The ranking lists the players by power, and
+		// the half-price gold is bought once, the server's stock counting it. At the next login the player's own event lists its award.
 		[Fact]
-		public void The_seven_day_event_s_award_is_claimed_once_and_its_half_price_gold_bought_once()
+		public void The_seven_day_event_s_awards_are_claimed_when_done_its_ranking_shown_and_its_half_price_gold_bought_once()
 		{
 			GameRun.Reset();
 			string[] buy = { "tap SevendaysAwardHalfSaleView ClickBuyBtn Server", "wait SelectView", "tap SelectView ClickConfirm", "wait 30" };
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
-				"show", "tap SevendaysAwardInfoView ClickGetaward", "wait GetAwardView", "wait 10", "show", "tap SevendaysAwardInfoView ClickGetaward", "wait 20",
-				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"), buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")));
-			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o);
-			Assert.Contains("goldLabel: 1500", o);
-			Assert.Contains("nameLabel: Gold", o);
-			Assert.Contains("You have already claimed this reward.", o);
-			Assert.Contains("m_nowPriceLabel: 50", o);
-			Assert.Contains("m_originalPriceLabel: 100", o);
-			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
-			Assert.Contains("goldLabel: 6500", end);
-			Assert.Contains("diamondLabel: 50", end);
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
+				"show", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20", "tap SevendaysAwardInfoView#2 ClickGotoHandler Server", "wait ShopView", "wait 40",
+				"tap ShopView ClickShopRefreshHandler", "wait 30", "tap ShopView CloseHandler", "wait 20", "show",
+				"tap SevendaysAwardInfoView ClickGetaward", "wait GetSelectAwardView", "wait 5", "tap GetSelectAwardView ClickToggleHandler template(Clone)#2",
+				"tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap SevendaysAwardInfoView ClickGetaward", "wait 30", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20",
+				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_4", "wait 10", "show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"),
+				buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")),
+				GameRun.Concat(GameRun.Login("sevendays"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickUnit 1", "wait SevendaysAwardView", "wait 10", "show"));
+			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o[0]);
+			Assert.Contains("m_awardTitleLabel: Shop refreshes: 1  (0/1)\n  m_unfinishedLabel: Not done", o[0]);
+			Assert.Contains("You have not met the condition yet.", o[0]);
+			Assert.Contains("m_awardTitleLabel: Shop refreshes: 1  (1/1)", o[0]);
+			Assert.Contains("You have already claimed this reward.", o[0]);
+			string claimed = o[0].Substring(o[0].IndexOf("labelTitle: Seven-Day Ranking"));
+			Assert.Contains("tiLiLabel: 120/100\n  goldLabel: 1000\n  diamondLabel: 120", claimed.Substring(claimed.IndexOf("ui/mainui/main_ui_view")));
+			Assert.Contains("m_lbLevel: Power: 5750", o[0]);
+			Assert.Contains("rankTimer: 23h", o[0]);
+			Assert.Contains("m_nowPriceLabel: 50", o[0]);
+			Assert.Contains("m_originalPriceLabel: 100", o[0]);
+			Assert.Contains("m_tipsLabel: Left on the server: 100", o[0]);
+			Assert.Contains("m_tipsLabel: Left on the server: 99", o[0]);
+			string end = o[0].Substring(o[0].LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("goldLabel: 6000", end);
+			Assert.Contains("diamondLabel: 70", end);
 			Assert.Contains("Bought", end);
-			Assert.DoesNotContain("diamondLabel: 0", end);
+			Assert.DoesNotContain("diamondLabel: 20", end);
+			Assert.Contains("UILabel: Growth Goals", o[1]);
+			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)\n  m_getawardLabel: Claim\n  count: 300", o[1]);
+			Assert.DoesNotContain("Exception:", o[0] + o[1]);
 		}
 
-		// The open task view lists its quests once one of them changes: refreshing the shop completes the main and the daily quest.
-		// The daily one brings 25 points, which open the first score chest; the second (50) stays a preview.
+		// The main screen's quest strip shows the main quest and its Go opens the task view. The open task view lists its quests once
+		// one of them changes: refreshing the shop completes the main and the daily quest, and a purchase there the achievement; each
+		// complete one shows Collect, and Done once handed in. The daily one brings 25 points, which open the first score chest; the
+		// second (50) stays a preview.
 		[Fact]
 		public void Quests_finished_in_the_shop_are_handed_in_and_the_daily_points_open_a_score_chest()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "tap MainUIView ClickDailyTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
-				"wait ShopView", "wait 20", "tap ShopView ClickShopRefreshHandler", "wait 30",
-				"show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30", "show",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("quester"), "show", "tap TaskShortCutSubView ClickShortCut", "wait TaskView", "wait 10", "show",
+				"tap TaskView CloseHandler", "wait 20", "tap MainUIView ClickDailyTask", "wait TaskView", "tap MainUIView ClickGeneralShop",
+				"wait ShopView", "wait 20", "tap ShopView ClickShopRefreshHandler", "wait 30", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 10",
+				"tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30",
+				"tap TaskView ClickToggleHandler toggleList_2", "wait 10", "tap TaskView ClickTaskHandler 5001", "wait 30", "show",
 				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show"));
+			Assert.Contains("lbTypeAndProgress: Main Quest\n  lbDesc: Refresh the general shop", o);
+			Assert.Contains("ui/task/task_view TaskView", o.Substring(o.IndexOf("lbTypeAndProgress: Main Quest")));
 			Assert.Contains("describe: Refresh the general shop\n", o);
 			Assert.Contains("describe: Refresh the general shop today", o);
+			Assert.Contains("describe: Make 1 purchase(s) in the General Shop\n  awardLanguage: Reward\n  UILabel: Collect", o);
+			Assert.Contains("describe: Make 1 purchase(s) in the General Shop\n  awardLanguage: Reward\n  tipsLabel: Done", o);
 			Assert.Contains("labelMyScore: Today's points: 25", o);
 			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
-			Assert.Contains("goldLabel: 1700", end);
+			Assert.Contains("goldLabel: 1900\n  diamondLabel: 100", end);
 			Assert.DoesNotContain("describe: Refresh the general shop\n", end);
+			Assert.DoesNotContain("lbTypeAndProgress", end);
 			Assert.Contains("ui/map/chapter_chest_preview_view", end);
 		}
 
