@@ -172,7 +172,7 @@ namespace Zenlavio.Activity.Controller
 
                 // A push that carries a card replaces the whole cached entry through the proxy,
                 // after the field merge above.
-                if (act.card.Count > 0)
+                if (act.card != null)
                 {
                     Zenlavio.Activity.Model.ActivityProxy.instance.SetClientActivity(act);
                 }

@@ -271,6 +271,8 @@ public class ActivityView : MonoBehaviour
         }
 
         currShowType = activityId;
+        // As in RefreshCurrentView: a push may have replaced the proxy's entry since the tabs were built.
+        actDic[activityId] = ActivityProxy.instance.GetClientActivityById(actDic[activityId].id);
 
         EActivityType type = EActivityType.Null;
 
