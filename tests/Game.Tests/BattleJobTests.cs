@@ -327,18 +327,23 @@ namespace Game.Tests
 		}
 
 		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half. The left half's raid, skipped, is
-		// settled by the server (the line-up's power above the robot's); its box is left closed.
+		// settled by the server (the line-up's power above the robot's); its box opens one card of its five. A truce flag (one given
+		// to the new character) starts the truce's timer, and a raid then asks before ending it.
 		[Fact]
 		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
 		{
-			string o = PlayFromHub("rob", "tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
+			string o = GameRun.WithFile("settings.json", s => s.Replace("\"60101\": 5,", "\"60101\": 5, \"125000190\": 1,"), () => PlayFromHub("rob",
+				"tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
 				"tap TreasureMainUiView ClickTreasureBtnView m_tempTreasure(Clone)", "wait 10",
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "show",
 				"tap TreasureListView ClickOneWarHandler 3", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
-				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait CarttonOpenBoxView", "wait 10",
+				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait CarttonOpenBoxView", "wait 10", "show",
+				"tap CarttonRewardContainerView#3 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 40", "show",
 				"tap CarttonOpenBoxView ClickCloseBtn", "wait 30", "tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
 				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
-				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show");
+				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show",
+				"tap TreasureDebrisView ClickFreeWarBtn", "wait UseFreeWarView", "wait 5", "tap UseFreeWarView ClickUseOneHoursHanlder", "wait 40", "show",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "tap TreasureListView ClickOneWarHandler 1", "wait SelectView", "show"));
 			Assert.Contains("m_lbPlayerName: Crypt Knight", o);
 			Assert.Contains("m_lbTimes: Raid 5", o);
 			Assert.Contains("m_lbDebrisName: Left Half of the Jade Seal", o);
@@ -347,6 +352,13 @@ namespace Game.Tests
 			Assert.Contains("getDebrisTips: Debris found", raid);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", o);
 			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
+			Assert.Contains("m_lbTips1: Pick a card", o);
+			string box = GameRun.Last(o.Substring(0, o.IndexOf("ui/treasure/treasure_five_war_result_view")), "ui/treasure/cartton_open_box_view");
+			Assert.Contains("m_lbTips: Tap to continue", box);
+			foreach (string card in new[] { "Gold\n  count: 100", "Stamina\n  count: 10", "Diamonds\n  count: 5", "Exp Potion\n  count: 1", "Stamina Potion\n  count: 1" })
+				Assert.Contains("nameLabel: " + card, box);
+			Assert.Matches(@"m_lbFreeWarTimer: Truce ends in (01:00:00|59:5\d)", o);
+			Assert.Contains("contentLabel: Raiding ends your truce. Raid anyway?", GameRun.Last(o, "ui/alert/select_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 	}
