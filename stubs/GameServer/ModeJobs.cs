@@ -76,7 +76,11 @@ namespace GameServer
 			After(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, conn => { if (conn.player.secretHole == 0) { conn.player.holeFloor = conn.player.holeStars = conn.player.holeBoxes = 0; conn.player.Save(); } });
 			On<CLIENT2LOBBYRebelArmyBattleStartReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BATTLE_START_REQ, WorldBossAttack);
 			On<CLIENT2LOBBYRebelArmyBossShareReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_SHARE_REQ, (conn, req) =>
-				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet()));
+			{
+				conn.player.bossShared = true;
+				conn.player.Save();
+				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_SHARE_RET, new LOBBY2CLIENTRebelArmyBossShareRet());
+			});
 		}
 
 		// A robot's power: its level (config/playerrobot/<id>) times 100.
@@ -158,6 +162,9 @@ namespace GameServer
 				conn.player.Save();
 				ret.boss = boss;
 				ret.battle_player = MdMe(conn.player);
+				// Each hero's attack (its config/hero base attack), which the client sets for the fight (tripled for full force).
+				foreach (ClientBattleHero h in ret.battle_player.hero)
+					h.effect = (uint)new Zenlavio.Hero.Model.HeroInfo(h.templateId).data.propertyData.basePhyAtk;
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_START_RET, ret);
 		}
@@ -491,18 +498,18 @@ namespace GameServer
 			return compose != null && Array.Exists(compose.Split('|'), c => c.Split(';')[1] == item.ToString());
 		}
 
-		// Gives bag items, telling the client.
+		// Gives bag items, telling the client the count now held.
 		private static void MdGiveItem(Connection conn, uint item, uint n)
 		{
 			uint have;
 			conn.player.items.TryGetValue(item, out have);
 			conn.player.items[item] = have + n;
 			LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
-			things.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			things.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = have + n });
 			Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
 		}
 
-		// Takes bag items, telling the client; false when there are too few.
+		// Takes bag items, telling the client the count left; false when there are too few.
 		private static bool MdTakeItem(Connection conn, uint item, uint n)
 		{
 			uint have;
@@ -511,7 +518,7 @@ namespace GameServer
 			if ((conn.player.items[item] = have - n) == 0)
 				conn.player.items.Remove(item);
 			LOBBY2CLIENT_ReduceThings taken = new LOBBY2CLIENT_ReduceThings();
-			taken.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = n });
+			taken.items.Add(new Zenlavio.Protocol.ItemInfo { templateid = item, totalnum = have - n });
 			Send(conn, PacketDef.LOBBY2CLIENT_REDUCE_THINGS_NTF, taken);
 			return true;
 		}
@@ -549,6 +556,8 @@ namespace GameServer
 				s.robItem = req.itemId;
 				s.robOpt = req.opt;
 				s.robFoe = (uint)req.charId;
+				// raiding ends the truce
+				s.avoidTime = 0;
 				s.Save();
 				ret.battle_player = MdMe(s);
 				ret.enemy_player = MdRobot((uint)req.charId);
@@ -573,6 +582,9 @@ namespace GameServer
 					prize.@base.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 100 });
 					if (i == raids - 1)
 						prize.@base.Add(new ClientSource { sourceType = 2, sourceId = s.robItem, sourceNum = 1 });
+					// the single raid's box: its cards, config/treasure Box
+					if (raids == 1)
+						prize.show.AddRange(RobCards(s.robTreasure));
 					ret.prize.Add(prize);
 				}
 				MdGive(conn, CoinType.CoinType_Copper, 100 * (uint)raids);
@@ -608,12 +620,19 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET, ret);
 		}
 
-		// A truce flag is used up: the normal one (125000190) or the advanced one (125000200).
+		// A truce flag is used up: the normal one (125000190, an hour) or the advanced one (125000200, eight hours), each adding its
+		// time to the truce, which the prize notice carries.
 		private static void UseTruce(Connection conn, CLIENT2LOBBYUseItemSpecialReq req)
 		{
 			LOBBY2CLIENTUseItemSpecialRet ret = new LOBBY2CLIENTUseItemSpecialRet();
-			if (!MdTakeItem(conn, req.value == (uint)Zenlavio.Game.eFreeWar.advanced ? 125000200u : 125000190u, 1))
+			bool advanced = req.value == (uint)Zenlavio.Game.eFreeWar.advanced;
+			if (!MdTakeItem(conn, advanced ? 125000200u : 125000190u, 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
+			else
+			{
+				conn.player.avoidTime = Math.Max(conn.player.avoidTime, Now()) + (advanced ? 8u : 1u) * 3600;
+				Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, new LOBBY2CLIENT_PrizeInfoNtf { onlinetime = OnlineTime(conn) });
+			}
 			conn.player.Save();
 			Send(conn, PacketDef.LOBBY2CLIENT_USE_ITEM_SPECAIL_RET, ret);
 		}
@@ -680,6 +699,7 @@ namespace GameServer
 				{
 					ret.floor_star = s.holeChoose;
 					s.holeStars += s.holeChoose;
+					s.holeStarsBest = Math.Max(s.holeStarsBest, s.holeStars);
 					s.holeFloor++;
 					string[] reward = EqCell("damijing", s.secretHole, "diff" + s.holeChoose).Split(';');
 					ret.sources.Add(new ClientSource { sourceType = uint.Parse(reward[0]), sourceId = uint.Parse(reward[1]), sourceNum = uint.Parse(reward[2]) });
@@ -695,7 +715,7 @@ namespace GameServer
 						s.holeGoods = s.secretHole;
 				}
 				ret.floor = s.holeFloor;
-				ret.totalstar = s.holeStars;
+				ret.totalstar = s.holeStarsBest;
 				ret.stars = s.holeStars - s.holeStarsSpent;
 				ret.goods = HoleGoods(s);
 				s.holeChoose = 0;
@@ -748,6 +768,7 @@ namespace GameServer
 					s.holeBoxes = 0;
 					ret.item.Add(floor);
 				}
+				s.holeStarsBest = Math.Max(s.holeStarsBest, s.holeStars);
 				ret.floor = s.holeFloor;
 				ret.stars = s.holeStars - s.holeStarsSpent;
 				ret.floor_stars = s.holeStars;
@@ -836,7 +857,8 @@ namespace GameServer
 			return list;
 		}
 
-		// The damage dealt counts toward the day's damage, and one exploit a hundred damage, credited.
+		// The damage dealt is taken from the boss's health and counts toward the day's damage, and one exploit a hundred damage,
+		// credited.
 		private static void WorldBossEnd(Connection conn, CLIENT2LOBBYRebelArmyBattleEndReq req)
 		{
 			PlayerState s = conn.player;
@@ -851,19 +873,22 @@ namespace GameServer
 				s.bossHarm += harm;
 				s.bossExploits += exploits;
 				boss.curHealth -= harm;
+				s.bossHealth = boss.curHealth;
 				ret.boss = boss;
 				ret.rebelarmy = new RebelArmyInfo { dayHarm = s.bossHarm, dayExploits = s.bossExploits };
 				if (exploits > 0)
 				{
 					ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Exploits, sourceNum = exploits });
 					MdGive(conn, CoinType.CoinType_Exploits, exploits);
+					ExploitQuests(conn);
 				}
 				s.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BATTLE_END_RET, ret);
 		}
 	
-		// A player's value in a mode's ranking: exploits and damage of the day, best crusade stage, uncharted stars; null for other rankings.
+		// A player's value in a mode's ranking: exploits and damage of the day, best crusade stage, most uncharted stars of a run; null for
+		// other rankings.
 		private static uint? ModeRankValue(ERankType type, PlayerState p)
 		{
 			switch (type)
@@ -871,7 +896,7 @@ namespace GameServer
 				case ERankType.ERankType_Exploits: return p.bossExploits;
 				case ERankType.ERankType_Harm: return p.bossHarm;
 				case ERankType.ERankType_Crusade: return p.crusadeMax;
-				case ERankType.ERankType_SecretHoleStar: return p.holeStars;
+				case ERankType.ERankType_SecretHoleStar: return p.holeStarsBest;
 				default: return null;
 			}
 		}
@@ -897,17 +922,30 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
 		}
 	
-		// The box after a single raid opens once, with 50 gold.
+		// The cards of a treasure's box (config/treasure Box).
+		private static List<ClientSource> RobCards(uint treasure)
+		{
+			List<ClientSource> cards = new List<ClientSource>();
+			foreach (string c in (EqCell("treasure", treasure, "Box") ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] p = c.Split(';');
+				cards.Add(new ClientSource { sourceType = uint.Parse(p[0]), sourceId = uint.Parse(p[1]), sourceNum = uint.Parse(p[2]) });
+			}
+			return cards;
+		}
+
+		// The box after a single raid opens once: one of its cards, picked at random, credited.
 		private static void RobOpenBox(Connection conn, CLIENT2LOBBYRobOpenBoxReq req)
 		{
 			LOBBY2CLIENTRobOpenBoxRet ret = new LOBBY2CLIENTRobOpenBoxRet();
-			if (!conn.player.robBox)
+			List<ClientSource> cards = RobCards(req.treasureIndex);
+			if (!conn.player.robBox || cards.Count == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
 			else
 			{
 				conn.player.robBox = false;
-				ret.sources.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = 50 });
-				MdGive(conn, CoinType.CoinType_Copper, 50);
+				ret.sources.Add(cards[Random.Shared.Next(cards.Count)]);
+				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET, ret);
 		}

@@ -93,6 +93,8 @@ namespace GameServer
 		public string questDate = "";
 		// The seven-day awards claimed and half-price goods bought (config/sevenday ids).
 		public List<uint> sevenTaken = new List<uint>();
+		// The times done of each kind that quests count (ETaskTarget), all days: the seven-day awards count them.
+		public Dictionary<uint, uint> targetsDone = new Dictionary<uint, uint>();
 		// The activity tiers taken ("activity id:tier").
 		public List<string> activityTaken = new List<string>();
 		// Activity area: the days (yyyyMMdd) the character logged in on.
@@ -152,6 +154,8 @@ namespace GameServer
 		// Uncharted: the chests opened since the last floor won, and the floors a run cleared all with three stars.
 		public uint holeBoxes;
 		public uint holeBest;
+		// Uncharted: the most stars a run has had, the history that the main view shows and the star ranking ranks.
+		public uint holeStarsBest;
 		// Uncharted: the buffs bought in the run, those offered after its last group of three floors, the stars spent on them,
 		// and the chapter whose sale goods are offered (0: none).
 		public List<uint> holeBuffs = new List<uint>();
@@ -161,6 +165,10 @@ namespace GameServer
 		// The world boss's damage and exploits of the day.
 		public uint bossHarm;
 		public uint bossExploits;
+		// The world boss found: its level (0: none found yet), the health it has left (0: beaten) and whether it was shared.
+		public uint bossLevel;
+		public uint bossHealth;
+		public bool bossShared;
 		// Dragon hunt: the chapter's squares passed and the event waiting on the square (config/xunlongevent, 0: none).
 		public uint tombRate;
 		public uint tombEvent;
@@ -172,12 +180,17 @@ namespace GameServer
 		public uint robFoe;
 		// The box after a single raid, not yet opened.
 		public bool robBox;
+		// When the truce that the truce flags give ends (0: none).
+		public uint avoidTime;
 		// Attempts bought per price type.
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.
 		public Dictionary<uint, StageState> stages = new Dictionary<uint, StageState>();
 		public uint stageFighting;
 		public string stageReward = "";
+		// The elite stages won on eliteDate (yyyyMMdd).
+		public string eliteDate = "";
+		public uint eliteTimes;
 		// Star chests claimed: "chapter copyType box".
 		public List<string> chests = new List<string>();
 		// Power area: the main line-up's power (sent as the team power) and all the heroes' power.
