@@ -359,7 +359,8 @@ namespace Game.Tests
 				"tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30",
 				"tap TaskView ClickToggleHandler toggleList_2", "wait 10", "tap TaskView ClickTaskHandler 5001", "wait 30", "show",
 				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show"));
-			Assert.Contains("lbTypeAndProgress: Main Quest\n  lbDesc: Refresh the general shop", o);
+			// the strip shows the newest main quest first: the tutorial's (config/task 610100010), open to every new player
+			Assert.Contains("lbTypeAndProgress: Main Quest\n  lbDesc: Win a campaign stage", o);
 			Assert.Contains("ui/task/task_view TaskView", o.Substring(o.IndexOf("lbTypeAndProgress: Main Quest")));
 			Assert.Contains("describe: Refresh the general shop\n", o);
 			Assert.Contains("describe: Refresh the general shop today", o);
@@ -369,7 +370,7 @@ namespace Game.Tests
 			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
 			Assert.Contains("goldLabel: 1900\n  diamondLabel: 100", end);
 			Assert.DoesNotContain("describe: Refresh the general shop\n", end);
-			Assert.DoesNotContain("lbTypeAndProgress", end);
+			Assert.Contains("lbTypeAndProgress: Main Quest\n  lbDesc: Win a campaign stage", end);
 			Assert.Contains("ui/map/chapter_chest_preview_view", end);
 		}
 

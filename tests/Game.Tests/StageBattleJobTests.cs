@@ -15,14 +15,14 @@ namespace Game.Tests
 				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "show"), lines));
 		}
 
-		// Fight at double speed with auto skills until the result screen (1-1's first fight opens with its story), then back
-		// to the stage screen.
+		// Fight at double speed with auto skills until the result screen (1-1's first fight opens with its story), then, past
+		// level 2's screen (1-1's first clear brings level 1's 100 exp, as the tutorial's step 600 needs), back to the stage screen.
 		static readonly string[] Fight =
 		{
 			"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed",
 			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait StoryView", "wait 20", "show", "wait 300",
 			"wait BattleResultView", "wait 60", "show",
-			"tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30", "show",
+			"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30", "show",
 		};
 
 		// J25 and J26: the story that 1-1's map row names plays before its first fight.
@@ -39,25 +39,25 @@ namespace Game.Tests
 			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView", story);
 			Assert.True(result >= 0, o);
 			Assert.True(o.IndexOf("countLabel: 100", result) > result, o);
-			int back = o.IndexOf("m_lbStarCount: 3/6", result);
+			int back = o.IndexOf("m_lbStarCount: 3/15", result);
 			Assert.True(back > result, o);
 			Assert.True(o.IndexOf("m_lbMapIdx: 1-2", back) > back, o);
 			Assert.True(o.IndexOf("goldLabel: 1100", back) > back, o);
-			Assert.True(o.IndexOf("tiLiLabel: 94/100", back) > back, o);
-			// the stamina spent recovers a point each 6 minutes (config/global TiLiRecoverTime), the next one counted from the stage
+			// the stage's 6 stamina spent, level 2's 10 on top, past its limit of 102: full
+			Assert.True(o.IndexOf("tiLiLabel: 104/102", back) > back, o);
 			Assert.DoesNotContain("timestamp should not 0", o);
-			Assert.Matches(@"Next stamina in: 0[0-5]:\d\d\n  m_contentLabel: Stamina full in: 3[0-5]:\d\d", GameRun.Last(o, "ui/player_info/player_info_view"));
+			Assert.Contains("Next stamina in: Full\n  m_contentLabel: Stamina full in: Full", GameRun.Last(o, "ui/player_info/player_info_view"));
 		}
 
-		// The sweep goes as far as the stamina, up to ten: the eighth brings level 2, whose screen pauses it until closed.
+		// The sweep goes as far as the stamina, up to ten.
 		[Fact]
 		public void Three_stars_open_the_star_chest_and_sweep_the_stage()
 		{
 			string o = PlayStage("max", GameRun.Concat(Fight, "tap ChapterInfoView ClickChest chests_0", "wait 30", "show",
 				"tap ChapterInfoView ClickClearMap", "wait 10", "show",
-				"tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap", "wait LevelupView", "wait 70", "show",
-				"tap LevelupView CloseHandler", "wait 120", "show",
-				"tap ClearMapView ClickClose", "wait 10", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show"));
+				"tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap", "wait 260", "show",
+				"tap ClearMapView ClickClose", "wait 10", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show",
+				"tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			int chest = o.IndexOf("ui/get_award/get_award_view GetAwardView");
 			Assert.True(chest >= 0, o);
@@ -68,13 +68,15 @@ namespace Game.Tests
 			int sweep = o.IndexOf("timesLabel: Sweep 1", refused);
 			Assert.True(sweep > refused, o);
 			Assert.True(o.IndexOf("goldValueLabel: 50", sweep) > sweep, o);
-			Assert.True(o.IndexOf("lvNew: 2", sweep) > sweep, o);
 			Assert.Contains("timesLabel: Sweep 10", GameRun.Last(o, "ui/map/clear_map_view"));
 			// 1000 gold + 100 for the win + 200 from the chest + 50 from each sweep; eleven stages' stamina and level 2's
 			string home = GameRun.Last(o, "ui/mainui/main_ui_view");
 			Assert.Contains("goldLabel: 1800", home);
 			Assert.Contains("tiLiLabel: 44/102", home);
 			Assert.DoesNotContain("ClearMapView", home);
+			// the stamina spent recovers a point each 6 minutes (config/global TiLiRecoverTime), the next one counted from the sweep
+			Assert.DoesNotContain("timestamp should not 0", o);
+			Assert.Matches(@"Next stamina in: 0[0-5]:\d\d\n  m_contentLabel: Stamina full in: [\d:]+", GameRun.Last(o, "ui/player_info/player_info_view"));
 		}
 
 		[Fact]
@@ -89,25 +91,32 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("diamondLabel: 80", confirm) > confirm, o);
 		}
 
-		// J09: the first clears of 1-1 and 1-2 bring 120 exp, past level 1's 100. J23: the chapter cleared (its clear mark played),
+		// J09: the first clears of 1-1 and 1-2 bring 300 exp, past level 2's 300 (config/playerexp). J23: 1-3 to 1-5 won, the
+		// chapter cleared (its clear mark played),
 		// the elite tab opens, and the elite stage won counts against the day's elite tries.
 		[Fact]
 		public void Exp_from_won_stages_raises_the_level()
 		{
 			string o = PlayStage("ola", GameRun.Concat(Fight, "tap ChapterInfoView ClickFight", "wait BattleView",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait LevelupView", "wait 10", "show",
-				"wait 70", "tap LevelupView CloseHandler", "wait SelectChapterView", "wait 30", "show",
+				"wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60",
+				"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60",
+				"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60",
+				"tap BattleResultView CloseHandler", "wait SelectChapterView", "wait 150", "show",
 				"tap SelectChapterView ClickGoEliteStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			int up = o.IndexOf("ui/levelup/levelup_view LevelupView");
 			Assert.True(up >= 0, o);
-			Assert.True(o.IndexOf("lvNew: 2", up) > up, o);
-			// the stamina left after two stages, and level 2's stamina on top
-			Assert.True(o.IndexOf("tiLiOld: 88", up) > up, o);
-			Assert.True(o.IndexOf("tiLiNew: 98", up) > up, o);
-			Assert.True(o.IndexOf("m_lbStarCount: 6/6", up) > up, o);
+			Assert.True(o.IndexOf("lvNew: 3", up) > up, o);
+			// the stamina left after two stages and level 2's, and level 3's stamina on top
+			Assert.True(o.IndexOf("tiLiOld: 98", up) > up, o);
+			Assert.True(o.IndexOf("tiLiNew: 108", up) > up, o);
+			Assert.True(o.IndexOf("m_lbStarCount: 15/15", up) > up, o);
 			int elite = o.IndexOf("m_lbTitle: Elite", up);
 			Assert.True(elite > up, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", elite) > elite, o);
@@ -123,7 +132,8 @@ namespace Game.Tests
 				"tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait StoryView", "wait 320", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30",
+				"wait StoryView", "wait 320", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait LevelupView", "wait 70",
+				"tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
 				"tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "tap HomeCameraController ClickPlayer Bryn", "wait 10", "show"));
 			Assert.DoesNotContain("Exception:", o[1]);
 			string profile = GameRun.Last(o[1], "ui/friend/friend_info_view FriendInfoView");
