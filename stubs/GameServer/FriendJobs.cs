@@ -51,6 +51,7 @@ namespace GameServer
 			return f;
 		}
 
+		// The list sent at login carries the suggestions too, so the add tab shows them before any request.
 		private void FriendList(Connection conn, CLIENT2LOBBY_GetFriendInfo_Req req)
 		{
 			if (conn.player == null || !conn.player.HasCharacter)
@@ -61,6 +62,8 @@ namespace GameServer
 			{
 				if (me.friends.Contains(p.charId))
 					ret.friendList.Add(FriendInfo(p, me));
+				else if (p.charId != me.charId)
+					ret.recommandList.Add(FriendInfo(p));
 				if (me.blackList.Contains(p.charId))
 					ret.blackList.Add(FriendInfo(p));
 				if (me.friendApplies.Contains(p.charId))

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -26,14 +27,28 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1500", GameRun.Last(again, "ui/mainui/main_ui_view"));
 		}
 
-		// ben's character (Cassia) asks ann's (Bryn) from the suggestions; ann finds the request, declines it and blocks Cassia from the suggestions.
+		// ben's character (Cassia), new at level 5 (the stand-in's settings), wins stages 1-1 to 1-3 to level 6, which opens the friends'
+		// guide (config/playerexp): back home it leads through the menu and the add tab to the first suggestion, Bryn, and ends on its
+		// story. ann finds the request, declines it and blocks Cassia from the suggestions.
 		[Fact]
 		public void A_friend_request_sent_from_the_suggestions_reaches_the_other_player()
 		{
 			GameRun.Reset();
-			GameRun.Play(GameRun.Create("ann"));
-			string ben = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
-				"tap FriendView ClickRecommandFriend", "wait 5", "show", "tap FriendInfoTemplate ClickAddFriend", "wait 5"));
+			string[] won = { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" },
+				fight = { "wait ChapterInfoView", "wait 30", "tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" };
+			string ben = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 5,"), () => GameRun.PlayInTurn(GameRun.Create("ann"),
+				CreateSecond("ben"), GameRun.Concat(Enter("ben"), new[] { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap",
+				"wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickFight", "wait BattleView",
+				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait StoryView", "wait 320" }.Concat(won).Concat(fight).Concat(won)
+				.Concat(fight).Concat(won).Concat(new[] { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView", "wait StoryView", "wait 400", "show",
+				"tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickSocial", "wait FriendView", "wait 10", "tap FriendView AddFriendClick", "wait 10", "show",
+				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show", "wait 400", "show" }).ToArray())))[2];
+			Assert.DoesNotContain("Exception:", ben);
+			string added = ben.Substring(ben.IndexOf("ui/friend/friend_view FriendView"));
+			// its closing story, typing
+			Assert.Contains("labelContent: Request sent.", added);
+			Assert.Contains("StepFriend", added);
+			Assert.DoesNotContain("NewHandView", GameRun.Last(ben, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("m_nameLabel: Bryn", ben);
 			Assert.Contains("m_powerLabel: Power: 5750", ben);
 			string ann = GameRun.Play(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial",
