@@ -62,25 +62,28 @@ namespace GameServer
 			{
 				if (me.friends.Contains(p.charId))
 					ret.friendList.Add(FriendInfo(p, me));
-				else if (p.charId != me.charId)
-					ret.recommandList.Add(FriendInfo(p));
 				if (me.blackList.Contains(p.charId))
 					ret.blackList.Add(FriendInfo(p));
 				if (me.friendApplies.Contains(p.charId))
 					ret.applyList.Add(FriendInfo(p));
 			}
+			ret.recommandList.AddRange(Suggestions(me));
 			ret.rcvTimes = (uint)me.energyTaken.Count;
 			Send(conn, PacketDef.LOBBY2CLIENT_FRIENDLIST_RET, ret);
 		}
 
 		// Every other character on the server that is not a friend yet is suggested.
+		private List<ClientFriendInfo> Suggestions(PlayerState me)
+		{
+			return AllPlayers().FindAll(p => p.charId != me.charId && !me.friends.Contains(p.charId)).ConvertAll(p => FriendInfo(p));
+		}
+
 		private void Recommend(Connection conn, CLIENT2LOBBYRecommandFriendListReq req)
 		{
 			LOBBY2CLIENTRecommandFriendListRet ret = new LOBBY2CLIENTRecommandFriendListRet();
 			ret.opt = req.opt;
-			foreach (PlayerState p in AllPlayers())
-				if (conn.player != null && p.charId != conn.player.charId && !conn.player.friends.Contains(p.charId))
-					ret.recommandList.Add(FriendInfo(p));
+			if (conn.player != null)
+				ret.recommandList.AddRange(Suggestions(conn.player));
 			Send(conn, PacketDef.LOBBY2CLIENT_RECOMMAND_FRIENDLIST_RET, ret);
 		}
 
