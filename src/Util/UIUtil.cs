@@ -53,7 +53,7 @@ namespace Zenlavio.Util
                 // 如果当前为露营界面，先做移动
                 if ((null == HomeCameraController.instance)
                     || (!HomeCameraController.instance.gameObject.activeInHierarchy)
-                    || !HomeCameraController.instance.MoveToNpc(2))
+                    || !HomeCameraController.instance.MoveToNpc(2, values))
                 {
                     OpenEquipNewSystemStrengViewDirect(values);
                 }

@@ -168,6 +168,9 @@ namespace Game.Tests
 			// the won fight's score puts ben first; its honour
 			Assert.Contains("labelRongyuB: 5", war[1]);
 			Assert.Contains("labelRank: My rank: 1", war[1]);
+			// the championship screen it goes back to is still the running championship's, not its final ranking
+			Assert.Contains("labelTitle2: Championship", war[1]);
+			Assert.Contains("labelTime: Ends in", war[1]);
 		}
 
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann

@@ -86,6 +86,7 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("frag"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10",
 				"tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap EquipBagView ClickCombine", "wait 15", "show",
 				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap CombineChipView ClickClose", "wait 10", "show",
+				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView ClickTag m_listToggle_0", "wait 10", "show",
 				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5",
 				"tap EquipInfoWinView ClickSellHandler", "wait 15", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("m_lbChipCount: 5/5", o);
@@ -93,6 +94,9 @@ namespace Game.Tests
 			// the new piece stays under the equipment tab: the fragment tab, still marked, lists no equipment
 			string combined = o.Substring(o.IndexOf("ui/equip/equip_bag_view EquipBagView", o.IndexOf("m_lbChipCount: 5/5")));
 			Assert.DoesNotContain("nameLabel: Guard Mail\n", combined.Substring(0, combined.IndexOf("\nui/")).Replace("\r", ""));
+			// back on the fragment tab from the equipment tab, with no exception, it lists no equipment
+			string[] bag = o.Split("ui/equip/equip_bag_view EquipBagView");
+			Assert.DoesNotContain("nameLabel:", bag[bag.Length - 2].Substring(0, bag[bag.Length - 2].IndexOf("\nui/")));
 			string sold = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
 			Assert.Contains("goldLabel: 1050", sold);
 			Assert.Contains("nameLabel: Guard Mail\n  nameLabel: Iron Sword\n  nameLabel: Guard Mail", sold);
@@ -122,7 +126,9 @@ namespace Game.Tests
 				"show", "tap StrongerItemView GotoBtnClickHandler", "wait LotteryView", "show", "wait 20", "tap LotteryView CloseHandler", "wait 30",
 				"tap MainUIView ClickStronger", "wait StrongerView", "wait 10", "tap StrongerItemView#10 GotoBtnClickHandler", "wait 30", "show",
 				"tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
-				"tap StrongerItemView#7 GotoBtnClickHandler", "wait EquipNewSystemStrengView", "wait 5", "show"));
+				"tap StrongerItemView#7 GotoBtnClickHandler", "wait EquipNewSystemStrengView", "wait 5", "show", "tap EquipNewSystemStrengView CloseHandler", "wait 10",
+				"tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
+				"tap StrongerItemView#8 GotoBtnClickHandler", "wait EquipNewSystemStrengView", "wait 5", "show"));
 			Assert.Contains("idealPowerLabel: Ideal power at level 1: 1000", o);
 			Assert.Contains("progressLabel: Blue heroes in formation: 0/5", o);
 			Assert.Contains("progressLabel: Train heroes to level 5: 1/5", o);
@@ -133,7 +139,10 @@ namespace Game.Tests
 			Assert.Contains("expContentLabel: 0/100", train);
 			Assert.Contains("nameLabel: [FFFFFF]", train);
 			// the strengthening row walks to the smith, whose screen reads the hero the hero screen chose
-			Assert.Contains("currLevel: Strengthen mastery 0", GameRun.Last(o, "ui/equipnew/equip_new_streng_system_view EquipNewSystemStrengView"));
+			string[] smith = o.Split("ui/equipnew/equip_new_streng_system_view EquipNewSystemStrengView");
+			Assert.Contains("currLevel: Strengthen mastery 0", smith[smith.Length - 2]);
+			// the refining row walks there too, and the smith's screen opens on its refining tab
+			Assert.Contains("currLevel: Refine mastery 0", smith[smith.Length - 1]);
 			Assert.DoesNotContain("Exception:", o);
 		}
 	}

@@ -838,6 +838,7 @@ namespace Zenlavio.Battle.View
                         var selectBattleTypeView = UIMgr.instance.Open<ServerWarView>("ui/server_war/server_war_view");
                         selectBattleTypeView.whenExitLoadHome = true;
                         var jifenView = UIMgr.instance.Open<ZhengbaView>("ui/server_war/zhengba_view");
+                        jifenView.serverWarStatus = ServerWar.ServerWarUtil.ServerWarStatus;
                     }
                     break;
 

@@ -903,7 +903,7 @@ namespace Zenlavio.Equip.View {
 
                     
 					m_dictItemBtn.Remove(ii.templateid);
-					ManageListByItemType(ibv.m_tabIndex, ii.templateid, true);
+					ManageListByItemType(ibv.m_tabIndex - 3, ii.templateid, true);
                     if (m_uiSelectItemID == ii.templateid){
                         m_spItemInfoWin.gameObject.SetActive(false);
 						m_uiSelectItemID = 0;
