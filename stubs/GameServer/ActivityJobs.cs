@@ -339,10 +339,14 @@ namespace GameServer
 			consume.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 3000)));
 			consume.rewards.Add(Sources(Source(1, (uint)CoinType.CoinType_Copper, 20000), Source(2, POTION_ITEM, 2)));
 			acts.Add(consume);
-			// rewardGot: a tier taken, or the trades or packs bought.
+			// rewardGot: a tier taken, or the trades or packs bought; the first pay's only once taken (the client reads an empty list as not taken).
 			foreach (ClientActivity a in acts)
 				for (int i = 0; i < a.values.Count; i++)
-					a.rewardGot.Add(p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == Taken(a, i)).Count);
+				{
+					uint got = p == null ? 0u : (uint)p.activityTaken.FindAll(t => t == Taken(a, i)).Count;
+					if (got > 0 || a.actype != ACT_FIRST_PAY)
+						a.rewardGot.Add(got);
+				}
 			return acts;
 		}
 
@@ -388,7 +392,7 @@ namespace GameServer
 			else if ((act.actype == ACT_GIFT_CODE || act.actype == ACT_PASSWORD)
 				&& !string.Equals((req.valueStr ?? "").Trim(), act.actype == ACT_GIFT_CODE ? GIFT_CODE : PASSWORD, StringComparison.OrdinalIgnoreCase))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ACTIVITY_CODE_NOT_EXIST;
-			else if (act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
+			else if (i < act.rewardGot.Count && act.rewardGot[i] >= (bought ? act.getTimes[i] : 1))
 				ret.ret = (uint)emLobby2ClientErr.L2C_REWARD_ALREADY_GOT;
 			else if (act.actype == ACT_FUND ? act.value == 0 || p.level < act.values[i]
 				: act.actype == ACT_TARGET_TIMES ? act.everyDoneValues[i] < act.everyValues[i]

@@ -134,14 +134,14 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_OP_APPLYLIST_RET, ret);
 		}
 
-		// The friendship ends on both sides.
+		// The friendship ends on both sides; a blocked player is no friend already (the client asks after each block).
 		private void DelFriend(Connection conn, CLIENT2LOBBY_DelFriend_Req req)
 		{
 			LOBBY2CLIENT_DelFriend_Ret ret = new LOBBY2CLIENT_DelFriend_Ret();
 			ret.charId = req.charId;
 			PlayerState me = conn.player;
 			PlayerState other = Player(req.charId);
-			if (me == null || other == null || !me.friends.Contains(other.charId))
+			if (me == null || other == null || !me.friends.Contains(other.charId) && !me.blackList.Contains(other.charId))
 				ret.ret = (uint)emLobby2ClientErr.L2C_NO_FRIEND;
 			else
 			{

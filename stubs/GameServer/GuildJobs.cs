@@ -97,8 +97,12 @@ namespace GameServer
 		public Dictionary<ulong, uint> warAttacks = new Dictionary<ulong, uint>();
 		public string warAttacksDate = "";
 		public Dictionary<ulong, ulong> warMatches = new Dictionary<ulong, ulong>();
-		// The war's log: a line for each attack's result, sent with the war info.
+		// The war's log: a line for each attack's result, its own guild's and the attacks on it, sent with the war info; the day (UTC, days
+		// since 1970) the log is of. The day's war's end, each side's, once it closed, and who of the members heard it.
 		public List<ClientGuildWarMsg> warMessages = new List<ClientGuildWarMsg>();
+		public uint warDay;
+		public List<ClientGuildWarEndMsg> warEnd = new List<ClientGuildWarEndMsg>();
+		public List<ulong> warEndHeard = new List<ulong>();
 		// The stage chapter the guild attacks, 0 before one is chosen; the chapters cleared, the map under attack and its monsters' hp
 		// (monster id, hp; none before the first fight), whether the chapter is cleared.
 		public uint chapter;
@@ -417,9 +421,18 @@ namespace GameServer
 				{
 					g.applicants.Add(conn.player.charId);
 					SaveGuilds();
+					SendOnline(g.members.Where(m => m.job <= GUILD_DEPUTY).Select(m => m.charId), PacketDef.LOBBY2CLIENT_GUILDAPPLY_NTF,
+						new LOBBY2CLIENT_GuildApply_Ntf { apply = MemberView(conn, conn.player.charId, 0) });
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_APPLYGUILD_RET, ret);
+		}
+
+		// A notice to those of the players who are online.
+		private void SendOnline(IEnumerable<ulong> charIds, PacketDef id, object msg)
+		{
+			foreach (Connection reader in Readers(charIds.ToList()))
+				Send(reader, id, msg);
 		}
 
 		private static bool CanManage(GuildState g, PlayerState p)
@@ -913,7 +926,8 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_GET_PRIZE_RET, ret);
 		}
 
-		// The war runs until the end of the day (UTC); the opponent is the guild chosen for it, if any; the log of the guild's attacks.
+		// The war runs until the end of the day (UTC); the opponent is the guild chosen for it, if any; the log of the guild's attacks and those on it,
+		// or the end of an earlier day's war to a member who has not heard it.
 		private void GuildWarInfo(Connection conn, CLIENT2LOBBY_GetGuildWarInfo_Req req)
 		{
 			LOBBY2CLIENT_GetGuildWarInfo_Ret ret = new LOBBY2CLIENT_GetGuildWarInfo_Ret();
@@ -922,6 +936,14 @@ namespace GameServer
 				GuildState g = GuildOf(conn.player), enemy;
 				if (g == null)
 					return;
+				CloseWars();
+				if (g.warEnd.Count > 0 && !g.warEndHeard.Contains(conn.player.charId))
+				{
+					foreach (ClientGuildWarEndMsg end in g.warEnd)
+						Send(conn, PacketDef.LOBBY2CLIENT_GUILDWARENDPLAYERMSG_NTF, new LOBBY2CLIENT_GuildWarEndPlayerMsg_Ntf { msg = end });
+					g.warEndHeard.Add(conn.player.charId);
+					SaveGuilds();
+				}
 				ret.opening = true;
 				ret.seconds = 86400 - Now() % 86400;
 				ret.total_exp = g.warExp;
@@ -1030,7 +1052,8 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDWARENEMY_RET, ret);
 		}
 
-		// The attack's end: it counts among the day's attacks; a win brings the guild war exp, the opponent guild's level.
+		// The attack's end: it counts among the day's attacks; a win brings the guild war exp, the opponent guild's level. Its line goes to both
+		// guilds' logs, and the defenders online hear of it.
 		private void WarResult(Connection conn, CLIENT2LOBBY_AttackGuildWarEnemyResult_Req req)
 		{
 			LOBBY2CLIENT_AttackGuildWarEnemyResult_Ret ret = new LOBBY2CLIENT_AttackGuildWarEnemyResult_Ret();
@@ -1059,13 +1082,45 @@ namespace GameServer
 					}
 					msg.total_exp = g.warExp;
 					g.warMessages.Add(msg);
+					// the defending guild's line: the attacker's guild is its enemy, and the total its own war exp
+					ClientGuildWarMsg defended = new ClientGuildWarMsg { is_attack = false, is_attacker_win = req.iswin, attacker_name = msg.attacker_name,
+						defender_name = msg.defender_name, enemy_guild_name = g.name, exp = msg.exp, total_exp = enemy.warExp };
+					enemy.warMessages.Add(defended);
+					g.warDay = enemy.warDay = Now() / 86400;
 					SaveGuilds();
 					LOBBY2CLIENT_GuildWarMsg_Ntf ntf = new LOBBY2CLIENT_GuildWarMsg_Ntf();
 					ntf.msg.Add(msg);
 					Send(conn, PacketDef.LOBBY2CLIENT_GUILDWARMSG_NTF, ntf);
+					LOBBY2CLIENT_GuildWarMsg_Ntf told = new LOBBY2CLIENT_GuildWarMsg_Ntf();
+					told.msg.Add(defended);
+					SendOnline(enemy.members.Select(m => m.charId), PacketDef.LOBBY2CLIENT_GUILDWARMSG_NTF, told);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDWARENEMYRESULT_RET, ret);
+		}
+
+		// The day's war closes with the day (UTC, as the war info counts its seconds; config has no war times): at the first war info asked
+		// after it (the war view asks as its countdown ends), each guild's log of an earlier day becomes its end, a line for its attacks and
+		// one for each guild's attacks on it, told to the members online and to the others as they next ask; the log starts again.
+		private void CloseWars()
+		{
+			foreach (GuildState g in _guilds.Where(x => x.warMessages.Count > 0 && x.warDay != Now() / 86400))
+			{
+				g.warEnd.Clear();
+				g.warEndHeard.Clear();
+				foreach (IGrouping<string, ClientGuildWarMsg> side in g.warMessages.GroupBy(m => m.is_attack + m.enemy_guild_name))
+					g.warEnd.Add(new ClientGuildWarEndMsg { is_attack = side.First().is_attack, enemy_guild_name = side.First().enemy_guild_name,
+						exp = (uint)side.Sum(m => m.exp), attack_total = (uint)side.Count(), attack_win = (uint)side.Count(m => m.is_attacker_win) });
+				g.warMessages.Clear();
+				LOBBY2CLIENT_GuildWarEndMsg_Ntf ntf = new LOBBY2CLIENT_GuildWarEndMsg_Ntf();
+				ntf.msg.AddRange(g.warEnd);
+				foreach (Connection reader in Readers(g.members.Select(m => m.charId).ToList()))
+				{
+					Send(reader, PacketDef.LOBBY2CLIENT_GUILDWARENDMSG_NTF, ntf);
+					g.warEndHeard.Add(reader.player.charId);
+				}
+				SaveGuilds();
+			}
 		}
 
 		private void SelectGuildWarEnemy(Connection conn, CLIENT2LOBBY_SelectGuildWarEnemy_Req req)
@@ -1550,6 +1605,9 @@ namespace GameServer
 					SaveGuilds();
 					foreach (GuildRewardState r in patrol.sources)
 						ret.sources.Add(Credit(conn, new GameResData { eGameResType = (EGameResType)r.type, subId = r.id, count = r.num }));
+					LOBBY2CLIENT_GuildTerritoryRiotDone_Ntf done = new LOBBY2CLIENT_GuildTerritoryRiotDone_Ntf { charid = conn.player.charId, name = conn.player.name };
+					done.sources.AddRange(ret.sources);
+					SendOnline(new[] { req.charid }, PacketDef.LOBBY2CLIENT_GUILDTERRITORYRRIOTDONE_NTF, done);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SUPPRESSGUILDMEMBERTERRITORY_RET, ret);

@@ -26,6 +26,9 @@ namespace GameServer
 		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
 		// many of each the server has sold (GoodsExchange index -> sold).
 		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
+		// The span-server shop's goods share one stock across the server, SPAN_STOCK of each (goods index -> sold).
+		private const uint SPAN_STOCK = 100;
+		private static readonly Dictionary<uint, uint> _spanSold = new Dictionary<uint, uint>();
 		// The diamond shop's goods: id, price in diamonds, limit, and what one gives (type, id, count): the potion and the VIP 0 gift.
 		private static readonly uint[][] DiamondGoods = {
 			new uint[] { POTION_GOODS, POTION_PRICE, POTION_LIMIT, 2, POTION_ITEM, 1 },
@@ -208,6 +211,14 @@ namespace GameServer
 				shop.refresh = 3600;
 				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, coin.subId, 10)));
 				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
+				if (data.shopType == (byte)EShopType.SpanServerShop)
+					lock (_spanSold)
+						for (int i = 0; i < shop.goodsList.Count; i++)
+						{
+							uint sold;
+							_spanSold.TryGetValue((uint)i, out sold);
+							shop.goodsList[i].globalNum = SPAN_STOCK - sold;
+						}
 				ret.shopList.Add(shop);
 			}
 			return ret;
@@ -284,10 +295,19 @@ namespace GameServer
 			{
 				ClientSource cost = goods[(int)req.goodsIndx].cost[0], sell = goods[(int)req.goodsIndx].sell[0];
 				p.coins.TryGetValue((CoinType)cost.sourceId, out have);
+				bool span = ShopData.GetShopData(req.shopType).shopType == (byte)EShopType.SpanServerShop;
 				if (have < cost.sourceNum * req.num)
 					ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
+				else if (span && goods[(int)req.goodsIndx].globalNum < req.num)
+					ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_GLOBAL_LIMIT;
 				else
 				{
+					if (span)
+						lock (_spanSold)
+						{
+							ret.globalNum = goods[(int)req.goodsIndx].globalNum - req.num;
+							_spanSold[req.goodsIndx] = SPAN_STOCK - ret.globalNum;
+						}
 					p.coins[(CoinType)cost.sourceId] = have - cost.sourceNum * req.num;
 					p.coins.TryGetValue((CoinType)sell.sourceId, out have);
 					p.coins[(CoinType)sell.sourceId] = have + sell.sourceNum * req.num;

@@ -343,6 +343,11 @@ namespace Game.Tests
 			after = GameRun.Last(o, "ui/guild/guild_war_view");
 			Assert.Contains("lbMyGuildTotalPower: War exp 1", after);
 			Assert.Contains("Bob lost to Ann of Wolves.\n  templateLabelWarResult(Clone): Bob beat Ann of Wolves: war exp +1", after);
+
+			// Ann finds both fights in her guild's log, as held off and lost.
+			o = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30", "show"));
+			Assert.Contains("templateLabelWarResult(Clone): Ann held off Bob of Bears.\n  templateLabelWarResult(Clone): Bob of Bears beat Ann and won 1 war exp.", o);
+			Assert.DoesNotContain("Exception:", o);
 		}
 	}
 }

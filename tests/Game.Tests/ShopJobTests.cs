@@ -24,7 +24,8 @@ namespace Game.Tests
 		}
 
 		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown before it (the next 20). The Arena shop lists its own goods.
-		// The cross-server shop, which has no money to refresh with (config/shop MoneyType 0), is not refreshed: its free refresh stays.
+		// The cross-server shop, which has no money to refresh with (config/shop MoneyType 0), is not refreshed: its free refresh stays. A good
+		// of the span-server shop is bought from the stock the server shares.
 		[Fact]
 		public void A_paid_refresh_is_charged_the_day_s_refreshes_end_and_another_shop_lists_its_goods()
 		{
@@ -33,7 +34,9 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("refresher"), "tap MainUIView ClickGeneralShop", "wait ShopView",
 				"wait 40"), GameRun.Concat(refresh, "show")), GameRun.Concat(GameRun.Concat(refresh, "show"), GameRun.Concat(refresh, "show",
 				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickArenaShop", "wait ShopView", "wait 40", "show",
-				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickCrossServerShop", "wait ShopView", "wait 40", "tap ShopView ClickShopRefreshHandler", "wait 30", "show"))));
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickCrossServerShop", "wait ShopView", "wait 40", "tap ShopView ClickShopRefreshHandler", "wait 30", "show",
+				"tap ShopView CloseHandler", "wait 20", "tap MainUIView ClickSpanServerShop", "wait ShopView", "wait 40", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)#2",
+				"wait 10", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show"))));
 			Assert.Contains("refreshCostLabel: 10", o);
 			Assert.Contains("diamondLabel: 90", o);
 			Assert.Contains("refreshCostLabel: 20", o);
@@ -42,15 +45,21 @@ namespace Game.Tests
 			Assert.Contains("count: 300", o);
 			Assert.DoesNotContain("count: 400", o);
 			Assert.DoesNotContain("4294967295", o);
-			string arena = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/shop/shop_view")), "ui/shop/shop_view");
+			string[] shops = o.Split("ui/shop/shop_view");
+			string arena = shops[shops.Length - 3];
 			Assert.Contains("titleLabel: Arena Shop", arena);
 			// the shop's coin (the arena's) is known from the login on
 			Assert.DoesNotContain("not exist eBaseResType", o);
 			Assert.Contains("costTypeNameLabels_1: Arena Coins", arena);
 			Assert.Contains("goodNameLabel: [ffffff]Gold[-]", arena);
-			string cross = GameRun.Last(o, "ui/shop/shop_view");
+			string cross = shops[shops.Length - 2];
 			Assert.Contains("titleLabel: Cross-Server Shop", cross);
 			Assert.Contains("freeRefreshTimesLabel: Free refreshes: 1/1", cross);
+			// the span-server shop's goods show the stock the server shares, one less for the one bought
+			string span = shops[shops.Length - 1];
+			Assert.Contains("titleLabel: Span-Server Shop", span);
+			Assert.Contains("goodCount: Stock: 100", span);
+			Assert.Contains("goodCount: Stock: 99", span);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -226,12 +235,14 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
+		// Nothing topped up, the diamond button offers the first recharge before the recharge shop.
 		[Fact]
 		public void The_first_recharge_reward_waits_for_a_top_up_and_its_button_leads_to_the_recharge_shop()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickFirstRecharge", "wait RechargeFirstPayView",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickDiamond", "wait RechargeFirstPayView",
 				"wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show"));
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o);
 			Assert.Contains("rechargeLable: Top up any amount to claim these rewards.", o);
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);

@@ -60,6 +60,8 @@ namespace Game.Tests
 			Assert.Contains("m_argeeLabel: Accept", parts[1]);
 			Assert.Contains("m_nameLabel: Cassia", parts[2]);
 			Assert.Contains("m_removeLabel: Unblock", parts[2]);
+			// blocking one who is no friend ends no friendship, and is not refused
+			Assert.DoesNotContain("That player is not your friend.", ann);
 		}
 
 		// ben adds ann by her id (after a wrong one); ann accepts and gives energy; ben collects it, ends the friendship, and challenges her to a duel.
