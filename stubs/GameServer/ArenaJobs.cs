@@ -186,7 +186,8 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_ARENA_RET, ret);
 		}
 
-		// A won fight against a better place takes it (a player there takes the loser's); a new best rank brings a diamond for each place gained.
+		// A won fight against a better place takes it (a player there takes the loser's); a new best rank brings a diamond for each place gained,
+		// sent as a letter (the win pop-up's "Sent to your mail").
 		private void ChallengeArenaResult(Connection conn, CLIENT2LOBBY_ChallengeArenaResult req)
 		{
 			PlayerState s = conn.player;
@@ -220,9 +221,10 @@ namespace GameServer
 				uint coins = ret.isWin ? ArenaWinCoins : ArenaLoseCoins;
 				ret.items.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Conquer, sourceNum = coins });
 				Credit(s, CoinType.CoinType_Conquer, coins);
-				Credit(s, CoinType.CoinType_Diamonds, ret.coinDiamond);
 				s.Save();
-				SendCoins(conn, CoinType.CoinType_Conquer, CoinType.CoinType_Diamonds);
+				SendCoins(conn, CoinType.CoinType_Conquer);
+				if (ret.coinDiamond > 0)
+					NewMail(conn, new MailState { subject = "Arena best rank", text = "Your best arena rank yet: " + s.arenaRank + ". Its reward:", diamonds = ret.coinDiamond });
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_ARENA_REWARD, ret);
 		}

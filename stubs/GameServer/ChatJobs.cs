@@ -35,8 +35,8 @@ namespace GameServer
 			On<CLIENT2LOBBY_ChatInfo>(PacketDef.CLIENT2LOBBY_CHAT_INFO_NTF, Chat);
 			On<CLIENT2LOBBY_GetChatRecord_Req>(PacketDef.CLIENT2LOBBY_GETCHATRECORD_REQ, ChatRecord);
 			On<CLIENT2LOBBY_GetNoticeItem_Req>(PacketDef.CLIENT2LOBBY_GETNOTICEITEM_REQ, NoticeItem);
-			// The red packet's line in the world channel, which claims it from the chat.
-			ClientChatInfo red = new ClientChatInfo { chatType = 1, issystem = 1, srcName = new byte[0], sendTime = new byte[0],
+			// The red packet's line in the world channel, which claims it from the chat; its photo a new character's first hero.
+			ClientChatInfo red = new ClientChatInfo { chatType = 1, issystem = 1, srcName = new byte[0], sendTime = new byte[0], srcPhoto = _start.heroIds[0],
 				chatTxt = Encoding.UTF8.GetBytes("<type:Reward|" + RedPacketId + ">") };
 			_chats.Add(new ChatEntry { info = red });
 		}

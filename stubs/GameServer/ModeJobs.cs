@@ -265,7 +265,8 @@ namespace GameServer
 			players.AddRange(room.helpers);
 			foreach (PlayerState p in players)
 			{
-				ClientRaidTeamInfo info = new ClientRaidTeamInfo { charId = p.charId, charName = System.Text.Encoding.UTF8.GetBytes(p.name), photo = p.photo, charLevel = p.level, vipLevel = p.vipLevel };
+				ClientRaidTeamInfo info = new ClientRaidTeamInfo { charId = p.charId, charName = System.Text.Encoding.UTF8.GetBytes(p.name), photo = p.photo, charLevel = p.level, vipLevel = p.vipLevel,
+					effect = p.power };
 				uint pos = 0;
 				foreach (HeroState h in p.heroes)
 					if (p.formation.Contains(h.templateId))
@@ -911,7 +912,7 @@ namespace GameServer
 			foreach (PlayerState p in all)
 			{
 				ClientRank r = new ClientRank { type = type, rank = (uint)ret.info.items.Count + 1, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel,
-					playerName = p.name, playerGuild = "", value = ModeRankValue(type, p).Value };
+					playerName = p.name, playerGuild = GuildName(p), photo = p.photo, effect = p.power, value = ModeRankValue(type, p).Value };
 				ret.info.items.Add(r);
 				if (p.charId == conn.player.charId)
 				{
@@ -934,7 +935,8 @@ namespace GameServer
 			return cards;
 		}
 
-		// The box after a single raid opens once: one of its cards, picked at random, credited.
+		// The box after a single raid opens once: as many of its cards as the vip level's picks (config/vip treasuretimes), picked at
+		// random and credited; the client plays them one a pick.
 		private static void RobOpenBox(Connection conn, CLIENT2LOBBYRobOpenBoxReq req)
 		{
 			LOBBY2CLIENTRobOpenBoxRet ret = new LOBBY2CLIENTRobOpenBoxRet();
@@ -944,7 +946,7 @@ namespace GameServer
 			else
 			{
 				conn.player.robBox = false;
-				ret.sources.Add(cards[Random.Shared.Next(cards.Count)]);
+				ret.sources.AddRange(cards.OrderBy(c => Random.Shared.Next()).Take(int.Parse(EqCell("vip", conn.player.vipLevel, "treasuretimes"))));
 				Credit(conn, ret.sources);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_ROB_OPEN_BOX_RET, ret);

@@ -52,6 +52,8 @@ namespace GameServer
 		public uint copper;
 		public uint time;
 		public bool read;
+		// The diamonds it carries (0: none).
+		public uint diamonds;
 	}
 
 	public class PlayerState

@@ -59,9 +59,18 @@ namespace GameServer
 				Send(m, PacketDef.LOBBY2CLIENT_SERVERTEAMPLAYERS_NTF, ntf);
 		}
 
+		// A team that waits for an opponent leaves the queue when its members change; they are told the matching is cancelled.
+		private void Unqueue(TeamState t)
+		{
+			if (_teamsWaiting.RemoveAll(w => t.members.Exists(m => w.Contains(m.player.charId))) > 0)
+				foreach (Connection m in t.members)
+					Send(m, PacketDef.LOBBY2CLIENT_SERVERTEAMWAITFIGHT_NTF, new LOBBY2CLIENT_ServerTeamWaitFight_Ntf { iscancle = true });
+		}
+
 		// Leaving (or being kicked) is told to the members left and to the one who left.
 		private void LeaveTeam(TeamState t, Connection m, bool kicked)
 		{
+			Unqueue(t);
 			LOBBY2CLIENT_ServerTeamQuit_Ntf ntf = new LOBBY2CLIENT_ServerTeamQuit_Ntf { quitid = m.player.charId, iskick = kicked };
 			List<Connection> told = new List<Connection>(t.members);
 			t.members.Remove(m);
@@ -102,7 +111,10 @@ namespace GameServer
 							ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
 						}
 						else
+						{
+							Unqueue(joined);
 							joined.members.Add(conn);
+						}
 						break;
 					case EServerTeamOpType.EServerTeamOpType_Quit:
 						if (mine == null)

@@ -47,7 +47,8 @@ namespace GameServer
 			return all;
 		}
 
-		// Three opponents of other factions: the players who joined them, then their robots; those beaten since the last refresh are marked.
+		// Three opponents of other factions: the players who joined them, then their robots (the robot players of config/playerrobot, 1 to 3
+		// in the list's places, with their heroes and power); those beaten since the last refresh are marked.
 		private List<ClientServerWarPlayer> WarOpponents(PlayerState s)
 		{
 			List<ClientServerWarPlayer> list = new List<ClientServerWarPlayer>();
@@ -56,8 +57,15 @@ namespace GameServer
 					list.Add(WarPlayer(p));
 			for (uint c = 1; list.Count < 3; c++)
 				if (c != s.warCountry)
-					list.Add(new ClientServerWarPlayer { country = c, battle_player = new ClientBattlePlayer { charName = new[] { "", "Wei", "Shu", "Wu", "Qun" }[c] + " soldier",
-						charLevel = s.level, photo = s.photo, isRobot = 1, server_name = "S2", charId = c } });
+				{
+					ClientBattlePlayer robot = MdRobot((uint)list.Count + 1);
+					robot.charName = new[] { "", "Wei", "Shu", "Wu", "Qun" }[c] + " soldier";
+					robot.charLevel = s.level;
+					robot.photo = s.photo;
+					robot.server_name = "S2";
+					robot.charId = c;
+					list.Add(new ClientServerWarPlayer { country = c, battle_player = robot });
+				}
 			foreach (ClientServerWarPlayer o in list)
 				o.win = s.warBeaten.Contains(o.battle_player.charId);
 			return list;

@@ -46,7 +46,21 @@ namespace GameServer
 			m.bRead = mail.read;
 			if (mail.copper > 0)
 				m.accessory.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Copper, sourceNum = mail.copper });
+			if (mail.diamonds > 0)
+				m.accessory.Add(new ClientSource { sourceType = 1, sourceId = (uint)CoinType.CoinType_Diamonds, sourceNum = mail.diamonds });
 			return m;
+		}
+
+		// A letter that comes to the player's mailbox now, with its notice.
+		private static void NewMail(Connection conn, MailState mail)
+		{
+			List<MailState> mails = Mails(conn.player);
+			foreach (MailState m in mails)
+				mail.id = Math.Max(mail.id, m.id + 1);
+			mail.time = Now();
+			mails.Add(mail);
+			conn.player.Save();
+			Send(conn, PacketDef.LOBBY2CLIENT_NEW_MAIL_NTF, new LOBBY2CLIENT_NewMail_Ntf { newMail = Mail(mail) });
 		}
 
 		private void MailList(Connection conn)
@@ -111,7 +125,7 @@ namespace GameServer
 				|| req.type == ERankType.ERankType_Crusade))
 				foreach (PlayerState p in AllPlayers())
 				{
-					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo };
+					ClientRank r = new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = GuildName(p), photo = p.photo };
 					HeroState best = BestHero(p);
 					if (req.type == ERankType.ERankType_PlayerLevel)
 						r.value = p.level;
@@ -158,7 +172,7 @@ namespace GameServer
 				for (uint place = 1; place <= last; place++)
 				{
 					PlayerState p = ranked.Find(x => x.arenaRank == place);
-					rows.Add(p != null ? new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = "", photo = p.photo }
+					rows.Add(p != null ? new ClientRank { type = req.type, charid = p.charId, playerLev = p.level, vipLev = p.vipLevel, playerName = p.name, playerGuild = GuildName(p), photo = p.photo }
 						: new ClientRank { type = req.type, playerLev = conn.player.level, playerName = "Guard " + place, playerGuild = "", photo = conn.player.photo });
 				}
 			}
@@ -177,6 +191,13 @@ namespace GameServer
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKDATA_RET, ret);
+		}
+
+		// The name of the player's guild ("": none), as its rows show it.
+		private string GuildName(PlayerState p)
+		{
+			lock (_guilds)
+				return GuildOf(p)?.name ?? "";
 		}
 
 		private static HeroState BestHero(PlayerState p)
@@ -224,6 +245,7 @@ namespace GameServer
 				ret.templateId = h.templateId;
 				ret.level = h.level;
 				ret.star = h.star;
+				ret.effect = HeroPower(h.templateId);
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETRANKHERO_RET, ret);
 		}

@@ -12,17 +12,22 @@ namespace Game.Tests
 
 		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup. The
 		// next challenge, skipped, is settled by the server (the line-up's power above the guard's): its place is taken too; the
-		// ranking lists the guards and the player in their places.
+		// ranking lists the guards and the player (the leader of a guild founded first) in their places. Each new best rank's
+		// diamonds come as a letter.
 		[Fact]
 		public void The_arena_lists_the_opponents_above_the_player_and_a_won_challenge_takes_the_place()
 		{
 			GameRun.Reset();
-			string o = PlayFromHub("ares", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("ares"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait GuildView",
+				"tap GuildView ClickClose", "wait 10", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
 				"tap ArenaView ClickChallengeHandler enemy_2", "wait BattleView", "tap BattleView ClickChangeSpeed",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 60", "show",
 				"tap BattleResultView CloseHandler", "wait 150", "show", "tap ArenaWinView ClickClose", "wait 10",
 				"tap ArenaView ClickChallengeHandler enemy_0", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
-				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show", "tap ArenaView ClickRankHandler", "wait 30", "show");
+				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show", "tap ArenaView ClickRankHandler", "wait 30", "show",
+				"tap RankArenaView ClickClose", "wait 10", "tap ArenaView CloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15",
+				"tap MainUIView ClickMail", "wait MailView", "wait 5", "show", "tap MailView ClickMail m_T_MailBtn(Clone)", "wait 10", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			string[] arena = o.Split("ui/battle/battle_result_view BattleResultView");
 			Assert.Contains("labelRankNum: 100", arena[0]);
@@ -41,8 +46,12 @@ namespace Game.Tests
 			Assert.Contains("m_labelMyRank: My rank: 96", ranking);
 			Assert.Contains("m_nameLabel: Guard 1\n", ranking);
 			Assert.Contains("m_nameLabel: Guard 95\n", ranking);
-			Assert.Contains("m_nameLabel: Bryn\n  m_guildLabel: Guild: None\n  m_rankLabel: No. 96", ranking);
+			Assert.Contains("m_nameLabel: Bryn\n  m_guildLabel: Guild: Wolves\n  m_rankLabel: No. 96", ranking);
 			Assert.DoesNotContain("Guard 96", ranking);
+			// the two best ranks' letters, the latest with its 3 diamonds
+			string[] mail = o.Split("ui/mail/mail_view MailView");
+			Assert.Equal(2, mail[1].Split("m_lbTitle: Arena best rank").Length - 1);
+			Assert.Contains("m_lbContent: Your best arena rank yet: 96. Its reward:\n  m_lbMoneyCount: x3", mail[2]);
 		}
 
 		// ann takes the arena's place 100 first; ben, placed below her, finds her among his opponents, buys challenges (once, as
@@ -93,8 +102,8 @@ namespace Game.Tests
 
 		// The score war's hours (config/global) are set for this play to run from the day after tomorrow, 0:00, to tomorrow, 21:00,
 		// and the championship's to tomorrow, 22:00 to 23:00, so that the score war is on whenever the test runs. The opponent beaten
-		// is not fought again; vip 0's one challenge used, one is bought and used on the next opponent, a fight skipped and settled
-		// by the server (a robot's side has no power).
+		// is not fought again; vip 0's one challenge used, one is bought and used on the next opponent. The fights are skipped and settled
+		// by the server: the line-up's power above the robot's (a robot player of config/playerrobot).
 		[Fact]
 		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
@@ -103,8 +112,8 @@ namespace Game.Tests
 			string o = GameRun.WithGlobal(() => PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
-				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
+				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
+				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait 10", "tap JifenView ClickBuyChallengeCount", "wait 10", "tap SelectView ClickConfirm", "wait 20", "show",
 				"tap JifenView ClickOpponent opponentList_1", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView",
 				"wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
@@ -117,6 +126,9 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Wei soldier", war[1]);
 			Assert.Contains("nameLabel: Wu soldier", war[1]);
 			Assert.DoesNotContain("nameLabel: Shu soldier", war[1]);
+			// the robots: config/playerrobot's, their power their line-up's
+			Assert.Contains("nameLabel: Wei soldier\n  powerLabel: Power: 500", war[1]);
+			Assert.Contains("nameLabel: Qun soldier\n  powerLabel: Power: 1500", war[1]);
 			Assert.Contains("diamondLabel: 100", war[0]);
 			Assert.Contains("diamondLabel: 90", war[1]);
 			// the fight against the first opponent, won: score and honour
@@ -209,22 +221,33 @@ namespace Game.Tests
 			Assert.DoesNotContain("can not find id:1483", ranking);
 		}
 
-		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.
+		// J34: a team of one (its leader) starts its fight and waits for an opponent; a player online meanwhile joins it from the search,
+		// which takes the team out of the queue. The leader sees the honour ranking and leaves the team after the confirmation.
 		[Fact]
 		public void A_team_is_created_its_leader_sees_the_honour_ranking_and_leaves_it()
 		{
 			GameRun.Reset();
-			string o = PlayFromHub("tia", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15",
-				"tap ServerTeamMainView ClickReady", "wait 15", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show",
-				"tap ServerTeamWarRankingView ClickClose", "wait 15", "tap ServerTeamMainView ClickClose", "wait 10", "show", "tap SelectView ClickConfirm", "wait 15", "show");
-			string[] team = o.Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
-			Assert.Contains("lbRemainTimes: Rewards left today: 5", team[1]);
-			Assert.Contains("lbReady: Leader", team[1]);
-			Assert.Contains("lbPlayerName: Bryn\n  lbVIP: VIP 0 Recruit\n  lbPower: Power: 5750", team[1]);
-			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[2]);
-			Assert.Contains("m_MyRankingLabel: No. 1", team[2]);
-			Assert.Contains("contentLabel: Leave the team?", team[3]);
-			Assert.Contains("lbCreateTeamBtn: Create a team", team[4]);
+			string[] o = GameRun.PlayAlongside(GameRun.Concat(GameRun.Create("tia"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar",
+					"wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show", "wait 600",
+					"tap ServerTeamMainView ClickReady", "wait 15", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show", "tap ServerTeamWarRankingView ClickClose",
+					"wait 15", "tap ServerTeamMainView ClickClose", "wait 10", "show", "tap SelectView ClickConfirm", "wait 15", "show"), "ServerTeamMatchingView",
+				GameRun.Concat(GameRun.Login("uma"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
+					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+					"tap ServerTeamMainView ClickSearchTeam", "wait 30", "show"));
+			string[] team = o[0].Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
+			Assert.Contains("lbCountDownWord: Matching", team[1]);
+			Assert.Contains("lbRemainTimes: Rewards left today: 5", team[2]);
+			Assert.Contains("lbReady: Leader", team[2]);
+			Assert.Contains("lbPlayerName: Bryn\n  lbVIP: VIP 0 Recruit\n  lbPower: Power: 5750", team[2]);
+			// the player who joined: the matching is cancelled
+			Assert.Contains("lbPlayerName: Cassia", team[2]);
+			Assert.Contains("Matching was cancelled.", team[2]);
+			Assert.DoesNotContain("ServerTeamMatchingView", team[2]);
+			Assert.Contains("lbPlayerName: Bryn", o[1]);
+			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[3]);
+			Assert.Contains("m_MyRankingLabel: No. 2", team[3]);
+			Assert.Contains("contentLabel: Leave the team?", team[4]);
+			Assert.Contains("lbCreateTeamBtn: Create a team", team[5]);
 		}
 	}
 }

@@ -97,6 +97,9 @@ namespace Game.Tests
 			Assert.Contains("m_listLabelValue_1: Crusade stage: 1", ranking);
 			Assert.Contains("m_nameLabel: Bryn", ranking);
 			Assert.Contains("m_contentLabel: Crusade stage: 1", ranking);
+			// the robots' heroes wear no equipment; the ranking's row has its photo
+			Assert.DoesNotContain("HeroEquipInfo id=0", o);
+			Assert.DoesNotContain("heroid not exist", o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -165,6 +168,7 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Uncharted Coins\n  count: 100", GameRun.Last(o, "ui/get_award/get_award_view").Replace("\r", ""));
 			Assert.Contains("diamondLabel: 50", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.Contains("m_contentLabel: Stars: 9", GameRun.Last(o, "ui/uncharted/uncharted_ranking_view"));
+			Assert.DoesNotContain("heroid not exist", o);
 			Assert.Contains("timesLabel: Floor 3", GameRun.Last(o, "ui/uncharted/uncharted_sweep_result_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
@@ -210,7 +214,8 @@ namespace Game.Tests
 				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show", "tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
-				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
+				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickLeaderboard",
+				"wait 30", "show", "tap WorldBossLeaderboardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
 				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
 			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
@@ -238,6 +243,9 @@ namespace Game.Tests
 			Assert.Contains("count: 300", GameRun.Last(all, "ui/get_award/get_award_view"));
 			// 1000 gold and the three rewards
 			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			// the leaderboard's row: the player's photo and power
+			Assert.Contains("combatForcesLabel: Power 5750", GameRun.Last(o, "ui/world_boss/world_boss_leaderboard_view"));
+			Assert.DoesNotContain("heroid not exist", o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -250,6 +258,7 @@ namespace Game.Tests
 			Assert.Contains("m_lbBattleName: Ogre Den", o);
 			Assert.Contains("ui/team_battle/team_battle_room_view TeamBattleRoomView", o);
 			Assert.Contains("m_lbExitBtn: Disband", o);
+			Assert.Contains("m_memberName: Bryn\n  m_fightingCapacity: Power 5750", o);
 			Assert.Equal(2, o.Split("m_memberName: Open slot").Length - 1);
 			string after = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("team_battle_room_view", after);
@@ -339,6 +348,9 @@ namespace Game.Tests
 				"tap TreasureListView ClickOneWarHandler 3", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
 				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait CarttonOpenBoxView", "wait 10", "show",
 				"tap CarttonRewardContainerView#3 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 40", "show",
+				"tap CarttonRewardContainerView#1 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 20", "tap CarttonRewardContainerView#2 ClickBoxPlayCartton m_treasureRewardView(Clone)",
+				"wait 20", "tap CarttonRewardContainerView#4 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 20",
+				"tap CarttonRewardContainerView#5 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 40", "show",
 				"tap CarttonOpenBoxView ClickCloseBtn", "wait 30", "tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
 				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
 				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show",
@@ -354,7 +366,10 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
 			Assert.Contains("m_lbTips1: Pick a card", o);
 			string box = GameRun.Last(o.Substring(0, o.IndexOf("ui/treasure/treasure_five_war_result_view")), "ui/treasure/cartton_open_box_view");
+			// the vip level's five picks (config/vip treasuretimes): after the first, four are left; the fifth ends them
+			Assert.Contains("m_lbTips: Boxes opened: 5", o.Split("ui/treasure/cartton_open_box_view")[2]);
 			Assert.Contains("m_lbTips: Tap to continue", box);
+			Assert.DoesNotContain("could not be read", o);
 			foreach (string card in new[] { "Gold\n  count: 100", "Stamina\n  count: 10", "Diamonds\n  count: 5", "Exp Potion\n  count: 1", "Stamina Potion\n  count: 1" })
 				Assert.Contains("nameLabel: " + card, box);
 			Assert.Matches(@"m_lbFreeWarTimer: Truce ends in (01:00:00|59:5\d)", o);

@@ -58,27 +58,60 @@ namespace Game.Tests
 		// between them, so that what one player did is there for the next (what the server keeps in memory too).
 		public static string[] PlayInTurn(params string[][] runs)
 		{
+			return Serve(() => Array.ConvertAll(runs, lines =>
+			{
+				Process game = Start(lines);
+				var err = game.StandardError.ReadToEndAsync();
+				return Finish(game, game.StandardOutput.ReadToEnd(), err);
+			}));
+		}
+
+		// Runs two games at once against one server, for two players online together: the second starts once the first has printed
+		// `cue`, the first going on with its lines meanwhile (a `wait` there long enough for what the second does).
+		public static string[] PlayAlongside(string[] first, string cue, string[] second)
+		{
+			return Serve(() =>
+			{
+				Process one = Start(first);
+				var err = one.StandardError.ReadToEndAsync();
+				string seen = "", line;
+				while (!seen.Contains(cue) && (line = one.StandardOutput.ReadLine()) != null)
+					seen += line + "\n";
+				var rest = one.StandardOutput.ReadToEndAsync();
+				Process two = Start(second);
+				var err2 = two.StandardError.ReadToEndAsync();
+				string output2 = Finish(two, two.StandardOutput.ReadToEnd(), err2);
+				return new[] { Finish(one, seen + rest.Result, err), output2 };
+			});
+		}
+
+		static string[] Serve(Func<string[]> play)
+		{
 			Process server = Launch("GameServer.dll");
 			try
 			{
 				string ready;
 				while ((ready = server.StandardOutput.ReadLine()) != null && !ready.StartsWith("[game] listening")) { }
 				_ = server.StandardOutput.ReadToEndAsync();
-				var outputs = new string[runs.Length];
-				for (int i = 0; i < runs.Length; i++)
-				{
-					Process game = Launch("Start.dll");
-					var err = game.StandardError.ReadToEndAsync();
-					foreach (string line in runs[i]) game.StandardInput.WriteLine(line);
-					game.StandardInput.WriteLine("quit");
-					game.StandardInput.Close();
-					string output = game.StandardOutput.ReadToEnd();
-					if (!game.WaitForExit(120000)) { game.Kill(true); Assert.Fail("the game did not quit:\n" + output); }
-					outputs[i] = output + "\n" + err.Result;
-				}
-				return outputs;
+				return play();
 			}
 			finally { server.Kill(true); server.WaitForExit(); }
+		}
+
+		// A game started on its lines, quitting after them.
+		static Process Start(string[] lines)
+		{
+			Process game = Launch("Start.dll");
+			foreach (string line in lines) game.StandardInput.WriteLine(line);
+			game.StandardInput.WriteLine("quit");
+			game.StandardInput.Close();
+			return game;
+		}
+
+		static string Finish(Process game, string output, System.Threading.Tasks.Task<string> err)
+		{
+			if (!game.WaitForExit(120000)) { game.Kill(true); Assert.Fail("the game did not quit:\n" + output); }
+			return output + "\n" + err.Result;
 		}
 
 		// Plays with a file beside the program (the game's data, the stand-in's settings) changed for this run only.

@@ -134,6 +134,8 @@ namespace Game.Tests
 			Assert.Contains("label: [FFFFFF]The red packet is all claimed.[-]", o[2]);
 			Assert.Contains("labelName: From Bryn:", o[3]);
 			Assert.Contains("label(Clone): psst ben", o[3]);
+			// the red packet's line has a photo
+			Assert.DoesNotContain("heroid not exist", o[1] + o[2] + o[3]);
 		}
 
 		[Fact]
@@ -154,6 +156,7 @@ namespace Game.Tests
 			Assert.Contains("m_listLabelValue_1: My best hero: [FFFFFF]Brina[-]", tabs[2]);
 			// Bryn's row shows her best hero
 			Assert.Contains("m_lbName: [FFFFFF]Arden[-]", tabs[3]);
+			Assert.Contains("m_lbPower: Power 5750", tabs[3]);
 			// no stage played yet: no stars; both characters wear the first sword, and Bryn's row shows it
 			Assert.Contains("m_contentLabel: Stars: 0", tabs[4]);
 			Assert.Contains("m_nameLabel: Bryn", tabs[5]);

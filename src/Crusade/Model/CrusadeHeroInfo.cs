@@ -51,6 +51,10 @@ namespace Zenlavio.Crusade.Model {
 
             List<int> idList = _arenaHeroRobotData.GetHeroEquipIDList();
             for (int i = 0, length = idList.Count; i < length; i++) {
+                // An equipment id of 0 is an empty slot, as for the equipNew ids below.
+                if (idList[i] == 0) {
+                    continue;
+                }
                 equipList.Add(new EquipInfo((uint)idList[i]));
             }
 
