@@ -15,6 +15,8 @@ public class EventDelegate
 		public object value;
 		// an object of the prefab passed as the argument: the method gets its component of the parameter's type
 		public GameObject obj;
+		// with a field named, the argument is that field (or property) of the object's first component that has it
+		public string field;
 		public Parameter() { }
 		public Parameter(object val) { value = val; }
 	}
@@ -69,10 +71,24 @@ public class EventDelegate
 		for (int i = 0; args != null && i < args.Length; i++)
 		{
 			Parameter p = mParameters[i];
-			args[i] = p == null ? null : p.value ?? (p.obj != null && typeof(Component).IsAssignableFrom(info[i].ParameterType) ? p.obj.GetComponent(info[i].ParameterType) : p.obj);
+			args[i] = p == null ? null : p.value ?? (p.obj != null && !string.IsNullOrEmpty(p.field) ? Field(p.obj, p.field) :
+				p.obj != null && typeof(Component).IsAssignableFrom(info[i].ParameterType) ? p.obj.GetComponent(info[i].ParameterType) : p.obj);
 		}
 		mMethod.Invoke(mTarget, args);
 		return true;
+	}
+
+	static object Field(GameObject go, string name)
+	{
+		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			FieldInfo f = c.GetType().GetField(name, all);
+			if (f != null) return f.GetValue(c);
+			PropertyInfo pi = c.GetType().GetProperty(name, all);
+			if (pi != null) return pi.GetValue(c, null);
+		}
+		return null;
 	}
 
 	public static void Execute(List<EventDelegate> list)

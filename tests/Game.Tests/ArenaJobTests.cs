@@ -101,11 +101,11 @@ namespace Game.Tests
 			GameRun.Reset();
 			int tomorrow = (int)System.DateTime.Now.DayOfWeek + 1, after = tomorrow % 7 + 1;
 			string o = GameRun.WithGlobal(() => PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
-				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
+				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 5", "tap ServerWarView ClickJifen", "wait 20", "show",
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait 1200", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
-				"tap JifenView ClickOpponent opponentList_0", "wait 10", "tap JifenView ClickBuyChallengeCount", "wait 10", "tap SelectView ClickConfirm", "wait 20", "show",
+				"tap JifenView ClickBuyChallengeCount", "wait 10", "tap SelectView ClickConfirm", "wait 20", "tap JifenView ClickOpponent opponentList_0", "wait 10", "show",
 				"tap JifenView ClickOpponent opponentList_1", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView",
 				"wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
 				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",

@@ -39,7 +39,8 @@ namespace Game.Tests
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15", "show",
 				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show", "tap ChapterInfoView ClickFight" }, Fight),
-				"wait 60", "show", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "tap MainUIView ClickCopy", "wait 90",
+				"wait 60", "show", "tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "show", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
+				"tap ChapterInfoView ClickBackToHome", "wait MainUIView", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)",
 				"wait 15", "show", "tap ChapterInfoView ClickFight"), SecondFight), "wait 60", "show"));
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
@@ -50,12 +51,17 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 2/1") > before, o);
 			Assert.DoesNotContain("m_TotalRemainTimesLabel: 3/1", o);
 			Assert.Contains("No more tries can be bought today.", o);
-			Assert.Contains("diamondLabel: 90", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+			// a challenge try and a hero trial's, 10 each
+			Assert.Contains("diamondLabel: 80", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 			Assert.Contains("ui/map/chapter_info_view ChapterInfoView", o);
 			Assert.Contains("m_lbMapName: Arden's Trial", o);
 			int trial = o.IndexOf("ui/battle/battle_result_view BattleResultView");
 			Assert.True(trial >= 0, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 0/1", trial) > trial, o);
+			// the hero trials sell their own try at config/refresh row 31's first price
+			int buy = o.IndexOf("ui/hero/confim_view ConfimView", trial);
+			Assert.True(o.IndexOf("resCount: 10", buy) > buy, o);
+			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: 1/1", buy) > buy, o);
 			int mine = o.IndexOf("m_lbMapName: Gold Mine", trial);
 			Assert.True(mine > trial, o);
 			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView", mine) > mine, o);
@@ -80,7 +86,8 @@ namespace Game.Tests
 				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
 				"tap SelectView ClickConfirm" }, Fight), "wait 120", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
 				"wait 45", "show", "tap CrusadeView ClickClearHandler", "wait 90", "show", "tap CrusadeClearMapView ClickClose", "wait 5",
-				"tap CrusadeClearMapView ClickClose", "wait 60", "show", "tap CrusadeView ClickRankHandler", "wait 15", "show"));
+				"tap CrusadeClearMapView ClickClose", "wait 60", "show", "tap CrusadeView ClickRankHandler", "wait 15", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
+				"wait 30", "show"));
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
@@ -97,6 +104,8 @@ namespace Game.Tests
 			Assert.Contains("m_listLabelValue_1: Crusade stage: 1", ranking);
 			Assert.Contains("m_nameLabel: Bryn", ranking);
 			Assert.Contains("m_contentLabel: Crusade stage: 1", ranking);
+			// no reset left: the offer to raise the VIP level says so
+			Assert.Contains("No resets left today. Raise your VIP level for more. Top up now?", GameRun.Last(o, "ui/alert/recharge_tips_view"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -210,9 +219,11 @@ namespace Game.Tests
 				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show", "tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
-				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
+				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickLeaderboard",
+				"wait 15", "tap WorldBossLeaderboardView ClickToggleButton toggles_2", "wait 5", "show", "tap WorldBossLeaderboardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
 				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
+			Assert.Contains("bossNameLabel: Common Rebel Warlord", o);
 			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
 			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
@@ -236,6 +247,10 @@ namespace Game.Tests
 			string all = GameRun.Last(rewards, "ui/world_boss/exploit_reward_view");
 			Assert.Equal(3, all.Split("claimedLabel: Claimed").Length - 1);
 			Assert.Contains("count: 300", GameRun.Last(all, "ui/get_award/get_award_view"));
+			// the leaderboard's rewards tab lists config/rebelarmyrank's ranges, each with its exploit and damage reward
+			string board = o.Substring(o.IndexOf("ui/world_boss/world_boss_leaderboard_view")).Replace("\r", "");
+			Assert.Contains("rankingRangeLabel: Rank 1\n  exploitRewardLabel: Diamonds x200\n  harmRewardLabel: Gold x20000", board);
+			Assert.Contains("rankingRangeLabel: Ranks 4-10\n  exploitRewardLabel: Diamonds x50\n  harmRewardLabel: Gold x5000", board);
 			// 1000 gold and the three rewards
 			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o);

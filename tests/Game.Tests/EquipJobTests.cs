@@ -23,7 +23,7 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dia"), "tap MainUIView ClickLottery", "wait LotteryView", "wait 20",
 				"tap LotteryView ClickLotteryStateHandler objNormal", "tap LotteryView CallOne", "wait 60", "show",
 				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallOne", "wait 60", "show",
-				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 60", "show",
+				"tap LotteryView CloseCallHandler callInterface_1", "tap LotteryView CallTen", "wait 20", "show", "wait 40",
 				"tap LotteryView ClickRecruitPreview", "wait 30", "show", "tap LotteryView ClickEquipNewPreviewHandler", "wait 30",
 				"tap RecruitPreviewEquipNewView ClickTogglePurpleHandler toggleList_2", "wait 10", "show"));
 			Assert.Contains("nameLabel: Corvin", GameRun.Last(o, "ui/lottery/recruit_preview_view RecruitPreviewView"));
@@ -55,7 +55,7 @@ namespace Game.Tests
 			string last = shows[shows.Length - 2];
 			Assert.Contains("goldLabel: 700", last);
 			Assert.Contains("lbLevel: 2", last);
-			Assert.Contains("lbProp: HP +100", last);
+			Assert.Contains("lbProp: Base HP +100", last);
 			Assert.Contains("lbReachedMaxHint: Highest level reached!", last);
 		}
 
@@ -65,7 +65,7 @@ namespace Game.Tests
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show",
 				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show"));
-			Assert.Contains("m_lbTitle: Equipment Bag", o);
+			Assert.Contains("m_lbTitle: Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
 			// it opens on the fragment tab: its fragment listed and chosen, no equipment, no hero soul

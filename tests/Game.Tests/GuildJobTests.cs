@@ -145,6 +145,7 @@ namespace Game.Tests
 				"tap GuildBattleClearRewardView ClickChest rewardTemplate(Clone)", "wait 20", "show"));
 			Assert.DoesNotContain("Exception:", o);
 			Assert.Contains("m_lbMapName: Wolf Den Gate", o);
+			Assert.Contains("m_lbPassReward: Clear Rewards", o);
 			Assert.Contains("Buy one more fight for 10 diamonds?", o);
 			string bought = o.Substring(o.IndexOf("Buy one more fight for 10 diamonds?"));
 			Assert.Contains("diamondLabel: 40", bought);
@@ -273,8 +274,8 @@ namespace Game.Tests
 				"tap GuildRitualView ClickRitual ritualOptions_2", "wait ConfimView", "tap ConfimView ClickConfirmBtn", "wait 30",
 				"tap GuildView ClickTech", "wait GuildTechView", "wait 10", "show",
 				"tap GuildTechItemTemplate ClickSkill", "wait GuildUnlockSkillConfirmView", "tap GuildUnlockSkillConfirmView ClickConfirm", "wait 20", "show",
-				"tap GuildTechItemTemplate ClickSkill", "wait GuildLvUpSkillConfirmView", "tap GuildLvUpSkillConfirmView ClickConfirm", "wait 20", "show",
-				"tap GuildTechView ClickGetTechReward", "wait 20", "show"));
+				"tap GuildTechItemTemplate ClickSkill", "wait GuildLvUpSkillConfirmView", "show", "tap GuildLvUpSkillConfirmView ClickConfirm", "wait 20", "show",
+				"tap GuildTechView ClickGetTechReward", "wait 20", "show", "tap GuildTechView ClickGetTechReward", "wait 20", "show"));
 			string tech = o.Substring(o.IndexOf("ui/guild/guild_tech_view"));
 			Assert.Contains("lbCurrentTechLv: Tech level 1", tech);
 			Assert.Contains("lbTechExp: Tech exp 10/3000", tech);
@@ -283,6 +284,13 @@ namespace Game.Tests
 			Assert.Contains("lbTechExp: Tech exp 0/3000", unlocked);
 			Assert.Contains("lbCurrentGuildCoinValue: 10\n  lbSkillName: Vitality\n  lbLevel: Lv.1", unlocked);
 			Assert.Contains("lbCurrentGuildCoinValue: 110", GameRun.Last(unlocked, "ui/guild/guild_tech_view"));
+			// the level-up's confirm: its button, the next level and the guild coins against the cost
+			string lvUp = o.Substring(o.IndexOf("ui/guild/guild_lvup_skill_confirm_view"));
+			Assert.Contains("lbConfirmButton: Confirm", lvUp);
+			Assert.Contains("lbNextSkillLv: Vitality Lv.1", lvUp);
+			Assert.Contains("lbAmount: Have 60, need 50", lvUp);
+			// the claimed reward's list, then, closes with its OK
+			Assert.Contains("promptLabel: Rewards of the guild's tech level\n  lbConfirmBtn: OK", GameRun.Last(o, "ui/guild/guild_tech_reward_view").Replace("\r", ""));
 		}
 
 		[Fact]

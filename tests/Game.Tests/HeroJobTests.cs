@@ -26,7 +26,7 @@ namespace Game.Tests
 			string fates = GameRun.Last(o, "ui/map/fate_detail_view FateDetailView");
 			Assert.Contains("label_activated_fate: Active bonds: 0", fates);
 			Assert.Contains("[808080]Sworn Companions (with Brina): Attack +10%[-]", fates);
-			Assert.Contains("[808080]Arrow and Blade (with Corvin): HP +200[-]", fates);
+			Assert.Contains("[808080]Arrow and Blade (with Corvin): Base HP +200[-]", fates);
 		}
 
 		[Fact]
@@ -36,7 +36,7 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("tom"), OpenHero),
 				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
 				"tap HeroViewTrain Release", "wait 30", "show",
-				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 90", "show",
+				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 20", "show", "wait 70", "show",
 				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroViewHuaShen ClickHuaShenHandler", "wait 90", "show",
 				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
 				"tap AccessWayView ClickClose", "wait 10", "tap HeroView OpenFashion", "tap HeroViewFashion ActivateFashionHandler", "wait 30", "show"));
@@ -47,6 +47,8 @@ namespace Game.Tests
 			string name = Regex.Match(o, @"\n  label: \[FFFFFF\](\w+)\[-\]").Groups[1].Value;
 			string broken = GameRun.Last(o, "currHeroName: [FFFFFF]" + name);
 			Assert.Contains("currHeroName: [FFFFFF]" + name + " +1[-]", broken);
+			// the break's gains, the base HP named apart from the HP
+			Assert.Contains(name + " broke through\\nHP +1000\\nBase HP +1000\\n", o);
 			Assert.Contains("currHuaShenLevel: Deification 1-1", o);
 			Assert.Contains("goldLabel: 700", GameRun.Last(o, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("ui/access_way/access_way_view AccessWayView", o);
@@ -63,7 +65,7 @@ namespace Game.Tests
 				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
 				"tap HeroViewTrain Release", "wait 30", "tap HeroView ClickRecycleHeroRebirth", "wait 30", "tap RecycleView ClickToggleHandler toggleList_2", "wait 10",
 				"tap RecycleResViewRebirthView ClickOpenHeroResBagHandler", "wait 20", "tap SelectItemView SelectHandler 3", "wait 20",
-				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 40", "show",
+				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 20", "show", "wait 20",
 				"tap RecycleView CloseHandler", "wait 30", "tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickHero", "wait 30",
 				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10", "show",
 				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
@@ -145,6 +147,8 @@ namespace Game.Tests
 				"tap HeroAwakeView ClickAwake", "wait 15", "show"));
 			Assert.Contains("progressDesc: 0/0 requirements met", o);
 			Assert.Contains("progressDesc: Awakened", GameRun.Last(o, "ui/heroawake/hero_awake_view HeroAwakeView"));
+			// the hero's skills with their descriptions (config/skill)
+			Assert.Contains("Healing Light: Restores the health of the weakest ally.", o);
 		}
 
 		[Fact]
@@ -155,7 +159,9 @@ namespace Game.Tests
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15", "show",
 				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
 			Assert.Contains("nameLabel: Soul of Brina", o);
-			Assert.Contains("m_listToggle_1: Souls", o);
+			// its title fits both bags; the first tab (the souls) and the second (the other items) each named for what they list
+			Assert.Contains("m_listToggle_0: Souls\n  m_listToggle_1: Items", o.Replace("\r", ""));
+			Assert.Contains("m_lbTitle: Bag", o);
 			Assert.Contains("m_lbCanGain: You will get", GameRun.Last(o, "ui/itembag/sale_item_view"));
 			// the bag opens on its first tab, the souls, with the first chosen
 			string opened = o.Substring(o.IndexOf("ui/itembag/item_bag_view ItemBagView"));
@@ -252,7 +258,7 @@ namespace Game.Tests
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_0",
 				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show",
 				// strengthened and refined, its icon's two marks take turns (their manager in the icon's prefab)
-				"tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1", "wait 5", "tap EquipNewRefineView RefineHandler", "wait 80",
+				"tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1", "wait 5", "tap EquipNewRefineView RefineHandler", "wait 120",
 				"tap EquipNewView CloseHandler", "wait 10", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 150", "show"));
 			Assert.Contains("heroPropertyList_1: 112", o);
 			Assert.Contains("nameLabel: Iron Sword", GameRun.Last(o, "ui/recycle/select_item_view SelectItemView"));
@@ -266,6 +272,8 @@ namespace Game.Tests
 			string reopened = shows[shows.Length - 1];
 			Assert.Contains("goldLabel: 850", reopened);
 			Assert.Contains("ui/equipnew/equip_new_view EquipNewView", reopened);
+			// the refine's mask is gone once its effect has played
+			Assert.DoesNotContain("ui/mask/mask_view", o);
 			Assert.DoesNotContain("Exception:", o);
 		}
 

@@ -24,7 +24,10 @@ namespace Game.Tests
 			string before = o.Substring(0, o.IndexOf("ui/mainui/main_ui_view"));
 			Assert.Contains("ui/create_player/create_player_view CreateView", before);
 			Assert.Contains("A name has 1 to 7 characters.", before);
-			Assert.Contains("label: [FFFFFF]Carol[-]", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
+			string main = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("label: [FFFFFF]Carol[-]", main);
+			// the refusal's message has flown off by then
+			Assert.DoesNotContain("A name has 1 to 7 characters.", main);
 		}
 
 		[Fact]

@@ -76,11 +76,14 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("events"), "tap MainUIView ClickActivity", "wait 20",
-				"tap MainUIView ClickActivity", "wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#1 1", "wait 10", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 4", "wait 10", "show",
+				"tap MainUIView ClickActivity", "wait ActivityView", "wait 20", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 4", "wait 10", "show",
 				"tap ActivityPayTemplate ClickButton", "wait 20", "show", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#1 1", "wait 10",
 				"tap ActivityFirstPayView ClickGoToPay", "wait RechargeShopView", "wait 10", "show"));
-			Assert.Contains("m_labelPayBtn: Top up any amount to claim these rewards.\n  lbTitle: First Recharge\n  nameLabel: Diamonds\n  count: 200\n  nameLabel: Gold\n  count: 10000", o);
+			// the centre opens on its first tab's panel
+			string opened = o.Substring(o.IndexOf("ui/activity/activity_view ActivityView"));
+			Assert.Contains("m_labelPayBtn: Top up any amount to claim these rewards.\n  lbTitle: First Recharge\n  nameLabel: Diamonds\n  count: 200\n  nameLabel: Gold\n  count: 10000",
+				opened.Substring(0, opened.IndexOf("\nui/")));
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
 			Assert.Contains("ui/activity/activity_view ActivityView", o);
 			Assert.Contains("toggleName: Share for Stamina", o);
@@ -105,20 +108,20 @@ namespace Game.Tests
 			string[] trade = { "tap ActivityExchangeTemplate ClickBuy", "wait 30" };
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("panels"), "tap MainUIView ClickSignIn", "wait SignInView", "wait 2",
 				"tap SignInView ClickSignInHandler", "wait 30", "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity",
-				"wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 5", "wait 10", "show", "tap ActivitySignTemplate ClickButton", "wait 30",
+				"wait ActivityView", "wait 10", "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#18 5", "wait 10", "show", "tap ActivitySignTemplate ClickButton", "wait 30",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#11 12", "wait 10", "tap ActivityFundView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30",
 				"tap ActivityFundTemplate ClickButton", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#6 7", "wait 10"), GameRun.Concat(GameRun.Concat(trade, trade), trade)), "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#7 8", "wait 10", "tap ActivitySaleTemplate ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#8 9", "wait 10", "tap ActivitySaleChooseTemplate ClickBuy", "wait ActivitySaleChooseSubView", "wait 5", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#16 7", "wait 10"), GameRun.Concat(GameRun.Concat(trade, trade), trade)), "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#15 8", "wait 10", "tap ActivitySaleTemplate ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#14 9", "wait 10", "tap ActivitySaleChooseTemplate ClickBuy", "wait ActivitySaleChooseSubView", "wait 5", "show",
 				"tap ActivitySaleChooseSubView ClickToggle m_listToggle_1", "tap ActivitySaleChooseSubView ClickBuy", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#9 10", "wait 10", "tap ActivitySingleExchangeView ClickExchange", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 13", "wait 10", "tap ActivityEverDayLevelTemplate ClickButton", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#13 14", "wait 10", "tap ActivityTargetTimesTemplate ClickButton", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#14 15", "wait 10", "type ActivityGiftView m_labelContent HELLO", "tap ActivityGiftView ClickConfirm", "wait 20",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#13 10", "wait 10", "tap ActivitySingleExchangeView ClickExchange", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#10 13", "wait 10", "tap ActivityEverDayLevelTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#9 14", "wait 10", "tap ActivityTargetTimesTemplate ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#8 15", "wait 10", "type ActivityGiftView m_labelContent HELLO", "tap ActivityGiftView ClickConfirm", "wait 20", "show",
 				"type ActivityGiftView m_labelContent welcome", "tap ActivityGiftView ClickConfirm", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#10 11", "wait 10", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 11", "wait 10", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#17 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
 			Assert.Contains("m_labelContent: Day 1\n  m_labelValue: 1/1", o);
 			Assert.Contains("m_labelContent: Day 2\n  m_labelValue: 1/2\n  m_labelCharge: Top up diamonds:\n  count: 1\n  ConditionNotReachedLabel: Not reached", o);
 			Assert.Contains("m_labelBuyCount: 0/2\n  m_labelAlreadyExchange: Claimed", o);
@@ -153,17 +156,17 @@ namespace Game.Tests
 			string[] open = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait CreateView", "wait 10",
 				"type CreateView defPlayerName Amber", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15"),
-				GameRun.Concat(GameRun.Concat(GameRun.Create("spinner"), open), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#15 16", "wait 10",
+				GameRun.Concat(GameRun.Concat(GameRun.Create("spinner"), open), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#7 16", "wait 10",
 				"tap ActivityMonthlyCardView ClickReceiveBtn cardTemplate(Clone)", "wait 20", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#18 19", "wait 10", "type ActivityPasswordView m_labelInputValue hello",
-				"tap ActivityPasswordView ClickButton", "wait 20", "type ActivityPasswordView m_labelInputValue sesame", "tap ActivityPasswordView ClickButton", "wait 30", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "type ActivityRecommandView m_labelInputContent Amber",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 19", "wait 10", "type ActivityPasswordView m_labelInputValue hello",
+				"tap ActivityPasswordView ClickButton", "wait 20", "show", "type ActivityPasswordView m_labelInputValue sesame", "tap ActivityPasswordView ClickButton", "wait 30", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 20", "wait 10", "type ActivityRecommandView m_labelInputContent Amber",
 				"tap ActivityRecommandView ClickConfirm", "wait 40", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#16 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#6 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#22 24", "wait 10", "show",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#17 18", "wait 20", "show"),
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 18", "wait 20", "show"),
 				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#19 20", "wait 10", "tap ActivityRecommandTemplate ClickButton", "wait 30", "show")));
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 20", "wait 10", "tap ActivityRecommandTemplate ClickButton", "wait 30", "show")));
 			Assert.Contains("cardTitleLabel: Monthly Card\n  cardDescLabel: Get 300 diamonds at once\n  costLabel: 25\n  detailLabel: Lasts 30 days: 100 diamonds a day", o[1]);
 			Assert.Contains("cardTitleLabel: Lifetime Card\n  cardDescLabel: Get 980 diamonds at once\n  costLabel: 98", o[1]);
 			Assert.Contains("diamondLabel: 100", o[1]);
@@ -187,7 +190,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sharer2"), "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10",
-				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#2 2", "wait 10", "show", "tap ActivityShareTemplate ClickButton", "wait ShareView", "wait 5",
+				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#20 2", "wait 10", "show", "tap ActivityShareTemplate ClickButton", "wait ShareView", "wait 5",
 				"tap ShareView ClickShareGameBtn sivWeiXin", "wait 30", "show"));
 			Assert.Contains("m_labelContent: Share the game with your friends.", o);
 			Assert.Contains("GetRewardLabel: Share", o);
@@ -195,6 +198,8 @@ namespace Game.Tests
 			Assert.Contains("tiLiLabel: 120/100", end);
 			Assert.Contains("AlreadyGotLabel: Claimed", end);
 			Assert.Contains("Shared successfully.", end);
+			// the WeChat button shares to WeChat
+			Assert.Contains("eSharePlatform:WEIXIN,", o);
 		}
 
 		// The discount offer (activity type 30) shows its prices and pack; its reward waits for a payment, which never comes here.
@@ -315,10 +320,10 @@ namespace Game.Tests
 			GameRun.Reset();
 			string[] buy = { "tap SevendaysAwardHalfSaleView ClickBuyBtn Server", "wait SelectView", "tap SelectView ClickConfirm", "wait 30" };
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
-				"show", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20", "tap SevendaysAwardInfoView#2 ClickGotoHandler Server", "wait ShopView", "wait 40",
+				"show", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20", "show", "tap SevendaysAwardInfoView#2 ClickGotoHandler Server", "wait ShopView", "wait 40",
 				"tap ShopView ClickShopRefreshHandler", "wait 30", "tap ShopView CloseHandler", "wait 20", "show",
 				"tap SevendaysAwardInfoView ClickGetaward", "wait GetSelectAwardView", "wait 5", "tap GetSelectAwardView ClickToggleHandler template(Clone)#2",
-				"tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap SevendaysAwardInfoView ClickGetaward", "wait 30", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20",
+				"tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap SevendaysAwardInfoView ClickGetaward", "wait 20", "show", "wait 10", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20",
 				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_4", "wait 10", "show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"),
 				buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")),
 				GameRun.Concat(GameRun.Login("sevendays"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickUnit 1", "wait SevendaysAwardView", "wait 10", "show"));
@@ -358,7 +363,8 @@ namespace Game.Tests
 				"wait ShopView", "wait 20", "tap ShopView ClickShopRefreshHandler", "wait 30", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 10",
 				"tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "show", "tap TaskView ClickTaskHandler 1001", "wait 30", "tap TaskView ClickTaskHandler 2001", "wait 30",
 				"tap TaskView ClickToggleHandler toggleList_2", "wait 10", "tap TaskView ClickTaskHandler 5001", "wait 30", "show",
-				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show"));
+				"tap TaskView ClickBox listBoxes_0", "wait 30", "tap TaskView ClickBox listBoxes_1", "wait 30", "show",
+				"tap TaskView ClickTaskHandler 610100010", "wait 15", "show"));
 			// the strip shows the newest main quest first: the tutorial's (config/task 610100010), open to every new player
 			Assert.Contains("lbTypeAndProgress: Main Quest\n  lbDesc: Win a campaign stage", o);
 			Assert.Contains("ui/task/task_view TaskView", o.Substring(o.IndexOf("lbTypeAndProgress: Main Quest")));
@@ -372,6 +378,10 @@ namespace Game.Tests
 			Assert.DoesNotContain("describe: Refresh the general shop\n", end);
 			Assert.Contains("lbTypeAndProgress: Main Quest\n  lbDesc: Win a campaign stage", end);
 			Assert.Contains("ui/map/chapter_chest_preview_view", end);
+			// the unfinished main quest's Go opens the campaign that its target names
+			string go = GameRun.Last(o, "ui/mainui/main_ui_view");
+			Assert.Contains("ui/map/select_chapter_view", go);
+			Assert.DoesNotContain("This feature is not open yet.", go);
 		}
 
 		static readonly string[] OpenActivities = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
@@ -382,7 +392,7 @@ namespace Game.Tests
 		public void The_double_exp_week_shows_its_days_and_its_button_leads_to_the_campaign()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("doubler"), OpenActivities), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#20 22",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("doubler"), OpenActivities), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#2 22",
 				"wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait SelectChapterView", "wait 10", "show"));
 			Assert.Contains("m_labelTitle: Double Exp Week", o);
 			Assert.Contains("m_labelContent: Fight on from your next campaign stage.", o);

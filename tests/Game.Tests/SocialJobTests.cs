@@ -110,8 +110,10 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("cal"), "tap MainUIView ClickChat", "wait ChatView", "wait 5",
-				"type ChatView uiInputList_0 hello world", "tap ChatView ClickSendHandler", "wait 10", "show"));
+				"type ChatView uiInputList_0 hello world", "tap ChatView ClickSendHandler", "wait 10", "show", "tap ChatView OnPressMicroPhoneBtn", "wait 5", "show"));
 			Assert.Contains("label(Clone): hello world", o);
+			// voice chat waits for its level, named in the alert
+			Assert.Contains("m_lbCannotOpenTips: Voice Chat opens at level 5.", o);
 		}
 
 		// ben's world message and ann's private one reach the other when they come in; the red packet in the world channel goes to the first who claims it.

@@ -106,7 +106,8 @@ namespace Game.Tests
 				"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60",
 				"tap BattleResultView CloseHandler", "wait SelectChapterView", "wait 150", "show",
-				"tap SelectChapterView ClickGoEliteStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+				"tap SelectChapterView ClickGoEliteStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)#2", "wait 5", "show",
+				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30", "show"));
 			Assert.DoesNotContain("Exception:", o);
@@ -116,10 +117,15 @@ namespace Game.Tests
 			// the stamina left after two stages and level 2's, and level 3's stamina on top
 			Assert.True(o.IndexOf("tiLiOld: 98", up) > up, o);
 			Assert.True(o.IndexOf("tiLiNew: 108", up) > up, o);
+			// the function that the level opens and the next, each by its description (config/playerexp, config/function)
+			Assert.True(o.IndexOf("openDesc1: Sweep cleared stages in one tap.", up) > up, o);
+			Assert.True(o.IndexOf("openDesc2: Raise your official rank to strengthen your heroes.", up) > up, o);
 			Assert.True(o.IndexOf("m_lbStarCount: 15/15", up) > up, o);
 			int elite = o.IndexOf("m_lbTitle: Elite", up);
 			Assert.True(elite > up, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", elite) > elite, o);
+			// the second elite chapter, still locked, tells its level
+			Assert.True(o.IndexOf("This chapter unlocks at level", elite) > elite, o);
 			Assert.Contains("m_TotalRemainTimesLabel: Tries left 2/3", GameRun.Last(o, "ui/map/select_chapter_view"));
 		}
 
