@@ -303,7 +303,7 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_RET, ret);
 		}
 
-		// One chapter is open, with no stage cleared; the chosen chapter is kept on the connection's run.
+		// One chapter is open, with the stars of its record; the chosen chapter is kept on the connection's run.
 		private static void SecretHoleInfo(Connection conn, CLIENT2LOBBY_GetSecretHoleInfo_Req req)
 		{
 			// The run's floors cleared and stars (uncharted, modes area).
@@ -313,6 +313,7 @@ namespace GameServer
 			ret.buff.AddRange(conn.player.holeBuffs);
 			ret.buff_buy.AddRange(conn.player.holeBuffOffer);
 			ret.hole.Add(new SecretHole { id = 1 });
+			ret.hole[0].star.AddRange(conn.player.holeRecord);
 			if (ret.currid != 0) ret.robot.AddRange(SecretHoleRobots());
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSECRETHOLEINFO_RET, ret);
 		}
@@ -326,13 +327,32 @@ namespace GameServer
 			return list;
 		}
 
+		// An entry is one of the day's attempts (price type 49): past the free ones (config/global SecretHoleAttackFree) and those
+		// bought, it buys one for the diamonds of config/refresh 49 at the count bought.
 		private static void ChooseSecretHole(Connection conn, CLIENT2LOBBY_ChooseSecretHole_Req req)
 		{
 			LOBBY2CLIENT_ChooseSecretHole_Ret ret = new LOBBY2CLIENT_ChooseSecretHole_Ret { enterorquit = req.enterorquit, max_id = 1 };
+			PlayerState s = conn.player;
+			uint used, bought;
+			s.used.TryGetValue(eRefershType.ePriceType_SecretHoleTimes, out used);
+			s.bought.TryGetValue(eRefershType.ePriceType_SecretHoleTimes, out bought);
+			string[] prices = EqCell("refresh", 49, "RefreshValue").Split('|');
+			bool buy = used >= Zenlavio.Game.Model.GameData.GetGameData().unchartedFreeBattleTimes + bought;
 			if (req.enterorquit == 1 && req.id != 1)
 				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
+			else if (req.enterorquit == 1 && buy && !EqPay(conn, "1;" + (uint)CoinType.CoinType_Diamonds + ";" + prices[Math.Min(bought, (uint)prices.Length - 1)]))
+				ret.ret = (uint)emLobby2ClientErr.L2C_CASH_NOT_ENOUGH;
 			else
 			{
+				if (req.enterorquit == 1)
+				{
+					if (buy)
+					{
+						s.bought[eRefershType.ePriceType_SecretHoleTimes] = ++bought;
+						Send(conn, PacketDef.LOBBY2CLIENT_BUYPRICETIMES_RET, new LOBBY2CLIENT_BuyPriceTimes_Ret { type = 49, value = bought });
+					}
+					SendRefreshCount(conn, 49, Use(s, eRefershType.ePriceType_SecretHoleTimes));
+				}
 				conn.player.secretHole = ret.currid = req.enterorquit == 1 ? req.id : 0;
 				// A run entered or left drops its buffs; a new run drops the goods left unbought.
 				conn.player.holeBuffs.Clear();

@@ -7,9 +7,6 @@ namespace GameServer
 {
 	public partial class LobbyServer
 	{
-		// Per character: crusade resets used and attempts bought per price type.
-		private readonly Dictionary<string, uint> _battleCounts = new Dictionary<string, uint>();
-
 		private void BattleJobs()
 		{
 			On<CLIENT2LOBBY_ChallengeInstanceReq>(PacketDef.CLIENT2LOBBY_CHALLENGE_INSTANCE_REQ, ChallengeInstance);
@@ -87,7 +84,7 @@ namespace GameServer
 		private void ResetExpedition(Connection conn, CLIENT2LOBBY_ResetExpedition_Req req)
 		{
 			LOBBY2CLIENT_ResetExpedition_Ret ret = new LOBBY2CLIENT_ResetExpedition_Ret();
-			ret.refreshTimes = Count(conn, "crusade reset");
+			ret.refreshTimes = Use(conn.player, eRefershType.ePriceType_Conquer);
 			Send(conn, PacketDef.LOBBY2CLIENT_RESET_EXPEDITION_RET, ret);
 		}
 
@@ -123,12 +120,12 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYPRICETIMES_RET, ret);
 		}
 
-		private uint Count(Connection conn, string what)
+		// One more of the day's times of a price type; the new count.
+		private static uint Use(PlayerState s, eRefershType type)
 		{
-			string key = conn.player.charId + " " + what;
 			uint n;
-			_battleCounts.TryGetValue(key, out n);
-			return _battleCounts[key] = n + 1;
+			s.used.TryGetValue(type, out n);
+			return s.used[type] = n + 1;
 		}
 	}
 }

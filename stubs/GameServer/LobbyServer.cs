@@ -70,7 +70,7 @@ namespace GameServer
 
 		public static void Send(Connection conn, PacketDef id, object msg)
 		{
-			// Stamina and energy carry their next recovery in every coin notice.
+			// Stamina, energy and the world boss's tokens carry their next recovery in every coin notice.
 			if (msg is LOBBY2CLIENT_CharBaseInfoUpdate && conn.player != null)
 				NextRecoveries(conn.player, ((LOBBY2CLIENT_CharBaseInfoUpdate)msg).attrList);
 			// and every prize notice the treasure raid's truce (when it ends)
@@ -79,18 +79,21 @@ namespace GameServer
 			conn.Send((uint)id, ProtocolPacket.Serialize(msg));
 		}
 
-		// Stamina and energy recover a point each config/global TiLiRecoverTime / EnergyRecoverTime minutes (as GameData reads them) up to
-		// their caps (config/playerexp TokenLimitVal at the player's level, config/global energymax).
-		private static readonly CoinType[] Recovering = { CoinType.CoinType_TiLi, CoinType.CoinType_Energy };
+		// Stamina and energy recover a point each config/global TiLiRecoverTime / EnergyRecoverTime minutes (as GameData reads them), and
+		// the world boss's tokens one each BossFreeCountRecoverTime seconds, up to their caps (config/playerexp TokenLimitVal at the
+		// player's level, config/global energymax, BossFreeMaxCount).
+		private static readonly CoinType[] Recovering = { CoinType.CoinType_TiLi, CoinType.CoinType_Energy, CoinType.CoinType_RebelArmyFree };
 
 		private static uint RecoveryMax(PlayerState s, CoinType coin)
 		{
-			return coin == CoinType.CoinType_TiLi ? PlayerExpData.GetPlayerExpData(s.level).tiLiMax : GameData.GetGameData().jinliMax;
+			return coin == CoinType.CoinType_TiLi ? PlayerExpData.GetPlayerExpData(s.level).tiLiMax
+				: coin == CoinType.CoinType_Energy ? GameData.GetGameData().jinliMax : GameData.GetGameData().bossFreeMaxCount;
 		}
 
 		private static uint RecoveryPace(CoinType coin)
 		{
-			return coin == CoinType.CoinType_TiLi ? GameData.GetGameData().tiLiRecoveryTimeSec : GameData.GetGameData().jinLiRecoveryTimeSec;
+			return coin == CoinType.CoinType_TiLi ? GameData.GetGameData().tiLiRecoveryTimeSec
+				: coin == CoinType.CoinType_Energy ? GameData.GetGameData().jinLiRecoveryTimeSec : GameData.GetGameData().bossFreeMaxCountRecoverTime;
 		}
 
 		// The points recovered since the last recovery, before each request; a coin at its cap starts counting when it drops below it.
@@ -119,7 +122,7 @@ namespace GameServer
 			return changed.ToArray();
 		}
 
-		// The time of the next point of the stamina and energy listed, below their caps.
+		// The time of the next point of the recovering coins listed, below their caps.
 		private static void NextRecoveries(PlayerState s, List<ClientBaseAttr> attrs)
 		{
 			uint last;
@@ -225,7 +228,46 @@ namespace GameServer
 			foreach (Zenlavio.Task.Model.TaskData data in OpenQuests(s))
 				if (data.show == 3)
 					p.quests.Add(Quest(s, data));
+			// The day's counts: the times used and bought per price type, and the challenge copies' tries (a copy's maps have its
+			// config/festivity id as their ChapterID).
+			Dictionary<eRefershType, uint> used = new Dictionary<eRefershType, uint>(s.used);
+			foreach (uint kind in s.shopRefreshes.Keys)
+				used[(eRefershType)kind] = ShopRefreshes(s, kind);
+			used[eRefershType.ePriceType_ArenaTimes] = s.arenaCdResets;
+			used[eRefershType.ePriceType_ResetArena] = s.arenaBuys;
+			used[eRefershType.ePriceType_ServerWarTimes] = s.warTimes;
+			used[eRefershType.ePriceType_ServerWarFreeRefreshTimes] = Math.Min(s.warRefreshes, ServerWarFreeRefreshes);
+			used[eRefershType.ePriceType_STeamSourceTimes] = s.teamRewards;
+			used[eRefershType.ePriceType_ResetCrusadeTimes] = s.crusade < s.crusadeMax ? 1u : 0u;
+			p.RefreshPrice.AddRange(ByPriceType(used));
+			p.buyedPrice.AddRange(ByPriceType(s.bought));
+			uint n;
+			s.bought.TryGetValue(eRefershType.ePriceType_SourceMapTimes, out n);
+			p.heromap_buy_count = n;
+			Dictionary<uint, uint> copies = new Dictionary<uint, uint>();
+			foreach (KeyValuePair<uint, StageState> st in s.stages)
+				if (EqCell("map", st.Key, "MapSubType") == "3" || EqCell("map", st.Key, "MapSubType") == "14")
+				{
+					uint copy = Num(EqCell("map", st.Key, "ChapterID"));
+					copies.TryGetValue(copy, out n);
+					copies[copy] = n + st.Value.times;
+				}
+			foreach (KeyValuePair<uint, uint> c in copies)
+				p.festivityInfo.Add(new ClientFestivityInfo { festivityId = c.Key, enterCount = c.Value });
 			return p;
+		}
+
+		// Counts by price type at their type's place in the list.
+		private static List<uint> ByPriceType(Dictionary<eRefershType, uint> counts)
+		{
+			List<uint> list = new List<uint>();
+			foreach (KeyValuePair<eRefershType, uint> c in counts)
+			{
+				while (list.Count <= (int)c.Key)
+					list.Add(0);
+				list[(int)c.Key] = c.Value;
+			}
+			return list;
 		}
 
 		private static ClientHeroInfo HeroInfo(HeroState h)

@@ -701,6 +701,7 @@ namespace GameServer
 					s.holeStars += s.holeChoose;
 					s.holeStarsBest = Math.Max(s.holeStarsBest, s.holeStars);
 					s.holeFloor++;
+					HoleRecord(s, s.holeChoose);
 					string[] reward = EqCell("damijing", s.secretHole, "diff" + s.holeChoose).Split(';');
 					ret.sources.Add(new ClientSource { sourceType = uint.Parse(reward[0]), sourceId = uint.Parse(reward[1]), sourceNum = uint.Parse(reward[2]) });
 					if (reward[0] == "1")
@@ -750,14 +751,12 @@ namespace GameServer
 		}
 
 		// A sweep clears, with three stars each, the floors ahead that an earlier run cleared all with three stars, up to
-		// the end of their group of three; each gives the hard difficulty's reward (config/damijing diff3).
+		// the end of their group of three; each gives the hard difficulty's reward (config/damijing diff3). Outside a run it clears none.
 		private static void HoleSweep(Connection conn, CLIENT2LOBBY_SweepSecretHole_Req req)
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_SweepSecretHole_Ret ret = new LOBBY2CLIENT_SweepSecretHole_Ret { id = s.secretHole };
-			if (s.secretHole == 0)
-				ret.ret = (uint)emLobby2ClientErr.L2C_DB_DATA;
-			else
+			if (s.secretHole != 0)
 			{
 				uint end = Math.Min(s.holeBest, (s.holeFloor / 3 + 1) * 3);
 				while (s.holeFloor < end)
@@ -766,6 +765,7 @@ namespace GameServer
 					floor.sources.AddRange(HoleGive(conn, EqCell("damijing", s.secretHole, "diff3")));
 					s.holeStars += 3;
 					s.holeBoxes = 0;
+					HoleRecord(s, 3);
 					ret.item.Add(floor);
 				}
 				s.holeStarsBest = Math.Max(s.holeStarsBest, s.holeStars);
@@ -775,6 +775,14 @@ namespace GameServer
 				s.Save();
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_SWEEPSECRETHOLE_RET, ret);
+		}
+
+		// The chapter's record keeps the most stars each floor has had.
+		private static void HoleRecord(PlayerState s, uint stars)
+		{
+			if (s.holeRecord.Count < s.holeFloor)
+				s.holeRecord.Add(0);
+			s.holeRecord[(int)s.holeFloor - 1] = Math.Max(s.holeRecord[(int)s.holeFloor - 1], stars);
 		}
 
 		// The buff ids of config/damijingbuff.

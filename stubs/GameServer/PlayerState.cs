@@ -156,6 +156,8 @@ namespace GameServer
 		public uint holeBest;
 		// Uncharted: the most stars a run has had, the history that the main view shows and the star ranking ranks.
 		public uint holeStarsBest;
+		// Uncharted: the most stars each floor of the chapter has had, its record.
+		public List<uint> holeRecord = new List<uint>();
 		// Uncharted: the buffs bought in the run, those offered after its last group of three floors, the stars spent on them,
 		// and the chapter whose sale goods are offered (0: none).
 		public List<uint> holeBuffs = new List<uint>();
@@ -182,7 +184,11 @@ namespace GameServer
 		public bool robBox;
 		// When the truce that the truce flags give ends (0: none).
 		public uint avoidTime;
-		// Attempts bought per price type.
+		// The day (yyyyMMdd) of the day's counts: the times used and bought per price type (config/refresh), the stages' tries and
+		// resets, the arena's challenges, cooldown resets and purchases, the cross-server war's challenges and refreshes and the team
+		// war's rewarded fights; a state read on a later day has them at 0.
+		public string countsDate = DateTime.Now.ToString("yyyyMMdd");
+		public Dictionary<eRefershType, uint> used = new Dictionary<eRefershType, uint>();
 		public Dictionary<eRefershType, uint> bought = new Dictionary<eRefershType, uint>();
 		// Campaign stages played, by map id; the stage being fought (0: none) and the rewards it was promised.
 		public Dictionary<uint, StageState> stages = new Dictionary<uint, StageState>();
@@ -231,7 +237,7 @@ namespace GameServer
 		{
 			string path = PathOf(charId);
 			if (File.Exists(path))
-				return JsonSerializer.Deserialize<PlayerState>(File.ReadAllText(path), Json);
+				return JsonSerializer.Deserialize<PlayerState>(File.ReadAllText(path), Json).Day();
 			PlayerState s = new PlayerState();
 			s.charId = charId;
 			s.level = start.level;
@@ -251,6 +257,20 @@ namespace GameServer
 				foreach (string file in Directory.GetFiles(Dir, "*.json"))
 					all.Add(JsonSerializer.Deserialize<PlayerState>(File.ReadAllText(file), Json));
 			return all;
+		}
+
+		// The day's counts start again on a new day.
+		private PlayerState Day()
+		{
+			if (countsDate == DateTime.Now.ToString("yyyyMMdd"))
+				return this;
+			countsDate = DateTime.Now.ToString("yyyyMMdd");
+			used.Clear();
+			bought.Clear();
+			foreach (StageState stage in stages.Values)
+				stage.times = stage.resets = 0;
+			arenaTimes = arenaCdResets = arenaBuys = warTimes = warRefreshes = teamRewards = 0;
+			return this;
 		}
 
 		public static bool NameTaken(string name)

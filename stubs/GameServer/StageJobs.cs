@@ -44,6 +44,15 @@ namespace GameServer
 			return n;
 		}
 
+		// The price types that count the day's wins of the challenge copies and epic stages, by MapSubType (EMapSubType Activity, Epic,
+		// GodChallenge).
+		private static readonly Dictionary<string, eRefershType> StageTries = new Dictionary<string, eRefershType>
+		{
+			{ "3", eRefershType.ePriceType_SourceMapTimes },
+			{ "13", eRefershType.ePriceType_EpicMapTimes },
+			{ "14", eRefershType.ePriceType_GodMapTimes },
+		};
+
 		// A win keeps the better stars, counts the try, takes the stamina and credits what the challenge promised.
 		private void ChallengeResult(Connection conn, CLIENT2LOBBY_ChallengeResult req)
 		{
@@ -73,6 +82,9 @@ namespace GameServer
 					s.eliteTimes = EliteTimes(s) + 1;
 					s.eliteDate = Today();
 				}
+				eRefershType tries;
+				if (StageTries.TryGetValue(EqCell("map", mapId, "MapSubType"), out tries))
+					Use(s, tries);
 				List<CoinType> changed = new List<CoinType> { CoinType.CoinType_TiLi };
 				s.coins[CoinType.CoinType_TiLi] = s.coins[CoinType.CoinType_TiLi] - Math.Min(s.coins[CoinType.CoinType_TiLi], Num(EqCell("map", mapId, "TokenCost")));
 				uint level = s.level;

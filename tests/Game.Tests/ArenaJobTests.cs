@@ -5,9 +5,20 @@ namespace Game.Tests
 	// J32 arena, J33 cross-server war and J34 cross-server team war, from the program's start against the stand-in server.
 	public class ArenaJobTests
 	{
+		static string[] FromHub(string account, params string[] lines)
+		{
+			return GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines);
+		}
+
 		static string PlayFromHub(string account, params string[] lines)
 		{
-			return GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines));
+			return GameRun.Play(FromHub(account, lines));
+		}
+
+		// The account's next login, to the battle hub.
+		static string[] BackToHub(string account, params string[] lines)
+		{
+			return GameRun.Concat(GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90"), lines);
 		}
 
 		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup. The
@@ -94,13 +105,13 @@ namespace Game.Tests
 		// The score war's hours (config/global) are set for this play to run from the day after tomorrow, 0:00, to tomorrow, 21:00,
 		// and the championship's to tomorrow, 22:00 to 23:00, so that the score war is on whenever the test runs. The opponent beaten
 		// is not fought again; vip 0's one challenge used, one is bought and used on the next opponent, a fight skipped and settled
-		// by the server (a robot's side has no power).
+		// by the server (a robot's side has no power). The next login has the day's challenges, purchase and free refresh used.
 		[Fact]
 		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
 			GameRun.Reset();
 			int tomorrow = (int)System.DateTime.Now.DayOfWeek + 1, after = tomorrow % 7 + 1;
-			string o = GameRun.WithGlobal(() => PlayFromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
+			string[] runs = GameRun.WithGlobal(() => GameRun.PlayInTurn(FromHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "tap ServerWarView ClickJifen", "wait 30", "show",
 				"tap JifenView ClickRefreshOpponent", "wait 15", "tap JifenView ClickRefreshOpponent", "wait 15", "show",
 				"tap JifenView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
@@ -109,9 +120,11 @@ namespace Game.Tests
 				"tap JifenView ClickOpponent opponentList_1", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView",
 				"wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
 				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",
-				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show"), "JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0",
+				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show"), BackToHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar",
+				"wait 30", "tap ServerWarView ClickJifen", "wait 30", "show", "tap JifenView ClickBuyChallengeCount", "wait 10", "show")), "JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0",
 				"JifenDayOfWeekEnd", tomorrow.ToString(), "JifenHourEnd", "21", "ZhengbaDayOfWeekStart", tomorrow.ToString(), "ZhengbaHourStart", "22",
 				"ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
+			string o = runs[0];
 			string[] war = o.Split("ui/server_war/jifen_view JifenView");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", war[1]);
 			Assert.Contains("nameLabel: Wei soldier", war[1]);
@@ -136,6 +149,11 @@ namespace Game.Tests
 			// the championship's places, outside its hour: the score ranking's
 			Assert.Contains("serverNameLabel: S1 Bryn", GameRun.Last(o, "ui/server_war/zhengba_view"));
 			Assert.DoesNotContain("Exception:", o);
+			string again = GameRun.Last(runs[1], "ui/server_war/jifen_view JifenView");
+			Assert.Contains("label: Challenges left: 0", again);
+			Assert.Contains("btnLabelRefresh: Refresh", again);
+			Assert.Contains("contentLabel: Buy one more challenge for 20 diamonds?", again);
+			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
 		// J33: ann and ben join the score war while it runs (ann, created first, placed above ben at equal score); then, the
@@ -172,7 +190,7 @@ namespace Game.Tests
 
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
 		// is gone): each leader and four guards, of equal strength, fall in five rounds; each player has the honour of a lost fight,
-		// which the main view shows.
+		// which the main view shows, and ann, at her next login, one of the day's rewarded fights used.
 		// The battle view's animations end in the callbacks that the lines stand for.
 		[Fact]
 		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
@@ -188,7 +206,8 @@ namespace Game.Tests
 				fight = GameRun.Concat(fight, round);
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar",
 					"wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
-				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
+				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"),
+				BackToHub("ann", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "show"));
 			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
 			Assert.Contains("lbCountDownWord: Matching", o[0]);
 			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
@@ -207,6 +226,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("Honour: 0", ranking);
 			Assert.Contains("m_listToggleLabel_2: Titles", ranking);
 			Assert.DoesNotContain("can not find id:1483", ranking);
+			Assert.Contains("lbRemainTimes: Rewards left today: 4", GameRun.Last(o[2], "ui/server_team_war/server_team_main_view"));
+			Assert.DoesNotContain("Exception:", o[2]);
 		}
 
 		// J34: a team of one (its leader), the honour ranking, and the team left after the confirmation.

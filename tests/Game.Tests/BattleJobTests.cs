@@ -7,10 +7,21 @@ namespace Game.Tests
 	// J31 team battle and J58 treasure raid, from the main screen.
 	public class BattleJobTests
 	{
+		static string[] FromHub(string account, params string[] lines)
+		{
+			return GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines);
+		}
+
 		static string PlayFromHub(string account, params string[] lines)
 		{
 			GameRun.Reset();
-			return GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90"), lines));
+			return GameRun.Play(FromHub(account, lines));
+		}
+
+		// The account's next login, to the battle hub.
+		static string[] BackToHub(string account, params string[] lines)
+		{
+			return GameRun.Concat(GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90"), lines);
 		}
 
 		[Fact]
@@ -30,18 +41,22 @@ namespace Game.Tests
 			Assert.Contains("m_lbFight: Fight", o);
 		}
 
-		// Arden's trial and the gold mine are fought (their monsters from their maps) and won.
+		// Arden's trial and the gold mine are fought (their monsters from their maps) and won; the next login has the day's tries.
 		[Fact]
 		public void The_challenge_copies_sell_one_more_try_for_diamonds_up_to_the_VIP_limit_and_the_hero_trials_list_their_own()
 		{
-			string o = PlayFromHub("jon", GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
+			GameRun.Reset();
+			string[] runs = GameRun.PlayInTurn(FromHub("jon", GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "tap ConfimView ClickConfirmBtn", "wait 30", "show",
 				"tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15", "show",
 				"tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show", "tap ChapterInfoView ClickFight" }, Fight),
 				"wait 60", "show", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)",
-				"wait 15", "show", "tap ChapterInfoView ClickFight"), SecondFight), "wait 60", "show"));
+				"wait 15", "show", "tap ChapterInfoView ClickFight"), SecondFight), "wait 60", "show")),
+				BackToHub("jon", "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15",
+				"show", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show"));
+			string o = runs[0];
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
 			Assert.DoesNotContain("Trial of Arden", o.Substring(0, o.IndexOf("lbTitle: Hero Trials")));
 			Assert.Contains("m_labelActivityName1: Trial of Arden", o.Substring(o.IndexOf("lbTitle: Hero Trials")));
@@ -61,6 +76,11 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView", mine) > mine, o);
 			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", GameRun.Last(o, "ui/map/chapter_info_view"));
 			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("m_TotalRemainTimesLabel: 0/1", GameRun.Last(runs[1], "ui/map/select_challenge_chapter_view"));
+			string again = GameRun.Last(runs[1], "ui/map/chapter_info_view");
+			Assert.Contains("m_lbMapName: Arden's Trial", again);
+			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", again);
+			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
 		// The battle view fades in when its stage starts: the speed and auto-skill taps wait for that (BattleView ignores them before).
@@ -100,13 +120,23 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 		}
 
+		// A sweep before the chapter is entered sweeps nothing; the entry is the day's one attempt, bought for 10 diamonds, and the next
+		// login has it used and, in the view opened again (it shows the record that the server sent before), the chapter's record of
+		// one floor.
 		[Fact]
 		public void An_uncharted_chapter_is_entered_its_stage_offers_three_difficulties_and_the_easy_robot_beaten_gives_a_star_and_opens_the_next_stage()
 		{
-			string o = PlayFromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "tap UnchartedMainView ClickChapter 1",
-				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
+			GameRun.Reset();
+			string[] runs = GameRun.PlayInTurn(FromHub("una", GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30",
+				"tap UnchartedMainView ClickSweep", "wait 10", "show", "tap SelectView ClickConfirm", "wait 10", "tap UnchartedMainView ClickChapter 1",
+				"wait SelectView", "show", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "show",
 				"tap UnchartedChooseDiffView ClickDiff 0" }, GameRun.Concat(Fight, "wait 120", "show", "tap UnchartedMainView ClickStage 1", "wait 10", "show", "tap UnchartedChooseDiffView ClickClose",
-				"tap UnchartedMainView ClickSweep", "wait 10", "show")));
+				"tap UnchartedMainView ClickSweep", "wait 10", "show"))), BackToHub("una", "show", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30",
+				"tap UnchartedMainView ClickClose", "wait 10", "tap SelectBattleTypeView ClickFunction Uncharted", "wait 30", "show"));
+			string o = runs[0];
+			Assert.Contains("contentLabel: Nothing to sweep", o.Substring(0, o.IndexOf("contentLabel: Enter the chapter for 10 diamonds? Attempts left: 1/1")));
+			Assert.DoesNotContain("could not be read", o);
+			Assert.Contains("lbRemainTimes: Attempts left: 0", o.Substring(o.IndexOf("ui/uncharted/uncharted_choose_diff_view")));
 			Assert.Contains("lbName: Haunted Crypt", o);
 			Assert.Contains("lbEnemyName: Crypt Guard", o);
 			Assert.Contains("ui/uncharted/uncharted_choose_diff_view UnchartedChooseDiffView", o);
@@ -124,12 +154,18 @@ namespace Game.Tests
 			Assert.Contains("lbCoinCount: 10\n", back);
 			Assert.Contains("contentLabel: Nothing to sweep", GameRun.Last(o, "ui/alert/select_view"));
 			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("diamondLabel: 90", runs[1]);
+			string again = GameRun.Last(runs[1], "ui/uncharted/uncharted_main_view");
+			Assert.Contains("lbRemainTimes: Attempts left: 0", again);
+			Assert.Contains("lbHistoryRecord: Best: Chapter Haunted Crypt stage 1", again);
+			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
 		// The hero trained to level 3 outlasts the chapter's level 1 guards, here on the hard difficulty too (config/damijing's third robot
 		// of each floor the first for this play). After the third floor the chest is opened once (free), a buff is bought for a star, and
 		// leaving the finished chapter offers its sale goods: 100 uncharted coins for 50 diamonds. The star ranking lists the chapter's nine
-		// stars, and the chapter entered again sweeps its three floors cleared on three stars.
+		// stars, and the chapter entered again (the day's second attempt, config/global SecretHoleAttackFree 1 for this play: the first
+		// free, the second bought for 10 diamonds) sweeps its three floors cleared on three stars.
 		[Fact]
 		public void Three_uncharted_floors_won_open_the_chest_a_buff_is_bought_for_stars_and_the_finished_chapter_sells_its_goods()
 		{
@@ -144,14 +180,14 @@ namespace Game.Tests
 				"wait SelectView", "tap SelectView ClickConfirm", "wait 30", "tap UnchartedMainView ClickStage 0", "wait 10", "tap UnchartedChooseDiffView ClickDiff 2"),
 				Fight);
 			lines = GameRun.Concat(GameRun.Concat(GameRun.Concat(lines, "wait 120", "tap UnchartedMainView ClickStage 1"), floor), "tap UnchartedMainView ClickStage 2");
-			string o = GameRun.WithFile("Resources/config/damijing.csv", csv => csv.Replace("1|2|3#1|2|3#1|2|3", "1|2|1#1|2|1#1|2|1"), () => GameRun.Play(GameRun.Concat(GameRun.Concat(lines, floor),
+			string o = GameRun.WithGlobal(() => GameRun.WithFile("Resources/config/damijing.csv", csv => csv.Replace("1|2|3#1|2|3#1|2|3", "1|2|1#1|2|1#1|2|1"), () => GameRun.Play(GameRun.Concat(GameRun.Concat(lines, floor),
 				"show", "tap UnchartedOpenBoxView ClickOpen", "wait 30", "show", "tap UnchartedMainView ClickBuyBuff", "wait 10", "show",
 				"tap UnchartedBuyBuffView ClickChooseBuff 0", "tap UnchartedBuyBuffView ClickConfirmBuy", "wait 30", "tap UnchartedMainView ClickCurrentBuffs",
 				"wait 10", "show", "tap UnchartedCurrentBuffsView ClickClose", "tap UnchartedOpenBoxView ClickClose", "wait 5", "tap SelectView ClickConfirm",
 				"wait 60", "show", "tap UnchartedPurchaseOnSaleGoodsView ClickPurchase", "wait 60", "show", "tap UnchartedMainView ClickRanking", "wait 30", "show",
-				"tap UnchartedRankingView ClickClose", "wait 10", "tap UnchartedMainView ClickChapter 1", "wait SelectView", "tap SelectView ClickConfirm", "wait 30",
+				"tap UnchartedRankingView ClickClose", "wait 10", "tap UnchartedMainView ClickChapter 1", "wait SelectView", "show", "tap SelectView ClickConfirm", "wait 30",
 				"tap UnchartedMainView ClickSweep", "wait 150", "show", "tap UnchartedOpenBoxView ClickClose", "wait 60", "tap UnchartedMainView ClickClose", "wait 10",
-				"tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show")));
+				"tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"))), "SecretHoleAttackFree", "1");
 			Assert.Contains("lbCurrentStar: Stars 9/9", o);
 			Assert.Contains("lbFreeOpen: Free", o);
 			string opened = o.Substring(o.IndexOf("lbOpenCost: 20"));
@@ -163,7 +199,8 @@ namespace Game.Tests
 			Assert.Contains("lbGoodsCount: 100", goods);
 			Assert.Contains("lbCoinCount: 50", goods);
 			Assert.Contains("nameLabel: Uncharted Coins\n  count: 100", GameRun.Last(o, "ui/get_award/get_award_view").Replace("\r", ""));
-			Assert.Contains("diamondLabel: 50", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			Assert.Contains("contentLabel: Enter the chapter for 10 diamonds? Attempts left: 1/2", o);
+			Assert.Contains("diamondLabel: 40", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.Contains("m_contentLabel: Stars: 9", GameRun.Last(o, "ui/uncharted/uncharted_ranking_view"));
 			Assert.Contains("timesLabel: Floor 3", GameRun.Last(o, "ui/uncharted/uncharted_sweep_result_view"));
 			Assert.DoesNotContain("Exception:", o);
@@ -199,11 +236,13 @@ namespace Game.Tests
 		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
 		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
 		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
-		// alone and the others all at once.
+		// alone and the others all at once. The tokens spent recover one an hour (config/global BossFreeCountRecoverTime), counted at
+		// the next login from the last attack.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
-			string o = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => PlayFromHub("wolf",
+			GameRun.Reset();
+			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => GameRun.PlayInTurn(FromHub("wolf",
 				"tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
 				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
@@ -211,7 +250,9 @@ namespace Game.Tests
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
 				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
-				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
+				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"), GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter,
+				"wait MainUIView", "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
+			string o = runs[0];
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
 			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
@@ -239,6 +280,10 @@ namespace Game.Tests
 			// 1000 gold and the three rewards
 			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o);
+			Assert.DoesNotContain("timestamp should not 0", o);
+			Assert.Matches(@"Punitive tokens: 0/3\n  m_contentLabel: Next token in: (5\d:\d\d|01:00:00)\n  m_contentLabel: Tokens full in: 02:5\d:\d\d", GameRun.Last(runs[1], "ui/player_info/player_info_view"));
+			Assert.DoesNotContain("timestamp should not 0", runs[1]);
+			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
 		[Fact]

@@ -7,12 +7,17 @@ namespace Game.Tests
 	// J25 battle and result, J23 campaign stages: a stage fought frame by frame to its result, reported to the server.
 	public class StageBattleJobTests
 	{
+		static string[] StageLines(string account, params string[] lines)
+		{
+			return GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
+				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "show"), lines);
+		}
+
 		static string PlayStage(string account, params string[] lines)
 		{
 			GameRun.Reset();
-			return GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create(account), "tap MainUIView ClickCopy", "wait 90",
-				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
-				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "show"), lines));
+			return GameRun.Play(StageLines(account, lines));
 		}
 
 		// Fight at double speed with auto skills until the result screen (1-1's first fight opens with its story), then, past
@@ -93,11 +98,13 @@ namespace Game.Tests
 
 		// J09: the first clears of 1-1 and 1-2 bring 300 exp, past level 2's 300 (config/playerexp). J23: 1-3 to 1-5 won, the
 		// chapter cleared (its clear mark played),
-		// the elite tab opens, and the elite stage won counts against the day's elite tries.
+		// the elite tab opens, and the elite stage won counts against the day's elite tries; so does the epic stage won against the
+		// epic tries, still counted at the next login.
 		[Fact]
 		public void Exp_from_won_stages_raises_the_level()
 		{
-			string o = PlayStage("ola", GameRun.Concat(Fight, "tap ChapterInfoView ClickFight", "wait BattleView",
+			GameRun.Reset();
+			string[] runs = GameRun.PlayInTurn(StageLines("ola", GameRun.Concat(Fight, "tap ChapterInfoView ClickFight", "wait BattleView",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait LevelupView", "wait 10", "show",
 				"wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60",
@@ -108,7 +115,13 @@ namespace Game.Tests
 				"tap BattleResultView CloseHandler", "wait SelectChapterView", "wait 150", "show",
 				"tap SelectChapterView ClickGoEliteStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait ChapterInfoView", "wait 30", "show"));
+				"wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait 90", "show",
+				"tap SelectChapterView ClickGoEpicStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "wait BattleResultView", "wait 60",
+				"tap BattleResultView CloseHandler", "wait 90", "show")),
+				GameRun.Concat(GameRun.Login("ola"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickGoEpicStages", "wait 15", "show"));
+			string o = runs[0];
 			Assert.DoesNotContain("Exception:", o);
 			int up = o.IndexOf("ui/levelup/levelup_view LevelupView");
 			Assert.True(up >= 0, o);
@@ -120,7 +133,13 @@ namespace Game.Tests
 			int elite = o.IndexOf("m_lbTitle: Elite", up);
 			Assert.True(elite > up, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", elite) > elite, o);
+			int epic = o.IndexOf("m_lbTitle: Epic");
+			Assert.InRange(o.IndexOf("m_TotalRemainTimesLabel: Tries left 2/3", elite), elite, epic);
+			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", epic) > epic, o);
 			Assert.Contains("m_TotalRemainTimesLabel: Tries left 2/3", GameRun.Last(o, "ui/map/select_chapter_view"));
+			Assert.Contains("m_lbTitle: Epic", GameRun.Last(runs[1], "ui/map/select_chapter_view"));
+			Assert.Contains("m_TotalRemainTimesLabel: Tries left 2/3", GameRun.Last(runs[1], "ui/map/select_chapter_view"));
+			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
 		// J03: after ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.
