@@ -325,7 +325,6 @@ namespace GameServer
 				s.name = name;
 				s.gender = req.gender;
 				s.photo = hero.templateId;
-				s.createTime = Now();
 				s.heroes.Add(hero);
 				s.formation.Add(hero.templateId);
 				s.Save();

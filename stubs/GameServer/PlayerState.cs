@@ -242,6 +242,8 @@ namespace GameServer
 				return JsonSerializer.Deserialize<PlayerState>(File.ReadAllText(path), Json).Day();
 			PlayerState s = new PlayerState();
 			s.charId = charId;
+			// the account's time, from its first login on, which the character keeps (the seven-day event counts from it)
+			s.createTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			s.level = start.level;
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Coins(start.coins);

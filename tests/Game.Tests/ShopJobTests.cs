@@ -330,14 +330,14 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string[] buy = { "tap SevendaysAwardHalfSaleView ClickBuyBtn Server", "wait SelectView", "tap SelectView ClickConfirm", "wait 30" };
-			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("sevendays"), "tap MainUIView ClickUnit 1", "wait SevendaysAwardView",
+				"wait 10", "show", "tap SevendaysAwardView ClickClose", "wait 10", "tap MainUIView Click7Day", "wait SevendaysAwardView", "wait 10",
 				"show", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20", "show", "tap SevendaysAwardInfoView#2 ClickGotoHandler Server", "wait ShopView", "wait 40",
 				"tap ShopView ClickShopRefreshHandler", "wait 30", "tap ShopView CloseHandler", "wait 20", "show",
 				"tap SevendaysAwardInfoView ClickGetaward", "wait GetSelectAwardView", "wait 5", "tap GetSelectAwardView ClickToggleHandler template(Clone)#2",
 				"tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap SevendaysAwardInfoView ClickGetaward", "wait 20", "show", "wait 10", "tap SevendaysAwardInfoView#2 ClickGetaward", "wait 20",
 				"show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_4", "wait 10", "show", "tap SevendaysAwardView ClickTabToggleHandler m_tabListToggle_3", "wait 10", "show"),
-				buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")),
-				GameRun.Concat(GameRun.Login("sevendays"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickUnit 1", "wait SevendaysAwardView", "wait 10", "show"));
+				buy), GameRun.Concat(GameRun.Concat(new[] { "show" }, buy), "show")));
 			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)", o[0]);
 			Assert.Contains("m_awardTitleLabel: Shop refreshes: 1  (0/1)\n  m_unfinishedLabel: Not done", o[0]);
 			Assert.Contains("You have not met the condition yet.", o[0]);
@@ -356,9 +356,12 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 70", end);
 			Assert.Contains("Bought", end);
 			Assert.DoesNotContain("diamondLabel: 20", end);
-			Assert.Contains("UILabel: Growth Goals", o[1]);
-			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)\n  m_getawardLabel: Claim\n  count: 300", o[1]);
-			Assert.DoesNotContain("Exception:", o[0] + o[1]);
+			// the player's own seven days, open from the first login (its window counts from the account's creation)
+			string own = o[0].Substring(o[0].IndexOf("ui/sevendays_award/"));
+			own = own.Substring(0, own.IndexOf("ui/mainui/main_ui_view"));
+			Assert.Contains("UILabel: Growth Goals", own);
+			Assert.Contains("m_awardTitleLabel: Log in on the first day  (1/1)\n  m_getawardLabel: Claim\n  count: 300", own);
+			Assert.DoesNotContain("Exception:", o[0]);
 		}
 
 		// The main screen's quest strip shows the main quest and its Go opens the task view. The open task view lists its quests once
