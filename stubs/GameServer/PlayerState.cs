@@ -235,6 +235,9 @@ namespace GameServer
 			PlayerState s = new PlayerState();
 			s.charId = charId;
 			s.level = start.level;
+			s.exp = start.exp;
+			foreach (KeyValuePair<uint, uint> st in start.stages)
+				s.stages[st.Key] = new StageState { stars = st.Value, times = 1 };
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Coins(start.coins);
 			s.items = new Dictionary<uint, uint>(start.items);

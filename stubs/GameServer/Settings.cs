@@ -22,6 +22,10 @@ namespace GameServer
 	{
 		public List<uint> heroIds = new List<uint>();
 		public uint level = 1;
+		// Its exp towards the next level (config/playerexp PlayerExp).
+		public uint exp;
+		// Stages already won: map id (config/map) -> stars.
+		public Dictionary<uint, uint> stages = new Dictionary<uint, uint>();
 		public uint worldChatTimes;
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		// Bag items: item id (config/item) -> count.

@@ -194,7 +194,8 @@ namespace GameServer
 			}
 		}
 
-		// Each shop of config/shop: each refresh brings the next batch, gold for the shop's coin (its CoinType's last) and stamina for gold.
+		// Each shop of config/shop: each refresh brings the next batch, gold for the shop's coin (its CoinType's last) and stamina for gold,
+		// then one of each item its GoodsList names for 10 of its first coin.
 		private static LOBBY2CLIENT_GetShopInfo_Ret Shops(PlayerState p)
 		{
 			LOBBY2CLIENT_GetShopInfo_Ret ret = new LOBBY2CLIENT_GetShopInfo_Ret();
@@ -208,6 +209,8 @@ namespace GameServer
 				shop.refresh = 3600;
 				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_Copper, 100 * (batch + 1)), Source(1, coin.subId, 10)));
 				shop.goodsList.Add(Goods(Source(1, (uint)CoinType.CoinType_TiLi, 10 + batch), Source(1, (uint)CoinType.CoinType_Copper, 50)));
+				foreach (string item in (EqCell("shop", data.shopID, "GoodsList") ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
+					shop.goodsList.Add(Goods(Source(2, Num(item), 1), Source(1, data.ShopCoinTypes[0].subId, 10)));
 				ret.shopList.Add(shop);
 			}
 			return ret;
@@ -289,11 +292,9 @@ namespace GameServer
 				else
 				{
 					p.coins[(CoinType)cost.sourceId] = have - cost.sourceNum * req.num;
-					p.coins.TryGetValue((CoinType)sell.sourceId, out have);
-					p.coins[(CoinType)sell.sourceId] = have + sell.sourceNum * req.num;
-					p.Save();
 					ret.source.Add(Source(sell.sourceType, sell.sourceId, sell.sourceNum * req.num));
-					SendCoins(conn, (CoinType)cost.sourceId, (CoinType)sell.sourceId);
+					SendCoins(conn, (CoinType)cost.sourceId);
+					Credit(conn, ret.source);
 				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_BUYGOODS_RET, ret);
@@ -372,6 +373,17 @@ namespace GameServer
 				if (p.level >= data.taskLV && !p.questsHandedIn.Contains(data.id))
 					list.Add(data);
 			return list;
+		}
+
+		// The quests that the levels reached since levelBefore open (config/task TaskLv), as the login sends the open ones.
+		private static void NewQuests(Connection conn, uint levelBefore)
+		{
+			LOBBY2CLIENT_NewQuest quests = new LOBBY2CLIENT_NewQuest();
+			foreach (TaskData data in OpenQuests(conn.player))
+				if (data.taskLV > levelBefore && data.show != 3)
+					quests.newquest.Add(Quest(conn.player, data));
+			if (quests.newquest.Count > 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_NEW_QUEST_NTF, quests);
 		}
 
 		private static ClientQuest Quest(PlayerState p, TaskData data)

@@ -1,7 +1,7 @@
 // Campaign stage area of the stand-in server: the reported result of a stage battle (stars kept, stamina taken, rewards
-// credited and sent as the coin notice, the level raised, the day's elite wins counted), star chests, a stage's tries reset,
-// the stars and chests at login, and the nearby players the client asks for after a battle. Unknown maps or a result without
-// a fight answer L2C_DB_DATA.
+// credited and sent as the coin notice, the level raised and the quests it opens sent, the day's elite wins counted), star
+// chests, a stage's tries reset, the stars and chests at login, and the nearby players the client asks for after a battle.
+// Unknown maps or a result without a fight answer L2C_DB_DATA.
 using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
@@ -87,6 +87,7 @@ namespace GameServer
 				for (uint l = level + 1; l <= s.level; l++)
 					s.coins[CoinType.CoinType_TiLi] += Num(EqCell("playerexp", l, "TokenAddVal"));
 				s.Save();
+				NewQuests(conn, level);
 				if (EqCell("map", mapId, "MapSubType") == "1")
 					QuestProgress(conn, Zenlavio.Task.Model.ETaskTarget.ETaskTarget_FinishNormalStage);
 			}
