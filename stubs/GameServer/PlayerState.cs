@@ -245,6 +245,9 @@ namespace GameServer
 			// the account's time, from its first login on, which the character keeps (the seven-day event counts from it)
 			s.createTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			s.level = start.level;
+			s.exp = start.exp;
+			foreach (KeyValuePair<uint, uint> st in start.stages)
+				s.stages[st.Key] = new StageState { stars = st.Value, times = 1 };
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Coins(start.coins);
 			s.items = new Dictionary<uint, uint>(start.items);
