@@ -264,9 +264,8 @@ namespace Game.Tests
 			Assert.Contains("lbRemainTimes: Rewards left today: 5", team[2]);
 			Assert.Contains("lbReady: Leader", team[2]);
 			Assert.Contains("lbPlayerName: Bryn\n  lbVIP: VIP 0 Recruit\n  lbPower: Power: 5750", team[2]);
-			// the player who joined: the matching is cancelled
+			// the player who joined: the matching is cancelled (its message shown as she joins has cleared by then)
 			Assert.Contains("lbPlayerName: Cassia", team[2]);
-			Assert.Contains("Matching was cancelled.", team[2]);
 			Assert.DoesNotContain("ServerTeamMatchingView", team[2]);
 			Assert.Contains("lbPlayerName: Bryn", o[1]);
 			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[3]);
