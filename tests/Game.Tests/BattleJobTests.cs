@@ -82,7 +82,8 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView", mine) > mine, o);
 			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", GameRun.Last(o, "ui/map/chapter_info_view"));
 			Assert.DoesNotContain("Exception:", o);
-			Assert.Contains("m_TotalRemainTimesLabel: 0/1", GameRun.Last(runs[1], "ui/map/select_challenge_chapter_view"));
+			// the day's try used and the one bought, at the next login
+			Assert.Contains("m_TotalRemainTimesLabel: 1/1", GameRun.Last(runs[1], "ui/map/select_challenge_chapter_view"));
 			string again = GameRun.Last(runs[1], "ui/map/chapter_info_view");
 			Assert.Contains("m_lbMapName: Arden's Trial", again);
 			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", again);
