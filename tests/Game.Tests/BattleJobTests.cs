@@ -56,7 +56,7 @@ namespace Game.Tests
 				"tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)",
 				"wait 15", "show", "tap ChapterInfoView ClickFight"), SecondFight), "wait 60", "show")),
 				BackToHub("jon", "tap SelectBattleTypeView ClickFunction DailyCopymap", "wait 15", "tap SelectChallengeChapterView ClickGoGodChallengeChapter", "wait 15",
-				"show", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show"));
+				"show", "tap SelectChallengeChapterView ClickBuyTimes", "wait 5", "show", "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)#2", "wait 15", "show"));
 			string o = runs[0];
 			Assert.Contains("m_labelActivityName1: Gold Raid", o);
 			Assert.DoesNotContain("Trial of Arden", o.Substring(0, o.IndexOf("lbTitle: Hero Trials")));
@@ -82,8 +82,9 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("ui/battle/battle_result_view BattleResultView", mine) > mine, o);
 			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", GameRun.Last(o, "ui/map/chapter_info_view"));
 			Assert.DoesNotContain("Exception:", o);
-			// the day's try used and the one bought, at the next login
+			// the day's try used and the one bought, at the next login: the next try is priced at config/refresh row 31's second price
 			Assert.Contains("m_TotalRemainTimesLabel: 1/1", GameRun.Last(runs[1], "ui/map/select_challenge_chapter_view"));
+			Assert.Contains("resCount: 20", GameRun.Last(runs[1], "ui/hero/confim_view"));
 			string again = GameRun.Last(runs[1], "ui/map/chapter_info_view");
 			Assert.Contains("m_lbMapName: Arden's Trial", again);
 			Assert.Contains("lbActivityRemainTimes: Tries left 2/3", again);
