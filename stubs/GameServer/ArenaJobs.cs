@@ -1,4 +1,4 @@
-// Arena jobs of the stand-in server: the arena's places (kept in the players' states), opponents, resets, purchases, challenges and their results, quick fights, the defence line-up; the uncharted chapters (info, entering and leaving one), and the world bosses (list, reminder).
+// Arena jobs of the stand-in server: the arena's places (kept in the players' states), opponents, resets, purchases, challenges and their results, quick fights, the defence line-up; the uncharted chapters (info, entering and leaving one), and the world bosses (list, reminder, the rebel army's action record).
 using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
@@ -44,6 +44,8 @@ namespace GameServer
 			On<CLIENT2LOBBY_GetSecretHoleInfo_Req>(PacketDef.CLIENT2LOBBY_GETSECRETHOLEINFO_REQ, SecretHoleInfo);
 			On<CLIENT2LOBBY_ChooseSecretHole_Req>(PacketDef.CLIENT2LOBBY_CHOOSESECRETHOLE_REQ, ChooseSecretHole);
 			On<CLIENT2LOBBYRebelArmyBossReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_REQ, RebelArmyBosses);
+			// the rebel army's action record (1 once met), which the client keeps from the login on
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => RebelArmyRecord(conn, conn.player.rebelArmyMet));
 			On<CLIENT2LOBBYRebelArmyBossTipReq>(PacketDef.CLIENT2LOBBY_REBEL_ARMY_BOSS_TIP_REQ, (conn, req) =>
 				Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_TIP_RET, new LOBBY2CLIENTRebelArmyBossTipRet { num = (uint)WorldBosses(conn).Count }));
 			ServerWarJobs();
@@ -295,10 +297,24 @@ namespace GameServer
 			return list;
 		}
 
+		private static void RebelArmyRecord(Connection conn, bool met)
+		{
+			LOBBY2CLIENTActionRecordNtf ntf = new LOBBY2CLIENTActionRecordNtf();
+			ntf.action.Add(new ActionRecord { type = eActionType.RebelArmy, value = met ? 1u : 0u });
+			Send(conn, PacketDef.LOBBY2CLIENT_ACTION_RECORD_NTF, ntf);
+		}
+
+		// The first list that shows a boss is the player's first meeting with the rebel army: its record goes from 0 to 1, once.
 		private static void RebelArmyBosses(Connection conn, CLIENT2LOBBYRebelArmyBossReq req)
 		{
 			LOBBY2CLIENTRebelArmyBossRet ret = new LOBBY2CLIENTRebelArmyBossRet();
 			ret.bossList.AddRange(WorldBosses(conn));
+			if (ret.bossList.Count > 0 && !conn.player.rebelArmyMet)
+			{
+				conn.player.rebelArmyMet = true;
+				conn.player.Save();
+				RebelArmyRecord(conn, true);
+			}
 			ret.num = (uint)ret.bossList.Count;
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_RET, ret);
 		}

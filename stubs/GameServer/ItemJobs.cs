@@ -1,4 +1,4 @@
-// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal) into heroes, items or equipment, using plain items, opening pick-one boxes (4select1).
+// Item-bag jobs of the stand-in server: combining fragments and souls (config/item PointComItemID, PointComItemVal) into heroes, items or equipment, using plain items, opening pick-one boxes (4select1); a character's first weapon is told to the client, once (its guide).
 using System.Collections.Generic;
 using System.Linq;
 using Zenlavio.Game;
@@ -27,6 +27,7 @@ namespace GameServer
 		{
 			PlayerState s = conn.player;
 			LOBBY2CLIENT_SendThings sent = new LOBBY2CLIENT_SendThings();
+			ulong firstWeapon = 0;
 			foreach (GameResData g in things)
 			{
 				if (g.eGameResType == EGameResType.HERO && !s.heroes.Exists(h => h.templateId == g.subId))
@@ -60,6 +61,12 @@ namespace GameServer
 					for (uint i = 0; i < g.count; i++)
 					{
 						EquipState e = new EquipState { id = s.equips.Count == 0 ? 1 : s.equips.Max(x => x.id) + 1, templateId = g.subId };
+						// the character's first weapon (none held before) starts its guide, once
+						if (!s.firstWeapon && Weapon(e) && !s.equips.Exists(Weapon))
+						{
+							s.firstWeapon = true;
+							firstWeapon = e.id;
+						}
 						s.equips.Add(e);
 						sent.equipNew.Add(EquipNew(e));
 					}
@@ -75,8 +82,15 @@ namespace GameServer
 			s.Save();
 			if (sent.heros.Count > 0 || sent.items.Count > 0 || sent.equipNew.Count > 0)
 				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, sent);
+			if (firstWeapon != 0)
+				Send(conn, PacketDef.LOBBY2CLIENT_GETFIRSTWEAPON_NTF, new LOBBY2CLIENT_GetFirstWeapon_Ntf { id = firstWeapon });
 			if (sent.heros.Count > 0)
 				SendPower(conn);
+		}
+
+		private static bool Weapon(EquipState e)
+		{
+			return Zenlavio.EquipNew.Model.EquipNewData.GetEquipNewData(e.templateId).partType == EEquipNewType.Weapon;
 		}
 
 		// Combining (composeType 1): PointComItemVal of the item (and its ComposeCost) make what its PointComItemID names, itemNum times.

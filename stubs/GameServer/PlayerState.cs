@@ -209,6 +209,9 @@ namespace GameServer
 		// The guild contribution given on devoteDate (yyyyMMdd).
 		public string devoteDate = "";
 		public uint devoteToday;
+		// Function guides: the first weapon gained and the first rebel army (world boss) met, each told to the client once.
+		public bool firstWeapon;
+		public bool rebelArmyMet;
 
 		public PlayerState()
 		{
@@ -235,6 +238,7 @@ namespace GameServer
 			PlayerState s = new PlayerState();
 			s.charId = charId;
 			s.level = start.level;
+			s.exp = start.exp;
 			s.worldChatTimes = start.worldChatTimes;
 			s.coins = new Coins(start.coins);
 			s.items = new Dictionary<uint, uint>(start.items);

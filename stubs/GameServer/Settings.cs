@@ -22,6 +22,7 @@ namespace GameServer
 	{
 		public List<uint> heroIds = new List<uint>();
 		public uint level = 1;
+		public uint exp;
 		public uint worldChatTimes;
 		public Dictionary<CoinType, uint> coins = new Dictionary<CoinType, uint>();
 		// Bag items: item id (config/item) -> count.

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -199,19 +200,32 @@ namespace Game.Tests
 		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
 		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
 		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
-		// alone and the others all at once.
+		// alone and the others all at once. The first boss met is the rebel army's first (the server's action record from 0 to 1): its
+		// guide points at the boss and at the full-force attack (the normal attack is fought first all the same), and ends on its story
+		// when the list opens after the first fight. After a new login the list starts no guide.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
-			string o = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => PlayFromHub("wolf",
-				"tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "tap WorldBossShareView ClickOK",
-				"wait 10", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
+			GameRun.Reset();
+			string[] hub = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30" };
+			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => GameRun.PlayInTurn(
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), hub), "tap WorldBossShareView ClickOK",
+				"wait 10", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
-				"wait 60", "show", "tap BattleResultView CloseHandler", "wait 120", "show", "tap WorldBossButtonView Click", "wait 15", "show",
+				"wait 60", "show", "tap BattleResultView CloseHandler"), Read(150)),
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
+				"tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
 				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
-				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"));
+				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show")));
+			string o = runs[0] + runs[1];
+			// the guide: the boss found, then the full-force attack; its end after the first fight
+			string[] guide = runs[0].Split("ui/newhand/newhand_view NewHandView");
+			Assert.StartsWith("\n  labelDiscovererName: Found by Bryn", guide[1].Replace("\r", ""));
+			Assert.StartsWith("\n  fullForceAttackLabel: Full Attack", guide[2].Replace("\r", ""));
+			Assert.True(runs[0].IndexOf("StepRebelArmy") > runs[0].IndexOf("ui/battle/battle_result_view BattleResultView"), runs[0]);
+			Assert.DoesNotContain("NewHandView", runs[1]);
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
 			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
@@ -239,6 +253,64 @@ namespace Game.Tests
 			// 1000 gold and the three rewards
 			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// Taps through a story, each line typed at the tapped speed and passed as it ends (frames: what its lines take).
+		static string[] Read(int frames)
+		{
+			return GameRun.Concat(new[] { "wait StoryView" }, Enumerable.Repeat(new[] { "tap StoryView ClickScreenHandler", "wait 10" }, frames / 10).SelectMany(l => l).ToArray());
+		}
+
+		// The function guides of levels 19 to 23 (config/playerexp FunctionId1) and the first weapon's, one after another. The character
+		// is made at level 18, 100 exp short of 19 (the stand-in's settings), with no sword but five of its fragments, 300 stamina and
+		// 10 crusade coins. The sword combined is its first weapon: the server's notice starts that guide, which fits it on the hero and
+		// strengthens it ten times. 1-1's first clear reaches 19, and each sweep of ten 1-1 (10 exp each; 100 a level from 19 to 23) the
+		// next level; each level-up screen closed starts its guide: team battle (to the create-room screen), official rank (a promotion),
+		// crusade (its shop, a purchase), guild (the list) and treasure (the first target of the tutorial fragment, whose raid is skipped).
+		// The next login starts none.
+		[Fact]
+		public void Level_ups_from_19_to_23_start_the_team_battle_official_rank_crusade_guild_and_treasure_guides_after_the_first_weapon_s()
+		{
+			GameRun.Reset();
+			string[] campaign = { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 20", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
+				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15" },
+				up = { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" },
+				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray();
+			string[] Seq(params string[][] parts) => parts.SelectMany(p => p).ToArray();
+			string[] lines = Seq(GameRun.Create("zed"), new[] { "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)",
+				"wait 5", "tap EquipBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine" }, Read(250), new[] { "tap CombineChipView ClickClose", "wait 10",
+				"tap EquipBagView ClickClose", "wait 10", "tap MainUIView ClickHero", "wait 40", "show", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20",
+				"show", "tap SelectItemView SelectHandler 3", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "show",
+				"tap EquipNewStrengView EquipStrengFiveHandler", "wait 40", "show", "tap EquipNewView CloseHandler", "wait 10", "tap HeroView CloseHandler", "wait 30" },
+				campaign, new[] { "tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" },
+				Read(190), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }, up, Read(180), new[] { "tap MainUIView ClickCopy", "wait 30",
+				"tap SelectBattleTypeView ClickFunction TeamBattle", "wait 10" }, Read(110), new[] { "show", "tap TeamBattleMainView ClickCreateRoomHandler", "wait 15",
+				"tap CreateTeamBattleRoomView ClickBackHandler", "wait 10", "tap TeamBattleMainView ClickCloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose", "wait 10" },
+				sweep, Read(220), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
+				"tap OfficialRankView ClickPromote", "wait 30" }, Read(110), new[] { "tap OfficialRankView ClickClose", "wait 10" }, sweep, Read(190), new[] {
+				"tap MainUIView ClickCopy", "wait 30", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30" }, Read(140), new[] { "show", "tap CrusadeView ClickShopHandler",
+				"wait 30" }, Read(120), new[] { "show", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 15", "tap BuyGoodChooseNumView ClickConfimHandler",
+				"wait 30" }, Read(120), new[] { "show", "tap ShopView CloseHandler", "wait 10", "tap CrusadeView CloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose",
+				"wait 10" }, sweep, Read(180), new[] { "tap MainUIView ClickArmyGroup", "wait 30" }, Read(100), new[] { "show", "tap GuildListView ClickClose", "wait 10" },
+				sweep, Read(220), new[] { "tap MainUIView ClickCopy", "wait 10" }, Read(100), new[] { "tap SelectBattleTypeView ClickFunction Treasure", "wait 30", "show",
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30", "show", "tap TreasureListView ClickOneWarHandler m_playerTempletView(Clone)",
+				"wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView", "wait 60", "show" });
+			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 18, \"exp\": 1700,").Replace("\"CoinType_TiLi\": 100",
+				"\"CoinType_TiLi\": 300, \"CoinType_Sports\": 10").Replace("\"60101\": 5", "\"60102\": 5").Replace("[301001, ", "["), () => GameRun.PlayInTurn(lines,
+				GameRun.Concat(GameRun.Login("zed"), GameRun.Enter, "wait MainUIView", "wait 30", "show")));
+			Assert.DoesNotContain("Exception:", o[0]);
+			// each guide in turn: what its highlights show (NewHandView's copies) and its end
+			string play = o[0].Replace("\r", "");
+			int at = 0;
+			foreach (string step in new[] { "NewHandView\n  label: Tap the weapon slot to equip a weapon.", "NewHandView\n  label: Choose this one.\n  nameLabel: Iron Sword",
+				"NewHandView\n  btnStrengCount10: Strengthen 10 times", "StepFirstWeapon", "19  FUNCTION_OPEN_TEAM_BATTLE", "NewHandView\n  m_lbCreateBtn: Create Team",
+				"StepTeamBattle", "20  FUNCTION_OPEN_OFFICIAL_RANK", "NewHandView\n  btnPromoteLabel: Promote", "StepOfficialRank", "21  FUNCTION_OPEN_CRUSADE",
+				"NewHandView\n  shopBtn: Shop", "NewHandView\n  goodNameLabel: [ffffff]Gold[-]", "StepCrusade", "22  FUNCTION_OPEN_GUILD", "StepGuild", "GuildListView",
+				"23  FUNCTION_OPEN_TREASURE", "NewHandView\n  m_lbFiveWarBtn: Raid x5\n  m_lbOneWarBtn: Raid\n  m_lbPlayerName: Crypt Guard", "StepTreasure" })
+				Assert.True((at = play.IndexOf(step, at)) > 0, step + "\n" + play);
+			Assert.DoesNotContain("Exception:", o[1]);
+			Assert.DoesNotContain("NewHandView", o[1]);
+			Assert.DoesNotContain("StoryView", o[1]);
 		}
 
 		[Fact]

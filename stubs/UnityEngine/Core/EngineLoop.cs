@@ -41,8 +41,9 @@ namespace UnityEngine
 			RunCoroutines(false);
 			RunInvokes();
 			Each("LateUpdate");
-			RunCoroutines(true);
+			// objects destroyed before the frame's end (as before rendering), then the end-of-frame coroutines
 			RunDestroys();
+			RunCoroutines(true);
 			RunLoads();
 			if (QuitRequested && !s_QuitSent)
 			{
