@@ -200,17 +200,18 @@ namespace Game.Tests
 		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
 		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
 		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
-		// alone and the others all at once. The first boss met is the rebel army's first (the server's action record from 0 to 1): its
-		// guide points at the boss and at the full-force attack (the normal attack is fought first all the same), and ends on its story
-		// when the list opens after the first fight. After a new login the list starts no guide.
+		// alone and the others all at once. The first list that shows the boss is the player's first meeting with the rebel army: the
+		// server's action record from 0 to 1, which comes with that list, starts its guide. When the list opens again the guide points at
+		// the boss, then at the full-force attack (the normal attack is fought first all the same), and it ends on its story when the list
+		// opens after the first fight. After a new login the list starts no guide.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
 			GameRun.Reset();
 			string[] hub = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30" };
 			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => GameRun.PlayInTurn(
-				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), hub), "tap WorldBossShareView ClickOK",
-				"wait 10", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), hub), "tap WorldBossShareView ClickOK", "wait 10",
+				"tap WorldBossMainView ClickClose", "wait 10", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
 				"wait 60", "show", "tap BattleResultView CloseHandler"), Read(150)),
 				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
