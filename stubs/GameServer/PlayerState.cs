@@ -217,6 +217,9 @@ namespace GameServer
 		// The guild contribution given on devoteDate (yyyyMMdd).
 		public string devoteDate = "";
 		public uint devoteToday;
+		// Function guides: the first weapon gained and the first rebel army (world boss) met, each told to the client once.
+		public bool firstWeapon;
+		public bool rebelArmyMet;
 
 		public PlayerState()
 		{
