@@ -1,5 +1,6 @@
-// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold), fashion, deification (config/herohuashen).
+// Hero growth jobs of the stand-in server: training with exp items, breaking (config/advanced), raising stars (souls and gold), fashion, deification (config/herohuashen), talents (config/equip).
 using System.Collections.Generic;
+using Zenlavio.Equip.Model;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
 using Zenlavio.Hero.Model;
@@ -16,6 +17,7 @@ namespace GameServer
 			On<CLIENT2LOBBY_HeroEvolution_Req>(PacketDef.CLIENT2LOBBY_HERO_EVOLUTION_REQ, HeroEvolution);
 			On<CLIENT2LOBBY_PutFashion_Req>(PacketDef.CLIENT2LOBBY_PUTFASHION_REQ, PutFashion);
 			On<CLIENT2LOBBY_HeroDeification_Req>(PacketDef.CLIENT2LOBBY_HERO_DEIFICATION_REQ, HeroDeification);
+			On<CLIENT2LOBBY_EquipForce_Req>(PacketDef.CLIENT2LOBBY_EQUIP_FORCE_REQ, EquipForce);
 		}
 
 		// True when the player holds every cost (coins and bag items); then they are taken and the client told of what is left.
@@ -200,6 +202,39 @@ namespace GameServer
 				ret.star = h.star;
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_HERO_DEIFICATION_RET, ret);
+		}
+
+		// The hero's talents: those of its config/hero row until it keeps its own.
+		private static List<uint> Talents(HeroState h)
+		{
+			if (h.talents.Count == 0)
+				h.talents.AddRange(HeroData.GetHeroData(h.templateId).EquipIdArr);
+			return h.talents;
+		}
+
+		// The talent of the slot strengthened pays its UpCost (config/equip) and becomes its UpEquipID (0: the last).
+		private static void EquipForce(Connection conn, CLIENT2LOBBY_EquipForce_Req req)
+		{
+			LOBBY2CLIENT_EquipForce_Ret ret = new LOBBY2CLIENT_EquipForce_Ret();
+			HeroState h = Hero(conn, req.templateId);
+			List<uint> talents = h == null ? new List<uint>() : Talents(h);
+			EquipData talent = req.equipIndex < talents.Count ? EquipData.GetEquipData(talents[(int)req.equipIndex]) : null;
+			ret.templateId = req.templateId;
+			ret.equipIndex = req.equipIndex;
+			ret.opType = req.opType;
+			if (talent == null || req.opType != (uint)EquipMessageType.Strengthen)
+				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_NOT_EXIST;
+			else if (talent.upEquipID == 0)
+				ret.ret = (uint)emLobby2ClientErr.L2C_LEVEL_NOT_ENOUGH;
+			else if (!Pay(conn, talent._equipUpResData))
+				ret.ret = (uint)emLobby2ClientErr.L2C_GOLD_NOT_ENOUGH;
+			else
+			{
+				talents[(int)req.equipIndex] = talent.upEquipID;
+				ret.newEquipInfo = new HeroEquipInfo { templateId = talent.upEquipID };
+				conn.player.Save();
+			}
+			Send(conn, PacketDef.LOBBY2CLIENT_EQUIP_FORCE_RET, ret);
 		}
 	}
 }

@@ -282,6 +282,8 @@ namespace GameServer
 			hero.forceLevel = h.force;
 			hero.fashionId = h.fashion;
 			hero.deificationlevel = h.deification;
+			foreach (uint t in Talents(h))
+				hero.equip.Add(new HeroEquipInfo { templateId = t });
 			return hero;
 		}
 

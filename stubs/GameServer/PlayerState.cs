@@ -21,6 +21,8 @@ namespace GameServer
 		public uint fashion;
 		// The deification level.
 		public uint deification;
+		// The talents by slot (config/equip ids), from config/hero Equip when the hero is first sent.
+		public List<uint> talents = new List<uint>();
 	}
 
 	// A piece of equipment: its instance id, config/equipnew id, levels and the hero wearing it (0: none).

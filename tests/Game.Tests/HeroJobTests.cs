@@ -38,7 +38,7 @@ namespace Game.Tests
 				"tap HeroViewTrain Release", "wait 30", "show",
 				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 20", "show", "wait 70", "show",
 				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroViewHuaShen ClickHuaShenHandler", "wait 90", "show",
-				"tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
+				"tap HeroView ClickToggleHandler toggleList_5", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
 				"tap AccessWayView ClickClose", "wait 10", "tap HeroView OpenFashion", "tap HeroViewFashion ActivateFashionHandler", "wait 30", "show"));
 			string trained = o.Substring(o.IndexOf("expContentLabel"));
 			Assert.Contains("expContentLabel: 200/300", trained);
@@ -68,7 +68,7 @@ namespace Game.Tests
 				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 20", "show", "wait 20",
 				"tap RecycleView CloseHandler", "wait 30", "tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickHero", "wait 30",
 				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10", "show",
-				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
+				"tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)", "wait 30", "tap HeroView ClickToggleHandler toggleList_5", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show"));
 			string reborn = o.Substring(o.IndexOf("diamondLabel: 80")).Replace("\r", "");
 			Assert.Contains("nameLabel: [FFFFFF]Corvin[-]", reborn);
 			Assert.Contains("Corvin reached level 1", reborn);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The function guides that the level-ups of levels 11 to 17 start (config/playerexp FunctionId1), followed from the program's
+	// The function guides that the level-ups of levels 11 to 18 start (config/playerexp FunctionId1), followed from the program's
 	// start to their last step, one after the other in one play.
 	public class LevelGuideJobTests
 	{
@@ -32,10 +32,10 @@ namespace Game.Tests
 		// sweeps a level at a time (config/playerexp 30 exp from level 11 to 17; the elite and the daily stage won bring 20 each):
 		// 11 the arena, its challenge (skipped) and the Arena Banner bought in its shop; 12 the recharge shop's gifts tab; 13 the daily
 		// quests; 14 the sword refined; 15 elite chapter 1 won; 16 the first daily stage won; 17 the side quest's hero order, recycled into
-		// hero souls, Maren's soul bought in the general shop, combined from the bag into Maren, who joins the line-up. Each guide plays its
-		// stories and ends; the next login starts none.
+		// hero souls, Maren's soul bought in the general shop, combined from the bag into Maren, who joins the line-up; 18 the main hero's
+		// first talent strengthened on the hero screen's talent tab. Each guide plays its stories and ends; the next login starts none.
 		[Fact]
-		public void Each_level_from_11_to_17_opens_its_guide_which_runs_to_its_end_and_not_again()
+		public void Each_level_from_11_to_18_opens_its_guide_which_runs_to_its_end_and_not_again()
 		{
 			GameRun.Reset();
 			var lines = new List<string>(GameRun.Create("ann")) { "tap MainUIView ClickHero", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null",
@@ -81,11 +81,14 @@ namespace Game.Tests
 				"wait 10", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 100", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickEmbattle", "wait 15", "show", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10", "show",
 				"tap ArrangeHeroMainView ClickClose" }).Concat(Story(50, 1)).Concat(new[] { "show" }));
+			// 18: the talent strengthened, on the highlighted copy of its row (the second, in the guide's view)
+			lines.AddRange(Sweep.Concat(Story(78, 2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10",
+				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(Story(51, 1)).Concat(new[] { "show" }));
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,",
 				"\"level\": 10, \"exp\": 990, \"stages\": { \"101\": 3, \"102\": 3, \"103\": 3, \"104\": 3, \"105\": 3 },"),
 				() => GameRun.PlayInTurn(lines.ToArray(), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 60", "show")));
 			Assert.DoesNotContain("Exception:", o[0]);
-			string[] steps = { "StepArena", "StepRechargeGift", "StepDailyTask", "StepEquipNewRefine", "StepEliteCopy", "StepActivityCopy", "StepHeroLineupAndSlot4" };
+			string[] steps = { "StepArena", "StepRechargeGift", "StepDailyTask", "StepEquipNewRefine", "StepEliteCopy", "StepActivityCopy", "StepHeroLineupAndSlot4", "StepEquip" };
 			for (int i = 0; i < steps.Length; i++)
 			{
 				// each starts at its level and ends before the next level's starts
@@ -99,7 +102,9 @@ namespace Game.Tests
 			// Maren, on the bench, leaves it for the line-up
 			Assert.Contains("m_lbTheGenerals: Heroes\n  m_lbHeroName: [FFFFFF]Maren[-]", o[0].Replace("\r", ""));
 			Assert.Contains("m_lbTheGenerals: Heroes\n  arrangeHeroLabel: Formation", GameRun.Last(o[0], "ui/map/arrange_hero_main_view").Replace("\r", ""));
-			Assert.Contains("levelLabel: 17", o[1]);
+			// the main hero's first talent, strengthened from the guide's highlight: Valor II, attack +20
+			Assert.Contains("m_lavelPropertyCurrValue: 20\n  m_lavelPropertyNextValue: 40\n  m_labelLevel: 2", GameRun.Last(o[0], "ui/hero/hero_view").Replace("\r", ""));
+			Assert.Contains("levelLabel: 18", o[1]);
 			Assert.DoesNotContain("FUNCTION_OPEN_", o[1]);
 			Assert.DoesNotContain("ui/story/story_view", o[1]);
 			Assert.DoesNotContain("Exception:", o[1]);

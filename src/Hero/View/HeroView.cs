@@ -219,7 +219,7 @@ namespace Zenlavio.Hero.View
             wingsLabel.text = Language.GetLanguageById(10100700);
             fashionBtnLabel.text = Language.GetLanguageById(10810008);
             //初始化标签按钮组
-            if (toggleList.Count == 5)
+            if (toggleList.Count == 6)
             {
                 UIToggle toggle;
                 int index = UIMgr.ToggleGroupIndex;
@@ -254,7 +254,12 @@ namespace Zenlavio.Hero.View
 				toggle.group = index;
 				toggleList[4].gameObject.SetActive(FunctionData.GetFunctionData(106).isShow);
 
-                // The default index must lie within the five toggles; it is set before the toggles
+				//英雄升星
+				toggle = toggleList[5];
+				toggle.group = index;
+				toggleList[5].gameObject.SetActive(FunctionData.GetFunctionData(68).isShow);
+
+                // The default index must lie within the six toggles; it is set before the toggles
                 // start, so NGUI opens that tab first.
                 toggleList[_defaultSelectedIndex].startsActive = true;
             }
