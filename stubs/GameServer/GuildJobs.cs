@@ -325,6 +325,10 @@ namespace GameServer
 					SendRefreshCount(conn, (uint)ERefershType.GuildSuppressTimes, Suppressions(g, conn.player.charId));
 				if (WarAttacks(g, conn.player.charId) > 0)
 					SendRefreshCount(conn, (uint)ERefershType.GuildWarTimes, WarAttacks(g, conn.player.charId));
+				if (StageAttacks(g, conn.player.charId) > 0)
+					SendRefreshCount(conn, (uint)ERefershType.AttackGuildMapTimes, StageAttacks(g, conn.player.charId));
+				if (StageAttacksBought(g, conn.player.charId) > 0)
+					Send(conn, PacketDef.LOBBY2CLIENT_BUYPRICETIMES_RET, new LOBBY2CLIENT_BuyPriceTimes_Ret { type = 20, value = StageAttacksBought(g, conn.player.charId) });
 				List<uint> taken;
 				if (g.techRewards.TryGetValue(conn.player.charId, out taken) && taken.Contains(g.techLevel))
 					SendTechRewardTaken(conn, g.techLevel);

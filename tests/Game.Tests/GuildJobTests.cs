@@ -156,6 +156,13 @@ namespace Game.Tests
 			string claimed = GameRun.Last(o, "ui/guild/guild_battle_clear_reward_view");
 			Assert.Contains("receiveStatusLabel: You took your reward.", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
+
+			// At the next login the day's fight fought and the one bought are kept: three left, and no more to buy.
+			o = PlayNext(GameRun.Concat(Returning("stan"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickGuildStage",
+				"wait GuildTerritoryListView", "wait 20", "tap GuildStageSubView ClickModel", "wait GuildMapInfoView", "wait 10", "tap GuildMapInfoView ClickBuyTimes", "wait 10", "show"));
+			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("lbRemainTimes: 3/3", o);
+			Assert.Contains("No more fights can be bought today.", o);
 		}
 
 		[Fact]
