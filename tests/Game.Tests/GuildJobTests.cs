@@ -29,10 +29,15 @@ namespace Game.Tests
 		// Another game run on a fresh device: the server's saved accounts and guilds stay.
 		static string PlayNext(params string[] lines)
 		{
+			NewDevice();
+			return GameRun.Play(lines);
+		}
+
+		static void NewDevice()
+		{
 			foreach (string d in new[] { "PersistentData" })
 				if (Directory.Exists(Path.Combine(System.AppContext.BaseDirectory, d))) Directory.Delete(Path.Combine(System.AppContext.BaseDirectory, d), true);
 			File.Delete(Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.txt"));
-			return GameRun.Play(lines);
 		}
 
 		[Fact]
@@ -94,41 +99,48 @@ namespace Game.Tests
 		public void A_second_player_applies_to_a_founded_guild_whose_leader_takes_them_in_promotes_them_edits_the_notice_and_the_manifesto_and_expels_them()
 		{
 			GameRun.Reset();
-			string first = PlayNext(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+			// The leader waits on the applications' tab while the second player applies: the application comes to her there.
+			string[] o = GameRun.PlayAlongside(GameRun.Concat(NewPlayer("ann", "Ann"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
 				"tap GuildListView ClickOpenCreateView", "show", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickEmblem 2",
-				"tap GuildCreateView ClickCreate", "wait GuildView", "wait 10", "show"));
-			Assert.Contains("costLabel: Cost: 50 diamonds", first);
-			Assert.Contains("diamondLabel: 50", GameRun.Last(first, "ui/mainui/main_ui_view"));
-
-			string second = PlayNext(GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
-				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait 10", "show",
-				"tap GuildListTemplate ClickApply", "wait 10", "show"));
-			Assert.Contains("guildLeaderNameLabel: Leader: Ann", second);
-			Assert.Contains("This name is already taken.", second);
-			Assert.Contains("guildApplyStateLabel: Applied", GameRun.Last(second, "ui/guild/guild_list_view"));
-
-			string third = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildCreateView ClickCreate", "wait GuildView", "wait 10", "show",
 				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenApproval", "wait 20", "show",
+				"wait GuildApplicationTemplate", "show",
 				"tap GuildApplicationTemplate ClickApprove", "wait 20", "show", "tap GuildInfoView ClickOpenMemberList", "wait 20",
 				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "show", "tap GuildMemberInfoView ClickPromote", "wait SelectView",
 				"tap SelectView ClickConfirm", "wait 20", "tap GuildInfoView ClickOpenNews", "wait 20",
 				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20",
 				"tap GuildInfoView ClickGuildManifesto", "type GuildModifyText input Wolves hunt together", "tap GuildModifyText ClickSubmit", "wait 20", "show",
 				"tap GuildInfoView ClickOpenMemberList", "wait 20", "tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView",
-				"tap GuildMemberInfoView ClickFire", "wait SelectView", "tap SelectView ClickConfirm", "wait 20", "show"));
-			Assert.Contains("nameLabel: Bob", third);
+				"tap GuildMemberInfoView ClickFire", "wait SelectView", "tap SelectView ClickConfirm", "wait 20", "show"), "noApplicationLabel: No applications",
+				GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait 10", "show",
+				"tap GuildListTemplate ClickApply", "wait 10", "show"));
+			string first = o[0].Substring(0, o[0].IndexOf("ui/guild/guild_info_view"));
+			Assert.Contains("costLabel: Cost: 50 diamonds", first);
+			Assert.Contains("diamondLabel: 50", GameRun.Last(first, "ui/mainui/main_ui_view"));
+
+			string second = o[1];
+			Assert.Contains("guildLeaderNameLabel: Leader: Ann", second);
+			Assert.Contains("This name is already taken.", second);
+			Assert.Contains("guildApplyStateLabel: Applied", GameRun.Last(second, "ui/guild/guild_list_view"));
+
+			string third = o[0].Substring(o[0].IndexOf("ui/guild/guild_info_view"));
 			string[] info = third.Split("ui/guild/guild_info_view GuildInfoView");
+			// the application, as it comes, on the tab that showed none
+			Assert.Contains("noApplicationLabel: No applications", info[1]);
+			Assert.Contains("nameLabel: Bob", info[2]);
+			Assert.DoesNotContain("noApplicationLabel", info[2]);
 			// the member count follows the approval
-			Assert.Contains("guildMemberCountLabel: Members: 2/30", info[2]);
+			Assert.Contains("guildMemberCountLabel: Members: 2/30", info[3]);
 			string member = third.Substring(third.IndexOf("ui/guild/guild_member_info_view"));
 			Assert.Contains("lbBtns_5: View team", member);
 			Assert.DoesNotContain("lbBtns_6", member);
-			Assert.Contains("Bob joined the guild.", info[4]);
-			Assert.Contains("Bob was promoted from Member to Elite.", info[4]);
+			Assert.Contains("Bob joined the guild.", info[5]);
+			Assert.Contains("Bob was promoted from Member to Elite.", info[5]);
 			// the notice and the manifesto side by side
-			Assert.Contains("guildAnnouncementLabel: Hunt at dawn\n  guildManifestoLabel: Wolves hunt together", info[4]);
+			Assert.Contains("guildAnnouncementLabel: Hunt at dawn\n  guildManifestoLabel: Wolves hunt together", info[5]);
 			// and the expel
-			Assert.Contains("guildMemberCountLabel: Members: 1/30", info[5]);
+			Assert.Contains("guildMemberCountLabel: Members: 1/30", info[6]);
 		}
 
 		[Fact]
@@ -172,14 +184,18 @@ namespace Game.Tests
 				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30",
 				"tap GuildTerritorySubView ClickOpenChooseHeroView", "wait GuildChoosePatrolHeroView", "wait 10",
 				"tap GuildChoosePatrolHeroView ClickHero game_res_big_view(Clone)", "wait 5", "tap GuildChoosePatrolHeroView ClickConfirm", "wait 60", "show"));
-			string suppress = PlayNext(GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+			// The leader watches her patrol while the member suppresses its riot; the patrol (config/global GuildPatrolTime, 30 s) ends
+			// while she waits (its reward shows).
+			NewDevice();
+			string[] o = GameRun.PlayAlongside(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
+				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20", "show", "wait 720", "show",
+				"tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"), "met a riot on patrol.",
+				GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
 				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20", "tap GuildTerritorySubView ClickVisit", "wait GuildMemberTerritoryListView", "wait 10", "show",
 				"tap GuildMemberTerritoryListView ClickEnterTerritory template(Clone)", "wait 30", "tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "show",
 				"tap SelectView ClickConfirm", "wait 30", "show", "tap GuildTerritorySubView ClickVisit", "wait 20", "tap GuildTerritorySubView ClickVisit",
 				"wait GuildMemberTerritoryListView", "wait 10", "show"));
-			// The patrol (config/global GuildPatrolTime, 30 s) ends while the leader waits.
-			string claim = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
-				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 540", "show", "tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"));
+			string claim = o[0], suppress = o[1];
 			Assert.DoesNotContain("Exception:", fight + suppress + claim);
 			string result = fight.Substring(fight.IndexOf("ui/battle/battle_result_view BattleResultView"));
 			Assert.Contains("countLabel: 500", result);
@@ -198,10 +214,13 @@ namespace Game.Tests
 			string after = GameRun.Last(suppress, "ui/guild/guild_member_territory_list_view");
 			Assert.Contains("remainTimesLabel: Suppressions left today: 2", after);
 			Assert.Contains("territoryStatusLabel: Territories 1  In riot 0", after);
-			string report = claim.Substring(claim.IndexOf("ui/guild/guild_territory_list_view"));
-			Assert.Contains("Bob suppressed the riot.", report);
-			// a round every GuildPatrolApart (10 s) up to its end, then the end
-			Assert.Matches(@"(patrolled the territory\. \n.*){3}The patrol ended and brought back \[ffffff\]Gold\[-\] x500\.", report);
+			string[] report = claim.Split("ui/guild/guild_territory_list_view GuildTerritoryListView");
+			Assert.Contains("Corvin[-] met a riot on patrol.", report[1]);
+			Assert.DoesNotContain("suppressed", report[1]);
+			// the member's suppression reaches the leader's open report as it comes, with what the riot held
+			Assert.Contains("Bob suppressed the riot. [ffffff]Gold[-] x500", report[2]);
+			// a round every GuildPatrolApart (10 s) up to its end (read as in riot, as the report opened in it), then the end
+			Assert.Matches(@"(The patrol met a riot\.\n(.*Bob suppressed.*\n)?.*){3}The patrol ended and brought back \[ffffff\]Gold\[-\] x500\.", report[2]);
 			string claimed = GameRun.Last(claim, "ui/mainui/main_ui_view");
 			Assert.Contains("goldLabel: 2000", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
