@@ -359,9 +359,14 @@ namespace Game.Tests
 				bob["vipLevel"] = 1;
 				File.WriteAllText(file, bob.ToJsonString());
 			}
-			o = PlayNext(GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30", "show",
+			// Ann watches her guild's war log while Bob fights again (his play takes some 40 s).
+			NewDevice();
+			string[] both = GameRun.PlayAlongside(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickWar",
+				"wait GuildWarView", "wait 30", "show", "wait 1500", "show"), "Ann held off Bob of Bears.",
+				GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30", "show",
 				"tap GuildWarView ClickFight", "wait GuildGotOpponentMemberView", "wait BattleView", "tap BattleView ClickChangeSpeed",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait GuildWarView", "wait 30", "show"));
+			o = both[1];
 			Assert.DoesNotContain("Exception:", o);
 			string back = o.Substring(o.IndexOf("ui/guild/guild_war_view"));
 			Assert.Contains("lbRemainTimes: Attacks left: 1", back);
@@ -371,10 +376,13 @@ namespace Game.Tests
 			Assert.Contains("lbMyGuildTotalPower: War exp 1", after);
 			Assert.Contains("Bob lost to Ann of Wolves.\n  templateLabelWarResult(Clone): Bob beat Ann of Wolves: war exp +1", after);
 
-			// Ann finds both fights in her guild's log, as held off and lost.
-			o = PlayNext(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickWar", "wait GuildWarView", "wait 30", "show"));
-			Assert.Contains("templateLabelWarResult(Clone): Ann held off Bob of Bears.\n  templateLabelWarResult(Clone): Bob of Bears beat Ann and won 1 war exp.", o);
-			Assert.DoesNotContain("Exception:", o);
+			// Ann finds both fights in her guild's log, as held off and lost: the first as she opened it, the second as it came.
+			string[] log = both[0].Split("ui/guild/guild_war_view GuildWarView");
+			Assert.DoesNotContain("beat Ann", log[1]);
+			Assert.Contains("templateLabelWarResult(Clone): Ann held off Bob of Bears.\n  templateLabelWarResult(Clone): Bob of Bears beat Ann and won 1 war exp.", log[2]);
+			// the notice's total is her own guild's war exp
+			Assert.Contains("lbMyGuildTotalPower: War exp 0", log[2]);
+			Assert.DoesNotContain("Exception:", both[0]);
 		}
 	}
 }
