@@ -266,7 +266,7 @@ namespace Game.Tests
 				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), hub), "tap WorldBossShareView ClickOK", "wait 10",
 				"tap WorldBossMainView ClickClose", "wait 10", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
-				"wait 60", "show", "tap BattleResultView CloseHandler"), Read(150)),
+				"wait 60", "show", "tap BattleResultView CloseHandler"), GameRun.Story(1)),
 				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
 				"tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
@@ -323,12 +323,6 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", runs[2]);
 		}
 
-		// Taps through a story, each line typed at the tapped speed and passed as it ends (frames: what its lines take).
-		static string[] Read(int frames)
-		{
-			return GameRun.Concat(new[] { "wait StoryView" }, Enumerable.Repeat(new[] { "tap StoryView ClickScreenHandler", "wait 10" }, frames / 10).SelectMany(l => l).ToArray());
-		}
-
 		// The function guides of levels 19 to 23 (config/playerexp FunctionId1) and the first weapon's, one after another. The character
 		// is made at level 18, 100 exp short of 19 (the stand-in's settings), with no sword but five of its fragments, 300 stamina and
 		// 10 crusade coins. The sword combined is its first weapon: the server's notice starts that guide, which fits it on the hero and
@@ -346,21 +340,21 @@ namespace Game.Tests
 				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray();
 			string[] Seq(params string[][] parts) => parts.SelectMany(p => p).ToArray();
 			string[] lines = Seq(GameRun.Create("zed"), new[] { "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)",
-				"wait 5", "tap EquipBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine" }, Read(250), new[] { "tap CombineChipView ClickClose", "wait 10",
+				"wait 5", "tap EquipBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine" }, GameRun.Story(2), new[] { "tap CombineChipView ClickClose", "wait 10",
 				"tap EquipBagView ClickClose", "wait 10", "tap MainUIView ClickHero", "wait 40", "show", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20",
 				"show", "tap SelectItemView SelectHandler 3", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "show",
 				"tap EquipNewStrengView EquipStrengFiveHandler", "wait 40", "show", "tap EquipNewView CloseHandler", "wait 10", "tap HeroView CloseHandler", "wait 30" },
 				campaign, new[] { "tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" },
-				Read(190), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }, up, Read(180), new[] { "tap MainUIView ClickCopy", "wait 30",
-				"tap SelectBattleTypeView ClickFunction TeamBattle", "wait 10" }, Read(110), new[] { "show", "tap TeamBattleMainView ClickCreateRoomHandler", "wait 15",
+				GameRun.Story(2), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }, up, GameRun.Story(2), new[] { "tap MainUIView ClickCopy", "wait 30",
+				"tap SelectBattleTypeView ClickFunction TeamBattle", "wait 10" }, GameRun.Story(1), new[] { "show", "tap TeamBattleMainView ClickCreateRoomHandler", "wait 15",
 				"tap CreateTeamBattleRoomView ClickBackHandler", "wait 10", "tap TeamBattleMainView ClickCloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose", "wait 10" },
-				sweep, Read(220), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
-				"tap OfficialRankView ClickPromote", "wait 30" }, Read(110), new[] { "tap OfficialRankView ClickClose", "wait 10" }, sweep, Read(190), new[] {
-				"tap MainUIView ClickCopy", "wait 30", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30" }, Read(140), new[] { "show", "tap CrusadeView ClickShopHandler",
-				"wait 30" }, Read(120), new[] { "show", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 15", "tap BuyGoodChooseNumView ClickConfimHandler",
-				"wait 30" }, Read(120), new[] { "show", "tap ShopView CloseHandler", "wait 10", "tap CrusadeView CloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose",
-				"wait 10" }, sweep, Read(180), new[] { "tap MainUIView ClickArmyGroup", "wait 30" }, Read(100), new[] { "show", "tap GuildListView ClickClose", "wait 10" },
-				sweep, Read(220), new[] { "tap MainUIView ClickCopy", "wait 10" }, Read(100), new[] { "tap SelectBattleTypeView ClickFunction Treasure", "wait 30", "show",
+				sweep, GameRun.Story(2), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
+				"tap OfficialRankView ClickPromote", "wait 30" }, GameRun.Story(1), new[] { "tap OfficialRankView ClickClose", "wait 10" }, sweep, GameRun.Story(2), new[] {
+				"tap MainUIView ClickCopy", "wait 30", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30" }, GameRun.Story(1), new[] { "show", "tap CrusadeView ClickShopHandler",
+				"wait 30" }, GameRun.Story(1), new[] { "show", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 15", "tap BuyGoodChooseNumView ClickConfimHandler",
+				"wait 30" }, GameRun.Story(1), new[] { "show", "tap ShopView CloseHandler", "wait 10", "tap CrusadeView CloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose",
+				"wait 10" }, sweep, GameRun.Story(2), new[] { "tap MainUIView ClickArmyGroup", "wait 30" }, GameRun.Story(1), new[] { "show", "tap GuildListView ClickClose", "wait 10" },
+				sweep, GameRun.Story(2), new[] { "tap MainUIView ClickCopy", "wait 10" }, GameRun.Story(1), new[] { "tap SelectBattleTypeView ClickFunction Treasure", "wait 30", "show",
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30", "show", "tap TreasureListView ClickOneWarHandler m_playerTempletView(Clone)",
 				"wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView", "wait 60", "show" });
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 18, \"exp\": 1700,").Replace("\"CoinType_TiLi\": 100",

@@ -1,5 +1,6 @@
 // Runs the stand-in server and the game as the README starts them, the game reading typed lines on standard input.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
@@ -32,6 +33,15 @@ namespace Game.Tests
 		public static string[] Create(string account)
 		{
 			return Concat(Login(account), Enter, "wait CreateView", "wait 10", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+		}
+
+		// Lines that tap through a story of that many lines (its row of config/story): a tap types a line at once (config/global
+		// UpSpeed), a second once it is typed goes on to the next line, or closes the story after its last.
+		public static string[] Story(int lines)
+		{
+			var all = new List<string> { "wait StoryView", "wait 2" };
+			for (int i = 0; i < lines; i++) all.AddRange(new[] { "tap StoryView ClickScreenHandler", "wait 10", "tap StoryView ClickScreenHandler", "wait 2" });
+			return all.ToArray();
 		}
 
 		public static string[] Concat(string[] head, params string[] tail)

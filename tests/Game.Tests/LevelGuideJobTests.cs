@@ -8,18 +8,6 @@ namespace Game.Tests
 	// start to their last step, one after the other in one play.
 	public class LevelGuideJobTests
 	{
-		// A story: a tap each 20 frames types its lines at the tapped speed and ends each as soon as it is typed (chars: its text's
-		// length, lines: its lines).
-		static IEnumerable<string> Story(int chars, int lines)
-		{
-			yield return "wait StoryView";
-			for (int i = 0; i <= chars / 10 + lines; i++)
-			{
-				yield return "wait 20";
-				yield return "tap StoryView ClickScreenHandler";
-			}
-		}
-
 		// From the main screen: a sweep of chapter 1's last stage (10 exp a run) up to the next level, whose screen is closed.
 		static readonly string[] Sweep = { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10", "tap SelectBattleTypeView ClickFunction NormalCopymap",
 			"wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickClearMap", "wait LevelupView", "wait 62",
@@ -41,49 +29,49 @@ namespace Game.Tests
 			var lines = new List<string>(GameRun.Create("ann")) { "tap MainUIView ClickHero", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null",
 				"wait 20", "tap SelectItemView SelectHandler 1", "wait 30", "tap HeroView CloseHandler", "wait 20" };
 			// 11: the arena
-			lines.AddRange(Sweep.Concat(Story(86, 2)).Concat(new[] { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
 				"tap SelectBattleTypeView ClickFunction Arena", "wait 30", "tap ArenaView ClickChallengeHandler enemy_2", "wait BattleView", "wait 30", "wait BattleView",
-				"tap BattleView ClickSkipBattle", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }).Concat(Story(50, 1))
-				.Concat(new[] { "tap ArenaView ClickShopHandler" }).Concat(Story(54, 1)).Concat(new[] { "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)#3",
-				"wait 10", "show", "tap BuyGoodChooseNumView ClickConfimHandler" }).Concat(Story(51, 1)).Concat(new[] { "tap ShopView CloseHandler", "wait 10",
+				"tap BattleView ClickSkipBattle", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }).Concat(GameRun.Story(1))
+				.Concat(new[] { "tap ArenaView ClickShopHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)#3",
+				"wait 10", "show", "tap BuyGoodChooseNumView ClickConfimHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "tap ShopView CloseHandler", "wait 10",
 				"tap ArenaView CloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15" }));
 			// 12: the recharge gift
-			lines.AddRange(Sweep.Concat(Story(68, 2)).Concat(new[] { "tap MainUIView ClickCharge", "wait 30", "tap RechargeShopView ClickTabToggleHandler m_toggleList_2" })
-				.Concat(Story(49, 1)).Concat(new[] { "tap RechargeShopView CloseHandler", "wait 20" }));
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickCharge", "wait 30", "tap RechargeShopView ClickTabToggleHandler m_toggleList_2" })
+				.Concat(GameRun.Story(1)).Concat(new[] { "tap RechargeShopView CloseHandler", "wait 20" }));
 			// 13: the daily quests
-			lines.AddRange(Sweep.Concat(Story(75, 2)).Concat(new[] { "tap MainUIView ClickSubMenuTopLeft", "wait 10", "tap MainUIView ClickDailyTask" })
-				.Concat(Story(51, 1)).Concat(new[] { "tap TaskView CloseHandler", "wait 20" }));
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickSubMenuTopLeft", "wait 10", "tap MainUIView ClickDailyTask" })
+				.Concat(GameRun.Story(1)).Concat(new[] { "tap TaskView CloseHandler", "wait 20" }));
 			// 14: the refine
-			lines.AddRange(Sweep.Concat(Story(90, 2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0",
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0",
 				"wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1", "wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "show",
-				"tap EquipNewView CloseHandler" }).Concat(Story(39, 1)).Concat(new[] { "tap HeroView CloseHandler", "wait 20" }));
+				"tap EquipNewView CloseHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "tap HeroView CloseHandler", "wait 20" }));
 			// 15: the elite copy; its only stage won, the chapter is opened again
-			lines.AddRange(Sweep.Concat(Story(84, 2)).Concat(new[] { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
 				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickGoEliteStages", "wait 15",
 				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" }).Concat(Fight.Skip(4)).Concat(new[] { "wait 30",
-				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)" }).Concat(Story(57, 1)).Concat(new[] { "show", "tap ChapterInfoView ClickBackToHome",
+				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)" }).Concat(GameRun.Story(1)).Concat(new[] { "show", "tap ChapterInfoView ClickBackToHome",
 				"wait MainUIView", "wait 15" }));
 			// 16: the daily stages
-			lines.AddRange(Sweep.Concat(Story(72, 2)).Concat(new[] { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
-				"tap SelectBattleTypeView ClickFunction DailyCopymap" }).Concat(Story(25, 1)).Concat(new[] { "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)",
-				"wait 15" }).Concat(Fight).Concat(Story(39, 1)).Concat(new[] { "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 15" }));
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
+				"tap SelectBattleTypeView ClickFunction DailyCopymap" }).Concat(GameRun.Story(1)).Concat(new[] { "tap SelectChallengeChapterView ClickChapterBtn goChapterTemplate(Clone)",
+				"wait 15" }).Concat(Fight).Concat(GameRun.Story(1)).Concat(new[] { "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 15" }));
 			// 17: the fourth hero
-			lines.AddRange(Sweep.Concat(Story(89, 2)).Concat(new[] { "tap MainUIView ClickSubMenuTopLeft", "wait 10", "tap MainUIView ClickTask", "wait 40",
-				"tap TaskView ClickTaskHandler 610130010", "wait 50", "tap GetAwardView ClickConfirmHandler", "wait 30", "tap TaskView CloseHandler" }).Concat(Story(59, 1))
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickSubMenuTopLeft", "wait 10", "tap MainUIView ClickTask", "wait 40",
+				"tap TaskView ClickTaskHandler 610130010", "wait 50", "tap GetAwardView ClickConfirmHandler", "wait 30", "tap TaskView CloseHandler" }).Concat(GameRun.Story(1))
 				.Concat(new[] { "tap MainUIView ClickRecycleHandler", "wait 30", "tap RecycleView ClickToggleHandler toggleList_1", "wait 10",
 				"tap RecycleResViewHeroAndRecruitToken ClickOpenResBagHandler 0", "wait 20", "tap SelectItemView SelectHandler 141000300", "wait 10",
 				"tap SelectItemView CloseHandler", "wait 20", "tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 20",
 				"tap RecycleGetRewardView ClickConfimHandler", "wait 50", "tap GetAwardView ClickConfirmHandler", "wait 30", "tap RecycleView CloseHandler" })
-				.Concat(Story(61, 1)).Concat(new[] { "tap MainUIView ClickShop", "wait 10", "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 40",
+				.Concat(GameRun.Story(1)).Concat(new[] { "tap MainUIView ClickShop", "wait 10", "tap MainUIView ClickGeneralShop", "wait ShopView", "wait 40",
 				"tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)#3", "wait 10", "tap BuyGoodChooseNumView ClickConfimHandler", "wait 30", "tap ShopView CloseHandler",
 				"wait 20", "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 10", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)",
 				"wait 10", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 100", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickEmbattle", "wait 15", "show", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10", "show",
-				"tap ArrangeHeroMainView ClickClose" }).Concat(Story(50, 1)).Concat(new[] { "show" }));
+				"tap ArrangeHeroMainView ClickClose" }).Concat(GameRun.Story(1)).Concat(new[] { "show" }));
 			// 18: the talent strengthened, on the highlighted copy of its row (the second, in the guide's view)
-			lines.AddRange(Sweep.Concat(Story(78, 2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10",
-				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(Story(51, 1)).Concat(new[] { "show" }));
+			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10",
+				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "show" }));
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,",
 				"\"level\": 10, \"exp\": 990, \"stages\": { \"101\": 3, \"102\": 3, \"103\": 3, \"104\": 3, \"105\": 3 },"),
 				() => GameRun.PlayInTurn(lines.ToArray(), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 60", "show")));

@@ -39,10 +39,10 @@ namespace Game.Tests
 			string ben = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 5,"), () => GameRun.PlayInTurn(GameRun.Create("ann"),
 				CreateSecond("ben"), GameRun.Concat(Enter("ben"), new[] { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap",
 				"wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickFight", "wait BattleView",
-				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait StoryView", "wait 320" }.Concat(won).Concat(fight).Concat(won)
-				.Concat(fight).Concat(won).Concat(new[] { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView", "wait StoryView", "wait 400", "show",
+				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" }.Concat(GameRun.Story(2)).Concat(won).Concat(fight).Concat(won)
+				.Concat(fight).Concat(won).Concat(new[] { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" }).Concat(GameRun.Story(2)).Concat(new[] { "show",
 				"tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickSocial", "wait FriendView", "wait 10", "tap FriendView AddFriendClick", "wait 10", "show",
-				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show", "wait 400", "show" }).ToArray())))[2];
+				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show" }).Concat(GameRun.Story(1)).Concat(new[] { "wait 30", "show" }).ToArray())))[2];
 			Assert.DoesNotContain("Exception:", ben);
 			string added = ben.Substring(ben.IndexOf("ui/friend/friend_view FriendView"));
 			// its closing story, typing

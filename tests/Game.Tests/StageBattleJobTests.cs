@@ -22,13 +22,10 @@ namespace Game.Tests
 
 		// Fight at double speed with auto skills until the result screen (1-1's first fight opens with its story), then, past
 		// level 2's screen (1-1's first clear brings level 1's 100 exp, as the tutorial's step 600 needs), back to the stage screen.
-		static readonly string[] Fight =
-		{
-			"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed",
-			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait StoryView", "wait 20", "show", "wait 300",
+		static readonly string[] Fight = GameRun.Concat(GameRun.Concat(new[] { "tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed",
+			"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait StoryView", "wait 20", "show" }, GameRun.Story(2)),
 			"wait BattleResultView", "wait 60", "show",
-			"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30", "show",
-		};
+			"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30", "show");
 
 		// J25 and J26: the story that 1-1's map row names plays before its first fight.
 		[Fact]
@@ -153,11 +150,11 @@ namespace Game.Tests
 		public void A_player_met_at_home_after_a_battle_opens_their_profile()
 		{
 			GameRun.Reset();
-			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10",
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10",
 				"tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
-				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait StoryView", "wait 320", "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait LevelupView", "wait 70",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle"),
+				GameRun.Story(2)), "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait LevelupView", "wait 70",
 				"tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30",
 				"tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "tap HomeCameraController ClickPlayer Bryn", "wait 10", "show"));
 			Assert.DoesNotContain("Exception:", o[1]);
@@ -178,7 +175,7 @@ namespace Game.Tests
 		public void The_tutorial_s_opening_battle_leads_to_the_character_and_the_main_screen()
 		{
 			GameRun.Reset();
-			string[] story = { "wait StoryView", "wait 400" }, campaign = { "tap MainUIView ClickCopy", "wait 90",
+			string[] story = GameRun.Story(2), campaign = { "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15" },
 				anger = { "point 900 400", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_0",
 				"tap BattleView PressBattleSoldierItem battleSoldierItemList_1", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_1" },
