@@ -493,7 +493,7 @@ namespace Game.Tests
 			Assert.Contains("m_lbTips1: Pick a card", o);
 			string box = GameRun.Last(o.Substring(0, o.IndexOf("ui/treasure/treasure_five_war_result_view")), "ui/treasure/cartton_open_box_view");
 			// the vip level's five picks (config/vip treasuretimes): after the first, four are left; the fifth ends them
-			Assert.Contains("m_lbTips: Boxes opened: 5", o.Split("ui/treasure/cartton_open_box_view")[2]);
+			Assert.Contains("m_lbTips: Picks left: 5", o.Split("ui/treasure/cartton_open_box_view")[2]);
 			Assert.Contains("m_lbTips: Tap to continue", box);
 			Assert.DoesNotContain("could not be read", o);
 			foreach (string card in new[] { "Gold\n  count: 100", "Stamina\n  count: 10", "Diamonds\n  count: 5", "Exp Potion\n  count: 1", "Stamina Potion\n  count: 1" })
