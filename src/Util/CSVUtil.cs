@@ -144,11 +144,11 @@ namespace Zenlavio.Util
 			return result;
 		}
 
-		// "type;subId;count|type;subId;count"
+		// "type;subId;count|type;subId;count"; an empty cell gives null (no cost, no reward), as its readers take it
 		public static GameResData[] ParseGameResData(string value)
 		{
 			if (string.IsNullOrEmpty(value))
-				return new GameResData[0];
+				return null;
 			string[] items = value.Split(SYMBOL_FIRST, StringSplitOptions.RemoveEmptyEntries);
 			GameResData[] result = new GameResData[items.Length];
 			for (int i = 0; i < items.Length; i++)

@@ -28,7 +28,7 @@ namespace Game.Tests
 			GameResData[] res = CSVUtil.ParseGameResData("2;100;5|1;3");
 			Assert.Equal((EGameResType.ITEM, 100u, 5u), (res[0].eGameResType, res[0].subId, res[0].count));
 			Assert.Equal((EGameResType.RES, 3u, 0u), (res[1].eGameResType, res[1].subId, res[1].count));
-			Assert.Empty(CSVUtil.ParseGameResData(null));
+			Assert.Null(CSVUtil.ParseGameResData(""));
 		}
 
 		[Fact]
