@@ -21,7 +21,8 @@ namespace Game.Tests
 		// 11 the arena, its challenge (skipped) and the Arena Banner bought in its shop; 12 the recharge shop's gifts tab; 13 the daily
 		// quests; 14 the sword refined; 15 elite chapter 1 won; 16 the first daily stage won; 17 the side quest's hero order, recycled into
 		// hero souls, Maren's soul bought in the general shop, combined from the bag into Maren, who joins the line-up; 18 the main hero's
-		// first talent strengthened on the hero screen's talent tab. Each guide plays its stories and ends; the next login starts none.
+		// first talent strengthened on the hero screen's talent tab, then once more to its top tier, the tab opened again. Each guide plays
+		// its stories and ends; the next login starts none.
 		[Fact]
 		public void Each_level_from_11_to_18_opens_its_guide_which_runs_to_its_end_and_not_again()
 		{
@@ -71,7 +72,8 @@ namespace Game.Tests
 				"tap ArrangeHeroMainView ClickClose" }).Concat(GameRun.Story(1)).Concat(new[] { "show" }));
 			// 18: the talent strengthened, on the highlighted copy of its row (the second, in the guide's view)
 			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10",
-				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "show" }));
+				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "show", "tap HeroEquipInfoView ClickStrengthenHandler", "wait 30",
+				"tap HeroView ClickToggleHandler toggleList_0", "wait 10", "tap HeroView ClickToggleHandler toggleList_3", "wait 10", "show" }));
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,",
 				"\"level\": 10, \"exp\": 990, \"stages\": { \"101\": 3, \"102\": 3, \"103\": 3, \"104\": 3, \"105\": 3 },"),
 				() => GameRun.PlayInTurn(lines.ToArray(), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 60", "show")));
@@ -91,7 +93,10 @@ namespace Game.Tests
 			Assert.Contains("m_lbTheGenerals: Heroes\n  m_lbHeroName: [FFFFFF]Maren[-]", o[0].Replace("\r", ""));
 			Assert.Contains("m_lbTheGenerals: Heroes\n  arrangeHeroLabel: Formation", GameRun.Last(o[0], "ui/map/arrange_hero_main_view").Replace("\r", ""));
 			// the main hero's first talent, strengthened from the guide's highlight: Valor II, attack +20
-			Assert.Contains("m_lavelPropertyCurrValue: 20\n  m_lavelPropertyNextValue: 40\n  m_labelLevel: 2", GameRun.Last(o[0], "ui/hero/hero_view").Replace("\r", ""));
+			string[] talent = o[0].Replace("\r", "").Split("ui/hero/hero_view");
+			Assert.Contains("m_lavelPropertyCurrValue: 20\n  m_lavelPropertyNextValue: 40\n  m_labelLevel: 2", talent[talent.Length - 2]);
+			// once more to Valor III, the top tier (config/equip UpCost 0): no cost nor next value, its row built again with the tab
+			Assert.Contains("m_lavelPropertyCurrValue: 40\n  m_labelLevel: 3\n  needResCount: Highest tier reached", talent[talent.Length - 1]);
 			Assert.Contains("levelLabel: 18", o[1]);
 			Assert.DoesNotContain("FUNCTION_OPEN_", o[1]);
 			Assert.DoesNotContain("ui/story/story_view", o[1]);
