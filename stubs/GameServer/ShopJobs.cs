@@ -2,7 +2,9 @@
 // using bag items, the seven-day event and the quests of config/task (the activities and prizes are registered from here).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
+using System.Text.Json;
 using GameBase.Protocol;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -26,9 +28,17 @@ namespace GameServer
 		// The seven-day event's half-price goods (config/sevenday AchieveId on the half-price tab): gold for diamonds, and how
 		// many of each the server has sold (GoodsExchange index -> sold).
 		private static readonly Dictionary<uint, uint> _halfPriceSold = new Dictionary<uint, uint>();
-		// The span-server shop's goods share one stock across the server, SPAN_STOCK of each (goods index -> sold).
+		// The span-server shop's goods share one stock across the server, SPAN_STOCK of each; what the server has sold (goods index -> sold)
+		// is kept in state/shared/spanshop.json.
 		private const uint SPAN_STOCK = 100;
-		private static readonly Dictionary<uint, uint> _spanSold = new Dictionary<uint, uint>();
+		private static readonly object SpanLock = new object();
+
+		private static Dictionary<uint, uint> SpanSold()
+		{
+			string file = Path.Combine(SharedDir, "spanshop.json");
+			return File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<uint, uint>>(File.ReadAllText(file)) : new Dictionary<uint, uint>();
+		}
+
 		// The diamond shop's goods: id, price in diamonds, limit, and what one gives (type, id, count): the potion and the VIP 0 gift.
 		private static readonly uint[][] DiamondGoods = {
 			new uint[] { POTION_GOODS, POTION_PRICE, POTION_LIMIT, 2, POTION_ITEM, 1 },
@@ -215,13 +225,16 @@ namespace GameServer
 				foreach (string item in (EqCell("shop", data.shopID, "GoodsList") ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
 					shop.goodsList.Add(Goods(Source(2, Num(item), 1), Source(1, data.ShopCoinTypes[0].subId, 10)));
 				if (data.shopType == (byte)EShopType.SpanServerShop)
-					lock (_spanSold)
+					lock (SpanLock)
+					{
+						Dictionary<uint, uint> spanSold = SpanSold();
 						for (int i = 0; i < shop.goodsList.Count; i++)
 						{
 							uint sold;
-							_spanSold.TryGetValue((uint)i, out sold);
+							spanSold.TryGetValue((uint)i, out sold);
 							shop.goodsList[i].globalNum = SPAN_STOCK - sold;
 						}
+					}
 				ret.shopList.Add(shop);
 			}
 			return ret;
@@ -306,10 +319,13 @@ namespace GameServer
 				else
 				{
 					if (span)
-						lock (_spanSold)
+						lock (SpanLock)
 						{
+							Dictionary<uint, uint> spanSold = SpanSold();
 							ret.globalNum = goods[(int)req.goodsIndx].globalNum - req.num;
-							_spanSold[req.goodsIndx] = SPAN_STOCK - ret.globalNum;
+							spanSold[req.goodsIndx] = SPAN_STOCK - ret.globalNum;
+							Directory.CreateDirectory(SharedDir);
+							File.WriteAllText(Path.Combine(SharedDir, "spanshop.json"), JsonSerializer.Serialize(spanSold));
 						}
 					p.coins[(CoinType)cost.sourceId] = have - cost.sourceNum * req.num;
 					ret.source.Add(Source(sell.sourceType, sell.sourceId, sell.sourceNum * req.num));

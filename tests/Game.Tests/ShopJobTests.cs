@@ -25,7 +25,7 @@ namespace Game.Tests
 
 		// VIP 0 has one free and one paid refresh a day; the paid one costs the 10 diamonds shown before it (the next 20). The Arena shop lists its own goods.
 		// The cross-server shop, which has no money to refresh with (config/shop MoneyType 0), is not refreshed: its free refresh stays. A good
-		// of the span-server shop is bought from the stock the server shares.
+		// of the span-server shop is bought from the stock the server shares, which it keeps when it restarts.
 		[Fact]
 		public void A_paid_refresh_is_charged_the_day_s_refreshes_end_and_another_shop_lists_its_goods()
 		{
@@ -61,6 +61,10 @@ namespace Game.Tests
 			Assert.Contains("goodCount: Stock: 100", span);
 			Assert.Contains("goodCount: Stock: 99", span);
 			Assert.DoesNotContain("Exception:", o);
+			// and keep it after the server restarts
+			string again = GameRun.Play(GameRun.Concat(GameRun.Login("refresher"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSpanServerShop",
+				"wait ShopView", "wait 40", "show"));
+			Assert.Contains("goodCount: Stock: 99", GameRun.Last(again, "ui/shop/shop_view"));
 		}
 
 		[Fact]
