@@ -32,8 +32,8 @@ namespace GameServer
 			return AllPlayers().Find(p => p.charId == charId);
 		}
 
-		// As `me` sees `p`: whether `me` gave it energy today, and the gift `p` gave `me` (0 none, 1 waiting, 2 collected).
-		private static ClientFriendInfo FriendInfo(PlayerState p, PlayerState me = null)
+		// As `me` sees `p`: whether `me` gave it energy today, and the gift `p` gave `me` (0 none, 1 waiting, 2 collected); `p`'s guild.
+		private ClientFriendInfo FriendInfo(PlayerState p, PlayerState me = null)
 		{
 			ClientFriendInfo f = new ClientFriendInfo();
 			f.charId = p.charId;
@@ -42,7 +42,7 @@ namespace GameServer
 			f.charLevel = p.level;
 			f.vipLevel = p.vipLevel;
 			f.effect = p.power;
-			f.guildName = new byte[0];
+			f.guildName = Encoding.UTF8.GetBytes(GuildName(p));
 			if (me != null)
 			{
 				f.bSend = me.energyGiven.Contains(p.charId);

@@ -272,7 +272,8 @@ namespace GameServer
 			c.level = m.level;
 			c.vip = m.vipLevel;
 			c.effect = m.power;
-			c.online = 1;
+			// online while a link of the member's is open (ChatJobs' Online)
+			c.online = Readers(new List<ulong> { charId }).Count > 0 ? 1u : 0;
 			c.job = job;
 			uint devote;
 			m.coins.TryGetValue(CoinType.CoinType_GuildDevote, out devote);

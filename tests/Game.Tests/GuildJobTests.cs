@@ -110,9 +110,10 @@ namespace Game.Tests
 				"tap SelectView ClickConfirm", "wait 20", "tap GuildInfoView ClickOpenNews", "wait 20",
 				"tap GuildInfoView ClickGuildAnnouncement", "type GuildModifyText input Hunt at dawn", "tap GuildModifyText ClickSubmit", "wait 20",
 				"tap GuildInfoView ClickGuildManifesto", "type GuildModifyText input Wolves hunt together", "tap GuildModifyText ClickSubmit", "wait 20", "show",
-				"tap GuildInfoView ClickOpenMemberList", "wait 20", "tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView",
+				"tap GuildInfoView ClickOpenMemberList", "wait 20", "show", "tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView",
 				"tap GuildMemberInfoView ClickFire", "wait SelectView", "tap SelectView ClickConfirm", "wait 20", "show"), "noApplicationLabel: No applications",
-				GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
+				GameRun.Concat(NewPlayer("bob", "Bob"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "tap RankTemplate2#2 ReleaseButton", "wait FriendInfoView",
+				"show", "tap FriendInfoView ClickClose", "wait 5", "tap RankView ClickClose", "wait 10", "tap MainUIView ClickArmyGroup", "wait GuildListView", "wait 10",
 				"tap GuildListView ClickOpenCreateView", "type GuildCreateView inputGuildName Wolves", "tap GuildCreateView ClickCreate", "wait 10", "show",
 				"tap GuildListTemplate ClickApply", "wait 10", "show"));
 			string first = o[0].Substring(0, o[0].IndexOf("ui/guild/guild_info_view"));
@@ -120,6 +121,8 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 50", GameRun.Last(first, "ui/mainui/main_ui_view"));
 
 			string second = o[1];
+			// Ann's profile, from her row of the level ranking, shows her guild
+			Assert.Contains("m_guildLabel: Guild: Wolves", second);
 			Assert.Contains("guildLeaderNameLabel: Leader: Ann", second);
 			Assert.Contains("This name is already taken.", second);
 			Assert.Contains("guildApplyStateLabel: Applied", GameRun.Last(second, "ui/guild/guild_list_view"));
@@ -139,8 +142,11 @@ namespace Game.Tests
 			Assert.Contains("Bob was promoted from Member to Elite.", info[5]);
 			// the notice and the manifesto side by side
 			Assert.Contains("guildAnnouncementLabel: Hunt at dawn\n  guildManifestoLabel: Wolves hunt together", info[5]);
+			// Ann online, Bob, whose game has ended, not
+			Assert.Contains("onlineStatLabel: Online", info[6]);
+			Assert.Contains("onlineStatLabel: Offline", info[6]);
 			// and the expel
-			Assert.Contains("guildMemberCountLabel: Members: 1/30", info[6]);
+			Assert.Contains("guildMemberCountLabel: Members: 1/30", info[7]);
 		}
 
 		[Fact]
