@@ -238,6 +238,7 @@ namespace GameServer
 			used[eRefershType.ePriceType_ServerWarTimes] = s.warTimes;
 			used[eRefershType.ePriceType_ServerWarFreeRefreshTimes] = Math.Min(s.warRefreshes, ServerWarFreeRefreshes);
 			used[eRefershType.ePriceType_STeamSourceTimes] = s.teamRewards;
+			used[eRefershType.ePriceType_STeamWinTimes] = s.teamWins;
 			used[eRefershType.ePriceType_ResetCrusadeTimes] = s.crusade < s.crusadeMax ? 1u : 0u;
 			p.RefreshPrice.AddRange(ByPriceType(used));
 			p.buyedPrice.AddRange(ByPriceType(s.bought));

@@ -141,9 +141,10 @@ namespace GameServer
 		public uint warTimes;
 		public uint warRefreshes;
 		public List<ulong> warBeaten = new List<ulong>();
-		// The honour won in the cross-server team war, and its fights rewarded (team war).
+		// The honour won in the cross-server team war, and its fights rewarded (team war); its fights won, all days (its title).
 		public uint teamHonor;
 		public uint teamRewards;
+		public uint teamWins;
 		// God weapon levels: weapon id -> level.
 		public Dictionary<uint, uint> godWeapons = new Dictionary<uint, uint>();
 		// The uncharted chapter being run (0: none).

@@ -185,7 +185,8 @@ namespace GameServer
 
 		// The two teams' fighters meet in their places' order, each with the strength of its line-up (its heroes' levels, 100 a
 		// level; a guard fills a free place): each loses what the weaker had, and the one left with none is out, the next of its
-		// team coming in. The team with a fighter left wins; the members are told the fight and given their honour (ranked, and as their coin).
+		// team coming in. The team with a fighter left wins (a win counted for each of its players); the members are told the fight and given
+		// their honour (ranked, and as their coin).
 		private void TeamFight(List<ulong> team1, List<ulong> team2)
 		{
 			List<ulong>[] ids = { team1, team2 };
@@ -250,6 +251,8 @@ namespace GameServer
 					bool win = res.winteam == t + 1;
 					LOBBY2CLIENT_ServerTeamFightReuslt_Ntf ntf = new LOBBY2CLIENT_ServerTeamFightReuslt_Ntf { iswin = win, charid = p.charId };
 					uint bought;
+					if (win)
+						p.teamWins++;
 					p.bought.TryGetValue(eRefershType.ePriceType_STeamSourceTimes, out bought);
 					if (p.teamRewards < TeamRewardTimes + bought)
 					{
@@ -269,6 +272,7 @@ namespace GameServer
 					ntf.res.mvp.AddRange(res.mvp);
 					ntf.ismvp = res.mvp.Contains(p.charId);
 					SendRefreshCount(online[t][i], (uint)Zenlavio.Game.ERefershType.ServerTeamWarCanGetRewardTimes, p.teamRewards);
+					SendRefreshCount(online[t][i], (uint)Zenlavio.Game.ERefershType.ServerTeamWarWinTimes, p.teamWins);
 					SendCoins(online[t][i], CoinType.CoinType_TeamHonor);
 					Send(online[t][i], PacketDef.LOBBY2CLIENT_SERVERTEAMFIGHTRESULT_NTF, ntf);
 				}
