@@ -72,10 +72,10 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_FRIENDLIST_RET, ret);
 		}
 
-		// Every other character on the server that is not a friend yet is suggested.
+		// Every other character on the server that is not a friend yet nor blocked is suggested.
 		private List<ClientFriendInfo> Suggestions(PlayerState me)
 		{
-			return AllPlayers().FindAll(p => p.charId != me.charId && !me.friends.Contains(p.charId)).ConvertAll(p => FriendInfo(p));
+			return AllPlayers().FindAll(p => p.charId != me.charId && !me.friends.Contains(p.charId) && !me.blackList.Contains(p.charId)).ConvertAll(p => FriendInfo(p));
 		}
 
 		private void Recommend(Connection conn, CLIENT2LOBBYRecommandFriendListReq req)

@@ -127,8 +127,13 @@ namespace GameServer
 		{
 			uint last;
 			foreach (ClientBaseAttr attr in attrs)
-				if (Array.IndexOf(Recovering, attr.attrType) >= 0 && attr.attrVal < RecoveryMax(s, attr.attrType) && s.recovered.TryGetValue(attr.attrType, out last))
+				if (Array.IndexOf(Recovering, attr.attrType) >= 0 && attr.attrVal < RecoveryMax(s, attr.attrType))
+				{
+					// one that has not counted yet (a new account's, at its first login) starts now
+					if (!s.recovered.TryGetValue(attr.attrType, out last))
+						s.recovered[attr.attrType] = last = Now();
 					attr.reTime = last + RecoveryPace(attr.attrType);
+				}
 		}
 
 		private static uint Now()

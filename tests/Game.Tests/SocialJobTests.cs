@@ -29,20 +29,23 @@ namespace Game.Tests
 
 		// ben's character (Cassia), new at level 5 (the stand-in's settings), wins stages 1-1 to 1-3 to level 6, which opens the friends'
 		// guide (config/playerexp): back home it leads through the menu and the add tab to the first suggestion, Bryn, and ends on its
-		// story. ann finds the request, declines it and blocks Cassia from the suggestions.
+		// story. ann finds the request, declines it and blocks Cassia from the suggestions, which leave her out at her next login.
 		[Fact]
 		public void A_friend_request_sent_from_the_suggestions_reaches_the_other_player()
 		{
 			GameRun.Reset();
 			string[] won = { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" },
 				fight = { "wait ChapterInfoView", "wait 30", "tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" };
-			string ben = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 5,"), () => GameRun.PlayInTurn(GameRun.Create("ann"),
+			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 5,"), () => GameRun.PlayInTurn(GameRun.Create("ann"),
 				CreateSecond("ben"), GameRun.Concat(Enter("ben"), new[] { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap",
 				"wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickFight", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" }.Concat(GameRun.Story(2)).Concat(won).Concat(fight).Concat(won)
 				.Concat(fight).Concat(won).Concat(new[] { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" }).Concat(GameRun.Story(2)).Concat(new[] { "show",
 				"tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickSocial", "wait FriendView", "wait 10", "tap FriendView AddFriendClick", "wait 10", "show",
-				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show" }).Concat(GameRun.Story(1)).Concat(new[] { "wait 30", "show" }).ToArray())))[2];
+				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show" }).Concat(GameRun.Story(1)).Concat(new[] { "wait 30", "show" }).ToArray())));
+			string ben = runs[2];
+			// the new characters' stamina, below the level's cap, has its next point's time from their first login on
+			Assert.DoesNotContain("timestamp should not 0", runs[0] + runs[1]);
 			Assert.DoesNotContain("Exception:", ben);
 			string added = ben.Substring(ben.IndexOf("ui/friend/friend_view FriendView"));
 			// its closing story, typing
@@ -51,15 +54,20 @@ namespace Game.Tests
 			Assert.DoesNotContain("NewHandView", GameRun.Last(ben, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("m_nameLabel: Bryn", ben);
 			Assert.Contains("m_powerLabel: Power: 5750", ben);
-			string ann = GameRun.Play(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial",
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial",
 				"wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickDisagree", "wait 5",
 				"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack",
-				"wait 5", "tap FriendView BlackFriendTabClick", "wait 5", "show"));
+				"wait 5", "tap FriendView BlackFriendTabClick", "wait 5", "show"),
+				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AddFriendClick", "wait 5", "show"));
+			string ann = o[0];
 			string[] parts = ann.Split("ui/friend/friend_view FriendView");
 			Assert.Contains("m_nameLabel: Cassia", parts[1]);
 			Assert.Contains("m_argeeLabel: Accept", parts[1]);
 			Assert.Contains("m_nameLabel: Cassia", parts[2]);
 			Assert.Contains("m_removeLabel: Unblock", parts[2]);
+			// and, from her next login on, no longer suggested
+			Assert.Contains("m_recommandLabel: Suggestions", o[1]);
+			Assert.DoesNotContain("m_nameLabel: Cassia", o[1]);
 			// blocking one who is no friend ends no friendship, and is not refused
 			Assert.DoesNotContain("That player is not your friend.", ann);
 		}
