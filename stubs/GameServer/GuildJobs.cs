@@ -1302,7 +1302,7 @@ namespace GameServer
 							g.chapterCleared = true;
 							g.clearTime = Now();
 							g.passedChapter = g.chapter;
-							foreach (GameResData res in data.itemRewards.Concat(data.heroRewards))
+							foreach (GameResData res in data.itemRewards.Concat(data.heroRewards ?? new GameResData[0]))
 								foreach (GuildMemberState m in g.members)
 								{
 									g.clearRewards.Add(new GuildRewardState { type = (uint)res.eGameResType, id = res.subId, num = res.count });
@@ -1401,7 +1401,7 @@ namespace GameServer
 				GuildTerritoryData data = g == null ? null : GuildTerritoryData.GetTerritoryData(g.chapter != 0 ? g.chapter : GuildTerritoryData.GetGuildTerritoryDataDic().Keys.Min());
 				if (data != null)
 				{
-					foreach (GameResData res in data.itemRewards.Concat(data.heroRewards))
+					foreach (GameResData res in data.itemRewards.Concat(data.heroRewards ?? new GameResData[0]))
 						ret.sources.Add(new ClientSource { sourceType = (uint)res.eGameResType, sourceId = res.subId, sourceNum = res.count });
 					if (data.clearRewardGuildCoin > 0)
 						ret.sources.Add(new ClientSource { sourceType = (uint)EGameResType.RES, sourceId = (uint)CoinType.CoinType_GuildDevote, sourceNum = data.clearRewardGuildCoin });
@@ -1654,7 +1654,7 @@ namespace GameServer
 				{
 					t.passed = req.chapterid;
 					SaveGuilds();
-					foreach (GameResData res in data.itemRewards.Concat(data.heroRewards))
+					foreach (GameResData res in data.itemRewards.Concat(data.heroRewards ?? new GameResData[0]))
 						ret.sources.Add(Credit(conn, res));
 				}
 				if (t != null)

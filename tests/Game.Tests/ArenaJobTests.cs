@@ -207,8 +207,7 @@ namespace Game.Tests
 		// J34: ann trains her hero to level 3; her team starts its fight and waits for an opponent; ben's team, started later, meets it
 		// (kept by the server while ann is gone): ann (300) puts out ben (100) and three guards and falls with the fourth in five rounds,
 		// and her team wins. ben has the honour of a lost fight, which the main view shows; ann, at her next login, one of the day's
-		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win here, with a row after
-		// it: the client gives a count at or above the last row the first title).
+		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win).
 		// The battle view's animations end in the callbacks that the lines stand for.
 		[Fact]
 		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
@@ -222,12 +221,12 @@ namespace Game.Tests
 				"tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 30", "show", "tap ServerTeamBattleView AnimBattleStartEndCallback", "wait 5");
 			for (int i = 0; i < 5; i++)
 				fight = GameRun.Concat(fight, round);
-			string[] o = GameRun.WithFile("Resources/config/yuanmen.csv", csv => csv.Replace("2,10,14839002,0", "2,1,14839002,0\n3,10,14839002,0"), () => GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"),
+			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"),
 					"tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)",
 					"wait 90", "tap HeroViewTrain Release", "wait 30", "tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickCopy", "wait 90",
 					"tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
 				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"),
-				BackToHub("ann", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "show")));
+				BackToHub("ann", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "show"));
 			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
 			Assert.Contains("lbCountDownWord: Matching", o[0]);
 			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
