@@ -474,9 +474,6 @@ namespace Game.Tests
 				"tap TreasureListView ClickOneWarHandler 3", "wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle",
 				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait CarttonOpenBoxView", "wait 10", "show",
 				"tap CarttonRewardContainerView#3 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 40", "show",
-				"tap CarttonRewardContainerView#1 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 20", "tap CarttonRewardContainerView#2 ClickBoxPlayCartton m_treasureRewardView(Clone)",
-				"wait 20", "tap CarttonRewardContainerView#4 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 20",
-				"tap CarttonRewardContainerView#5 ClickBoxPlayCartton m_treasureRewardView(Clone)", "wait 40", "show",
 				"tap CarttonOpenBoxView ClickCloseBtn", "wait 30", "tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30",
 				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
 				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show",
@@ -492,8 +489,8 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
 			Assert.Contains("m_lbTips1: Pick a card", o);
 			string box = GameRun.Last(o.Substring(0, o.IndexOf("ui/treasure/treasure_five_war_result_view")), "ui/treasure/cartton_open_box_view");
-			// the vip level's five picks (config/vip treasuretimes): after the first, four are left; the fifth ends them
-			Assert.Contains("m_lbTips: Picks left: 5", o.Split("ui/treasure/cartton_open_box_view")[2]);
+			// vip 0's one pick (config/vip treasuretimes) tells the vip level that picks more; the pick ends them, the other cards shown
+			Assert.Contains("m_lbTips: VIP 1 picks 2 cards", o.Split("ui/treasure/cartton_open_box_view")[1]);
 			Assert.Contains("m_lbTips: Tap to continue", box);
 			Assert.DoesNotContain("could not be read", o);
 			foreach (string card in new[] { "Gold\n  count: 100", "Stamina\n  count: 10", "Diamonds\n  count: 5", "Exp Potion\n  count: 1", "Stamina Potion\n  count: 1" })
