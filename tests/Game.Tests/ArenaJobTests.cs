@@ -93,8 +93,8 @@ namespace Game.Tests
 		public void A_hero_added_to_the_defence_line_up_is_still_there_when_the_arena_opens_again()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dee"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5",
-				"tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("dee"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 5",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
 				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
 				"tap ArenaView ClickFormationHandler", "wait 15", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
 				"tap ArrangeHeroMainView ClickClose", "wait 30", "tap ArenaView CloseHandler", "wait 30", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",

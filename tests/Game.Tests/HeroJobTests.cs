@@ -60,7 +60,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("corv"), "tap MainUIView ClickBag", "wait 30",
-				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#5", "wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#3", "wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10",
 				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30",
 				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
 				"tap HeroViewTrain Release", "wait 30", "tap HeroView ClickRecycleHeroRebirth", "wait 30", "tap RecycleView ClickToggleHandler toggleList_2", "wait 10",
@@ -102,7 +102,7 @@ namespace Game.Tests
 		public void A_hero_combined_from_souls_joins_the_line_up_stays_there_when_the_formation_screen_reopens_and_makes_the_main_heros_bond_active()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickBag", "wait 30",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("fern"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 5",
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickCombine", "wait 15",
 				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickEmbattle", "wait 15", "show", "tap ArrangeHeroView ClickHero m_T_SelectHeroBtn(Clone)#2", "wait 10",
@@ -129,9 +129,9 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string[] support = { "tap MainUIView ClickEmbattle", "wait 15", "tap ArrangeHeroMainView ClickTag toggleList_1", "wait 10" };
-			GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("gus"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)",
-				"wait 5", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
-				"tap ItemBagView ClickClose", "wait 30"), GameRun.Concat(support, "tap ArrangeSupportHeroView ClickHero selectHeroButtonViewTemplate(Clone)#2", "wait 10",
+			GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("gus"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 5",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine",
+				"wait 30", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30"), GameRun.Concat(support, "tap ArrangeSupportHeroView ClickHero selectHeroButtonViewTemplate(Clone)#2", "wait 10",
 				"tap ArrangeSupportHeroView ClickClose", "wait 30")));
 			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("gus"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(support, "show")));
 			string view = GameRun.Last(again, "ui/map/arrange_hero_main_view");
@@ -156,18 +156,21 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sela"), "tap MainUIView ClickBag", "wait 30", "show",
-				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15", "show",
+				"tap ItemBagView ClickTag m_listToggle_1", "wait 5", "show", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15", "show",
 				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
 			Assert.Contains("nameLabel: Soul of Brina", o);
-			// its title fits both bags; the first tab (the souls) and the second (the other items) each named for what they list
-			Assert.Contains("m_listToggle_0: Souls\n  m_listToggle_1: Items", o.Replace("\r", ""));
+			// its title fits both bags; the first tab (the items) and the second (the souls) each named for what they list
+			Assert.Contains("m_listToggle_0: Items\n  m_listToggle_1: Souls", o.Replace("\r", ""));
 			Assert.Contains("m_lbTitle: Bag", o);
 			Assert.Contains("m_lbCanGain: You will get", GameRun.Last(o, "ui/itembag/sale_item_view"));
-			// the bag opens on its first tab, the souls, with the first chosen
-			string opened = o.Substring(o.IndexOf("ui/itembag/item_bag_view ItemBagView"));
-			opened = opened.Substring(0, opened.IndexOf("\nui/"));
-			Assert.Contains("m_lbItemName: Soul of Brina", opened);
-			Assert.DoesNotContain("Chest of Choice", opened);
+			// the bag opens on its first tab, the items, with the first chosen; the second lists the souls
+			string[] tabs = o.Split("ui/itembag/item_bag_view ItemBagView");
+			string opened = tabs[1].Substring(0, tabs[1].IndexOf("\nui/")), souls = tabs[2].Substring(0, tabs[2].IndexOf("\nui/"));
+			Assert.Contains("m_lbItemName: Chest of Choice", opened);
+			Assert.DoesNotContain("Soul of", opened);
+			Assert.Contains("m_lbItemName: Soul of Brina", souls);
+			Assert.Contains("Soul of Arden", souls);
+			Assert.DoesNotContain("Chest of Choice", souls);
 			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1050", after);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
@@ -178,7 +181,7 @@ namespace Game.Tests
 		public void Resolving_a_hero_soul_from_the_bag_gives_hero_souls()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rena"), "tap MainUIView ClickBag", "wait 30",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rena"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 5",
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSale", "wait 15", "show",
 				"tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("ui/recycle/recycle_get_reward_view RecycleGetRewardView", o);
@@ -192,9 +195,9 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			// Corvin from his letter, Aldric from the chest of choice
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#5",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rex"), "tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#3",
 				"wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10", "tap ItemBagView ClickClose", "wait 30",
-				"tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickTag m_listToggle_1", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20",
+				"tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickMultiSelect", "wait 20",
 				"tap GetSelectAwardView ClickToggleHandler template(Clone)#4", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickRecycleHandler", "wait 30",
 				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
@@ -222,7 +225,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("pouch"), "tap MainUIView ClickBag", "wait 30",
-				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#4", "wait 5", "tap ItemBagView ClickUse", "wait 30", "show",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickUse", "wait 30", "show",
 				"tap ItemBagView ClickUseMulti", "wait 30", "show"));
 			string one = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/mainui/main_ui_view MainUIView")), "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1100", one);
@@ -239,7 +242,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("chet"), "tap MainUIView ClickBag", "wait 30",
-				"tap ItemBagView ClickTag m_listToggle_1", "wait 5", "tap ItemBagView ClickMultiSelect", "wait 20", "show",
+				"tap ItemBagView ClickMultiSelect", "wait 20", "show",
 				"tap GetSelectAwardView ClickToggleHandler template(Clone)#3", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("m_lbItemName: Chest of Choice", o);
 			Assert.Contains("nameLabel: Exp Potion", GameRun.Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));

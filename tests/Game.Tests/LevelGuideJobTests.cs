@@ -90,6 +90,8 @@ namespace Game.Tests
 			// Maren, on the bench, leaves it for the line-up
 			Assert.Contains("m_lbTheGenerals: Heroes\n  m_lbHeroName: [FFFFFF]Maren[-]", o[0].Replace("\r", ""));
 			Assert.Contains("m_lbTheGenerals: Heroes\n  arrangeHeroLabel: Formation", GameRun.Last(o[0], "ui/map/arrange_hero_main_view").Replace("\r", ""));
+			// her own bond (config/hero row 24, config/fate 1005), with the main hero
+			Assert.Contains("Maren's bond The Coastal Shield is active.", o[0]);
 			// the main hero's first talent, strengthened from the guide's highlight: Valor II, attack +20
 			Assert.Contains("m_lavelPropertyCurrValue: 20\n  m_lavelPropertyNextValue: 40\n  m_labelLevel: 2", GameRun.Last(o[0], "ui/hero/hero_view").Replace("\r", ""));
 			Assert.Contains("levelLabel: 18", o[1]);
