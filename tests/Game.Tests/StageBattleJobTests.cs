@@ -127,9 +127,10 @@ namespace Game.Tests
 			// the stamina left after two stages and level 2's, and level 3's stamina on top
 			Assert.True(o.IndexOf("tiLiOld: 98", up) > up, o);
 			Assert.True(o.IndexOf("tiLiNew: 108", up) > up, o);
-			// the function that the level opens and the next, each by its description (config/playerexp, config/function)
+			// the function open at the level and the next, Friends at 6, each by its description (config/playerexp, config/function)
 			Assert.True(o.IndexOf("openDesc1: Sweep cleared stages in one tap.", up) > up, o);
-			Assert.True(o.IndexOf("openDesc2: Raise your official rank to strengthen your heroes.", up) > up, o);
+			Assert.True(o.IndexOf("openName2: Unlocks at level 6", up) > up, o);
+			Assert.True(o.IndexOf("openDesc2: Add friends and send each other stamina.", up) > up, o);
 			Assert.True(o.IndexOf("m_lbStarCount: 15/15", up) > up, o);
 			int elite = o.IndexOf("m_lbTitle: Elite", up);
 			Assert.True(elite > up, o);
