@@ -135,8 +135,8 @@ namespace Game.Tests
 			int elite = o.IndexOf("m_lbTitle: Elite", up);
 			Assert.True(elite > up, o);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", elite) > elite, o);
-			// the second elite chapter, still locked, tells its level
-			Assert.True(o.IndexOf("This chapter unlocks at level", elite) > elite, o);
+			// the second elite chapter, still locked, tells why: its Normal chapter isn't cleared
+			Assert.True(o.IndexOf("Clear this chapter in Normal first.", elite) > elite, o);
 			int epic = o.IndexOf("m_lbTitle: Epic");
 			Assert.InRange(o.IndexOf("m_TotalRemainTimesLabel: Tries left 2/3", elite), elite, epic);
 			Assert.True(o.IndexOf("m_TotalRemainTimesLabel: Tries left 3/3", epic) > epic, o);
