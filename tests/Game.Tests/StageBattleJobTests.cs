@@ -170,8 +170,8 @@ namespace Game.Tests
 		// captain's great skill comes with its story, and the guide's drag from slot 0 to slot 5 joins Elsa and Rook's combo, which
 		// ends the battle; the character is created and the guide goes on on the main screen through its steps (the draw of Daria,
 		// stages 1-1 to 1-5, the quest, training, Galen's oath from the bag, the line-up, the star chest, strengthening) to its last,
-		// the next chapter, whose first stage (2-1, map 510020010), fought with no stars, starts the auto skill and speed-up guide; the
-		// next login, its step saved by the server, has no guide.
+		// the next chapter, whose first stage (2-1, map 510020010), fought with no stars, starts the auto skill and speed-up guide and is
+		// won; the next login, its step saved by the server, has no guide.
 		[Fact]
 		public void The_tutorial_s_opening_battle_leads_to_the_character_and_the_main_screen()
 		{
@@ -201,7 +201,8 @@ namespace Game.Tests
 				"wait 60" }, campaign, fight, new[] { "wait 100" }, anger.Take(3).ToArray(), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler",
 				"wait 70", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30" }, story, campaign.Take(4).ToArray(), new[] { "show",
 				"wait 90", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)#2", "wait 15", "show", "tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView",
-				"wait 30", "show", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 5", "show" });
+				"wait 30", "show", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 5", "show",
+				"wait BattleResultView", "show" });
 			string[] o = GameRun.WithGlobal(() => GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait BattleView", "tap BattleView ClickChangeSpeed", "wait 150",
 				"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
 				"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
@@ -228,6 +229,8 @@ namespace Game.Tests
 			string stage = o[0].Substring(o[0].IndexOf("m_lbMapIdx: 2-1"));
 			Assert.Contains("ui/newhand/newhand_view NewHandView\n  label: Turn on Auto to release great skills by themselves.", stage.Replace("\r", ""));
 			Assert.Contains("StepAutoSkillAndSpeedUpInBattle", stage);
+			// its one wave (config/battle_map_data/510020010) fought on after the guide to the won battle's result
+			Assert.True(stage.IndexOf("ui/battle/battle_result_view BattleResultView", stage.IndexOf("StepAutoSkillAndSpeedUpInBattle")) > 0, stage);
 			Assert.DoesNotContain("BattleView", o[1]);
 			Assert.DoesNotContain("NewHandView", GameRun.Last(o[1], "ui/mainui/main_ui_view MainUIView"));
 		}
