@@ -146,6 +146,8 @@ namespace Game.Tests
 			Assert.Contains("m_labelName: VIP 0\n  AlreadyGotLabel: Claimed\n  count: 1000\n  count: 1\n  m_labelName: VIP 1\n  ConditionNotReachedLabel: Top Up", o);
 			Assert.Contains("goldLabel: 16600", o);
 			Assert.Contains("m_labelcontent: Sign in 7 times this month\n  m_labelBuyCount: Done: 1/7\n  count: 100\n  ConditionNotReachedLabel: Not reached\n  m_labelcontent: Sign in 1 times this month\n  m_labelBuyCount: Done: 1/1\n  count: 20\n  AlreadyGotLabel: Claimed", o);
+			// the claim's list replaces the rows under the grid (ui/activity/target_times_view): each tier once
+			Assert.Equal(2, o.Split("m_labelcontent: Sign in 1 times this month").Length);
 			Assert.Contains("descLabel: The arena's ranks 1,2,3 at the week's end share these rewards.\n  count: 300\n  count: 200\n  count: 100", o);
 			Assert.Contains("This code does not exist.", o);
 			Assert.Contains("diamondLabel: 130", o);
