@@ -171,7 +171,8 @@ namespace Game.Tests
 
 		// J33: ann and ben join the score war while it runs (ann, created first, placed above ben at equal score); then, the
 		// championship set as running from today 0:00 to tomorrow 23:00 (the score war after it), ben challenges ann, the one
-		// placed above him, and the fight is fought to its result, whose score and honour the server credits.
+		// placed above him, and the fight is fought to its result, whose score and honour the server credits; its Rewards list the
+		// places' rewards.
 		[Fact]
 		public void In_the_championship_hour_a_player_challenges_the_one_placed_above_him_and_the_fight_ends_in_its_result()
 		{
@@ -187,7 +188,8 @@ namespace Game.Tests
 			string o = GameRun.WithGlobal(() => GameRun.Play(GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickZhengba", "wait 30", "show",
 				"tap ZhengbaView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
-				"wait 1200", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 150", "show")),
+				"wait 1200", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 150", "show",
+				"tap ZhengbaView ClickReward", "wait 30", "show")),
 				"JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0", "JifenDayOfWeekEnd", after.ToString(), "JifenHourEnd", "21",
 				"ZhengbaDayOfWeekStart", today.ToString(), "ZhengbaHourStart", "0", "ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
 			Assert.DoesNotContain("Exception:", o);
@@ -202,6 +204,10 @@ namespace Game.Tests
 			// the championship screen it goes back to is still the running championship's, not its final ranking
 			Assert.Contains("labelTitle2: Championship", war[1]);
 			Assert.Contains("labelTime: Ends in", war[1]);
+			// its Rewards list each placed player's row with the rewards of the place (config/serverwarrank type 3)
+			string rewards = GameRun.Last(o, "ui/server_war/zhengba_rank_view").Replace("\r", "");
+			Assert.Contains("count: 1200\n  nameLabel: Gold\n  count: 120000\n  labelServer: S1", rewards);
+			Assert.Contains("count: 1100\n  nameLabel: Gold\n  count: 110000\n  labelServer: S1\n  labelName: Bryn\n  labelRank: 2", rewards);
 		}
 
 		// J34: ann's team starts its fight and waits for an opponent; ben's team, started later, meets it (kept by the server while ann
