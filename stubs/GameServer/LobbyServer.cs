@@ -179,6 +179,8 @@ namespace GameServer
 			p.serverTimezone = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours;
 			p.progress = s.progress;
 			p.rebelArmy = new RebelArmyInfo();
+			p.crusadeCurId = s.crusade;
+			p.crusadeMaxId = s.crusadeMax;
 			p.position = s.position;
 			p.createtime = s.createTime;
 			p.openServerTime = _openTime;

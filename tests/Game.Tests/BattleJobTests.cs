@@ -101,16 +101,18 @@ namespace Game.Tests
 			"tap BattleResultView CloseHandler" };
 
 		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins. The crusade's
-		// ranking lists the player by the most stages cleared.
+		// ranking lists the player by the most stages cleared. The next login finds the ladder where the sweep left it.
 		[Fact]
 		public void The_crusade_ladder_s_first_robot_is_beaten_the_reset_takes_the_ladder_back_and_the_sweep_clears_the_stage_again()
 		{
-			string o = PlayFromHub("kit", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
+			GameRun.Reset();
+			string[] runs = GameRun.PlayInTurn(FromHub("kit", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
 				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
 				"tap SelectView ClickConfirm" }, Fight), "wait 120", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
 				"wait 45", "show", "tap CrusadeView ClickClearHandler", "wait 90", "show", "tap CrusadeClearMapView ClickClose", "wait 5",
 				"tap CrusadeClearMapView ClickClose", "wait 60", "show", "tap CrusadeView ClickRankHandler", "wait 15", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
-				"wait 30", "show"));
+				"wait 30", "show")), BackToHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show"));
+			string o = runs[0];
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
@@ -133,6 +135,7 @@ namespace Game.Tests
 			// no reset left: the offer to raise the VIP level says so
 			Assert.Contains("No resets left today. Raise your VIP level for more. Top up now?", GameRun.Last(o, "ui/alert/recharge_tips_view"));
 			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("currProgress: Stage 2/3", GameRun.Last(runs[1], "ui/crusade/crusade_view"));
 		}
 
 		// A sweep before the chapter is entered sweeps nothing; the entry is the day's one attempt, bought for 10 diamonds, and the next
