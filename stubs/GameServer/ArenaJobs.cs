@@ -1,4 +1,4 @@
-// Arena jobs of the stand-in server: the arena's places (kept in the players' states), opponents, resets, purchases, challenges and their results, quick fights, the defence line-up; the uncharted chapters (info, entering and leaving one), and the world bosses (list, reminder, the rebel army's action record).
+// Arena jobs of the stand-in server: the arena's places (kept in the players' states), opponents, resets, purchases, challenges and their results, quick fights, the defence line-up; the uncharted chapters (info, entering and leaving one), and the world bosses (found at a stage win, list, reminder, the rebel army's action record).
 using System;
 using System.Collections.Generic;
 using Zenlavio.Protocol;
@@ -281,22 +281,34 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_CHANGE_FORMATION_RET, ret);
 		}
 
-		// Every character finds one boss of its own level (config/rebelarmy 1) at full health when it first looks; the boss keeps
-		// its health and share flag with the character until beaten.
+		// The character's boss while it has health left; found in the campaign (FindWorldBoss), it keeps its health and share flag
+		// until beaten.
 		private static List<RebelArmyBoss> WorldBosses(Connection conn)
 		{
 			List<RebelArmyBoss> list = new List<RebelArmyBoss>();
 			PlayerState s = conn.player;
-			if (s != null && s.HasCharacter && s.bossLevel == 0)
-			{
-				s.bossLevel = s.level;
-				s.bossHealth = 10000 * s.level;
-				s.Save();
-			}
 			if (s != null && s.HasCharacter && s.bossHealth > 0)
 				list.Add(new RebelArmyBoss { ownerUserId = s.charId, index = 1, lv = s.bossLevel, maxHealth = 10000 * s.bossLevel,
 					curHealth = s.bossHealth, createTime = s.createTime, name = System.Text.Encoding.UTF8.GetBytes(s.name), share = s.bossShared ? 1u : 0u });
 			return list;
+		}
+
+		// A stage won finds a boss of the character's level (config/rebelarmy 1) at full health where it has none alive (null: it
+		// has). The first found is the player's first meeting with the rebel army: its record goes from 0 to 1, once, with that result.
+		private static RebelArmyBoss FindWorldBoss(Connection conn)
+		{
+			PlayerState s = conn.player;
+			if (s.bossHealth > 0)
+				return null;
+			s.bossLevel = s.level;
+			s.bossHealth = 10000 * s.level;
+			s.bossShared = false;
+			if (!s.rebelArmyMet)
+			{
+				s.rebelArmyMet = true;
+				RebelArmyRecord(conn, true);
+			}
+			return WorldBosses(conn)[0];
 		}
 
 		private static void RebelArmyRecord(Connection conn, bool met)
@@ -306,17 +318,10 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_ACTION_RECORD_NTF, ntf);
 		}
 
-		// The first list that shows a boss is the player's first meeting with the rebel army: its record goes from 0 to 1, once.
 		private static void RebelArmyBosses(Connection conn, CLIENT2LOBBYRebelArmyBossReq req)
 		{
 			LOBBY2CLIENTRebelArmyBossRet ret = new LOBBY2CLIENTRebelArmyBossRet();
 			ret.bossList.AddRange(WorldBosses(conn));
-			if (ret.bossList.Count > 0 && !conn.player.rebelArmyMet)
-			{
-				conn.player.rebelArmyMet = true;
-				conn.player.Save();
-				RebelArmyRecord(conn, true);
-			}
 			ret.num = (uint)ret.bossList.Count;
 			Send(conn, PacketDef.LOBBY2CLIENT_REBEL_ARMY_BOSS_RET, ret);
 		}

@@ -37,12 +37,13 @@ namespace GameServer
 		public uint star;
 	}
 
-	// A campaign stage: best stars, tries today, resets bought today.
+	// A campaign stage: best stars, tries today, resets bought today, battles lost.
 	public class StageState
 	{
 		public uint stars;
 		public uint times;
 		public uint resets;
+		public uint fails;
 	}
 
 	// A letter of the mailbox: when it came, the copper it carries (0: none) and whether it was read.

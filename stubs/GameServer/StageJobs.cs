@@ -1,6 +1,7 @@
 // Campaign stage area of the stand-in server: the reported result of a stage battle (stars kept, stamina taken, rewards
-// credited and sent as the coin notice, the level raised and the quests it opens sent, the day's elite wins counted), star
-// chests, a stage's tries reset, the stars and chests at login, and the nearby players the client asks for after a battle.
+// credited and sent as the coin notice, the level raised and the quests it opens sent, the day's elite wins counted, a world
+// boss found, the losses counted), star chests, a stage's tries reset, the stars and chests at login, and the nearby players
+// the client asks for after a battle.
 // Unknown maps or a result without a fight answer L2C_DB_DATA.
 using System;
 using System.Collections.Generic;
@@ -53,7 +54,8 @@ namespace GameServer
 			{ "14", eRefershType.ePriceType_GodMapTimes },
 		};
 
-		// A win keeps the better stars, counts the try, takes the stamina and credits what the challenge promised.
+		// A win keeps the better stars, counts the try, takes the stamina, credits what the challenge promised and finds a world boss
+		// where the player has none alive; a loss is counted, the stage's losses sent (the client's first pay offer).
 		private void ChallengeResult(Connection conn, CLIENT2LOBBY_ChallengeResult req)
 		{
 			PlayerState s = conn.player;
@@ -85,6 +87,7 @@ namespace GameServer
 				eRefershType tries;
 				if (StageTries.TryGetValue(EqCell("map", mapId, "MapSubType"), out tries))
 					Use(s, tries);
+				ret.boss = FindWorldBoss(conn);
 				List<CoinType> changed = new List<CoinType> { CoinType.CoinType_TiLi };
 				s.coins[CoinType.CoinType_TiLi] = s.coins[CoinType.CoinType_TiLi] - Math.Min(s.coins[CoinType.CoinType_TiLi], Num(EqCell("map", mapId, "TokenCost")));
 				uint level = s.level;
@@ -102,6 +105,12 @@ namespace GameServer
 				NewQuests(conn, level);
 				if (EqCell("map", mapId, "MapSubType") == "1")
 					QuestProgress(conn, Zenlavio.Task.Model.ETaskTarget.ETaskTarget_FinishNormalStage);
+			}
+			else
+			{
+				s.stages[mapId] = stage;
+				ret.failTimes = ++stage.fails;
+				s.Save();
 			}
 			s.stageReward = "";
 			ret.evaluation = StageEvaluation(mapId, stage);

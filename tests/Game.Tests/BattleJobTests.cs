@@ -255,41 +255,49 @@ namespace Game.Tests
 		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
 		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
 		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
-		// alone and the others all at once. The first list that shows the boss is the player's first meeting with the rebel army: the
-		// server's action record from 0 to 1, which comes with that list, starts its guide. When the list opens again the guide points at
-		// the boss, then at the full-force attack (the normal attack is fought first all the same), and it ends on its story when the list
-		// opens after the first fight. After a new login the list starts no guide. The tokens spent recover one an hour (config/global
+		// alone and the others all at once. The boss is found by 1-1's first win, whose result brings the player's first meeting with the
+		// rebel army: the server's action record from 0 to 1 starts its guide, whose first step, the boss's notice, points at its attack
+		// now button after its story. The list it opens has the guide point at the boss, then at the full-force attack (the normal attack
+		// is fought first all the same), and it ends on its story when the list opens after the first fight. After a new login the list
+		// starts no guide, and 1-1 won after the boss is beaten finds another. The tokens spent recover one an hour (config/global
 		// BossFreeCountRecoverTime), counted at the next login from the last attack.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
 			GameRun.Reset();
-			string[] hub = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30" };
-			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => GameRun.PlayInTurn(
-				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), hub), "tap WorldBossShareView ClickOK", "wait 10",
-				"tap WorldBossMainView ClickClose", "wait 10", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
+			string[] hub = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30" },
+				sweep = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
+				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10",
+				"tap ChapterInfoView ClickClearMap", "wait WorldBossNotificationView" };
+			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4")
+				.Replace("\"level\": 1,", "\"level\": 1, \"stages\": { \"101\": 3 },"), () => GameRun.PlayInTurn(
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), sweep), GameRun.Story(2)), "wait 10", "show",
+				"tap WorldBossNotificationView ClickAttackNow", "wait WorldBossMainView", "wait 30", "show", "tap WorldBossShareView ClickOK", "wait 10",
+				"tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
 				"wait 60", "show", "tap BattleResultView CloseHandler"), GameRun.Story(1)),
-				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
 				"tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
 				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickLeaderboard",
 				"wait 30", "show", "tap WorldBossLeaderboardView ClickToggleButton toggles_2", "wait 5", "show", "tap WorldBossLeaderboardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
-				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"), GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter,
-				"wait MainUIView", "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
+				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"), sweep), "wait 10", "show"),
+				GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
 			string o = runs[0] + runs[1];
-			// the guide: the boss found, then the full-force attack; its end after the first fight
+			// the guide: the notice's attack now, the boss found, then the full-force attack; its end after the first fight
+			Assert.Contains("ui/world_boss/world_boss_notification_view WorldBossNotificationView\n  attackNowLabel: Attack Now\n  descritptionLabel: Common Rebel Warlord Lv.1", runs[0].Replace("\r", ""));
 			string[] guide = runs[0].Split("ui/newhand/newhand_view NewHandView");
-			Assert.StartsWith("\n  labelDiscovererName: Found by Bryn", guide[1].Replace("\r", ""));
-			Assert.StartsWith("\n  fullForceAttackLabel: Full Attack", guide[2].Replace("\r", ""));
+			Assert.StartsWith("\n  attackNowLabel: Attack Now", guide[1].Replace("\r", ""));
+			Assert.StartsWith("\n  labelDiscovererName: Found by Bryn", guide[2].Replace("\r", ""));
+			Assert.StartsWith("\n  fullForceAttackLabel: Full Attack", guide[3].Replace("\r", ""));
 			Assert.True(runs[0].IndexOf("StepRebelArmy") > runs[0].IndexOf("ui/battle/battle_result_view BattleResultView"), runs[0]);
 			Assert.DoesNotContain("NewHandView", runs[1]);
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
 			Assert.Contains("bossNameLabel: Common Rebel Warlord", o);
 			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView", o.IndexOf("ui/world_boss/world_boss_detail_view"));
 			Assert.True(result >= 0, o);
 			uint normal = uint.Parse(Regex.Match(o.Substring(result), @"bossShangHaiLabel: Damage (\d+)").Groups[1].Value);
 			Assert.InRange(normal, 1u, 9999u);
@@ -314,8 +322,10 @@ namespace Game.Tests
 			string board = o.Substring(o.IndexOf("ui/world_boss/world_boss_leaderboard_view")).Replace("\r", "");
 			Assert.Contains("rankingRangeLabel: Rank 1\n  exploitRewardLabel: Diamonds x200\n  harmRewardLabel: Gold x20000", board);
 			Assert.Contains("rankingRangeLabel: Ranks 4-10\n  exploitRewardLabel: Diamonds x50\n  harmRewardLabel: Gold x5000", board);
-			// 1000 gold and the three rewards
-			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			// 1000 gold, the three rewards and each sweep's 50
+			Assert.Contains("goldLabel: 1700", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			// the sweep after the kill finds another boss
+			Assert.Contains("descritptionLabel: Common Rebel Warlord Lv.1", GameRun.Last(runs[1], "ui/world_boss/world_boss_notification_view"));
 			// the leaderboard's row: the player's photo and power
 			Assert.Contains("combatForcesLabel: Power 5750", board);
 			Assert.DoesNotContain("heroid not exist", o);

@@ -240,13 +240,18 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
-		// Nothing topped up, the diamond button offers the first recharge before the recharge shop.
+		// Nothing topped up, the diamond button offers the first recharge before the recharge shop, and so does the first stage lost
+		// (1-1 left through "Leave the battle?": the server counts the stage's losses).
 		[Fact]
 		public void The_first_recharge_reward_waits_for_a_top_up_and_its_button_leads_to_the_recharge_shop()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickDiamond", "wait RechargeFirstPayView",
-				"wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickDiamond", "wait RechargeFirstPayView",
+				"wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show", "tap MainUIView ClickCopy", "wait 90",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+				"tap ChapterInfoView ClickFight"), GameRun.Story(2)), "wait 30", "wait BattleView", "tap BattleView ClickExitBattle", "tap SelectView ClickConfirm",
+				"wait BattleResultView", "wait 30", "show"));
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Substring(o.IndexOf("ui/battle/battle_result_view")).Replace("\r", ""));
 			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o);
 			Assert.Contains("rechargeLable: Top up any amount to claim these rewards.", o);
 			Assert.Contains("count: 200", o);
