@@ -342,7 +342,8 @@ namespace Game.Tests
 		// strengthens it ten times. 1-1's first clear reaches 19, and each sweep of ten 1-1 (10 exp each; 100 a level from 19 to 23) the
 		// next level; each level-up screen closed starts its guide: team battle (to the create-room screen), official rank (a promotion),
 		// crusade (its shop, a purchase), guild (the list) and treasure (the first target of the tutorial fragment, whose raid is skipped).
-		// The next login starts none.
+		// The world boss that 1-1's clear finds is told by the first sweep, which waits while its notice (with the rebel army guide's story)
+		// is open: it is put off. The next login starts none.
 		[Fact]
 		public void Level_ups_from_19_to_23_start_the_team_battle_official_rank_crusade_guild_and_treasure_guides_after_the_first_weapon_s()
 		{
@@ -350,7 +351,9 @@ namespace Game.Tests
 			string[] campaign = { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 20", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
 				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15" },
 				up = { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" },
-				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray();
+				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray(),
+				boss = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap",
+				"wait WorldBossNotificationView" }).Concat(GameRun.Story(2)).Concat(new[] { "tap WorldBossNotificationView ClickAttackLater" }).Concat(up).ToArray();
 			string[] Seq(params string[][] parts) => parts.SelectMany(p => p).ToArray();
 			string[] lines = Seq(GameRun.Create("zed"), new[] { "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)",
 				"wait 5", "tap EquipBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine" }, GameRun.Story(2), new[] { "tap CombineChipView ClickClose", "wait 10",
@@ -361,7 +364,7 @@ namespace Game.Tests
 				GameRun.Story(2), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }, up, GameRun.Story(2), new[] { "tap MainUIView ClickCopy", "wait 30",
 				"tap SelectBattleTypeView ClickFunction TeamBattle", "wait 10" }, GameRun.Story(1), new[] { "show", "tap TeamBattleMainView ClickCreateRoomHandler", "wait 15",
 				"tap CreateTeamBattleRoomView ClickBackHandler", "wait 10", "tap TeamBattleMainView ClickCloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose", "wait 10" },
-				sweep, GameRun.Story(2), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
+				boss, GameRun.Story(2), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
 				"tap OfficialRankView ClickPromote", "wait 30" }, GameRun.Story(1), new[] { "tap OfficialRankView ClickClose", "wait 10" }, sweep, GameRun.Story(2), new[] {
 				"tap MainUIView ClickCopy", "wait 30", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30" }, GameRun.Story(1), new[] { "show", "tap CrusadeView ClickShopHandler",
 				"wait 30" }, GameRun.Story(1), new[] { "show", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 15", "tap BuyGoodChooseNumView ClickConfimHandler",
