@@ -255,12 +255,12 @@ namespace Game.Tests
 		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
 		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
 		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
-		// alone and the others all at once. The boss is found by 1-1's first win, whose result brings the player's first meeting with the
-		// rebel army: the server's action record from 0 to 1 starts its guide, whose first step, the boss's notice, points at its attack
-		// now button after its story. The list it opens has the guide point at the boss, then at the full-force attack (the normal attack
-		// is fought first all the same), and it ends on its story when the list opens after the first fight. After a new login the list
-		// starts no guide, and 1-1 won after the boss is beaten finds another. The tokens spent recover one an hour (config/global
-		// BossFreeCountRecoverTime), counted at the next login from the last attack.
+		// alone and the others all at once. The boss is found by a sweep of 1-1 (won with three stars by the settings), whose first result
+		// brings the player's first meeting with the rebel army: the server's action record from 0 to 1 starts its guide, whose first step,
+		// the boss's notice, points at its attack now button after its story. The list it opens has the guide point at the boss, then at
+		// the full-force attack (the normal attack is fought first all the same), and it ends on its story when the list opens after the
+		// first fight. After a new login the list starts no guide, and a sweep after the boss is beaten finds another. The tokens spent
+		// recover one an hour (config/global BossFreeCountRecoverTime), counted at the next login from the last attack.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
