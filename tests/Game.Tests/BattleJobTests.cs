@@ -101,16 +101,18 @@ namespace Game.Tests
 			"tap BattleResultView CloseHandler" };
 
 		// The first stage's robot mirrors the new character's one hero; with its great skill released the player wins. The crusade's
-		// ranking lists the player by the most stages cleared.
+		// ranking lists the player by the most stages cleared. The next login finds the ladder where the sweep left it.
 		[Fact]
 		public void The_crusade_ladder_s_first_robot_is_beaten_the_reset_takes_the_ladder_back_and_the_sweep_clears_the_stage_again()
 		{
-			string o = PlayFromHub("kit", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
+			GameRun.Reset();
+			string[] runs = GameRun.PlayInTurn(FromHub("kit", GameRun.Concat(GameRun.Concat(new[] { "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show",
 				"tap CrusadeLevelView ClickLevelHandler", "wait 10", "show", "tap CrusadeDefenseView ClickMakeWarHandler", "wait 10",
 				"tap SelectView ClickConfirm" }, Fight), "wait 120", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
 				"wait 45", "show", "tap CrusadeView ClickClearHandler", "wait 90", "show", "tap CrusadeClearMapView ClickClose", "wait 5",
 				"tap CrusadeClearMapView ClickClose", "wait 60", "show", "tap CrusadeView ClickRankHandler", "wait 15", "show", "tap CrusadeView ClickResetHandler", "wait 5", "tap SelectView ClickConfirm",
-				"wait 30", "show"));
+				"wait 30", "show")), BackToHub("kit", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30", "show"));
+			string o = runs[0];
 			Assert.Contains("currProgress: Stage 1/3", o);
 			Assert.Contains("levelName: Crypt Knight", o);
 			Assert.Contains("fightValue: Power 1000", o);
@@ -133,6 +135,7 @@ namespace Game.Tests
 			// no reset left: the offer to raise the VIP level says so
 			Assert.Contains("No resets left today. Raise your VIP level for more. Top up now?", GameRun.Last(o, "ui/alert/recharge_tips_view"));
 			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("currProgress: Stage 2/3", GameRun.Last(runs[1], "ui/crusade/crusade_view"));
 		}
 
 		// A sweep before the chapter is entered sweeps nothing; the entry is the day's one attempt, bought for 10 diamonds, and the next
@@ -252,41 +255,49 @@ namespace Game.Tests
 		// The boss outlives the 90 seconds of the normal attack: the damage dealt counts, one exploit a hundred damage, and the boss keeps
 		// the health it has left. The full-force attack (three tokens: the player has four for this play) deals its heroes' attack thrice
 		// and beats it. The day's exploits earn the exploit rewards (10, 30 and 60 exploits: 100, 200 and 300 gold), the first claimed
-		// alone and the others all at once. The first list that shows the boss is the player's first meeting with the rebel army: the
-		// server's action record from 0 to 1, which comes with that list, starts its guide. When the list opens again the guide points at
-		// the boss, then at the full-force attack (the normal attack is fought first all the same), and it ends on its story when the list
-		// opens after the first fight. After a new login the list starts no guide. The tokens spent recover one an hour (config/global
-		// BossFreeCountRecoverTime), counted at the next login from the last attack.
+		// alone and the others all at once. The boss is found by a sweep of 1-1 (won with three stars by the settings), whose first result
+		// brings the player's first meeting with the rebel army: the server's action record from 0 to 1 starts its guide, whose first step,
+		// the boss's notice, points at its attack now button after its story. The list it opens has the guide point at the boss, then at
+		// the full-force attack (the normal attack is fought first all the same), and it ends on its story when the list opens after the
+		// first fight. After a new login the list starts no guide, and a sweep after the boss is beaten finds another. The tokens spent
+		// recover one an hour (config/global BossFreeCountRecoverTime), counted at the next login from the last attack.
 		[Fact]
 		public void An_attack_on_the_world_boss_costs_a_token_and_its_fight_s_damage_brings_exploits_and_the_first_rank()
 		{
 			GameRun.Reset();
-			string[] hub = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30" };
-			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4"), () => GameRun.PlayInTurn(
-				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), hub), "tap WorldBossShareView ClickOK", "wait 10",
-				"tap WorldBossMainView ClickClose", "wait 10", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
+			string[] hub = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30" },
+				sweep = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
+				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10",
+				"tap ChapterInfoView ClickClearMap", "wait WorldBossNotificationView" };
+			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"CoinType_RebelArmyFree\": 3", "\"CoinType_RebelArmyFree\": 4")
+				.Replace("\"level\": 1,", "\"level\": 1, \"stages\": { \"101\": 3 },"), () => GameRun.PlayInTurn(
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("wolf"), sweep), GameRun.Story(2)), "wait 10", "show",
+				"tap WorldBossNotificationView ClickAttackNow", "wait WorldBossMainView", "wait 30", "show", "tap WorldBossShareView ClickOK", "wait 10",
+				"tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
 				"wait 60", "show", "tap BattleResultView CloseHandler"), GameRun.Story(1)),
-				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
 				"tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
 				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickLeaderboard",
 				"wait 30", "show", "tap WorldBossLeaderboardView ClickToggleButton toggles_2", "wait 5", "show", "tap WorldBossLeaderboardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
-				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"), GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter,
-				"wait MainUIView", "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
+				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"), sweep), "wait 10", "show"),
+				GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
 			string o = runs[0] + runs[1];
-			// the guide: the boss found, then the full-force attack; its end after the first fight
+			// the guide: the notice's attack now, the boss found, then the full-force attack; its end after the first fight
+			Assert.Contains("ui/world_boss/world_boss_notification_view WorldBossNotificationView\n  attackNowLabel: Attack Now\n  descritptionLabel: Common Rebel Warlord Lv.1", runs[0].Replace("\r", ""));
 			string[] guide = runs[0].Split("ui/newhand/newhand_view NewHandView");
-			Assert.StartsWith("\n  labelDiscovererName: Found by Bryn", guide[1].Replace("\r", ""));
-			Assert.StartsWith("\n  fullForceAttackLabel: Full Attack", guide[2].Replace("\r", ""));
+			Assert.StartsWith("\n  attackNowLabel: Attack Now", guide[1].Replace("\r", ""));
+			Assert.StartsWith("\n  labelDiscovererName: Found by Bryn", guide[2].Replace("\r", ""));
+			Assert.StartsWith("\n  fullForceAttackLabel: Full Attack", guide[3].Replace("\r", ""));
 			Assert.True(runs[0].IndexOf("StepRebelArmy") > runs[0].IndexOf("ui/battle/battle_result_view BattleResultView"), runs[0]);
 			Assert.DoesNotContain("NewHandView", runs[1]);
 			Assert.Contains("bossHPLabel: HP 10000/10000", o);
 			Assert.Contains("bossNameLabel: Common Rebel Warlord", o);
 			Assert.Contains("punitiveTokenCountLabel: 4/3", o);
 			Assert.Contains("fullForceAttackCostLabel: x3", o);
-			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView");
+			int result = o.IndexOf("ui/battle/battle_result_view BattleResultView", o.IndexOf("ui/world_boss/world_boss_detail_view"));
 			Assert.True(result >= 0, o);
 			uint normal = uint.Parse(Regex.Match(o.Substring(result), @"bossShangHaiLabel: Damage (\d+)").Groups[1].Value);
 			Assert.InRange(normal, 1u, 9999u);
@@ -311,8 +322,10 @@ namespace Game.Tests
 			string board = o.Substring(o.IndexOf("ui/world_boss/world_boss_leaderboard_view")).Replace("\r", "");
 			Assert.Contains("rankingRangeLabel: Rank 1\n  exploitRewardLabel: Diamonds x200\n  harmRewardLabel: Gold x20000", board);
 			Assert.Contains("rankingRangeLabel: Ranks 4-10\n  exploitRewardLabel: Diamonds x50\n  harmRewardLabel: Gold x5000", board);
-			// 1000 gold and the three rewards
-			Assert.Contains("goldLabel: 1600", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			// 1000 gold, the three rewards and each sweep's 50
+			Assert.Contains("goldLabel: 1700", GameRun.Last(o, "ui/mainui/main_ui_view"));
+			// the sweep after the kill finds another boss
+			Assert.Contains("descritptionLabel: Common Rebel Warlord Lv.1", GameRun.Last(runs[1], "ui/world_boss/world_boss_notification_view"));
 			// the leaderboard's row: the player's photo and power
 			Assert.Contains("combatForcesLabel: Power 5750", board);
 			Assert.DoesNotContain("heroid not exist", o);
@@ -329,7 +342,8 @@ namespace Game.Tests
 		// strengthens it ten times. 1-1's first clear reaches 19, and each sweep of ten 1-1 (10 exp each; 100 a level from 19 to 23) the
 		// next level; each level-up screen closed starts its guide: team battle (to the create-room screen), official rank (a promotion),
 		// crusade (its shop, a purchase), guild (the list) and treasure (the first target of the tutorial fragment, whose raid is skipped).
-		// The next login starts none.
+		// The world boss that 1-1's clear finds is told by the first sweep, which waits while its notice (with the rebel army guide's story)
+		// is open: it is put off. The next login starts none.
 		[Fact]
 		public void Level_ups_from_19_to_23_start_the_team_battle_official_rank_crusade_guild_and_treasure_guides_after_the_first_weapon_s()
 		{
@@ -337,7 +351,9 @@ namespace Game.Tests
 			string[] campaign = { "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 20", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15",
 				"tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15" },
 				up = { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" },
-				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray();
+				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray(),
+				boss = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap",
+				"wait WorldBossNotificationView" }).Concat(GameRun.Story(2)).Concat(new[] { "tap WorldBossNotificationView ClickAttackLater" }).Concat(up).ToArray();
 			string[] Seq(params string[][] parts) => parts.SelectMany(p => p).ToArray();
 			string[] lines = Seq(GameRun.Create("zed"), new[] { "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)",
 				"wait 5", "tap EquipBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine" }, GameRun.Story(2), new[] { "tap CombineChipView ClickClose", "wait 10",
@@ -348,7 +364,7 @@ namespace Game.Tests
 				GameRun.Story(2), new[] { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" }, up, GameRun.Story(2), new[] { "tap MainUIView ClickCopy", "wait 30",
 				"tap SelectBattleTypeView ClickFunction TeamBattle", "wait 10" }, GameRun.Story(1), new[] { "show", "tap TeamBattleMainView ClickCreateRoomHandler", "wait 15",
 				"tap CreateTeamBattleRoomView ClickBackHandler", "wait 10", "tap TeamBattleMainView ClickCloseHandler", "wait 10", "tap SelectBattleTypeView ClickClose", "wait 10" },
-				sweep, GameRun.Story(2), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
+				boss, GameRun.Story(2), new[] { "tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickOfficialRank", "wait OfficialRankView", "wait 10", "show",
 				"tap OfficialRankView ClickPromote", "wait 30" }, GameRun.Story(1), new[] { "tap OfficialRankView ClickClose", "wait 10" }, sweep, GameRun.Story(2), new[] {
 				"tap MainUIView ClickCopy", "wait 30", "tap SelectBattleTypeView ClickFunction Crusade", "wait 30" }, GameRun.Story(1), new[] { "show", "tap CrusadeView ClickShopHandler",
 				"wait 30" }, GameRun.Story(1), new[] { "show", "tap ShopView ClickShopBuyGoodsHandler goodTemplate(Clone)", "wait 15", "tap BuyGoodChooseNumView ClickConfimHandler",
