@@ -12,7 +12,7 @@ namespace GameServer
 		private void SocialJobs()
 		{
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, conn => { MailList(conn); FriendList(conn, null); Notice(conn); Online(conn); });
-			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { MailList(conn); Online(conn); });
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, conn => { MailList(conn); FriendList(conn, null); Online(conn); });
 			On<CLIENT2LOBBY_ReadMail_Req>(PacketDef.CLIENT2LOBBY_READMAIL_REQ, ReadMail);
 			On<CLIENT2LOBBY_DelMail_Req>(PacketDef.CLIENT2LOBBY_DELMAIL_REQ, DelMail);
 			ChatJobs();

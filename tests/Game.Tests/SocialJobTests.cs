@@ -27,9 +27,9 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1500", GameRun.Last(again, "ui/mainui/main_ui_view"));
 		}
 
-		// ben's character (Cassia), new at level 5 (the stand-in's settings), wins stages 1-1 to 1-3 to level 6, which opens the friends'
-		// guide (config/playerexp): back home it leads through the menu and the add tab to the first suggestion, Bryn, and ends on its
-		// story. ann finds the request, declines it and blocks Cassia from the suggestions.
+		// ben's character (Cassia), new at level 5 (the stand-in's settings), wins stages 1-1 to 1-3 to level 6 in the run that made it,
+		// which opens the friends' guide (config/playerexp): back home it leads through the menu and the add tab to the first suggestion,
+		// Bryn, and ends on its story. ann finds the request, declines it and blocks Cassia from the suggestions.
 		[Fact]
 		public void A_friend_request_sent_from_the_suggestions_reaches_the_other_player()
 		{
@@ -37,12 +37,12 @@ namespace Game.Tests
 			string[] won = { "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler" },
 				fight = { "wait ChapterInfoView", "wait 30", "tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" };
 			string ben = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 5,"), () => GameRun.PlayInTurn(GameRun.Create("ann"),
-				CreateSecond("ben"), GameRun.Concat(Enter("ben"), new[] { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap",
+				GameRun.Concat(CreateSecond("ben"), new[] { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap",
 				"wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15", "tap ChapterInfoView ClickFight", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle" }.Concat(GameRun.Story(2)).Concat(won).Concat(fight).Concat(won)
 				.Concat(fight).Concat(won).Concat(new[] { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" }).Concat(GameRun.Story(2)).Concat(new[] { "show",
 				"tap MainUIView ClickSubMenuBottomRight", "wait 10", "tap MainUIView ClickSocial", "wait FriendView", "wait 10", "tap FriendView AddFriendClick", "wait 10", "show",
-				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show" }).Concat(GameRun.Story(1)).Concat(new[] { "wait 30", "show" }).ToArray())))[2];
+				"tap FriendInfoTemplate ClickAddFriend", "wait StoryView", "wait 100", "show" }).Concat(GameRun.Story(1)).Concat(new[] { "wait 30", "show" }).ToArray())))[1];
 			Assert.DoesNotContain("Exception:", ben);
 			string added = ben.Substring(ben.IndexOf("ui/friend/friend_view FriendView"));
 			// its closing story, typing
