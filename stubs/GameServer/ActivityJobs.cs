@@ -36,12 +36,7 @@ namespace GameServer
 
 		private void ActivityJobs()
 		{
-			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, (conn, req) =>
-			{
-				LOBBY2CLIENT_GetActivityData_Ret ret = new LOBBY2CLIENT_GetActivityData_Ret();
-				ret.acts.AddRange(Activities(conn.player));
-				Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
-			});
+			On<CLIENT2LOBBY_GetActivityData_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYDATA_REQ, (conn, req) => ActivityList(conn));
 			On<CLIENT2LOBBY_GetActivityReward_Req>(PacketDef.CLIENT2LOBBY_GETACTIVITYREWARD_REQ, ActivityReward);
 			On<CLIENT2LOBBY_BuyRebate_Req>(PacketDef.CLIENT2LOBBY_BUYREBATE_REQ, BuyFund);
 			// the wheel's ranking: the server's players by their spins, most first
@@ -67,6 +62,10 @@ namespace GameServer
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, LoginDay);
 			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, LoginDay);
+			// the list also comes unasked with the login (after its day is counted), before the main screen, which offers the first recharge
+			// at a start's first showing (MainUIView OnStartProc)
+			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ActivityList);
+			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, ActivityList);
 			On<CLIENT2LOBBYFirstChargeChooseReq>(PacketDef.CLIENT2LOBBY_FIRSTCHARGECHOOSE_REQ, (conn, req) =>
 			{
 				// Factions 1 to 4, the rows of config/firstrecharge; the shop opens for the top-up.
@@ -88,6 +87,16 @@ namespace GameServer
 		}
 
 		private ContinueCharge _continueCharge;
+
+		// The activity center's list, for a character.
+		private void ActivityList(Connection conn)
+		{
+			if (conn.player == null || !conn.player.HasCharacter)
+				return;
+			LOBBY2CLIENT_GetActivityData_Ret ret = new LOBBY2CLIENT_GetActivityData_Ret();
+			ret.acts.AddRange(Activities(conn.player));
+			Send(conn, PacketDef.LOBBY2CLIENT_GETACTIVITYDATA_RET, ret);
+		}
 
 		// The days (yyyyMMdd) the character has logged in on, which the login days' rewards count.
 		private static void LoginDay(Connection conn)

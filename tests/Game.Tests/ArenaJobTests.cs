@@ -18,7 +18,7 @@ namespace Game.Tests
 		// The account's next login, to the battle hub.
 		static string[] BackToHub(string account, params string[] lines)
 		{
-			return GameRun.Concat(GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90"), lines);
+			return GameRun.Concat(GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90"), lines);
 		}
 
 		// The challenge to the third place above is fought to its result: its place is taken, a new best rank, and the win popup. The
@@ -73,7 +73,7 @@ namespace Game.Tests
 			GameRun.Reset();
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30"),
 				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
-					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
+					"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction Arena", "wait 30", "show",
 					"tap ArenaView ClickBuyHandler", "wait 10", "tap ArenaView ClickBuyHandler", "wait 10", "show", "tap ArenaView ClickResetHandler", "wait 10",
 					"tap ArenaView ClcickChallenge5TimesHandler enemy_0", "wait 60", "show"));
 			string[] ben = o[1].Split("ui/arena/arena_view ArenaView");
@@ -180,11 +180,11 @@ namespace Game.Tests
 			string[] join = { "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickJifen", "wait 15",
 				"tap SelectCountryView ClickBtnShu", "wait 5", "tap SelectView ClickConfirm", "wait 15", "show" };
 			string[] joined = GameRun.WithGlobal(() => GameRun.PlayInTurn(GameRun.Concat(GameRun.Create("ann"), join), GameRun.Concat(GameRun.Login("ben"), GameRun.Concat(new[] { GameRun.Enter,
-				"wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15" }, join))),
+				"wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15" }, join))),
 				"JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0", "JifenDayOfWeekEnd", tomorrow.ToString(), "JifenHourEnd", "21",
 				"ZhengbaDayOfWeekStart", tomorrow.ToString(), "ZhengbaHourStart", "22", "ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
 			Assert.Contains("label: [FFFFFF]You joined Shu.[-]", joined[1]);
-			string o = GameRun.WithGlobal(() => GameRun.Play(GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+			string o = GameRun.WithGlobal(() => GameRun.Play(GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction ServerWar", "wait 30", "tap ServerWarView ClickZhengba", "wait 30", "show",
 				"tap ZhengbaView ClickOpponent opponentList_0", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
 				"wait 1200", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait 150", "show")),
@@ -216,7 +216,7 @@ namespace Game.Tests
 				"tap ServerTeamBattleView HpBarFinishedDecreasing", "tap ServerTeamBattleView FighterDied", "tap ServerTeamBattleView FighterDied", "wait 20",
 				"tap ServerTeamBattleView AnimRoundEndCallback", "wait 5" };
 			string[] fight = GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
-				"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+				"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
 				"tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 30", "show", "tap ServerTeamBattleView AnimBattleStartEndCallback", "wait 5");
 			for (int i = 0; i < 5; i++)
 				fight = GameRun.Concat(fight, round);
@@ -257,7 +257,7 @@ namespace Game.Tests
 					"tap ServerTeamMainView ClickReady", "wait 15", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show", "tap ServerTeamWarRankingView ClickClose",
 					"wait 15", "tap ServerTeamMainView ClickClose", "wait 10", "show", "tap SelectView ClickConfirm", "wait 15", "show"), "ServerTeamMatchingView",
 				GameRun.Concat(GameRun.Login("uma"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
-					"wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+					"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
 					"tap ServerTeamMainView ClickSearchTeam", "wait 30", "show"));
 			string[] team = o[0].Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
 			Assert.Contains("lbCountDownWord: Matching", team[1]);

@@ -22,7 +22,7 @@ namespace Game.Tests
 		// The account's next login, to the battle hub.
 		static string[] BackToHub(string account, params string[] lines)
 		{
-			return GameRun.Concat(GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90"), lines);
+			return GameRun.Concat(GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90"), lines);
 		}
 
 		[Fact]
@@ -267,14 +267,14 @@ namespace Game.Tests
 				"tap WorldBossMainView ClickClose", "wait 10", "tap SelectBattleTypeView ClickFunction RebelArmy", "wait 30", "show", "tap WorldBossButtonView Click", "wait 15", "show", "tap WorldBossDetailView ClickNormalAttack", "wait BattleView",
 				"tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1500", "wait BattleResultView",
 				"wait 60", "show", "tap BattleResultView CloseHandler"), GameRun.Story(1)),
-				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", "wait 15"), hub), "show",
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15"), hub), "show",
 				"tap WorldBossButtonView Click", "wait 15", "show",
 				"tap WorldBossDetailView ClickFullForceAttack", "wait BattleView", "wait 900", "wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler",
 				"wait 120", "show", "tap WorldBossMainView ClickExploitReward", "wait 15", "show", "tap ExploitRewardItemView ClickClaim", "wait 30", "show",
 				"tap ExploitRewardView ClickClaimAll", "wait 30", "show", "tap ExploitRewardView ClickClose", "wait 10", "tap WorldBossMainView ClickLeaderboard",
 				"wait 30", "show", "tap WorldBossLeaderboardView ClickToggleButton toggles_2", "wait 5", "show", "tap WorldBossLeaderboardView ClickClose", "wait 10", "tap WorldBossMainView ClickClose",
 				"wait 10", "tap SelectBattleTypeView ClickClose", "wait MainUIView", "wait 15", "show"), GameRun.Concat(GameRun.Login("wolf"), GameRun.Enter,
-				"wait MainUIView", "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
+				"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickPlayerPhoto", "wait PlayerInfoView", "wait 5", "show")));
 			string o = runs[0] + runs[1];
 			// the guide: the boss found, then the full-force attack; its end after the first fight
 			string[] guide = runs[0].Split("ui/newhand/newhand_view NewHandView");
@@ -359,7 +359,7 @@ namespace Game.Tests
 				"wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView", "wait 60", "show" });
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 18, \"exp\": 1700,").Replace("\"CoinType_TiLi\": 100",
 				"\"CoinType_TiLi\": 300, \"CoinType_Sports\": 10").Replace("\"60101\": 5", "\"60102\": 5").Replace("[301001, ", "["), () => GameRun.PlayInTurn(lines,
-				GameRun.Concat(GameRun.Login("zed"), GameRun.Enter, "wait MainUIView", "wait 30", "show")));
+				GameRun.Concat(GameRun.Login("zed"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 30", "show")));
 			Assert.DoesNotContain("Exception:", o[0]);
 			// each guide in turn: what its highlights show (NewHandView's copies) and its end
 			string play = o[0].Replace("\r", "");
@@ -417,7 +417,7 @@ namespace Game.Tests
 		// ben's character (Cassia) becomes ann's friend; ann's room takes Cassia as a helper from her saved state while ben is away.
 		static string[] FriendInRoom(params string[] then)
 		{
-			return GameRun.Concat(GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView",
+			return GameRun.Concat(GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickSocial", "wait FriendView",
 				"wait 5", "tap FriendView AppalyFriendTabClick", "wait 5", "tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView CloseClick",
 				"wait 10", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction TeamBattle", "wait 30",
 				"tap TeamBattleMainView ClickCreateRoomHandler", "wait 15", "tap CreateTeamBattleRoomView ClickCreateHandler", "wait 30",
@@ -425,7 +425,7 @@ namespace Game.Tests
 		}
 
 		static readonly string[] BenBefriendsAnn = GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler",
-			"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
+			"tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickSocial", "wait FriendView", "wait 5",
 			"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickAddFriend", "wait 5");
 
 		// The leader's clear button on the helper's slot (its row's charId) removes her.
@@ -454,7 +454,7 @@ namespace Game.Tests
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), BenBefriendsAnn,
 				FriendInRoom("tap TeamBattleRoomView ClickStartBtn", "wait 5", "tap SelectView ClickConfirm", "wait TeamBattleTimerView", "wait BattleView",
 					"wait 30", "wait BattleView", "wait 360", "show", "tap TeamBattleView ClickCloseBtn", "wait 5", "tap SelectView ClickConfirm", "wait 30"),
-				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", "wait 15", "show"));
+				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "show"));
 			Assert.Contains("m_lbKillCount: Bosses defeated: 1", GameRun.Last(o[2], "ui/team_battle/team_battle_view"));
 			Assert.Matches("goldLabel: (1600|2200)", GameRun.Last(o[3], "ui/mainui/main_ui_view"));
 			Assert.DoesNotContain("Exception:", o[2]);

@@ -30,9 +30,13 @@ namespace Game.Tests
 
 		public const string Enter = "tap LoginView ClickLoginGameHandler";
 
+		// The first recharge that a start's first main screen offers (MainUIView OnStartProc, from the activity list sent with the
+		// login), closed: the line after the "wait MainUIView" that follows Enter or the character's creation.
+		public const string CloseFirstPay = "tap RechargeFirstPayView ClickClose";
+
 		public static string[] Create(string account)
 		{
-			return Concat(Login(account), Enter, "wait CreateView", "wait 10", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+			return Concat(Login(account), Enter, "wait CreateView", "wait 10", "tap CreateView ClickCreateHandler", "wait MainUIView", CloseFirstPay, "wait 15");
 		}
 
 		// Lines that tap through a story of that many lines (its row of config/story): a tap types a line at once (config/global

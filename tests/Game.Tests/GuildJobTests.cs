@@ -18,12 +18,12 @@ namespace Game.Tests
 		static string[] NewPlayer(string account, string name)
 		{
 			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName " + name,
-				"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+				"tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15");
 		}
 
 		static string[] Returning(string account)
 		{
-			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15");
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15");
 		}
 
 		// Another game run on a fresh device: the server's saved accounts and guilds stay.

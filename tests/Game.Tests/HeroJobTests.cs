@@ -133,7 +133,7 @@ namespace Game.Tests
 				"wait 5", "tap ItemBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine", "wait 30", "tap GetHeroView ClickClose", "wait 10",
 				"tap ItemBagView ClickClose", "wait 30"), GameRun.Concat(support, "tap ArrangeSupportHeroView ClickHero selectHeroButtonViewTemplate(Clone)#2", "wait 10",
 				"tap ArrangeSupportHeroView ClickClose", "wait 30")));
-			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("gus"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(support, "show")));
+			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("gus"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15"), GameRun.Concat(support, "show")));
 			string view = GameRun.Last(again, "ui/map/arrange_hero_main_view");
 			Assert.Contains("m_lbSupportPower: Support power 6101", view);
 			Assert.DoesNotContain("m_lbHeroName: [FFFFFF]Brina[-]", view);

@@ -55,7 +55,7 @@ namespace Game.Tests
 			string end = o.Substring(o.LastIndexOf("ui/mainui/main_ui_view"));
 			Assert.Contains("label: [FFFFFF]Yan[-]", end);
 			Assert.Contains("diamondLabel: 0", end);
-			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("pat"), GameRun.Enter, "wait MainUIView"), rename), "show"));
+			string again = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("pat"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay), rename), "show"));
 			Assert.Contains("m_nameLabel: [FFFFFF]Yan[-]", again);
 			Assert.Contains("m_needDiamondLabel: 200", again);
 		}
@@ -109,7 +109,7 @@ namespace Game.Tests
 			System.Text.Json.Nodes.JsonNode kim = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(file));
 			kim["vipLevel"] = 1;
 			System.IO.File.WriteAllText(file, kim.ToJsonString());
-			o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("kim"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
+			o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Login("kim"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15"), GameRun.Concat(open,
 				"tap SignInView ClickSignInTemplateHandler 1", "wait 30", "show", "tap SignInView ClickSignInTemplateHandler 1", "wait 30", "show")));
 			Assert.Contains("nameLabel: Diamonds\n  count: 10", o.Substring(o.IndexOf("ui/get_award/get_award_view GetAwardView")));
 			Assert.Contains("diamondLabel: 120", GameRun.Last(o, "ui/mainui/main_ui_view"));
@@ -127,7 +127,7 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1050", o);
 			Assert.Contains("timeLabel: After 5 minutes online", o);
 			// the next login, on a restarted server, finds the gift taken
-			string again = GameRun.Play(GameRun.Concat(GameRun.Login("lee"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickDailyPrize", "wait OnLinePirzeView", "wait 2", "show"));
+			string again = GameRun.Play(GameRun.Concat(GameRun.Login("lee"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickDailyPrize", "wait OnLinePirzeView", "wait 2", "show"));
 			Assert.Contains("stateLabel: Claimed\n  timeLabel: After 0 minutes online", again);
 		}
 	}

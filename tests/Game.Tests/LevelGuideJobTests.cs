@@ -74,7 +74,7 @@ namespace Game.Tests
 				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "show" }));
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,",
 				"\"level\": 10, \"exp\": 990, \"stages\": { \"101\": 3, \"102\": 3, \"103\": 3, \"104\": 3, \"105\": 3 },"),
-				() => GameRun.PlayInTurn(lines.ToArray(), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 60", "show")));
+				() => GameRun.PlayInTurn(lines.ToArray(), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 60", "show")));
 			Assert.DoesNotContain("Exception:", o[0]);
 			string[] steps = { "StepArena", "StepRechargeGift", "StepDailyTask", "StepEquipNewRefine", "StepEliteCopy", "StepActivityCopy", "StepHeroLineupAndSlot4", "StepEquip" };
 			for (int i = 0; i < steps.Length; i++)

@@ -20,7 +20,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Login("carol"), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName",
-				"tap CreateView ClickCreateHandler", "wait 5", "show", "type CreateView defPlayerName Carol", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "show"));
+				"tap CreateView ClickCreateHandler", "wait 5", "show", "type CreateView defPlayerName Carol", "tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "show"));
 			string before = o.Substring(0, o.IndexOf("ui/mainui/main_ui_view"));
 			Assert.Contains("ui/create_player/create_player_view CreateView", before);
 			Assert.Contains("A name has 1 to 7 characters.", before);
@@ -39,7 +39,7 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 100", first);
 			// every coin that the client reads is sent at login
 			Assert.DoesNotContain("not exist eBaseResType", first);
-			string again = GameRun.Play(GameRun.Concat(GameRun.Login("bob"), GameRun.Enter, "wait MainUIView", "show"));
+			string again = GameRun.Play(GameRun.Concat(GameRun.Login("bob"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "show"));
 			Assert.DoesNotContain("CreateView", again);
 			Assert.Contains("goldLabel: 1000", again);
 		}

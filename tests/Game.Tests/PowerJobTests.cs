@@ -11,9 +11,9 @@ namespace Game.Tests
 		public void The_main_screen_shows_the_team_power_and_the_power_ranking_lists_both_characters()
 		{
 			GameRun.Reset();
-			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 15", "show"),
+			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "show"),
 				GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
-				"wait MainUIView", "wait 15", "show", "tap MainUIView ClickRank", "wait RankView", "wait 5", "tap RankView ClickToggle m_listToggleBtn_2", "wait 10", "show"));
+				"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "show", "tap MainUIView ClickRank", "wait RankView", "wait 5", "tap RankView ClickToggle m_listToggleBtn_2", "wait 10", "show"));
 			Assert.DoesNotContain("Exception:", o[0] + o[1] + o[2]);
 			// at login: Bryn's hero 1, (1000 + 150 + 150 + 1000) x (1 + 150/100)
 			Assert.Contains("power: Power 5750", o[1]);

@@ -164,7 +164,7 @@ namespace Game.Tests
 			GameRun.Reset();
 			string[] open = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait CreateView", "wait 10",
-				"type CreateView defPlayerName Amber", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15"),
+				"type CreateView defPlayerName Amber", "tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15"),
 				GameRun.Concat(GameRun.Concat(GameRun.Create("spinner"), open), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#7 16", "wait 10",
 				"tap ActivityMonthlyCardView ClickReceiveBtn cardTemplate(Clone)", "wait 20", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 19", "wait 10", "type ActivityPasswordView m_labelInputValue hello",
@@ -174,7 +174,7 @@ namespace Game.Tests
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#6 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#22 24", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 18", "wait 20", "show"),
-				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
+				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15"), GameRun.Concat(open,
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 20", "wait 10", "tap ActivityRecommandTemplate ClickButton", "wait 30", "show")));
 			Assert.Contains("cardTitleLabel: Monthly Card\n  cardDescLabel: Get 300 diamonds at once\n  costLabel: 25\n  detailLabel: Lasts 30 days: 100 diamonds a day", o[1]);
 			Assert.Contains("cardTitleLabel: Lifetime Card\n  cardDescLabel: Get 980 diamonds at once\n  costLabel: 98", o[1]);
@@ -240,14 +240,17 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
-		// Nothing topped up, the diamond button offers the first recharge before the recharge shop.
+		// Nothing topped up, the first main screen of a start offers the first recharge, and so does the diamond button, before the
+		// recharge shop.
 		[Fact]
 		public void The_first_recharge_reward_waits_for_a_top_up_and_its_button_leads_to_the_recharge_shop()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickDiamond", "wait RechargeFirstPayView",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Login("firstpay"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickCreateHandler",
+				"wait MainUIView", "wait 10", "show", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickDiamond", "wait RechargeFirstPayView",
 				"wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show"));
-			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o);
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Split("ui/mainui/main_ui_view MainUIView")[1]);
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Split("ui/mainui/main_ui_view MainUIView")[2]);
 			Assert.Contains("rechargeLable: Top up any amount to claim these rewards.", o);
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);

@@ -104,7 +104,7 @@ namespace Game.Tests
 
 		static string[] Enter(string account)
 		{
-			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", "wait 15");
+			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15");
 		}
 
 		[Fact]
@@ -187,7 +187,7 @@ namespace Game.Tests
 		static string[] CreateSecond(string account)
 		{
 			return GameRun.Concat(GameRun.Login(account), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler",
-				"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15");
+				"tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15");
 		}
 	}
 }

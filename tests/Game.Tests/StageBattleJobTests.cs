@@ -117,7 +117,7 @@ namespace Game.Tests
 				"tap SelectChapterView ClickGoEpicStages", "wait 15", "show", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "wait BattleResultView", "wait 60",
 				"tap BattleResultView CloseHandler", "wait 90", "show")),
-				GameRun.Concat(GameRun.Login("ola"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+				GameRun.Concat(GameRun.Login("ola"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickGoEpicStages", "wait 15", "show"));
 			string o = runs[0];
 			Assert.DoesNotContain("Exception:", o);
@@ -151,7 +151,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("ben"), GameRun.Enter, "wait CreateView", "wait 10",
-				"tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15", "tap MainUIView ClickCopy", "wait 90",
+				"tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90",
 				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle"),
 				GameRun.Story(2)), "wait BattleResultView", "wait 60", "tap BattleResultView CloseHandler", "wait LevelupView", "wait 70",
@@ -205,7 +205,7 @@ namespace Game.Tests
 				"tap BattleView PressBattleSoldierItem battleSoldierItemList_4", "point 900 400", "tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_4",
 				"wait 450", "show", "tap BattleView PressBattleSoldierItem battleSoldierItemList_0", "tap BattleView DragOverBattleSoldierItem battleSoldierItemList_5",
 				"tap BattleView ReleaseBattleSoldierItem battleSoldierItemList_5", "wait CreateView", "show", "wait 10", "tap CreateView ClickCreateHandler",
-				"wait MainUIView", "wait 30", "show").Concat(guide).ToArray(), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", "wait 30", "show")), "UseNewHand", "1");
+				"wait MainUIView", GameRun.CloseFirstPay, "wait 30", "show").Concat(guide).ToArray(), GameRun.Concat(GameRun.Login("tia"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 30", "show")), "UseNewHand", "1");
 			Assert.DoesNotContain("Exception:", o[0]);
 			Assert.DoesNotContain("timeout waiting", o[0]);
 			int battle = o[0].IndexOf("label: [FF0000]Raider Captain[-]");
