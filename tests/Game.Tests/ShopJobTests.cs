@@ -62,7 +62,7 @@ namespace Game.Tests
 			Assert.Contains("goodCount: Stock: 99", span);
 			Assert.DoesNotContain("Exception:", o);
 			// and keep it after the server restarts
-			string again = GameRun.Play(GameRun.Concat(GameRun.Login("refresher"), GameRun.Enter, "wait MainUIView", "wait 15", "tap MainUIView ClickSpanServerShop",
+			string again = GameRun.Play(GameRun.Concat(GameRun.Login("refresher"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickSpanServerShop",
 				"wait ShopView", "wait 40", "show"));
 			Assert.Contains("goodCount: Stock: 99", GameRun.Last(again, "ui/shop/shop_view"));
 		}
@@ -170,7 +170,7 @@ namespace Game.Tests
 			GameRun.Reset();
 			string[] open = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
 			string[] o = GameRun.PlayInTurn(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait CreateView", "wait 10",
-				"type CreateView defPlayerName Amber", "tap CreateView ClickCreateHandler", "wait MainUIView", "wait 15"),
+				"type CreateView defPlayerName Amber", "tap CreateView ClickCreateHandler", "wait MainUIView", GameRun.CloseFirstPay, "wait 15"),
 				GameRun.Concat(GameRun.Concat(GameRun.Create("spinner"), open), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#7 16", "wait 10",
 				"tap ActivityMonthlyCardView ClickReceiveBtn cardTemplate(Clone)", "wait 20", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#4 19", "wait 10", "type ActivityPasswordView m_labelInputValue hello",
@@ -180,7 +180,7 @@ namespace Game.Tests
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#6 17", "wait 10", "tap ActivityTurnTableView ClickTrunOneTimeHandler", "wait 150", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#22 24", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#5 18", "wait 20", "show"),
-				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", "wait 15"), GameRun.Concat(open,
+				GameRun.Concat(GameRun.Concat(GameRun.Login("amber"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15"), GameRun.Concat(open,
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#3 20", "wait 10", "tap ActivityRecommandTemplate ClickButton", "wait 30", "show")));
 			Assert.Contains("cardTitleLabel: Monthly Card\n  cardDescLabel: Get 300 diamonds at once\n  costLabel: 25\n  detailLabel: Lasts 30 days: 100 diamonds a day", o[1]);
 			Assert.Contains("cardTitleLabel: Lifetime Card\n  cardDescLabel: Get 980 diamonds at once\n  costLabel: 98", o[1]);
@@ -246,19 +246,21 @@ namespace Game.Tests
 			Assert.Contains("diamondLabel: 100", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
 		}
 
-		// Nothing topped up, the diamond button offers the first recharge before the recharge shop, and so does the first stage lost
-		// (1-1 left through "Leave the battle?": the server counts the stage's losses).
+		// Nothing topped up, the first main screen of a start offers the first recharge, and so does the diamond button, before the
+		// recharge shop, and so does the first stage lost (1-1 left through "Leave the battle?": the server counts the stage's losses).
 		[Fact]
 		public void The_first_recharge_reward_waits_for_a_top_up_and_its_button_leads_to_the_recharge_shop()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Create("firstpay"), "tap MainUIView ClickDiamond", "wait RechargeFirstPayView",
-				"wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show", "tap MainUIView ClickCopy", "wait 90",
-				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("firstpay"), GameRun.Enter, "wait CreateView", "wait 10",
+				"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 10", "show", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickDiamond",
+				"wait RechargeFirstPayView", "wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show", "tap MainUIView ClickCopy",
+				"wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
 				"tap ChapterInfoView ClickFight"), GameRun.Story(2)), "wait 30", "wait BattleView", "tap BattleView ClickExitBattle", "tap SelectView ClickConfirm",
 				"wait BattleResultView", "wait 30", "show"));
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Split("ui/mainui/main_ui_view MainUIView")[1]);
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Split("ui/mainui/main_ui_view MainUIView")[2]);
 			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Substring(o.IndexOf("ui/battle/battle_result_view")).Replace("\r", ""));
-			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o);
 			Assert.Contains("rechargeLable: Top up any amount to claim these rewards.", o);
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
