@@ -324,9 +324,9 @@ namespace Game.Tests
 		}
 
 		// The function guides of levels 19 to 23 (config/playerexp FunctionId1) and the first weapon's, one after another. The character
-		// is made at level 18, 100 exp short of 19 (the stand-in's settings), with no sword but five of its fragments, 300 stamina and
-		// 10 crusade coins. The sword combined is its first weapon: the server's notice starts that guide, which fits it on the hero and
-		// strengthens it ten times. 1-1's first clear reaches 19, and each sweep of ten 1-1 (10 exp each; 100 a level from 19 to 23) the
+		// is made at level 18, 100 exp short of 19 (the stand-in's settings), with 300 stamina and 10 crusade coins; as every new character,
+		// it has no sword but five of its fragments (the bag's second). The sword combined is its first weapon: the server's notice starts
+		// that guide, which fits it on the hero and strengthens it ten times. 1-1's first clear reaches 19, and each sweep of ten 1-1 (10 exp each; 100 a level from 19 to 23) the
 		// next level; each level-up screen closed starts its guide: team battle (to the create-room screen), official rank (a promotion),
 		// crusade (its shop, a purchase), guild (the list) and treasure (the first target of the tutorial fragment, whose raid is skipped).
 		// The next login starts none.
@@ -339,7 +339,7 @@ namespace Game.Tests
 				up = { "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait MainUIView" },
 				sweep = campaign.Concat(new[] { "tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap" }).Concat(up).ToArray();
 			string[] Seq(params string[][] parts) => parts.SelectMany(p => p).ToArray();
-			string[] lines = Seq(GameRun.Create("zed"), new[] { "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)",
+			string[] lines = Seq(GameRun.Create("zed"), new[] { "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)#2",
 				"wait 5", "tap EquipBagView ClickCombine", "wait 15", "tap CombineChipView ClickConfirmCombine" }, GameRun.Story(2), new[] { "tap CombineChipView ClickClose", "wait 10",
 				"tap EquipBagView ClickClose", "wait 10", "tap MainUIView ClickHero", "wait 40", "show", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20",
 				"show", "tap SelectItemView SelectHandler 3", "wait 30", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "show",
@@ -358,7 +358,7 @@ namespace Game.Tests
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#2", "wait 30", "show", "tap TreasureListView ClickOneWarHandler m_playerTempletView(Clone)",
 				"wait BattleView", "wait 30", "wait BattleView", "tap BattleView ClickSkipBattle", "wait BattleResultView", "wait 60", "show" });
 			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 18, \"exp\": 1700,").Replace("\"CoinType_TiLi\": 100",
-				"\"CoinType_TiLi\": 300, \"CoinType_Sports\": 10").Replace("\"60101\": 5", "\"60102\": 5").Replace("[301001, ", "["), () => GameRun.PlayInTurn(lines,
+				"\"CoinType_TiLi\": 300, \"CoinType_Sports\": 10"), () => GameRun.PlayInTurn(lines,
 				GameRun.Concat(GameRun.Login("zed"), GameRun.Enter, "wait MainUIView", "wait 30", "show")));
 			Assert.DoesNotContain("Exception:", o[0]);
 			// each guide in turn: what its highlights show (NewHandView's copies) and its end

@@ -63,8 +63,8 @@ namespace Game.Tests
 		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show",
-				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show"));
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip",
+				"wait EquipBagView", "wait 10", "show", "tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show")));
 			Assert.Contains("m_lbTitle: Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
@@ -83,12 +83,12 @@ namespace Game.Tests
 		public void Five_fragments_combine_into_a_guard_mail_and_a_helmet_sold_from_the_equipment_bag_pays_its_gold()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("frag"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10",
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("frag"), "tap MainUIView ClickEquip", "wait EquipBagView", "wait 10",
 				"tap EquipBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap EquipBagView ClickCombine", "wait 15", "show",
 				"tap CombineChipView ClickConfirmCombine", "wait 30", "show", "tap CombineChipView ClickClose", "wait 10", "show",
 				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView ClickTag m_listToggle_0", "wait 10", "show",
 				"tap EquipBagView ClickTag m_listToggle_1", "wait 10", "tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5",
-				"tap EquipInfoWinView ClickSellHandler", "wait 15", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+				"tap EquipInfoWinView ClickSellHandler", "wait 15", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show")));
 			Assert.Contains("m_lbChipCount: 5/5", o);
 			Assert.Contains("nameLabel: Guard Mail\n  count: 1", GameRun.Last(o, "ui/itembag/combine_chip_view").Replace("\r", ""));
 			// the new piece stays under the equipment tab: the fragment tab, still marked, lists no equipment

@@ -133,6 +133,13 @@ namespace Game.Tests
 			finally { File.WriteAllText(path, kept); }
 		}
 
+		// The stand-in's settings with the character's Iron Sword (301001) from its creation in place of its five fragments, for the
+		// plays that use a sword from the start.
+		public static string Sword(string settings)
+		{
+			return settings.Replace(" \"60102\": 5,", "").Replace("\"equips\": [", "\"equips\": [301001, ");
+		}
+
 		// Plays with config/global's named cells set to the given values (column, value, column, value...).
 		public static T WithGlobal<T>(Func<T> play, params string[] cellsAndValues)
 		{

@@ -253,13 +253,13 @@ namespace Game.Tests
 		public void A_sword_chosen_for_the_heros_empty_weapon_slot_is_worn_adds_its_attack_and_strengthens_for_gold_then_refines_and_reopens()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("smith"), OpenHero), "show",
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("smith"), OpenHero), "show",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "show", "tap SelectItemView SelectHandler 1", "wait 30", "show",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_0",
 				"wait 5", "tap EquipNewStrengView EquipStrengHandler", "wait 40", "show",
 				// strengthened and refined, its icon's two marks take turns (their manager in the icon's prefab)
 				"tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1", "wait 5", "tap EquipNewRefineView RefineHandler", "wait 120",
-				"tap EquipNewView CloseHandler", "wait 10", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 150", "show"));
+				"tap EquipNewView CloseHandler", "wait 10", "tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 150", "show")));
 			Assert.Contains("heroPropertyList_1: 112", o);
 			Assert.Contains("nameLabel: Iron Sword", GameRun.Last(o, "ui/recycle/select_item_view SelectItemView"));
 			string worn = o.Substring(o.IndexOf("heroPropertyList_1: 142"));
@@ -281,7 +281,7 @@ namespace Game.Tests
 		public void A_worn_sword_refines_a_worn_mail_adds_its_hp_evolves_and_awakens_for_gold_and_the_mastery_screen_shows_the_refine_goal()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("forge"), OpenHero),
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("forge"), OpenHero),
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "tap SelectItemView SelectHandler 1", "wait 30",
 				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1",
 				"wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "tap EquipNewView CloseHandler", "wait 10",
@@ -289,7 +289,7 @@ namespace Game.Tests
 				"tap HeroViewNewEquip ClickEquipSoltHandler Armor Have heroEquipList_2", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_2",
 				"wait 5", "tap EquipNewEvolvedView EvolvedHandler", "wait 40", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_3", "wait 5",
 				"tap EquipNewAwakeView AwakeHandler", "wait 40", "show", "tap EquipNewView CloseHandler", "wait 10",
-				"tap HeroViewNewEquip ClickEquipStrengSystemHandler", "wait 30", "tap EquipNewSystemStrengView ClickToggleEquipRefineHandler toggleList_1", "wait 10", "show"));
+				"tap HeroViewNewEquip ClickEquipStrengSystemHandler", "wait 30", "tap EquipNewSystemStrengView ClickToggleEquipRefineHandler toggleList_1", "wait 10", "show")));
 			// the mail's HP reaches the hero's 1018
 			Assert.Contains("HP +120", o);
 			Assert.Contains("heroPropertyList_0: 1138", o);
@@ -310,9 +310,9 @@ namespace Game.Tests
 		public void The_recycle_screen_resolves_the_equipment_not_worn_into_gold()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("rey"), "tap MainUIView ClickRecycleHandler", "wait 30",
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("rey"), "tap MainUIView ClickRecycleHandler", "wait 30",
 				"tap RecycleView ClickToggleHandler toggleList_0", "wait 10", "tap RecycleResViewEquipNew ClickAutoAddHandler", "wait 10",
-				"tap RecycleResViewEquipNew ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show"));
+				"tap RecycleResViewEquipNew ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show")));
 			Assert.Contains("nameLabel: Iron Helmet", o);
 			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1100", after);

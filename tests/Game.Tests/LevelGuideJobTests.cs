@@ -72,7 +72,7 @@ namespace Game.Tests
 			// 18: the talent strengthened, on the highlighted copy of its row (the second, in the guide's view)
 			lines.AddRange(Sweep.Concat(GameRun.Story(2)).Concat(new[] { "tap MainUIView ClickHero", "wait 30", "tap HeroView ClickToggleHandler toggleList_3", "wait 10",
 				"tap HeroEquipInfoView#2 ClickStrengthenHandler" }).Concat(GameRun.Story(1)).Concat(new[] { "show" }));
-			string[] o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,",
+			string[] o = GameRun.WithFile("settings.json", s => GameRun.Sword(s).Replace("\"level\": 1,",
 				"\"level\": 10, \"exp\": 990, \"stages\": { \"101\": 3, \"102\": 3, \"103\": 3, \"104\": 3, \"105\": 3 },"),
 				() => GameRun.PlayInTurn(lines.ToArray(), GameRun.Concat(GameRun.Login("ann"), GameRun.Enter, "wait MainUIView", "wait 60", "show")));
 			Assert.DoesNotContain("Exception:", o[0]);

@@ -146,11 +146,11 @@ namespace Game.Tests
 		public void The_level_hero_star_and_weapon_rankings_list_the_characters_of_the_server_and_a_row_shows_its_hero_or_weapon()
 		{
 			GameRun.Reset();
-			GameRun.Play(GameRun.Create("ann"));
-			string o = GameRun.Play(GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickRank", "wait RankView", "wait 5", "show",
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Create("ann")) + GameRun.Play(GameRun.Concat(CreateSecond("ben"),
+				"tap MainUIView ClickRank", "wait RankView", "wait 5", "show",
 				"tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show", "tap RankTemplate2 ReleaseButton", "wait 10", "show",
 				"tap TipsView CloseTips", "wait 5", "tap RankView ClickToggle m_listToggleBtn_4", "wait 10", "show", "tap RankView ClickToggle m_listToggleBtn_6", "wait 10",
-				"tap RankTemplate2 ReleaseButton", "wait 10", "show"));
+				"tap RankTemplate2 ReleaseButton", "wait 10", "show")));
 			Assert.DoesNotContain("Exception:", o);
 			string[] tabs = o.Split("ui/rank/rank_view RankView");
 			Assert.Contains("m_nameLabel: Bryn", tabs[1]);
