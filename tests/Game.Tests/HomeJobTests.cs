@@ -24,11 +24,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_settings_window_turns_the_music_off()
+		public void The_settings_window_turns_the_music_off_and_logs_out_to_a_new_login()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sam"), "tap MainUIView ClickSettings", "wait SettingView", "wait 2", "show",
-				"tap SettingItemTemplate ClickButton", "tap SettingItemTemplate#8 ClickButton", "show", "tap SettingView ClickLanguage", "wait LanguageView", "wait 2", "show"));
+			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("sam"), "tap MainUIView ClickSettings", "wait SettingView", "wait 2", "show",
+				"tap SettingItemTemplate ClickButton", "tap SettingItemTemplate#8 ClickButton", "show", "tap SettingView ClickLanguage", "wait LanguageView", "wait 2", "show",
+				"tap SettingView ClickLogout"), GameRun.Concat(GameRun.Login("sam"), GameRun.Enter, "wait MainUIView", "wait 15", "show")));
 			int tap = o.IndexOf("m_labelTitle: Music\n  m_labenBtnName: Off");
 			Assert.True(tap > o.IndexOf("m_labelTitle: Music\n  m_labenBtnName: On"), o);
 			// the notification rows as the code schedules them: row 5 the meals, row 6 (hidden) nothing, 7 to 9 stamina, energy, battle tries
@@ -36,6 +37,12 @@ namespace Game.Tests
 			Assert.Contains("m_labelTitle: Battle tries back\n  m_labenBtnName: Off", o);
 			Assert.Contains("titleLabel: Language", o);
 			Assert.Contains("nameLabel: English", o);
+			// logged out and in again: the game's auth is sent once, on the game server's link, and one login's data completes
+			string again = o.Substring(o.IndexOf("SwitchAccount"));
+			Assert.Equal(1, again.Split("ToServer_Send_LoadingMessage").Length - 1);
+			Assert.True(again.IndexOf("ToServer_Send_LoadingMessage") > again.IndexOf("Link_GameServer_Success"), again);
+			Assert.Equal(1, again.Split("Loading_Success").Length - 1);
+			Assert.Contains("ui/mainui/main_ui_view MainUIView", again);
 		}
 
 		// The first rename is free and the second costs the 100 diamonds shown; an empty name is refused by the view.

@@ -179,6 +179,11 @@ namespace GameBase.Protocol
                 Close();
                 IsReConnect = false;
             }
+            // The proxy outlives a reloaded game (a logout): the handlers of objects destroyed since are dropped, not told.
+            if (connectedHandler != null)
+                foreach (Action<bool> handler in connectedHandler.GetInvocationList())
+                    if (handler.Target is UnityEngine.Object target && target == null)
+                        connectedHandler -= handler;
             if (connectedHandler != null)
                 connectedHandler(stream != null);
         }
