@@ -178,11 +178,17 @@ namespace GameServer
 
 		private static readonly string SharedDir = Path.Combine(AppContext.BaseDirectory, "state", "shared");
 
-		// Who claimed each red packet, by notice id.
-		private static Dictionary<uint, List<ulong>> RedPacketClaims()
+		// A file of state/shared, which the server keeps for all its players (empty while there is none).
+		private static T Shared<T>(string name) where T : new()
 		{
-			string file = Path.Combine(SharedDir, "redpackets.json");
-			return File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<uint, List<ulong>>>(File.ReadAllText(file)) : new Dictionary<uint, List<ulong>>();
+			string file = Path.Combine(SharedDir, name);
+			return File.Exists(file) ? JsonSerializer.Deserialize<T>(File.ReadAllText(file)) : new T();
+		}
+
+		private static void SaveShared<T>(string name, T value)
+		{
+			Directory.CreateDirectory(SharedDir);
+			File.WriteAllText(Path.Combine(SharedDir, name), JsonSerializer.Serialize(value));
 		}
 
 		private static readonly object RedPacketLock = new object();
@@ -193,7 +199,8 @@ namespace GameServer
 			PlayerState s = conn.player;
 			lock (RedPacketLock)
 			{
-				Dictionary<uint, List<ulong>> claims = RedPacketClaims();
+				// who claimed each red packet, by notice id
+				Dictionary<uint, List<ulong>> claims = Shared<Dictionary<uint, List<ulong>>>("redpackets.json");
 				List<ulong> claimed;
 				if (!claims.TryGetValue(req.id, out claimed))
 					claims[req.id] = claimed = new List<ulong>();
@@ -206,8 +213,7 @@ namespace GameServer
 				else
 				{
 					claimed.Add(s.charId);
-					Directory.CreateDirectory(SharedDir);
-					File.WriteAllText(Path.Combine(SharedDir, "redpackets.json"), JsonSerializer.Serialize(claims));
+					SaveShared("redpackets.json", claims);
 					uint have;
 					s.coins.TryGetValue(CoinType.CoinType_Diamonds, out have);
 					s.coins[CoinType.CoinType_Diamonds] = have + RedPacketDiamonds;

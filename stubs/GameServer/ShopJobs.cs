@@ -2,9 +2,7 @@
 // using bag items, the seven-day event and the quests of config/task (the activities and prizes are registered from here).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
-using System.Text.Json;
 using GameBase.Protocol;
 using Zenlavio.Game;
 using Zenlavio.Game.Model;
@@ -32,12 +30,6 @@ namespace GameServer
 		// is kept in state/shared/spanshop.json.
 		private const uint SPAN_STOCK = 100;
 		private static readonly object SpanLock = new object();
-
-		private static Dictionary<uint, uint> SpanSold()
-		{
-			string file = Path.Combine(SharedDir, "spanshop.json");
-			return File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<uint, uint>>(File.ReadAllText(file)) : new Dictionary<uint, uint>();
-		}
 
 		// The diamond shop's goods: id, price in diamonds, limit, and what one gives (type, id, count): the potion and the VIP 0 gift.
 		private static readonly uint[][] DiamondGoods = {
@@ -227,7 +219,7 @@ namespace GameServer
 				if (data.shopType == (byte)EShopType.SpanServerShop)
 					lock (SpanLock)
 					{
-						Dictionary<uint, uint> spanSold = SpanSold();
+						Dictionary<uint, uint> spanSold = Shared<Dictionary<uint, uint>>("spanshop.json");
 						for (int i = 0; i < shop.goodsList.Count; i++)
 						{
 							uint sold;
@@ -321,11 +313,10 @@ namespace GameServer
 					if (span)
 						lock (SpanLock)
 						{
-							Dictionary<uint, uint> spanSold = SpanSold();
+							Dictionary<uint, uint> spanSold = Shared<Dictionary<uint, uint>>("spanshop.json");
 							ret.globalNum = goods[(int)req.goodsIndx].globalNum - req.num;
 							spanSold[req.goodsIndx] = SPAN_STOCK - ret.globalNum;
-							Directory.CreateDirectory(SharedDir);
-							File.WriteAllText(Path.Combine(SharedDir, "spanshop.json"), JsonSerializer.Serialize(spanSold));
+							SaveShared("spanshop.json", spanSold);
 						}
 					p.coins[(CoinType)cost.sourceId] = have - cost.sourceNum * req.num;
 					ret.source.Add(Source(sell.sourceType, sell.sourceId, sell.sourceNum * req.num));
