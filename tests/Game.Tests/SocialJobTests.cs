@@ -73,7 +73,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("That player is not your friend.", ann);
 		}
 
-		// ben adds ann by her id (after a wrong one); ann accepts and gives energy; ben collects it, ends the friendship, and challenges her to a duel.
+		// ben adds ann by her id (after a wrong one); ann accepts and gives energy, then blocks and unblocks dan's Doran; ben collects it, ends the friendship,
+		// and challenges the first suggested player to a duel.
 		[Fact]
 		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_is_removed_and_dueled()
 		{
@@ -81,25 +82,33 @@ namespace Game.Tests
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
 				GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "type FriendView m_inputLabel 12345",
 					"tap FriendView ClickConfim", "wait 5", "show", "type FriendView m_inputLabel " + AccountId("ann"), "tap FriendView ClickConfim", "wait 5", "show"),
+				GameRun.Concat(GameRun.Login("dan"), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName Doran", "tap CreateView ClickCreateHandler", "wait MainUIView"),
 				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
-					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show"),
+					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show",
+					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack", "wait 5",
+					"tap FriendView BlackFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickRemove", "wait 5", "show"),
 				GameRun.Concat(Enter("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendInfoTemplate ClickGetSuperEnergy", "wait 5", "show",
 					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show",
 					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBattle", "wait BattleView", "tap BattleView ClickChangeSpeed",
 					"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 30", "show"));
 			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
 			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
-			Assert.Contains("m_nameLabel: Cassia", o[2]);
-			Assert.Contains("m_giveSuperEnergyLabel: Given", o[2]);
-			string[] ben = o[3].Split("ui/friend/friend_info_view FriendInfoView");
+			Assert.Contains("m_nameLabel: Cassia", o[3]);
+			Assert.Contains("m_giveSuperEnergyLabel: Given", o[3]);
+			// unblocking Doran leaves the counter on ann's one friend
+			string[] ann = o[3].Split("ui/friend/friend_view FriendView");
+			Assert.Contains("m_removeLabel: Unblock", ann[ann.Length - 2]);
+			Assert.Contains("m_friendCountLabel: Friends: 1/20", ann[ann.Length - 1]);
+			Assert.DoesNotContain("Doran", ann[ann.Length - 1]);
+			string[] ben = o[4].Split("ui/friend/friend_info_view FriendInfoView");
 			Assert.Contains("m_getSuperEnergyLabel: Collected", ben[0]);
 			Assert.Contains("m_leftGetLabel: Gifts left today: 19", ben[0]);
 			Assert.Contains("label: [FFFFFF]Energy +2[-]", ben[0]);
 			Assert.Contains("m_removeFriendLabel: Remove friend", ben[1]);
 			Assert.Contains("m_friendCountLabel: Friends: 0/20", ben[1]);
-			// the duel with Bryn, from her profile, to its result
+			// the duel with the first suggestion (Bryn, or Doran, who has the same line-up), from the profile, to its result
 			Assert.Contains("ui/battle/battle_result_view BattleResultView", ben[1]);
-			Assert.DoesNotContain("Exception:", o[3]);
+			Assert.DoesNotContain("Exception:", o[4]);
 		}
 
 		// The account id the login server gives a name (stubs/GameServer/LoginServer.cs), which the game shows as the player's ID.

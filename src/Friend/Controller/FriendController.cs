@@ -243,9 +243,7 @@ namespace Zenlavio.Friend.Controller
                 }
 
 
-                // Unlike AddFriend, this runs for every list type, so the counter shows the size
-                // of whichever list just shrank.
-                if (setFriendCountHandler != null)
+                if (setFriendCountHandler != null && type != EFriendType.RecommandFriend && type != EFriendType.BlackFriend)
                 {
                     PlayerInfo playerinfo = GameProxy.instance.PlayerInfo;
                     int max = (int)PlayerExpData.GetFriendCount(playerinfo.GetBaseRes(EBaseResType.Level));
