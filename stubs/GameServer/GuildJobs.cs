@@ -1185,8 +1185,15 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_SELECTGUILDCHAPTER_RET, ret);
 		}
 
+		// A chapter cleared on an earlier day is no longer the target, as the client drops it at its day change (GuildProxy.DailyRefresh):
+		// the next one is for the leader to choose; the chapters passed stay.
 		private static void SendStage(Connection conn, GuildState g)
 		{
+			if (g.chapterCleared && DateTimeOffset.FromUnixTimeSeconds(g.clearTime).ToLocalTime().ToString("yyyyMMdd") != Today())
+			{
+				g.chapter = g.mapId = 0;
+				g.chapterCleared = false;
+			}
 			GuildMapInfo map = new GuildMapInfo { passed_chapterid = g.passedChapter, select_chapterid = g.chapter, map_id = g.mapId, is_map_pass = g.chapterCleared, pass_time = g.clearTime };
 			Send(conn, PacketDef.LOBBY2CLIENT_GUILDMAPINFO_NTF, new LOBBY2CLIENT_GuildMapInfo_Ntf { info = map });
 		}

@@ -175,12 +175,32 @@ namespace Game.Tests
 			Assert.Contains("receiveStatusLabel: You took your reward.", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
 
-			// At the next login the day's fight fought and the one bought are kept: three left, and no more to buy.
+			// The chapter was cleared yesterday, the guild has reached level 2 and Stan holds the first territory, in the server's saved state.
+			string file = Path.Combine(System.AppContext.BaseDirectory, "state", "guild", "guilds.json");
+			JsonNode guilds = JsonNode.Parse(File.ReadAllText(file));
+			guilds[0]["clearTime"] = System.DateTimeOffset.Now.AddDays(-1).ToUnixTimeSeconds();
+			guilds[0]["level"] = 2;
+			guilds[0]["territories"][guilds[0]["members"][0]["charId"].ToString()] = new JsonObject { ["passed"] = 1 };
+			File.WriteAllText(file, guilds.ToJsonString());
+			// At the next login the leader chooses the next chapter and fights its first map; the day's fight fought and the one bought
+			// are kept: three left, and no more to buy. Then he wins the next chapter's territory.
 			o = PlayNext(GameRun.Concat(Returning("stan"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10", "tap GuildView ClickGuildStage",
-				"wait GuildTerritoryListView", "wait 20", "tap GuildStageSubView ClickModel", "wait GuildMapInfoView", "wait 10", "tap GuildMapInfoView ClickBuyTimes", "wait 10", "show"));
+				"wait GuildTerritoryListView", "wait 20", "tap GuildTerritoryListView ClickStage goTerritoryTemplate(Clone)#2", "wait 20",
+				"tap GuildStageSubView ClickModel", "wait SelectView", "tap SelectView ClickConfirm", "wait 20",
+				"tap GuildStageSubView ClickModel", "wait GuildMapInfoView", "wait 10", "tap GuildMapInfoView ClickBuyTimes", "wait 10", "show",
+				"tap GuildMapInfoView ClickFight", "wait BattleView", "tap BattleView ClickChangeSpeed", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait BattleResultView", "wait 60", "show", "tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30", "show",
+				"tap GuildTerritoryListView ClickSwitchMode", "wait 20", "tap GuildTerritoryListView ClickStage goTerritoryTemplate(Clone)#2", "wait 20",
+				"tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
+				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30"));
 			Assert.DoesNotContain("Exception:", o);
 			Assert.Contains("lbRemainTimes: 3/3", o);
 			Assert.Contains("No more fights can be bought today.", o);
+			Assert.Contains("m_lbMapName: Icy Trail", o);
+			// the first map won, the second is under attack; the territory's win brings its gold
+			Assert.Contains("lbTitle: Frost Pass 2/2", o.Substring(o.IndexOf("ui/battle/battle_result_view")));
+			Assert.Contains("countLabel: 800", GameRun.Last(o, "ui/battle/battle_result_view"));
 		}
 
 		[Fact]
