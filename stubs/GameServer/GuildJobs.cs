@@ -143,6 +143,8 @@ namespace GameServer
 		private static readonly string GuildFile = Path.Combine(AppContext.BaseDirectory, "state", "guild", "guilds.json");
 		private static readonly JsonSerializerOptions GuildJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 		private List<GuildState> _guilds;
+		// The links that asked for their guild's news list, and the guild's id.
+		private readonly Dictionary<Connection, uint> _newsReaders = new Dictionary<Connection, uint>();
 
 		private void GuildJobs()
 		{
@@ -345,9 +347,22 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_PRIZEINFO_NTF, ntf);
 		}
 
+		// A news item goes on as it comes to the members online whose game holds the news list: those who asked for it on their link.
 		private void AddNews(GuildState g, eGuildStateType type, uint job, string name, string name2, uint value)
 		{
-			g.news.Add(new GuildNewsState { type = type, job = job, name = name, name2 = name2 ?? "", value = value });
+			GuildNewsState n = new GuildNewsState { type = type, job = job, name = name, name2 = name2 ?? "", value = value };
+			g.news.Add(n);
+			LOBBY2CLIENT_GuildState_Ntf ntf = new LOBBY2CLIENT_GuildState_Ntf();
+			ntf.item.Add(NewsView(n));
+			uint guild;
+			foreach (Connection reader in Readers(g.members.Select(m => m.charId).ToList()))
+				if (_newsReaders.TryGetValue(reader, out guild) && guild == g.id)
+					Send(reader, PacketDef.LOBBY2CLIENT_GUILDSTATE_NTF, ntf);
+		}
+
+		private static ClientGuildState NewsView(GuildNewsState n)
+		{
+			return new ClientGuildState { type = n.type, job = n.job, name = n.name, name2 = n.name2, value = n.value };
 		}
 
 		// Page 0 asks for the first page.
@@ -630,8 +645,11 @@ namespace GameServer
 				if (g == null)
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
 				else
+				{
+					_newsReaders[conn] = g.id;
 					foreach (GuildNewsState n in g.news)
-						ret.item.Add(new ClientGuildState { type = n.type, job = n.job, name = n.name, name2 = n.name2, value = n.value });
+						ret.item.Add(NewsView(n));
+				}
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_GETGUILDSTATE_RET, ret);
 		}

@@ -222,14 +222,18 @@ namespace Game.Tests
 			NewDevice();
 			string[] o = GameRun.PlayAlongside(GameRun.Concat(Returning("ann"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
 				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20", "show", "wait 720", "show",
-				"tap GuildTerritorySubView ClickGetRewards", "wait 30", "show"), "met a riot on patrol.",
+				"tap GuildTerritorySubView ClickGetRewards", "wait 30", "show",
+				"tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenMemberList", "wait 20",
+				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "tap GuildMemberInfoView ClickPromote", "wait SelectView", "tap SelectView ClickConfirm", "wait 20",
+				"tap GuildMemberTemplate#2 ClickOperation", "wait GuildMemberInfoView", "tap GuildMemberInfoView ClickAbdicate", "wait SelectView", "tap SelectView ClickConfirm", "wait 20"), "met a riot on patrol.",
 				GameRun.Concat(Returning("bob"), "tap MainUIView ClickArmyGroup", "wait GuildView", "wait 10",
 				"tap GuildView ClickTerritory", "wait GuildTerritoryListView", "wait 20", "tap GuildTerritorySubView ClickVisit", "wait GuildMemberTerritoryListView", "wait 10", "show",
 				"tap GuildMemberTerritoryListView ClickEnterTerritory template(Clone)", "wait 30", "tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "show",
 				"tap SelectView ClickConfirm", "wait 30", "show", "tap GuildTerritorySubView ClickVisit", "wait 20", "tap GuildTerritorySubView ClickVisit",
-				"wait GuildMemberTerritoryListView", "wait 10", "show"));
-			string claim = o[0], suppress = o[1];
-			Assert.DoesNotContain("Exception:", fight + suppress + claim);
+				"wait GuildMemberTerritoryListView", "wait 10", "show", "tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 30", "tap GuildInfoView ClickOpenNews", "wait 20", "show",
+				"wait 900", "show"));
+			string claim = o[0], suppress = o[1].Substring(0, o[1].IndexOf("ui/guild/guild_info_view")), news = o[1].Substring(suppress.Length);
+			Assert.DoesNotContain("Exception:", fight + o[1] + claim);
 			string result = fight.Substring(fight.IndexOf("ui/battle/battle_result_view BattleResultView"));
 			Assert.Contains("countLabel: 500", result);
 			string patrol = GameRun.Last(fight, "ui/guild/guild_territory_list_view");
@@ -257,6 +261,11 @@ namespace Game.Tests
 			string claimed = GameRun.Last(claim, "ui/mainui/main_ui_view");
 			Assert.Contains("goldLabel: 2000", claimed);
 			Assert.Contains("count: 500", claimed.Substring(claimed.IndexOf("ui/get_award/get_award_view")));
+			// The leader then promotes the member and hands the guild over to him: both reach his open News tab as they come.
+			string[] tab = news.Split("ui/guild/guild_info_view GuildInfoView");
+			Assert.Contains("NewsTemplate(Clone): Bob joined the guild.", tab[1]);
+			Assert.DoesNotContain("promoted", tab[1]);
+			Assert.Contains("Bob joined the guild.\n  NewsTemplate(Clone): Bob was promoted from Member to Elite.\n  NewsTemplate(Clone): Ann handed the leadership to Bob.", tab[2]);
 		}
 
 		[Fact]
