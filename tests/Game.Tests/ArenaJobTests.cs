@@ -115,7 +115,7 @@ namespace Game.Tests
 		// and the championship's to tomorrow, 22:00 to 23:00, so that the score war is on whenever the test runs. The opponent beaten
 		// is not fought again; vip 0's one challenge used, one is bought and used on the next opponent. The fights are skipped and settled
 		// by the server: the line-up's power above the robot's (a robot player of config/playerrobot). The next login has the day's
-		// challenges, purchase and free refresh used.
+		// challenges, purchase and free refresh used; its rankings' reward tab lists the war's reward tiers.
 		[Fact]
 		public void A_faction_is_chosen_for_the_score_war_its_opponents_refreshed_free_then_for_diamonds_and_a_won_fight_scores_earns_a_point_reward_and_a_championship_place()
 		{
@@ -131,7 +131,8 @@ namespace Game.Tests
 				"wait 60", "tap BattleResultView CloseHandler", "wait 150", "show",
 				"tap JifenView ClickReward", "wait 15", "tap JifenRewardItemView ClickItem", "wait 20", "show", "tap JifenRewardView ClickClose", "wait 20",
 				"tap JifenView ClickClose", "wait 20", "tap ServerWarView ClickZhengba", "wait 30", "show"), BackToHub("wes", "tap SelectBattleTypeView ClickFunction ServerWar",
-				"wait 30", "tap ServerWarView ClickJifen", "wait 30", "show", "tap JifenView ClickBuyChallengeCount", "wait 10", "show")), "JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0",
+				"wait 30", "tap ServerWarView ClickJifen", "wait 30", "show", "tap JifenView ClickRank", "wait 20", "tap ServerWarRankView ClickToggleHandler toggleList_4", "wait 10", "show",
+				"tap ServerWarRankView ClickClose", "wait 20", "tap JifenView ClickBuyChallengeCount", "wait 10", "show")), "JifenDayOfWeekStart", after.ToString(), "JifenHourStart", "0",
 				"JifenDayOfWeekEnd", tomorrow.ToString(), "JifenHourEnd", "21", "ZhengbaDayOfWeekStart", tomorrow.ToString(), "ZhengbaHourStart", "22",
 				"ZhengbaDayOfWeekEnd", tomorrow.ToString(), "ZhengbaHourEnd", "23");
 			string o = runs[0];
@@ -159,6 +160,13 @@ namespace Game.Tests
 			Assert.Contains("labelRongyuB: 20", reward);
 			Assert.Contains("nameLabel: Win 1 score war fights", reward);
 			Assert.Contains("progressLabel: 2/3", reward);
+			// the rankings' reward tab lists the score war's tiers (config/serverwarrank type 1), a tier after a gap with its range
+			string tiers = GameRun.Last(runs[1], "ui/server_war/server_war_rank_view");
+			tiers = tiers.Substring(0, tiers.IndexOf("\nui/"));
+			Assert.Contains("toggleLableList_4: Rewards", tiers);
+			Assert.Contains("labelRank: 1\n", tiers);
+			Assert.Contains("count: 50000\n", tiers);
+			Assert.Contains("labelRank: 51-\\n100\n", tiers);
 			// the championship's places, outside its hour: the score ranking's
 			Assert.Contains("serverNameLabel: S1 Bryn", GameRun.Last(o, "ui/server_war/zhengba_view"));
 			Assert.DoesNotContain("Exception:", o);
