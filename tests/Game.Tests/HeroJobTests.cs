@@ -156,7 +156,8 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("sela"), "tap MainUIView ClickBag", "wait 30", "show",
-				"tap ItemBagView ClickTag m_listToggle_1", "wait 5", "show", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15", "show",
+				"tap ItemBagView ClickTag m_listToggle_1", "wait 5", "show", "tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "show",
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)", "wait 5", "tap ItemBagView ClickSell", "wait 15", "show",
 				"tap SaleItemView ClickConfirmSale", "wait 30", "show"));
 			Assert.Contains("nameLabel: Soul of Brina", o);
 			// its title fits both bags; the first tab (the items) and the second (the souls) each named for what they list
@@ -171,6 +172,11 @@ namespace Game.Tests
 			Assert.Contains("m_lbItemName: Soul of Brina", souls);
 			Assert.Contains("Soul of Arden", souls);
 			Assert.DoesNotContain("Chest of Choice", souls);
+			// Combine is offered for Brina's soul (config/item CanCom), not for Arden's, which no recipe gathers
+			Assert.Contains("m_lbChipCombine: Combine", souls);
+			string arden = tabs[3].Substring(0, tabs[3].IndexOf("\nui/"));
+			Assert.Contains("m_lbItemName: Soul of Arden", arden);
+			Assert.DoesNotContain("m_lbChipCombine", arden);
 			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
 			Assert.Contains("goldLabel: 1050", after);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
