@@ -247,20 +247,24 @@ namespace Game.Tests
 		}
 
 		// Nothing topped up, the first main screen of a start offers the first recharge, and so does the diamond button, before the
-		// recharge shop, and so does the first stage lost (1-1 left through "Leave the battle?": the server counts the stage's losses).
+		// recharge shop, and so does the first stage lost (1-1 left through "Leave the battle?": the server counts the stage's losses);
+		// a later loss (the result's Fight again) offers it by config/global FirstRechargeProbility, set here to always.
 		[Fact]
 		public void The_first_recharge_reward_waits_for_a_top_up_and_its_button_leads_to_the_recharge_shop()
 		{
 			GameRun.Reset();
-			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("firstpay"), GameRun.Enter, "wait CreateView", "wait 10",
+			string[] lose = GameRun.Concat(GameRun.Story(2), "wait 30", "wait BattleView", "tap BattleView ClickExitBattle", "tap SelectView ClickConfirm",
+				"wait BattleResultView", "wait 30", "show");
+			string o = GameRun.WithGlobal(() => GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Concat(GameRun.Login("firstpay"), GameRun.Enter, "wait CreateView", "wait 10",
 				"tap CreateView ClickCreateHandler", "wait MainUIView", "wait 10", "show", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickDiamond",
 				"wait RechargeFirstPayView", "wait 10", "show", "tap RechargeFirstPayView ClickGo", "wait RechargeShopView", "wait 10", "show", "tap MainUIView ClickCopy",
 				"wait 90", "tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)", "wait 15",
-				"tap ChapterInfoView ClickFight"), GameRun.Story(2)), "wait 30", "wait BattleView", "tap BattleView ClickExitBattle", "tap SelectView ClickConfirm",
-				"wait BattleResultView", "wait 30", "show"));
+				"tap ChapterInfoView ClickFight"), lose), GameRun.CloseFirstPay, "tap BattleResultView ClickBattleAgain"), lose)), "FirstRechargeProbility", "100");
 			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Split("ui/mainui/main_ui_view MainUIView")[1]);
 			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Split("ui/mainui/main_ui_view MainUIView")[2]);
-			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", o.Substring(o.IndexOf("ui/battle/battle_result_view")).Replace("\r", ""));
+			string[] lost = o.Replace("\r", "").Split("ui/battle/battle_result_view BattleResultView");
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", lost[1]);
+			Assert.Contains("ui/recharge_shop/recharge_first_pay RechargeFirstPayView\n", lost[2]);
 			Assert.Contains("rechargeLable: Top up any amount to claim these rewards.", o);
 			Assert.Contains("count: 200", o);
 			Assert.Contains("ui/recharge_shop/recharge_shop_view RechargeShopView", o);
