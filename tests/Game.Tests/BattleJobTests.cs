@@ -322,6 +322,9 @@ namespace Game.Tests
 			string board = o.Substring(o.IndexOf("ui/world_boss/world_boss_leaderboard_view")).Replace("\r", "");
 			Assert.Contains("rankingRangeLabel: Rank 1\n  exploitRewardLabel: Diamonds x200\n  harmRewardLabel: Gold x20000", board);
 			Assert.Contains("rankingRangeLabel: Ranks 4-10\n  exploitRewardLabel: Diamonds x50\n  harmRewardLabel: Gold x5000", board);
+			// each board's tip names what both rank by
+			Assert.Contains("exploitRankingTipsLabel: Ranked by today's totals.", board);
+			Assert.Contains("harmRankingTipsLabel: Ranked by today's totals.", board);
 			// 1000 gold, the three rewards and each sweep's 50
 			Assert.Contains("goldLabel: 1700", GameRun.Last(o, "ui/mainui/main_ui_view"));
 			// the sweep after the kill finds another boss

@@ -101,7 +101,7 @@ namespace Game.Tests
 			Assert.Contains("ui/activity/activity_view ActivityView", o);
 			Assert.Contains("toggleName: Share for Stamina", o);
 			Assert.Contains("m_labelCurValue: Topped up: 0", o);
-			Assert.Contains("m_labelDiamond: 60\n  count: 5000\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("m_labelContent: Goal:\n  m_labelDiamond: 60\n  count: 5000\n  ConditionNotReachedLabel: Not reached", o);
 			Assert.Contains("m_labelDiamond: 300", o);
 			Assert.Contains("You have not met the condition yet.", o);
 			Assert.Contains("goldLabel: 1000", o.Substring(o.LastIndexOf("ui/mainui/main_ui_view")));
@@ -136,7 +136,7 @@ namespace Game.Tests
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#12 11", "wait 10", "show",
 				"tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#17 6", "wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ArenaView", "wait 5", "show"));
 			Assert.Contains("m_labelContent: Day 1\n  m_labelValue: 1/1", o);
-			Assert.Contains("m_labelContent: Day 2\n  m_labelValue: 1/2\n  m_labelCharge: Top up diamonds:\n  count: 1\n  ConditionNotReachedLabel: Not reached", o);
+			Assert.Contains("m_labelContent: Day 2\n  m_labelValue: 1/2\n  m_labelCharge: Goal:\n  count: 1\n  ConditionNotReachedLabel: Not reached", o);
 			Assert.Contains("m_labelBuyCount: 0/2\n  m_labelAlreadyExchange: Claimed", o);
 			Assert.Contains("You have already claimed this reward.", o);
 			Assert.Contains("m_labelDiamond: 40\n  m_lableTitle: Traveller's Pack\n  m_labelBuyCount: Left: 0/1", o);
