@@ -164,9 +164,11 @@ namespace Game.Tests
 			string tiers = GameRun.Last(runs[1], "ui/server_war/server_war_rank_view");
 			tiers = tiers.Substring(0, tiers.IndexOf("\nui/"));
 			Assert.Contains("toggleLableList_4: Rewards", tiers);
-			Assert.Contains("labelRank: 1\n", tiers);
-			Assert.Contains("count: 50000\n", tiers);
+			// each tier with each of its rewards
+			Assert.Contains("labelRank: 1\n  nameLabel: Diamonds\n  count: 500\n  nameLabel: Gold\n  count: 50000\n", tiers);
 			Assert.Contains("labelRank: 51-\\n100\n", tiers);
+			// the player's own rank, score and the time to the rewards
+			Assert.Contains("labelRank: Shu rank: 1\n  labelScore: Score: 20\n  labelReward: Rewards in ", tiers);
 			// the championship's places, outside its hour: the score ranking's
 			Assert.Contains("serverNameLabel: S1 Bryn", GameRun.Last(o, "ui/server_war/zhengba_view"));
 			Assert.DoesNotContain("Exception:", o);

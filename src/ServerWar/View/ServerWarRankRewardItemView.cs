@@ -67,7 +67,7 @@ namespace Zenlavio.ServerWar.View
                 var pos = new UnityEngine.Vector3(0,-65,0);
                 for (int i = 0, imax = _serverWarRankData.rewards.Length; i < imax; i++)
                 {
-                    var v = GameResUtil.GetBaseResBigView(rewardGrid.transform);
+                    var v = GameResUtil.GetBaseResBigView(rewardGrid.transform, false);
                     v.isShowCount = true;
                     v.isShowName = true;
                     v.nameLabel.transform.localPosition = pos;
