@@ -60,12 +60,7 @@ namespace GameServer
 				Send(conn, PacketDef.LOBBY2CLIENT_UPDATEACTIVITYDATA_NTF, ntf);
 			});
 			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ContinueChargeLogin);
-			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, LoginDay);
-			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, LoginDay);
-			// the list also comes unasked with the login (after its day is counted), before the main screen, which offers the first recharge
-			// at a start's first showing (MainUIView OnStartProc)
-			After(PacketDef.CLIENT2LOBBY_AUTH_TOEKN_REQ, ActivityList);
-			After(PacketDef.CLIENT2LOBBY_CREATE_CHAR_REQ, ActivityList);
+			// the login's day and the list that comes unasked with it are sent by Auth and CreateChar, before their replies
 			On<CLIENT2LOBBYFirstChargeChooseReq>(PacketDef.CLIENT2LOBBY_FIRSTCHARGECHOOSE_REQ, (conn, req) =>
 			{
 				// Factions 1 to 4, the rows of config/firstrecharge; the shop opens for the top-up.

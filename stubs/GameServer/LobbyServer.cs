@@ -155,6 +155,10 @@ namespace GameServer
 			global.content = "";
 			Send(conn, PacketDef.LOBBY2CLIENT_GLOBAL_NTF, global);
 			Send(conn, PacketDef.LOBBY2CLIENT_GETSHOPINFO_RET, new LOBBY2CLIENT_GetShopInfo_Ret());
+			// and the activity list (after the day is counted), before the replies that lead to the main screen, which offers the first
+			// recharge at a start's first showing (MainUIView OnStartProc)
+			LoginDay(conn);
+			ActivityList(conn);
 			LOBBY2CLIENT_LoginFailed ret = new LOBBY2CLIENT_LoginFailed();
 			ret.error = 0;
 			ret.bCreateChar = !conn.player.HasCharacter;
@@ -342,6 +346,8 @@ namespace GameServer
 				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
 				things.heros.Add(HeroInfo(hero));
 				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
+				LoginDay(conn);
+				ActivityList(conn);
 				ret.photo = s.photo;
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_CREATE_CHAR_FAILED, ret);

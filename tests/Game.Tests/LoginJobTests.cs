@@ -41,6 +41,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("not exist eBaseResType", first);
 			string again = GameRun.Play(GameRun.Concat(GameRun.Login("bob"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "show"));
 			Assert.DoesNotContain("CreateView", again);
+			// each start's first main screen offers the first recharge, closed (the activity list comes before the login's replies)
+			Assert.DoesNotContain("no open view", first + again);
 			Assert.Contains("goldLabel: 1000", again);
 		}
 	}
