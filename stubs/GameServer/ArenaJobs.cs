@@ -52,10 +52,11 @@ namespace GameServer
 			ServerTeamWarJobs();
 		}
 
-		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels, and the line-up's power (PowerJobs.cs).
+		// A player as a fighter: its line-up (the arena defence where it set one), its heroes' levels, and the line-up's power (PowerJobs.cs);
+		// its team war wins, which its title reads.
 		private static ClientBattlePlayer ArenaPlayer(PlayerState p, bool defence = false)
 		{
-			ClientBattlePlayer b = new ClientBattlePlayer { charId = p.charId, charName = p.name, charLevel = p.level, photo = p.photo, vipLevel = p.vipLevel };
+			ClientBattlePlayer b = new ClientBattlePlayer { charId = p.charId, charName = p.name, charLevel = p.level, photo = p.photo, vipLevel = p.vipLevel, steamwin = p.teamWins };
 			List<uint> line = defence && p.arenaDefence.Count > 0 ? p.arenaDefence : p.formation;
 			foreach (HeroState h in p.heroes)
 				if (line.Contains(h.templateId))

@@ -32,7 +32,8 @@ namespace GameServer
 			return AllPlayers().Find(p => p.charId == charId);
 		}
 
-		// As `me` sees `p`: whether `me` gave it energy today, and the gift `p` gave `me` (0 none, 1 waiting, 2 collected); `p`'s guild.
+		// As `me` sees `p`: whether `me` gave it energy today, and the gift `p` gave `me` (0 none, 1 waiting, 2 collected); `p`'s guild;
+		// 0 while a link of `p`'s is open (online, ChatJobs' Online), else when its last ended.
 		private ClientFriendInfo FriendInfo(PlayerState p, PlayerState me = null)
 		{
 			ClientFriendInfo f = new ClientFriendInfo();
@@ -43,6 +44,7 @@ namespace GameServer
 			f.vipLevel = p.vipLevel;
 			f.effect = p.power;
 			f.guildName = Encoding.UTF8.GetBytes(GuildName(p));
+			f.loginTime = Readers(new List<ulong> { p.charId }).Count > 0 ? 0 : p.logoutTime;
 			if (me != null)
 			{
 				f.bSend = me.energyGiven.Contains(p.charId);

@@ -78,10 +78,11 @@ namespace GameServer
 				return conn.player.onlineSeconds + (_onlineSince.TryGetValue(conn, out since) ? Now() - since : 0);
 		}
 
-		// As the link ends, its time online is kept.
+		// As the link ends, its time online is kept, and when it ended.
 		private static void OnlineLeft(Connection conn)
 		{
 			conn.player.onlineSeconds = OnlineTime(conn);
+			conn.player.logoutTime = Now();
 			lock (_onlineSince)
 				_onlineSince.Remove(conn);
 			conn.player.Save();

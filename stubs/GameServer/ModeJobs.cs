@@ -613,10 +613,7 @@ namespace GameServer
 				foreach (uint p in parts)
 					MdTakeItem(conn, p, 1);
 				string[] treasure = EqCell("treasure", req.treasureIndex, "TreasureCon").Split(';');
-				LOBBY2CLIENT_SendThings things = new LOBBY2CLIENT_SendThings();
-				things.equipNew.Add(new HeroEquipNew { instanceId = (ulong)DateTime.UtcNow.Ticks, templateId = uint.Parse(treasure[1]) });
-				Send(conn, PacketDef.LOBBY2CLIENT_SEND_THINGS_NTF, things);
-				conn.player.Save();
+				Give(conn, new[] { Res(EGameResType.EQUIP, uint.Parse(treasure[1]), 1) }, new List<ClientSource>());
 			}
 			Send(conn, PacketDef.LOBBY2CLIENT_TREASURE_COMBINE_RET, ret);
 		}

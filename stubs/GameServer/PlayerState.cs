@@ -218,6 +218,8 @@ namespace GameServer
 		public string onlineDate = "";
 		public uint onlineSeconds;
 		public List<uint> onlineGot = new List<uint>();
+		// When its last link ended, which its friends read while it is offline.
+		public uint logoutTime;
 		// The guild contribution given on devoteDate (yyyyMMdd).
 		public string devoteDate = "";
 		public uint devoteToday;

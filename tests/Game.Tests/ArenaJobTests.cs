@@ -213,7 +213,7 @@ namespace Game.Tests
 		// J34: ann trains her hero to level 3; her team starts its fight and waits for an opponent; ben's team, started later, meets it
 		// (kept by the server while ann is gone): ann (300) puts out ben (100) and three guards and falls with the fourth in five rounds,
 		// and her team wins. ben has the honour of a lost fight, which the main view shows; ann, at her next login, one of the day's
-		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win).
+		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win), as her row of ben's ranking does.
 		// The battle view's animations end in the callbacks that the lines stand for.
 		[Fact]
 		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
@@ -245,7 +245,7 @@ namespace Game.Tests
 			Assert.Contains("lbMvpWord: MVP", result);
 			Assert.Contains("lbRenown: Honour: 5 (No. ", GameRun.Last(o[1], "ui/server_team_war/server_team_main_view"));
 			string ranking = GameRun.Last(o[1], "ui/server_team_war/server_team_ranking_view");
-			Assert.Contains("m_nameLabel: Bryn", ranking);
+			Assert.Contains("m_nameLabel: Bryn\n  m_rankDescLabel: Veteran", ranking);
 			Assert.DoesNotContain("Power: 0", ranking);
 			Assert.Contains("m_MyHonourLabel: My honour: 5", ranking);
 			Assert.DoesNotContain("Honour: 0", ranking);
@@ -256,8 +256,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o[2]);
 		}
 
-		// J34: a team of one (its leader) starts its fight and waits for an opponent; a player online meanwhile joins it from the search,
-		// which takes the team out of the queue. The leader sees the honour ranking and leaves the team after the confirmation.
+		// J34: a team of one (its leader) starts its fight and waits for an opponent; a player online meanwhile (who finds the leader Online
+		// among her friend suggestions) joins it from the search, which takes the team out of the queue. The leader sees the honour ranking and leaves the team after the confirmation.
 		[Fact]
 		public void A_team_is_created_its_leader_sees_the_honour_ranking_and_leaves_it()
 		{
@@ -267,7 +267,8 @@ namespace Game.Tests
 					"tap ServerTeamMainView ClickReady", "wait 15", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show", "tap ServerTeamWarRankingView ClickClose",
 					"wait 15", "tap ServerTeamMainView ClickClose", "wait 10", "show", "tap SelectView ClickConfirm", "wait 15", "show"), "ServerTeamMatchingView",
 				GameRun.Concat(GameRun.Login("uma"), GameRun.Enter, "wait CreateView", "wait 10", "tap CreateView ClickChangeHandler", "tap CreateView ClickCreateHandler",
-					"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
+					"wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView ClickRecommandFriend", "wait 5",
+					"show", "tap FriendView CloseClick", "wait 10", "tap MainUIView ClickCopy", "wait 90", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30",
 					"tap ServerTeamMainView ClickSearchTeam", "wait 30", "show"));
 			string[] team = o[0].Split("ui/server_team_war/server_team_main_view ServerTeamMainView");
 			Assert.Contains("lbCountDownWord: Matching", team[1]);
@@ -278,6 +279,8 @@ namespace Game.Tests
 			Assert.Contains("lbPlayerName: Cassia", team[2]);
 			Assert.DoesNotContain("ServerTeamMatchingView", team[2]);
 			Assert.Contains("lbPlayerName: Bryn", o[1]);
+			Assert.Contains("m_nameLabel: Bryn", GameRun.Last(o[1], "ui/friend/friend_view"));
+			Assert.Contains("m_onlineLabel: Online", GameRun.Last(o[1], "ui/friend/friend_view"));
 			Assert.Contains("ui/server_team_war/server_team_ranking_view ServerTeamWarRankingView", team[3]);
 			Assert.Contains("m_MyRankingLabel: No. 2", team[3]);
 			Assert.Contains("contentLabel: Leave the team?", team[4]);

@@ -452,6 +452,8 @@ namespace Game.Tests
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), BenBefriendsAnn,
 				FriendInRoom("tap TeamBattleRoomView ClickClearMemberBtn m_templet(Clone)#2", "wait 30", "show"));
 			Assert.Contains("ui/team_battle/team_battle_friend_help_view", o[2]);
+			// ben, whose game has ended, reads as offline (the time since)
+			Assert.Matches(@"m_onlineLabel: \d+ (h|min) ago", o[2].Substring(o[2].IndexOf("ui/team_battle/team_battle_friend_help_view")));
 			string room = GameRun.Last(o[2].Substring(0, o[2].LastIndexOf("ui/team_battle/team_battle_room_view")), "ui/team_battle/team_battle_room_view");
 			Assert.Contains("m_memberName: Cassia", room);
 			Assert.Equal(1, room.Split("m_memberName: Open slot").Length - 1);
@@ -479,11 +481,12 @@ namespace Game.Tests
 
 		// The fragments' icons come first in the treasure panel: #1 the left half, #2 the right half. The left half's raid, skipped, is
 		// settled by the server (the line-up's power above the robot's); its box opens one card of its five. A truce flag (one given
-		// to the new character) starts the truce's timer, and a raid then asks before ending it.
+		// to the new character) starts the truce's timer, and a raid then asks before ending it. The treasure is in the bag at the next login.
 		[Fact]
 		public void Five_raids_on_robots_cost_energy_and_bring_a_fragment_and_the_two_halves_combine_into_the_treasure()
 		{
-			string o = GameRun.WithFile("settings.json", s => s.Replace("\"60101\": 5,", "\"60101\": 5, \"125000190\": 1,"), () => PlayFromHub("rob",
+			GameRun.Reset();
+			string[] runs = GameRun.WithFile("settings.json", s => s.Replace("\"60101\": 5,", "\"60101\": 5, \"125000190\": 1,"), () => GameRun.PlayInTurn(FromHub("rob",
 				"tap SelectBattleTypeView ClickFunction Treasure", "wait 30",
 				"tap TreasureMainUiView ClickTreasureBtnView m_tempTreasure(Clone)", "wait 10",
 				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "show",
@@ -494,7 +497,10 @@ namespace Game.Tests
 				"tap TreasureListView ClickFiveWarHandler 2", "wait 200", "show", "tap TreasureFiveWarResultView ClickCloseHandler", "wait 10",
 				"tap TreasureMainUiView ClickCombineHandler", "wait 60", "show",
 				"tap TreasureDebrisView ClickFreeWarBtn", "wait UseFreeWarView", "wait 5", "tap UseFreeWarView ClickUseOneHoursHanlder", "wait 40", "show",
-				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "tap TreasureListView ClickOneWarHandler 1", "wait SelectView", "show"));
+				"tap TreasureDebrisView ClickIcon game_res_big_view(Clone)#1", "wait 30", "tap TreasureListView ClickOneWarHandler 1", "wait SelectView", "show"),
+				GameRun.Concat(GameRun.Login("rob"), GameRun.Enter, "wait MainUIView", GameRun.CloseFirstPay, "wait 15", "tap MainUIView ClickEquip", "wait EquipBagView",
+					"wait 10", "tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show")));
+			string o = runs[0];
 			Assert.Contains("m_lbPlayerName: Crypt Knight", o);
 			Assert.Contains("m_lbTimes: Raid 5", o);
 			Assert.Contains("m_lbDebrisName: Left Half of the Jade Seal", o);
@@ -503,6 +509,7 @@ namespace Game.Tests
 			Assert.Contains("getDebrisTips: Debris found", raid);
 			Assert.Contains("ui/get_award/get_award_view GetAwardView", o);
 			Assert.Contains("nameLabel: Jade Seal", o.Substring(o.LastIndexOf("GetAwardView")));
+			Assert.Contains("nameLabel: Jade Seal", GameRun.Last(runs[1], "ui/equip/equip_bag_view"));
 			Assert.Contains("m_lbTips1: Pick a card", o);
 			string box = GameRun.Last(o.Substring(0, o.IndexOf("ui/treasure/treasure_five_war_result_view")), "ui/treasure/cartton_open_box_view");
 			// vip 0's one pick (config/vip treasuretimes) tells the vip level that picks more; the pick ends them, the other cards shown

@@ -90,6 +90,8 @@ namespace Game.Tests
 			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
 			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
 			Assert.Contains("m_nameLabel: Cassia", o[2]);
+			// ben, whose game has ended, reads as offline (the time since)
+			Assert.Matches(@"m_onlineLabel: \d+ (h|min) ago", o[2]);
 			Assert.Contains("m_giveSuperEnergyLabel: Given", o[2]);
 			string[] ben = o[3].Split("ui/friend/friend_info_view FriendInfoView");
 			Assert.Contains("m_getSuperEnergyLabel: Collected", ben[0]);
