@@ -58,6 +58,12 @@ namespace GameServer
 				return _online.FindAll(c => !c.closed && (readers == null || readers.Contains(c.player.charId)));
 		}
 
+		// Whether the player has a link open.
+		private bool Connected(ulong charId)
+		{
+			return Readers(new List<ulong> { charId }).Count > 0;
+		}
+
 		private void Chat(Connection conn, CLIENT2LOBBY_ChatInfo req)
 		{
 			PlayerState s = conn.player;

@@ -19,6 +19,8 @@ namespace GameServer
 		// The game server's character of this link, from the auth request on; closed once the link ends.
 		public PlayerState player;
 		public volatile bool closed;
+		// The guild whose news list the game of this link asked for (0 none): new items reach it as they come.
+		public uint newsGuild;
 		// Called on the link's thread as it ends.
 		public Action<Connection> left;
 

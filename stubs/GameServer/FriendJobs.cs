@@ -44,7 +44,7 @@ namespace GameServer
 			f.vipLevel = p.vipLevel;
 			f.effect = p.power;
 			f.guildName = Encoding.UTF8.GetBytes(GuildName(p));
-			f.loginTime = Readers(new List<ulong> { p.charId }).Count > 0 ? 0 : p.logoutTime;
+			f.loginTime = Connected(p.charId) ? 0 : p.logoutTime;
 			if (me != null)
 			{
 				f.bSend = me.energyGiven.Contains(p.charId);

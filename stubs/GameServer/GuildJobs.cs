@@ -143,8 +143,6 @@ namespace GameServer
 		private static readonly string GuildFile = Path.Combine(AppContext.BaseDirectory, "state", "guild", "guilds.json");
 		private static readonly JsonSerializerOptions GuildJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 		private List<GuildState> _guilds;
-		// The links that asked for their guild's news list, and the guild's id.
-		private readonly Dictionary<Connection, uint> _newsReaders = new Dictionary<Connection, uint>();
 
 		private void GuildJobs()
 		{
@@ -275,7 +273,7 @@ namespace GameServer
 			c.vip = m.vipLevel;
 			c.effect = m.power;
 			// online while a link of the member's is open (ChatJobs' Online)
-			c.online = Readers(new List<ulong> { charId }).Count > 0 ? 1u : 0;
+			c.online = Connected(charId) ? 1u : 0;
 			c.job = job;
 			uint devote;
 			m.coins.TryGetValue(CoinType.CoinType_GuildDevote, out devote);
@@ -354,9 +352,8 @@ namespace GameServer
 			g.news.Add(n);
 			LOBBY2CLIENT_GuildState_Ntf ntf = new LOBBY2CLIENT_GuildState_Ntf();
 			ntf.item.Add(NewsView(n));
-			uint guild;
 			foreach (Connection reader in Readers(g.members.Select(m => m.charId).ToList()))
-				if (_newsReaders.TryGetValue(reader, out guild) && guild == g.id)
+				if (reader.newsGuild == g.id)
 					Send(reader, PacketDef.LOBBY2CLIENT_GUILDSTATE_NTF, ntf);
 		}
 
@@ -646,7 +643,7 @@ namespace GameServer
 					ret.ret = (uint)emLobby2ClientErr.L2C_GUILD_NOT_EXIST;
 				else
 				{
-					_newsReaders[conn] = g.id;
+					conn.newsGuild = g.id;
 					foreach (GuildNewsState n in g.news)
 						ret.item.Add(NewsView(n));
 				}
