@@ -227,19 +227,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Gold_pouches_used_from_the_bag_one_then_the_rest_give_their_gold()
+		public void Gold_pouches_used_from_the_bag_all_at_once_through_the_count_picker_give_their_gold()
 		{
 			GameRun.Reset();
+			// the bag's Use opens the count picker for the three pouches; its "+10" stops at the count held
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("pouch"), "tap MainUIView ClickBag", "wait 30",
-				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickUse", "wait 30", "show",
-				"tap ItemBagView ClickUseMulti", "wait 30", "show"));
-			string one = GameRun.Last(o.Substring(0, o.LastIndexOf("ui/mainui/main_ui_view MainUIView")), "ui/mainui/main_ui_view MainUIView");
-			Assert.Contains("goldLabel: 1100", one);
-			Assert.Contains("m_lbItemUseCount: Use 2", one);
+				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#2", "wait 5", "tap ItemBagView ClickNomalUse", "wait 10",
+				"tap SelectNumView ClickAddtionMultipeHandler 10", "show", "tap ItemMultiUseView ClickUseMulti", "wait 30", "show"));
+			string picker = GameRun.Last(o, "ui/itembag/use_item_single_select_view ItemMultiUseView");
+			Assert.Contains("labelName: Gold Pouch", picker);
+			Assert.Contains("lbCurrNum: 3", picker);
 			string rest = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
 			Assert.Contains("goldLabel: 1300", rest);
 			Assert.DoesNotContain("nameLabel: Gold Pouch", rest);
-			Assert.Contains("nameLabel: Gold\n  count: 200", rest);
+			Assert.Contains("nameLabel: Gold\n  count: 300", rest);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
@@ -247,15 +248,19 @@ namespace Game.Tests
 		public void A_pick_one_chest_from_the_bag_gives_the_chosen_reward()
 		{
 			GameRun.Reset();
+			// both chests at once: the picker's "+10" stops at the two held, each giving the chosen 300 gold
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("chet"), "tap MainUIView ClickBag", "wait 30",
-				"tap ItemBagView ClickMultiSelect", "wait 20", "show",
-				"tap GetSelectAwardView ClickToggleHandler template(Clone)#3", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
+				"tap ItemBagView ClickMultiSelect", "wait 20", "tap GetSelectAwardView ClickToggleHandler template(Clone)#3",
+				"tap SelectNumView ClickAddtionMultipeHandler 10", "show", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "show"));
 			Assert.Contains("m_lbItemName: Chest of Choice", o);
-			Assert.Contains("nameLabel: Exp Potion", GameRun.Last(o, "ui/get_award/get_select_award_view GetSelectAwardView"));
-			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView");
-			Assert.Contains("goldLabel: 1300", after);
-			Assert.Contains("nameLabel: Chest of Choice\n  count: 1", after.Replace("\r", ""));
-			Assert.Contains("ui/get_award/get_award_view GetAwardView", after);
+			string picker = GameRun.Last(o, "ui/get_award/get_select_award_view GetSelectAwardView");
+			Assert.Contains("nameLabel: Exp Potion", picker);
+			Assert.Contains("lbCurrNum: 2", picker);
+			string after = GameRun.Last(o, "ui/mainui/main_ui_view MainUIView").Replace("\r", "");
+			Assert.Contains("goldLabel: 1600", after);
+			Assert.DoesNotContain("nameLabel: Chest of Choice", after);
+			Assert.Contains("ui/get_award/get_award_view GetAwardView\n  nameLabel: Gold\n  count: 600", after);
+			Assert.DoesNotContain("Exception:", o);
 		}
 
 		[Fact]
