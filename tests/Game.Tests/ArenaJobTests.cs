@@ -223,7 +223,8 @@ namespace Game.Tests
 		// J34: ann trains her hero to level 3; her team starts its fight and waits for an opponent; ben's team, started later, meets it
 		// (kept by the server while ann is gone): ann (300) puts out ben (100) and three guards and falls with the fourth in five rounds,
 		// and her team wins. ben has the honour of a lost fight, which the main view shows; ann, at her next login, one of the day's
-		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win), as her row of ben's ranking does.
+		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win), as her row of ben's ranking does;
+		// in ann's ranking, ben's row reads his own title (no win).
 		// The battle view's animations end in the callbacks that the lines stand for.
 		[Fact]
 		public void A_team_that_waits_for_an_opponent_is_met_by_the_next_team_to_start_and_both_win_honour()
@@ -242,7 +243,7 @@ namespace Game.Tests
 					"wait 90", "tap HeroViewTrain Release", "wait 30", "tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickCopy", "wait 90",
 					"tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "tap ServerTeamMainView ClickCreateTeam", "wait 15", "tap ServerTeamMainView ClickFight", "wait 15", "show"),
 				GameRun.Concat(fight, "wait 40", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"),
-				BackToHub("ann", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "show"));
+				BackToHub("ann", "tap SelectBattleTypeView ClickFunction ServerTeamWar", "wait 30", "show", "tap ServerTeamMainView ClickRanking", "wait 15", "show"));
 			Assert.Contains("ui/server_team_war/server_team_matching_view ServerTeamMatchingView", o[0]);
 			Assert.Contains("lbCountDownWord: Matching", o[0]);
 			string[] ben = o[1].Split("ui/server_team_war/server_team_battle_view ServerTeamBattleView");
@@ -263,6 +264,10 @@ namespace Game.Tests
 			Assert.DoesNotContain("can not find id:1483", ranking);
 			Assert.Contains("lbRemainTimes: Rewards left today: 4", GameRun.Last(o[2], "ui/server_team_war/server_team_main_view"));
 			Assert.Contains("lbVip: VIP 0 Veteran", GameRun.Last(o[2], "ui/server_team_war/server_team_main_view"));
+			// ann's ranking reads ben's own title, of no win, beside hers
+			ranking = GameRun.Last(o[2], "ui/server_team_war/server_team_ranking_view");
+			Assert.Contains("m_nameLabel: Cassia\n  m_rankDescLabel: Recruit", ranking);
+			Assert.Contains("m_nameLabel: Bryn\n  m_rankDescLabel: Veteran", ranking);
 			Assert.DoesNotContain("Exception:", o[2]);
 		}
 

@@ -155,13 +155,7 @@ namespace Zenlavio.ServerTeamWar.Model {
             }
         }
 
-        /// <summary>
-        /// A winTimes of 0 means the local player's own count is read from the refresh counter
-        /// instead.
-        /// </summary>
-        public string GetWinRank(uint winTimes = 0) {
-            if (winTimes == 0)
-                winTimes = GameProxy.instance.GetRefreshCount(ERefershType.ServerTeamWarWinTimes);
+        public string GetWinRank(uint winTimes) {
             return Language.GetLanguageById(ServerTeamData.GetCurrentRankId(winTimes));
         }
 
