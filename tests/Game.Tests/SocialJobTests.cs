@@ -73,8 +73,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("That player is not your friend.", ann);
 		}
 
-		// ben adds ann by her id (after a wrong one); ann accepts and gives energy, then blocks and unblocks dan's Doran; ben collects it, ends the friendship,
-		// and challenges the first suggested player to a duel.
+		// ben adds ann by her id (after a wrong one), and dan's Doran adds ben by his; ann accepts and gives energy, then blocks and unblocks Doran; ben collects
+		// it, declines Doran's request, ends the friendship, and challenges the first suggested player to a duel.
 		[Fact]
 		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_is_removed_and_dueled()
 		{
@@ -82,12 +82,14 @@ namespace Game.Tests
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"),
 				GameRun.Concat(CreateSecond("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "type FriendView m_inputLabel 12345",
 					"tap FriendView ClickConfim", "wait 5", "show", "type FriendView m_inputLabel " + AccountId("ann"), "tap FriendView ClickConfim", "wait 5", "show"),
-				GameRun.Concat(GameRun.Login("dan"), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName Doran", "tap CreateView ClickCreateHandler", "wait MainUIView"),
+				GameRun.Concat(GameRun.Login("dan"), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName Doran", "tap CreateView ClickCreateHandler", "wait MainUIView",
+					GameRun.CloseFirstPay, "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "type FriendView m_inputLabel " + AccountId("ben"), "tap FriendView ClickConfim", "wait 5"),
 				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
 					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show",
 					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack", "wait 5",
 					"tap FriendView BlackFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickRemove", "wait 5", "show"),
 				GameRun.Concat(Enter("ben"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendInfoTemplate ClickGetSuperEnergy", "wait 5", "show",
+					"tap FriendView AppalyFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickDisagree", "wait 5", "tap FriendView FriendTabClick", "wait 5",
 					"tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "show", "tap FriendInfoView ClickRemoveFriend", "wait 5", "show",
 					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBattle", "wait BattleView", "tap BattleView ClickChangeSpeed",
 					"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 30", "show"));
@@ -106,6 +108,9 @@ namespace Game.Tests
 			Assert.Contains("m_getSuperEnergyLabel: Collected", ben[0]);
 			Assert.Contains("m_leftGetLabel: Gifts left today: 19", ben[0]);
 			Assert.Contains("label: [FFFFFF]Energy +2[-]", ben[0]);
+			// declining Doran's request leaves the counter on ben's one friend
+			Assert.Contains("m_nameLabel: Doran", ben[0]);
+			Assert.Contains("m_friendCountLabel: Friends: 1/20", GameRun.Last(ben[0], "ui/friend/friend_view FriendView"));
 			Assert.Contains("m_removeFriendLabel: Remove friend", ben[1]);
 			Assert.Contains("m_friendCountLabel: Friends: 0/20", ben[1]);
 			// the duel with the first suggestion (Bryn, or Doran, who has the same line-up), from the profile, to its result

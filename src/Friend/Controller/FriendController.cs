@@ -183,9 +183,8 @@ namespace Zenlavio.Friend.Controller
             bool ret = FriendProxy.instance.AddFriend(friend, type);
             if (ret)
             {
-                // Suggested and blocked players do not count toward the friend cap, so the counter
-                // is not refreshed for them.
-                if (setFriendCountHandler != null && type != EFriendType.RecommandFriend && type != EFriendType.BlackFriend)
+                // Only friends count toward the friend cap, so the counter is refreshed for them alone.
+                if (setFriendCountHandler != null && type == EFriendType.Friend)
                 {
                     PlayerInfo playerinfo = GameProxy.instance.PlayerInfo;
                     // The cap depends on the player's level, e.g. the value GetFriendCount returns
@@ -243,7 +242,7 @@ namespace Zenlavio.Friend.Controller
                 }
 
 
-                if (setFriendCountHandler != null && type != EFriendType.RecommandFriend && type != EFriendType.BlackFriend)
+                if (setFriendCountHandler != null && type == EFriendType.Friend)
                 {
                     PlayerInfo playerinfo = GameProxy.instance.PlayerInfo;
                     int max = (int)PlayerExpData.GetFriendCount(playerinfo.GetBaseRes(EBaseResType.Level));
