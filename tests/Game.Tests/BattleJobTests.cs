@@ -455,8 +455,8 @@ namespace Game.Tests
 			string[] o = GameRun.PlayInTurn(GameRun.Create("ann"), BenBefriendsAnn,
 				FriendInRoom("tap TeamBattleRoomView ClickClearMemberBtn m_templet(Clone)#2", "wait 30", "show"));
 			Assert.Contains("ui/team_battle/team_battle_friend_help_view", o[2]);
-			// ben, whose game has ended, reads as offline (the time since)
-			Assert.Matches(@"m_onlineLabel: \d+ (h|min) ago", o[2].Substring(o[2].IndexOf("ui/team_battle/team_battle_friend_help_view")));
+			// ben, whose game ended seconds ago, reads as gone a minute ago
+			Assert.Contains("m_onlineLabel: 1 min ago", o[2].Substring(o[2].IndexOf("ui/team_battle/team_battle_friend_help_view")));
 			string room = GameRun.Last(o[2].Substring(0, o[2].LastIndexOf("ui/team_battle/team_battle_room_view")), "ui/team_battle/team_battle_room_view");
 			Assert.Contains("m_memberName: Cassia", room);
 			Assert.Equal(1, room.Split("m_memberName: Open slot").Length - 1);

@@ -98,8 +98,8 @@ namespace Game.Tests
 			Assert.Contains("m_nameLabel: Cassia", o[3]);
 			Assert.Contains("m_giveSuperEnergyLabel: Given", o[3]);
 			string[] ann = o[3].Split("ui/friend/friend_view FriendView");
-			// ben, whose game has ended, reads as offline (the time since)
-			Assert.Matches(@"m_onlineLabel: \d+ (h|min) ago", ann[1]);
+			// ben, whose game ended seconds ago, reads as gone a minute ago
+			Assert.Contains("m_onlineLabel: 1 min ago", ann[1]);
 			// unblocking Doran leaves the counter on ann's one friend
 			Assert.Contains("m_removeLabel: Unblock", ann[ann.Length - 2]);
 			Assert.Contains("m_friendCountLabel: Friends: 1/20", ann[ann.Length - 1]);

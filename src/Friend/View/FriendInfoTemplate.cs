@@ -219,8 +219,8 @@ namespace Zenlavio.Friend.View
 					}
 				    else
 					{
-						// Gaps under one minute reuse the hour text with a value of 1.
-						strOnlineTime = Language.GetLanguageById(134000041, 1);
+						// Gaps under one minute read as one minute.
+						strOnlineTime = Language.GetLanguageById(134000040, 1);
 					}
 				  	m_onlineLabel.text = strOnlineTime;
 				}

@@ -136,8 +136,8 @@ namespace Zenlavio.TeamBattle.View
                     }
                     else
                     {
-                        // Under one minute falls back to the hour text with a value of 1.
-                        os = Language.GetLanguageById(134000041, 1);
+                        // Under one minute reads as one minute.
+                        os = Language.GetLanguageById(134000040, 1);
                     }
                     this.m_onlineLabel.text = os;
                 }
