@@ -1296,8 +1296,9 @@ namespace GameServer
 			Send(conn, PacketDef.LOBBY2CLIENT_ATTACKGUILDMAP_RET, ret);
 		}
 
-		// The fight's end: the monsters' hp is kept; a won map gives way to the chapter's next, and the last one clears the chapter:
-		// its clear rewards wait for the members and the winner gets the chapter's guild coins.
+		// The fight's end: the monsters' hp is kept; a won map gives its config/mapreward StaticRewards, as a campaign stage's win, and
+		// gives way to the chapter's next, and the last one clears the chapter: its clear rewards wait for the members and the winner
+		// gets the chapter's guild coins.
 		private void StageResult(Connection conn, CLIENT2LOBBY_AttackGuildMapResult_Req req)
 		{
 			LOBBY2CLIENT_AttackGuildMapResult_Ret ret = new LOBBY2CLIENT_AttackGuildMapResult_Ret();
@@ -1314,6 +1315,7 @@ namespace GameServer
 					g.monsters.Clear();
 					if (req.iswin)
 					{
+						ret.sources.AddRange(CreditStage(conn, EqCell("mapreward", Num(EqCell("map", req.mapId, "MapReward")), "StaticRewards"), new List<CoinType>()));
 						int next = 0;
 						while (MapAt(data, next) != 0 && MapAt(data, next) != g.mapId)
 							next++;

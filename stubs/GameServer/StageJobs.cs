@@ -88,21 +88,8 @@ namespace GameServer
 				if (StageTries.TryGetValue(EqCell("map", mapId, "MapSubType"), out tries))
 					Use(s, tries);
 				ret.boss = FindWorldBoss(conn);
-				List<CoinType> changed = new List<CoinType> { CoinType.CoinType_TiLi };
 				s.coins[CoinType.CoinType_TiLi] = s.coins[CoinType.CoinType_TiLi] - Math.Min(s.coins[CoinType.CoinType_TiLi], Num(EqCell("map", mapId, "TokenCost")));
-				uint level = s.level;
-				foreach (string r in s.stageReward.Split('|', StringSplitOptions.RemoveEmptyEntries))
-				{
-					string[] p = r.Split(';');
-					changed.Add(Credit(s, (CoinType)Num(p[1]), Num(p[2])));
-				}
-				StageCoins(conn, changed);
-				// Each level reached brings its TokenAddVal of stamina, which the client adds itself on the level-up screen: kept
-				// here, not sent.
-				for (uint l = level + 1; l <= s.level; l++)
-					s.coins[CoinType.CoinType_TiLi] += Num(EqCell("playerexp", l, "TokenAddVal"));
-				s.Save();
-				NewQuests(conn, level);
+				CreditStage(conn, s.stageReward, new List<CoinType> { CoinType.CoinType_TiLi });
 				if (EqCell("map", mapId, "MapSubType") == "1")
 					QuestProgress(conn, Zenlavio.Task.Model.ETaskTarget.ETaskTarget_FinishNormalStage);
 			}
@@ -116,6 +103,29 @@ namespace GameServer
 			ret.evaluation = StageEvaluation(mapId, stage);
 			ret.elitemap_count = EliteTimes(s);
 			Send(conn, PacketDef.LOBBY2CLIENT_CHALLENGE_RESULT, ret);
+		}
+
+		// Credits a won map's rewards ("type;coin;count|..." of config/mapreward) and sends the coin notice of them and of the coins
+		// changed before; the quests the levels reached open are sent. What was credited, as the reply's sources.
+		private static List<ClientSource> CreditStage(Connection conn, string rewards, List<CoinType> changed)
+		{
+			PlayerState s = conn.player;
+			List<ClientSource> sources = new List<ClientSource>();
+			uint level = s.level;
+			foreach (string r in rewards.Split('|', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] p = r.Split(';');
+				changed.Add(Credit(s, (CoinType)Num(p[1]), Num(p[2])));
+				sources.Add(new ClientSource { sourceType = Num(p[0]), sourceId = Num(p[1]), sourceNum = Num(p[2]) });
+			}
+			StageCoins(conn, changed);
+			// Each level reached brings its TokenAddVal of stamina, which the client adds itself on the level-up screen: kept
+			// here, not sent.
+			for (uint l = level + 1; l <= s.level; l++)
+				s.coins[CoinType.CoinType_TiLi] += Num(EqCell("playerexp", l, "TokenAddVal"));
+			s.Save();
+			NewQuests(conn, level);
+			return sources;
 		}
 
 		// The elite stages won today.

@@ -168,7 +168,8 @@ namespace Game.Tests
 			string bought = o.Substring(o.IndexOf("Buy one more fight for 10 diamonds?"));
 			Assert.Contains("diamondLabel: 40", bought);
 			string result = o.Substring(o.IndexOf("ui/battle/battle_result_view BattleResultView"));
-			Assert.Contains("countLabel: 100", result);
+			// the won map's exp and gold (config/mapreward's StaticRewards), then the chapter's guild coins
+			Assert.Contains("countLabel: 10\n  countLabel: 50\n  countLabel: 100\n", result);
 			string back = result.Substring(result.IndexOf("ui/guild/guild_territory_list_view"));
 			Assert.Contains("lbRemainTimes: 3/3", back);
 			string claimed = GameRun.Last(o, "ui/guild/guild_battle_clear_reward_view");
@@ -193,14 +194,20 @@ namespace Game.Tests
 				"tap GuildTerritoryListView ClickSwitchMode", "wait 20", "tap GuildTerritoryListView ClickStage goTerritoryTemplate(Clone)#2", "wait 20",
 				"tap GuildTerritorySubView ClickEnemyModel", "wait SelectView", "tap SelectView ClickConfirm", "wait BattleView", "tap BattleView ClickChangeSpeed",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
-				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30"));
+				"tap BattleResultView CloseHandler", "wait GuildTerritoryListView", "wait 30", "tap GuildView ClickClose", "wait MainUIView", "wait 10", "show"));
 			Assert.DoesNotContain("Exception:", o);
+			// the gold of the first chapter's map and of its clear reward
+			Assert.Contains("goldLabel: 1550", o.Substring(0, o.IndexOf("ui/guild/guild_view")));
 			Assert.Contains("lbRemainTimes: 3/3", o);
 			Assert.Contains("No more fights can be bought today.", o);
 			Assert.Contains("m_lbMapName: Icy Trail", o);
-			// the first map won, the second is under attack; the territory's win brings its gold
-			Assert.Contains("lbTitle: Frost Pass 2/2", o.Substring(o.IndexOf("ui/battle/battle_result_view")));
+			// the first map won brings its exp and gold, and the second is under attack; the territory's win brings its gold
+			string won = o.Substring(o.IndexOf("ui/battle/battle_result_view"));
+			Assert.Contains("countLabel: 20\n  countLabel: 100\n", won.Substring(0, won.IndexOf("ui/guild/guild_view")));
+			Assert.Contains("lbTitle: Frost Pass 2/2", won);
 			Assert.Contains("countLabel: 800", GameRun.Last(o, "ui/battle/battle_result_view"));
+			// back home: the first chapter's 1550, the map's 100 and the territory's 800
+			Assert.Contains("goldLabel: 2450", GameRun.Last(o, "ui/mainui/main_ui_view"));
 		}
 
 		[Fact]
