@@ -55,9 +55,8 @@ namespace Zenlavio.ServerTeamWar.Model {
 
         /// <summary>
         /// Returns the title of the last row whose win count is not above winTimes. With thresholds
-        /// 0, 10 and 30, a count of 12 gives the second row's title. A count below the second
-        /// threshold, or at or above the last one, falls through to the first row. The table must
-        /// not be empty.
+        /// 0, 10 and 30, a count of 12 gives the second row's title and a count of 30 or more the
+        /// last row's. The table must not be empty.
         /// </summary>
         public static uint GetCurrentRankId(uint winTimes) {
             GetServerTeamDataDic();
@@ -70,7 +69,7 @@ namespace Zenlavio.ServerTeamWar.Model {
                     return _serverTeamDataList[i - 1].nameId;
                 }
             }
-            return _serverTeamDataList[0].nameId;
+            return _serverTeamDataList[_serverTeamDataList.Count - 1].nameId;
         }
 
         [CSVElement("id")]
