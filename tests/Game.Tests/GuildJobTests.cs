@@ -164,6 +164,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o);
 			Assert.Contains("m_lbMapName: Wolf Den Gate", o);
 			Assert.Contains("m_lbPassReward: Clear Rewards", o);
+			Assert.Contains("m_lbRewardExp: 10", o);
 			Assert.Contains("Buy one more fight for 10 diamonds?", o);
 			string bought = o.Substring(o.IndexOf("Buy one more fight for 10 diamonds?"));
 			Assert.Contains("diamondLabel: 40", bought);
@@ -201,6 +202,7 @@ namespace Game.Tests
 			Assert.Contains("lbRemainTimes: 3/3", o);
 			Assert.Contains("No more fights can be bought today.", o);
 			Assert.Contains("m_lbMapName: Icy Trail", o);
+			Assert.Contains("m_lbRewardExp: 20", o);
 			// the first map won brings its exp and gold, and the second is under attack; the territory's win brings its gold
 			string won = o.Substring(o.IndexOf("ui/battle/battle_result_view"));
 			Assert.Contains("countLabel: 20\n  countLabel: 100\n", won.Substring(0, won.IndexOf("ui/guild/guild_view")));

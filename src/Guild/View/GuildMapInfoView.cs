@@ -191,11 +191,11 @@ namespace Zenlavio.Guild.View
         //*****************
         private GameResData GetCorrespondingRewardExp()
         {
-            // Returns the first base reward whose subId matches the hero experience type; later
+            // Returns the first base reward whose subId matches the player experience type; later
             // matching entries are ignored.
             for (int i = 0, length = _rewardData.NormalRewardBaseResData.Length; i < length; ++i)
             {
-                if (_rewardData.NormalRewardBaseResData[i].subId == (uint)EBaseResType.HeroExp) //只有玩家经验
+                if (_rewardData.NormalRewardBaseResData[i].subId == (uint)EBaseResType.Exp) //只有玩家经验
                 {
                     return _rewardData.NormalRewardBaseResData[i];
                 }
