@@ -71,6 +71,9 @@ namespace Game.Tests
 			Assert.True(sweep > refused, o);
 			Assert.True(o.IndexOf("goldValueLabel: 50", sweep) > sweep, o);
 			Assert.Contains("timesLabel: Sweep 10", GameRun.Last(o, "ui/map/clear_map_view"));
+			// a new stage lists its first-clear rewards (1-1: 100 gold), a starred one its normal drops (50 gold)
+			Assert.Contains("m_RewardTypeLabel: First clear rewards\n  m_lbRewardGold: 100", o);
+			Assert.Contains("m_RewardTypeLabel: Rewards\n  m_lbRewardGold: 50", GameRun.Last(o, "ui/map/chapter_info_view"));
 			// 1000 gold + 100 for the win + 200 from the chest + 50 from each sweep; eleven stages' stamina and level 2's
 			string home = GameRun.Last(o, "ui/mainui/main_ui_view");
 			Assert.Contains("goldLabel: 1800", home);
