@@ -130,7 +130,8 @@ namespace GameServer
 			}
 			if (made.Count == 0)
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;
-			else if (made.Exists(g => g.eGameResType == EGameResType.HERO && Hero(conn, g.subId) != null))
+			// a hero is given once: one owned, or more than one at a time (itemNum above 1), is refused and the items kept
+			else if (made.Exists(g => g.eGameResType == EGameResType.HERO && (g.count > 1 || Hero(conn, g.subId) != null)))
 				ret.ret = (uint)emLobby2ClientErr.L2C_HERO_EXIST;
 			else if (!Pay(conn, cost))
 				ret.ret = (uint)emLobby2ClientErr.L2C_ITEM_NOT_ENOUGH;

@@ -108,7 +108,7 @@ namespace GameServer
 						else if (joined == null || joined.closed || joined.members.Count >= TeamSize)
 						{
 							joined = null;
-							ret.ret = (uint)emLobby2ClientErr.L2C_FRIEND_NOT_EXISTS;
+							ret.ret = (uint)emLobby2ClientErr.L2C_STEAM_NOT_EXIST;
 						}
 						else
 						{
