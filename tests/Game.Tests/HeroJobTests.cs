@@ -241,6 +241,10 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 1300", rest);
 			Assert.DoesNotContain("nameLabel: Gold Pouch", rest);
 			Assert.Contains("nameLabel: Gold\n  count: 300", rest);
+			// the last pouch used, the bag's info pane closes with its name, count and Use buttons
+			string bag = GameRun.Last(o, "ui/itembag/item_bag_view ItemBagView");
+			Assert.DoesNotContain("m_lbItemName: Gold Pouch", bag);
+			Assert.DoesNotContain("m_lbItemCount: Owned", bag);
 			Assert.DoesNotContain("Exception:", o);
 		}
 
