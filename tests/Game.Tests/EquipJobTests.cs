@@ -94,6 +94,8 @@ namespace Game.Tests
 			// the new piece stays under the equipment tab: the fragment tab, still marked, lists no equipment
 			string combined = o.Substring(o.IndexOf("ui/equip/equip_bag_view EquipBagView", o.IndexOf("m_lbChipCount: 5/5")));
 			Assert.DoesNotContain("nameLabel: Guard Mail\n", combined.Substring(0, combined.IndexOf("\nui/")).Replace("\r", ""));
+			// the combined fragment gone, the bag's info pane closes with its name, on both tabs
+			Assert.DoesNotContain("m_lbItemName: Guard Mail Fragment", combined);
 			// back on the fragment tab from the equipment tab, with no exception, it lists no equipment
 			string[] bag = o.Split("ui/equip/equip_bag_view EquipBagView");
 			Assert.DoesNotContain("nameLabel:", bag[bag.Length - 2].Substring(0, bag[bag.Length - 2].IndexOf("\nui/")));
