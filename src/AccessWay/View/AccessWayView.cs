@@ -169,6 +169,13 @@ namespace Zenlavio.AccessWay.View
 				// The template stays hidden so that it never shows as a row itself. Only its
 				// clones are activated.
 				m_templateGO.SetActive(false);
+				if (accessWayData == null)
+				{
+					m_noItemLabel.gameObject.SetActive(true);
+					m_noItemLabel.text = GameBase.Language.Language.GetLanguageById(136000005);
+					return;
+				}
+				m_noItemLabel.gameObject.SetActive(false);
 				for (int j = 0, jCount = accessWayData.produceList.Count; j < jCount; j++)
 				{
 					GameObject accessItemGo = Instantiate(m_templateGO) as GameObject;
