@@ -20,6 +20,9 @@ namespace Zenlavio.Activity.Controller
 
 		public delegate bool CheckActivityListItemConditionIsReached();
 
+        // Set by a request that asks for the view, so that its reply opens it.
+        private bool m_openOnData;
+
         private void Awake()
         {
 			// A second instance throws instead of replacing the first, so the static instance
@@ -67,6 +70,7 @@ namespace Zenlavio.Activity.Controller
                 OpenActivityView();
                 return;
             }
+            m_openOnData |= isOpen;
             CLIENT2LOBBY_GetActivityData_Req req = new CLIENT2LOBBY_GetActivityData_Req();
             ProtocolProxy.Instance.SendProtocol(req);
         }
@@ -113,11 +117,16 @@ namespace Zenlavio.Activity.Controller
             if (ret.acts.Count > 0)
             {
                 Zenlavio.Activity.Model.ActivityProxy.instance.SetClientActivity(ret.acts);
+                if (m_openOnData)
+                {
+                    OpenActivityView();
+                }
             }
             else
             {
                 Util.Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(137000030));
             }
+            m_openOnData = false;
             return true;
         }
 
