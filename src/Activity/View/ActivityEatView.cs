@@ -114,16 +114,16 @@ namespace Zenlavio.Activity.View
 
 			// At least two time windows are required, and the first two indices throw otherwise.
 			// Times are integers in hhmm form, so 1230 becomes "12:30". A value under 1000, such
-			// as 930, has fewer digits and Insert(2) gives "93:0".
+			// as 930, is padded to four digits first and gives "09:30".
 			TodayTime time1 = data.todayTimes[0];
 			TodayTime time2 = data.todayTimes[1];
-			string timeStr = time1.beginTime.ToString().Insert(2,":") + "-" + time1.endTime.ToString().Insert(2,":") + "\n" + time2.beginTime.ToString().Insert(2,":") + "-" + time2.endTime.ToString().Insert(2,":");
+			string timeStr = time1.beginTime.ToString("0000").Insert(2,":") + "-" + time1.endTime.ToString("0000").Insert(2,":") + "\n" + time2.beginTime.ToString("0000").Insert(2,":") + "-" + time2.endTime.ToString("0000").Insert(2,":");
 			bool hasTime3 = data.todayTimes.Count > 2;
 			m_spStartTime.gameObject.SetActive(hasTime3);
 			if (hasTime3)
 			{
 				TodayTime time3 = data.todayTimes[2];
-				timeStr += "\n" + time3.beginTime.ToString().Insert(2,":") + "-" + time3.endTime.ToString().Insert(2,":");
+				timeStr += "\n" + time3.beginTime.ToString("0000").Insert(2,":") + "-" + time3.endTime.ToString("0000").Insert(2,":");
 			}
 			m_labelTime.text = timeStr;
 
