@@ -95,9 +95,9 @@ namespace Zenlavio.Activity.View
 
         public void ClickBuy()
         {
-            // Checks the diamond balance before any confirm dialog, so a player short of diamonds
-            // never reaches the request.
-            if (!GameUtil.BaseResIsEnough(EBaseResType.Diamond, m_cost))
+            // When a diamond cost is shown, checks the balance before any confirm dialog, so a
+            // player short of diamonds never reaches the request.
+            if (m_showDiamond && !GameUtil.BaseResIsEnough(EBaseResType.Diamond, m_cost))
             {
                 //钻石不足
                 Alert.FlyWordErr(Language.GetLanguageById(136000008));
