@@ -70,7 +70,7 @@ namespace Zenlavio.Activity.View
             grid.Reposition();
 
             // Stat 1 marks the pack as bought out once every allowed purchase is used.
-            int stat = clientData.rewardGot == clientData.getTime ? 1 : 0;
+            int stat = clientData.getTime != 0 && clientData.rewardGot == clientData.getTime ? 1 : 0;
             SetBtnLabelStat(CheckCondition, (uint)stat, false, 137000090, 137000091, 137000026);
 
         }
