@@ -62,8 +62,8 @@ namespace Zenlavio.Activity.View
             }
             grid.Reposition();
 
-            // Stat 1 once rewardGot reaches getTime, which marks the pack as sold out.
-            int stat = clientData.rewardGot == clientData.getTime ? 1 : 0;
+            // Stat 1 once rewardGot reaches a nonzero getTime, which marks the pack as sold out.
+            int stat = clientData.getTime != 0 && clientData.rewardGot == clientData.getTime ? 1 : 0;
             SetBtnLabelStat(CheckCondition, (uint)stat, false, 137000090, 137000091, 137000026);
 
         }
