@@ -68,6 +68,8 @@ namespace Zenlavio.Activity.View
         /// </summary>
         private List<UIToggle> m_toggleBtnList = new List<UIToggle>();
 
+        private int m_toggleGroup;
+
         /// <summary>
         /// 普通累计签到7天
         /// </summary>
@@ -141,7 +143,9 @@ namespace Zenlavio.Activity.View
             go.transform.SetParent(m_toggleTransform, false);
             //label
             go.GetComponentInChildren<UILabel>().text = title;
-            m_toggleBtnList.Add(go.GetComponent<UIToggle>());
+            UIToggle toggle = go.GetComponent<UIToggle>();
+            toggle.group = m_toggleGroup;
+            m_toggleBtnList.Add(toggle);
             return go;
         }
 
@@ -233,7 +237,7 @@ namespace Zenlavio.Activity.View
             m_toggleBtnList.Clear();
             Util.TransformUtil.ClearChildren(m_transform);
             Util.TransformUtil.ClearChildren(m_toggleTransform);
-            int group = UIMgr.ToggleGroupIndex;
+            int group = m_toggleGroup = UIMgr.ToggleGroupIndex;
             for (int i = 0, length = m_toggleBtnList.Count; i < length; i++)
             {
                 m_toggleBtnList[i].group = group;
