@@ -106,6 +106,7 @@ namespace Zenlavio.Activity.View
             GameResData gd = new GameResData();
             gd.SetGameResData(list_a[0]);
 
+            TransformUtil.ClearChildren(this.resRoot);
             GameResBigView gb = GameResUtil.GetBaseResBigView(this.resRoot);
             gb.isShowTip = true;
             gb.isEnabledCollider = true;
