@@ -170,8 +170,16 @@ namespace Zenlavio.Activity.View
 			//开始动画
 			StopCoroutine("TurnTableSwitch");
 			
-			StartCoroutine(TurnTableSwitch(trunNum, GetAwardIDList(awardList)));
-			SoundMgr.PlayEff(UIMgr.instance.gameObject,GameData.GetGameData().soundUITurnTable,5,true);
+			List<uint> awardIDList = GetAwardIDList(awardList);
+			if(awardIDList == null)
+			{
+				Alert.HideMaskView();
+			}
+			else
+			{
+				StartCoroutine(TurnTableSwitch(trunNum, awardIDList));
+				SoundMgr.PlayEff(UIMgr.instance.gameObject,GameData.GetGameData().soundUITurnTable,5,true);
+			}
 			
 			UpdateTicketCount();
 			
@@ -189,8 +197,8 @@ namespace Zenlavio.Activity.View
 		{
 			List<uint> tempAwardList = new List<uint>();
 			
-			// Returns null on no awards, which TurnTableSwitch only indexes when a pass needs
-			// awards.
+			// Returns null on no awards; the caller then hides the mask without running the
+			// animation.
 			if(awardList == null || awardList.Count == 0)
 			{
 				return null;
