@@ -109,9 +109,9 @@ namespace Zenlavio.Arena.Model
                 getChallengeArenaRewardHandler(reward);
             }
 
-            // A rank rise is recorded only when newRank is numerically greater than the stored
-            // rank. For example, 120 over 100 records old 100 and new 120.
-            if(reward.newRank > _arenaInfo.rank)
+            // A rank rise is recorded only when newRank is numerically smaller than the stored
+            // rank. For example, 80 under 100 records old 100 and new 80.
+            if(reward.newRank < _arenaInfo.rank)
             {
                 m_cMaxRank = new CMaxRank();
                 m_cMaxRank.newMaxRank = reward.newRank;
