@@ -246,13 +246,18 @@ namespace Zenlavio.Arena.View
         }
 
         /// <summary>
-        /// Every slot reads opponentList[i], so the list must hold at least enemy.Length entries.
+        /// Slots beyond the opponent count are hidden; filled slots are shown again.
         /// </summary>
         void RefreshEnemyData(ArenaInfo info)
         {
             for (int i = 0, max = enemy.Length; i < max; i++)
             {
-                enemy[i].SetData(info.opponentList[i], i);
+                bool hasOpponent = i < info.opponentList.Count;
+                if (hasOpponent)
+                {
+                    enemy[i].SetData(info.opponentList[i], i);
+                }
+                enemy[i].gameObject.SetActive(hasOpponent);
             }
         }
 
