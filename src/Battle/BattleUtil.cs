@@ -1519,9 +1519,9 @@ namespace Zenlavio.Battle
         }
 
         /// <summary>
-        /// Rebuilds every passive from scratch: each soldier is cleared and then re-adds its own
-        /// passives. Because a soldier can also receive other soldiers' passives, a soldier cleared
-        /// later in the loop loses the passives added to it earlier. The own side comes before the
+        /// Rebuilds every passive from scratch: all soldiers are cleared first, and then each
+        /// re-adds its own passives. Because a soldier can also receive other soldiers' passives,
+        /// every clear is done before any passive is added. The own side comes before the
         /// enemy side.
         /// </summary>
         public static void CalPassiveSkill()
@@ -1532,8 +1532,11 @@ namespace Zenlavio.Battle
 
             for (int i = 0, count = total.Count; i < count; i++)
             {
+                total[i].ClearPassiveSkill();
+            }
+            for (int i = 0, count = total.Count; i < count; i++)
+            {
                 SoldierInstance si = total[i];
-                si.ClearPassiveSkill();
                 CalPassiveSkill(si, true);
             }
         }
