@@ -90,6 +90,7 @@ namespace Zenlavio.Battle.Controller
 				{"to",to},
 				{"time",0.5f},
 				{"ignoretimescale",true},
+				{"onupdate","UpdateZoomFieldOfView"},
 				{"oncompletetarget",gameObject},
 				{"oncomplete","ZoomInCameraStep1"},
 			});
@@ -105,6 +106,7 @@ namespace Zenlavio.Battle.Controller
 				{"delay",0.3f},
 				{"time",0.5f},
 				{"ignoretimescale",true},
+				{"onupdate","UpdateZoomFieldOfView"},
 				{"oncompletetarget",gameObject},
 				{"oncomplete","ZoomInCameraEnd"},
 			});
@@ -117,6 +119,11 @@ namespace Zenlavio.Battle.Controller
 			battleCamera.fieldOfView = _zoomStartFildOfView;
 
 			_isZoomCamera = false;
+		}
+
+		private void UpdateZoomFieldOfView(float value)
+		{
+			battleCamera.fieldOfView = value;
 		}
 
 
