@@ -14,10 +14,11 @@ namespace Zenlavio.Battle.Soldier.AI
         }
 
         /// <summary>
-        /// Static, so shrinking it below changes the collision size for every soldier using this
-        /// action, and OnReset never restores it.
+        /// Base collision size; shrinking below applies to this instance's copy, which OnReset
+        /// restores.
         /// </summary>
         static float BODY_SIZE = 1.5f;
+        float _bodySize = BODY_SIZE;
 
         //调整位置的状态
         public enum EAdjustStatus
@@ -167,7 +168,7 @@ namespace Zenlavio.Battle.Soldier.AI
                 if (_moveAngelChanged)
                 {
                     //换过方向之后仍然找不到位置时，将碰撞体的大小缩小为0.7倍
-                    BODY_SIZE *= 0.7f;
+                    _bodySize *= 0.7f;
                 }
 
                 _moveAngelChanged = true;
@@ -191,7 +192,7 @@ namespace Zenlavio.Battle.Soldier.AI
                 {
                     continue;
                 }
-                if (Vector3.Distance(soldier.transform.localPosition, pos) < BODY_SIZE)
+                if (Vector3.Distance(soldier.transform.localPosition, pos) < _bodySize)
                 {
                     return true;
                 }
@@ -206,7 +207,7 @@ namespace Zenlavio.Battle.Soldier.AI
             _lastDistance = float.MaxValue;
             _moveAngel = float.NaN;
             _findAdjustPosTime = 0;
-            // BODY_SIZE is not reset here, so any shrink persists into later runs.
+            _bodySize = BODY_SIZE;
             _moveAngel = float.NaN;
             _moveAngelChanged = false;
         }
