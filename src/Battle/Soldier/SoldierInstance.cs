@@ -816,6 +816,7 @@ namespace Zenlavio.Battle.Soldier
         {
             ShowWeaponEff = false;
             AniWithWeaponTrailer = false;
+            TeamBattleSkillIndexReset();
         }
 
         private void OnEnable()
@@ -1479,7 +1480,7 @@ namespace Zenlavio.Battle.Soldier
         /// <summary>
         /// 玩家组队副本中的大招index
         /// </summary>
-        private int _teamBattleSkillIndex = UnityEngine.Random.Range(5, 8);
+        private int _teamBattleSkillIndex;
 
         private void TeamBattleSkillIndexReset()
         {
@@ -1957,6 +1958,10 @@ namespace Zenlavio.Battle.Soldier
         }
 
         private List<BuffInstance> _buffList = new List<BuffInstance>();
+        /// <summary>
+        /// 叠加层额外的Buff属性（数值，百分比）
+        /// </summary>
+        private Dictionary<BuffInstance, PropertyData[]> _buffStackPDDic = new Dictionary<BuffInstance, PropertyData[]>();
         private BuffEffect _buffEffect = new BuffEffect();
 
         /// <summary>
@@ -1995,11 +2000,25 @@ namespace Zenlavio.Battle.Soldier
                 oldBuffInstance.ResetTime();
                 if (oldBuffInstance.BuffData.isBuffAdd)
                 {
-                    oldBuffInstance.AddBuffEffect();
+                    // Added before the instance grows, so the soldier gains what the instance
+                    // gains and RemoveBuff takes every layer off again.
                     _buffEffect.AddBuffEffect(oldBuffInstance.BuffEffect);
+                    oldBuffInstance.AddBuffEffect();
 
-                    _buffPDValue += PropertyData.CalProperty(buffData.pdBaseValue, buffData.pdAddValue, skillLevel);
-                    _buffPDPercent += PropertyData.CalProperty(buffData.pdBasePercent, buffData.pdAddPercent, skillLevel);
+                    PropertyData stackValue = PropertyData.CalProperty(buffData.pdBaseValue, buffData.pdAddValue, skillLevel);
+                    PropertyData stackPercent = PropertyData.CalProperty(buffData.pdBasePercent, buffData.pdAddPercent, skillLevel);
+                    _buffPDValue += stackValue;
+                    _buffPDPercent += stackPercent;
+                    PropertyData[] stackPD;
+                    if (_buffStackPDDic.TryGetValue(oldBuffInstance, out stackPD))
+                    {
+                        stackPD[0] += stackValue;
+                        stackPD[1] += stackPercent;
+                    }
+                    else
+                    {
+                        _buffStackPDDic[oldBuffInstance] = new PropertyData[] { stackValue, stackPercent };
+                    }
 
                     UpdateBaseSoldierInfoPropertyData();
                 }
@@ -2075,6 +2094,13 @@ namespace Zenlavio.Battle.Soldier
 
             _buffPDValue -= PropertyData.CalProperty(buffInstance.BuffData.pdBaseValue, buffInstance.BuffData.pdAddValue, buffInstance.SkillLevel);
             _buffPDPercent -= PropertyData.CalProperty(buffInstance.BuffData.pdBasePercent, buffInstance.BuffData.pdAddPercent, buffInstance.SkillLevel);
+            PropertyData[] stackPD;
+            if (_buffStackPDDic.TryGetValue(buffInstance, out stackPD))
+            {
+                _buffPDValue -= stackPD[0];
+                _buffPDPercent -= stackPD[1];
+                _buffStackPDDic.Remove(buffInstance);
+            }
 
             UpdateBaseSoldierInfoPropertyData();
 
@@ -2099,7 +2125,7 @@ namespace Zenlavio.Battle.Soldier
         }
 
         /// <summary>
-        /// Removes all buffs without the per-buff freeze check, so IsFroze keeps its current value.
+        /// Removes all buffs and lifts any freeze they caused.
         /// </summary>
         public void ClearBuff()
         {
@@ -2113,6 +2139,8 @@ namespace Zenlavio.Battle.Soldier
                 Destroy(_buffList[i]);
             }
             _buffList.Clear();
+            _buffStackPDDic.Clear();
+            IsFroze = false;
             _buffEffect.Clear();
             _buffPDValue.Reset();
             _buffPDPercent.Reset();
