@@ -424,7 +424,7 @@ namespace Zenlavio.Battle.View
                             if (playerLevel >= GameData.GetGameData().playerLvLimit)
                             {
                                 playerLevel = GameData.GetGameData().playerLvLimit;
-                                return;
+                                break;
                             }
 
                             playerTotalRighthandExp = playerTotalRighthandExp - playerNeedExp;
