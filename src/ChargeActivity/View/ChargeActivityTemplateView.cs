@@ -60,8 +60,8 @@ namespace Zenlavio.ChargeActivity.View
             m_lbAlready.text = Language.GetLanguageById(14700004, countLimit);
             long timeNow = GameProxy.instance.ServerTimeTicksSEC;
             m_lbTimer.text = TimeUtil.FormatTimeToDHMSCN(chargeActivityInfo.endTime - timeNow);
-            // Each SetData call starts another timer coroutine, and running timers are not stopped
-            // here.
+            // Each SetData call stops the running timer coroutine and starts a new one.
+            StopAllCoroutines();
             StartCoroutine(StartTimer(chargeActivityInfo.endTime, chargeActivityInfo.shopId));
             if (countLimit <= 0)
             {
