@@ -308,8 +308,8 @@ namespace Zenlavio.Chat.Model
 		}
 
 		/// <summary>
-		/// Splits chatStr around its first tag: the text before goes to _startString only when
-		/// non-empty, the text after to _endString.
+		/// Splits chatStr around its first tag: the text before goes to _startString (empty when
+		/// there is none), the text after to _endString.
 		/// </summary>
 		private bool CanSubString(string chatStr, string pattern, out EChatSubType chatSubType,
 		                          out string[] _strArr)
@@ -330,17 +330,23 @@ namespace Zenlavio.Chat.Model
 					_startStr = _endStr.Substring(0, _startIndex);
 					if (!string.IsNullOrEmpty(_startStr)){
 						_startString = _startStr;
+					} else {
+						_startString = string.Empty;
 					}
 					if (!string.IsNullOrEmpty(_curStr)){
 						// Brackets are stripped and the body split on '|'; e.g.
 						// "<type:Sound|1001|5>" gives ["type:Sound","1001","5"] and subtype Sound.
-						// Enum.Parse throws on a name not in EChatSubType.
+						// A name not in EChatSubType, or a missing name, gives subtype Null.
 						_curStr = _curStr.Remove(0, 1);
 						_curStr = _curStr.Remove(_curStr.Length - 1, 1);
 						_strArr = _curStr.Split(new char[]{'|'});
 						string[] _byte = _strArr[0].Split(new char[]{':'});
-						if (_byte[0] == "type"){
-							chatSubType = (EChatSubType)System.Enum.Parse(typeof(EChatSubType), _byte[1]);
+						if (_byte.Length > 1 && _byte[0] == "type"){
+							try {
+								chatSubType = (EChatSubType)System.Enum.Parse(typeof(EChatSubType), _byte[1]);
+							} catch (Exception) {
+								chatSubType = EChatSubType.Null;
+							}
 						} else {
 							chatSubType = EChatSubType.Null;
 						}
@@ -408,8 +414,9 @@ namespace Zenlavio.Chat.Model
 			string _fileName = Zenlavio.Game.Model.GameProxy.instance.PlayerInfo.charId.ToString() + Zenlavio.Game.Model.GameProxy.instance.ServerTimeTicksSEC.ToString();
 			ChatObj _chatObj = new ChatObj(_fileName, _newClip, type, time, curPlayerName);
 			ChatMgr.instance.UpLoad(_chatObj);
-			// The handler removes itself on its first call, so each send adds one subscription
-			// that is used once.
+			// Any earlier subscription is removed first, so at most one is held; it stays for the
+			// uploads still queued, each of which is sent once as it completes.
+			ChatMgr.instance.uploaderCompleteAction -= uploaderCompleteAction;
 			ChatMgr.instance.uploaderCompleteAction += uploaderCompleteAction;
 		}
 
@@ -424,7 +431,6 @@ namespace Zenlavio.Chat.Model
 
 		private void uploaderCompleteAction(ChatObj arg)
 		{
-			ChatMgr.instance.uploaderCompleteAction -= uploaderCompleteAction;
 			// Builds the tag CanSubString parses: "<type:Sound|fileName|time>".
 			string _type = "<type:"+EChatSubType.Sound+"|"
 				+arg.FileName+"|"
