@@ -89,11 +89,11 @@ namespace Zenlavio.Chat.View {
 				chatItemView.BbCode = true;
 			} else {
 				strRet = strContent;
+				chatSubType = EChatSubType.Null;
 				chatItemView.BbCode = false;
 			}
 
-			// For non-system messages chatSubType keeps whatever value it had before, which is
-			// Null unless an earlier system message set it.
+			// For non-system messages chatSubType is Null.
 			switch (chatSubType) {
 				case EChatSubType.Null:
 				case EChatSubType.Team:
