@@ -90,11 +90,13 @@ namespace Zenlavio.Chat.View {
 
 			} else {
 				strRet = strContent;
+				chatSubType = EChatSubType.Null;
+				_strArr = null;
 				chatItemView.BbCode = false;
 			}
 
-		    // chatSubType is left unchanged for non-system messages, so a view reused after a
-		    // system message keeps its earlier subtype.
+		    // chatSubType is reset to Null for non-system messages, so a reused view does not
+		    // keep its earlier subtype.
 		    switch (chatSubType) {
 		        case EChatSubType.Null:
 		        case EChatSubType.Team:
