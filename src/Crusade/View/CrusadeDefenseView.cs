@@ -207,6 +207,7 @@ namespace Zenlavio.Crusade.View
         /// </summary>
         void SetVIPLevelSprite(uint level, UISprite decadeSprite, UISprite unitSprite)
         {
+            unitSprite.gameObject.SetActive(true);
             if (level < 10 && level > 0)
             {
                 decadeSprite.gameObject.SetActive(false);
