@@ -24,7 +24,7 @@ namespace Zenlavio.EquipNew {
             if (itemList.Contains(item)) { return; }
             itemList.Add(item);
             item.widget.alpha = 0f;
-            if (itemList.Count >= 2) {
+            if (itemList.Count == 2) {
                 Switch();
             }
 
@@ -41,6 +41,7 @@ namespace Zenlavio.EquipNew {
         }
 
         public void Switch() {
+            if (itemList.Count == 0) { return; }
             index++;
             // Wraps around so the markers play in turn forever.
             if (index >= itemList.Count) {
