@@ -183,6 +183,7 @@ namespace Zenlavio.EquipNew.View
             else
             {
                 evolvedCostResCount.text = string.Empty;
+                nextEvolvedLevelTitle.text = string.Empty;
                 labelMax.text = Language.Language.GetLanguageById(1025);
             }
             // At max evolution the arrow, button and cost icon are hidden and the max text is
