@@ -303,6 +303,7 @@ namespace Zenlavio.EquipNew.View
 				}
 			}
 			Alert.FlyWordsProperty(message, new Vector3(-220, 0f, 0), 24, new Color32(192, 237, 11, 255), new Color32(0, 0, 0, 255));
+			UIMgr.instance.Close(PrefabPath);
 		}
 	}
 }
