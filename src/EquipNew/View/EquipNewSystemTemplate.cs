@@ -115,8 +115,10 @@ namespace Zenlavio.EquipNew.View
             tip.text = Language.GetLanguageById(10100580);
             tip.gameObject.SetActive(true);
 
-            // soltState only changes when a bag item exists for this part. Otherwise it keeps its
-            // earlier value.
+            // soltState is set to HaveBag when a bag item exists for this part. Otherwise it is
+            // the empty state.
+            _equip = null;
+            soltState = EEquipSoltType.Null;
             if (EquipNewUtil.IsHaveEquip(equipType))
             {
                 add.gameObject.SetActive(true);
