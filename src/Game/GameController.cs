@@ -1389,6 +1389,7 @@ namespace Zenlavio.Game
 				yield return null;
 		    	i++;
 			}
+			this._homePlayerInfoListWhenLoginCache.RemoveAt(0);
 			loadingView.Progress = 1f;
 			string sceneName = "home_02";
             ResMgr.instance.Load(GetZenlavioSceneAbPath(sceneName));
