@@ -158,6 +158,7 @@ namespace GameBase.Core
             {
                 _isProcessing = false;
                 _processThread = null;
+                _waitSend.Set();
 
                 StopCoroutine("ProcessCoroutine");
             }
@@ -230,6 +231,7 @@ namespace GameBase.Core
             {
                 // An exception ends the worker loop. It is logged and not rethrown.
                 UnityEngine.Debug.LogError("MException:" + e);
+                _isProcessing = false;
             }
             
 
