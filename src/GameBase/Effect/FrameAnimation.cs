@@ -85,7 +85,7 @@ namespace GameBase.Effect
             }
             //set current texture for material 
             _textureOffset.x = (_imgIndex % xNum) * _spanX + offsetX;
-            _textureOffset.y = (_imgIndex / xNum) * _spanY;
+            _textureOffset.y = ((_imgIndex - 1) / xNum) * _spanY;
             // Example with xNum 4, yNum 2 and offsetX -0.25: index 1 gives (0, 0), and index 5
             // gives (0, 0.5).
             _material.mainTextureOffset = _textureOffset;
