@@ -2,6 +2,7 @@ using System.Net;
 using System.IO;
 using System.Text;
 using System;
+using System.Threading;
 
 namespace GameBase.Util
 {
@@ -43,11 +44,24 @@ namespace GameBase.Util
                 state.mWebRequest = this;
                 // The callback runs on a worker thread, not Unity's main thread, so
                 // onCompleteAction must not touch Unity objects.
-                request.BeginGetResponse(new AsyncCallback(RespCallback), state);
+                IAsyncResult result = request.BeginGetResponse(new AsyncCallback(RespCallback), state);
+                ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, new WaitOrTimerCallback(TimeoutCallback), request, request.Timeout, true);
             }
             catch (System.Exception ex)
             {
                 throw ex;
+            }
+        }
+
+        private static void TimeoutCallback(object state, bool timedOut)
+        {
+            if (timedOut)
+            {
+                WebRequest request = state as WebRequest;
+                if (request != null)
+                {
+                    request.Abort();
+                }
             }
         }
 
@@ -79,6 +93,8 @@ namespace GameBase.Util
                     Stream responseStream = state.response.GetResponseStream();
                     byte[] read = new byte[8192];   //8K byte buffer
                     string tempStr = null;
+                    Decoder decoder = Encoding.UTF8.GetDecoder();
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(read.Length)];
                     int count = 0;
                     do
                     {
@@ -86,7 +102,7 @@ namespace GameBase.Util
                         count = responseStream.Read(read, 0, read.Length);
                         if (count != 0)
                         {
-                            tempStr = Encoding.UTF8.GetString(read, 0, count);
+                            tempStr = new string(chars, 0, decoder.GetChars(read, 0, count, chars, 0));
                             SB.Append(tempStr);
                         }
 
@@ -99,12 +115,15 @@ namespace GameBase.Util
                 // On failure the listener gets any partial body followed by the exception text.
                 success = false;
                 SB.Append(ex);
-                throw ex;
             }
             finally
             {
                 // Reports once, whether it succeeded or failed, then clears the listener so it
                 // cannot fire again.
+                if (state.response != null)
+                {
+                    state.response.Close();
+                }
                 state.mWebRequest.onCompleteAction(success, SB.ToString());
                 state.mWebRequest.onCompleteAction = null;
             }
