@@ -138,9 +138,10 @@ namespace Zenlavio.GetAward.View {
 				toggleList.Add(uiToggle);
 
 				if (i == _defaultSelectedIndex) {
-					// Sets the value field directly so no change handler fires. selectIndex stays
-					// -1 until the player clicks a toggle.
+					// Sets the value field directly so no change handler fires, so selectIndex is
+					// set here to match the default.
 					uiToggle.mValue = true;
+					selectIndex = i;
 				}
 			}
 			grid.Reposition();
