@@ -164,8 +164,8 @@ namespace Zenlavio.GodWeapon.Model
             {
                 List<uint> weaponIds = GodWeaponData.GetWeaponIDsBySite(site);
 
-                // The id list is null for a site with no weapons, and this loop then throws.
-                for (int i = 0, count = weaponIds.Count; i < count; ++i)
+                // The id list is null for a site with no weapons, and this loop then runs zero times.
+                for (int i = 0, count = weaponIds != null ? weaponIds.Count : 0; i < count; ++i)
                 {
                     uint weaponId = weaponIds[i];
                     if (!m_dicWeaponInfos.ContainsKey(weaponId))
@@ -274,10 +274,10 @@ namespace Zenlavio.GodWeapon.Model
             {
                 GodWeaponData data = info.GetNextLevelData();
 
-                // Needs a next level, plus enough of the first item cost and the first base cost.
+                // Needs a next level, plus enough of the first item cost and the first base cost, where present.
                 canUpgrade = data != null
-                             && GameResUtil.GetGameResCount(data.promoteItemCost[0], true) >= data.promoteItemCost[0].count
-                             && GameResUtil.GetGameResCount(data.promoteBaseCost[0], true) >= data.promoteBaseCost[0].count;
+                             && (data.promoteItemCost == null || data.promoteItemCost.Length == 0 || GameResUtil.GetGameResCount(data.promoteItemCost[0], true) >= data.promoteItemCost[0].count)
+                             && (data.promoteBaseCost == null || data.promoteBaseCost.Length == 0 || GameResUtil.GetGameResCount(data.promoteBaseCost[0], true) >= data.promoteBaseCost[0].count);
             }
 
             return canUpgrade;
