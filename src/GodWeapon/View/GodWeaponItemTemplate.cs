@@ -147,7 +147,7 @@ namespace Zenlavio.GodWeapon.View
             }
 
             // 升级价格
-            if (data != null && data.promoteBaseCost[0] != null && !isLvMax)
+            if (data != null && data.promoteBaseCost != null && data.promoteBaseCost[0] != null && !isLvMax)
             {
                 spPriceIcon.gameObject.SetActive(true);
                 spPriceIcon.atlas = GameResUtil.GetGameResAtlas(data.promoteBaseCost[0], false);
