@@ -22,6 +22,7 @@ namespace Zenlavio.Guild.Controller
         public UInt64 _approvingCharID;
         public uint _approvalType;
         public uint _operateType;
+        private bool _handlingQuitReply;
 
         public GuildBase()
         {
@@ -191,9 +192,11 @@ namespace Zenlavio.Guild.Controller
             switch (err)
             {
                 case emLobby2ClientErr.L2C_SUCCESS:
-                    // Clears the cached clan and notifies the screens before the quit-specific
-                    // message is shown.
+                    // Clears the cached clan, then shows the quit-specific message and notifies
+                    // the screens once.
+                    _handlingQuitReply = true;
                     UpdateMyGuildInfo(null);
+                    _handlingQuitReply = false;
                     OnLeftGuildSuccess(quitRet.type);
                     break;
 
@@ -486,7 +489,7 @@ namespace Zenlavio.Guild.Controller
             {
                 CallRefreshDelegate(GuildController.instance.refreshGuildTechHandler);
             }
-            if (leftGuild)
+            if (leftGuild && !_handlingQuitReply)
             {
                 // Uses leave type 1, so the message id is 14409909 + 1 = 14409910.
                 OnLeftGuildSuccess(1);
