@@ -225,7 +225,7 @@ namespace Zenlavio.Guild.Model
 		#region PatrolStat
 		public void InitPatrolHeroStat()
 		{
-			if(_dictPatrolHeroesStat != null)
+			if(_dictPatrolHeroesStat == null)
 			{
 				return;
 			}
@@ -913,7 +913,7 @@ namespace Zenlavio.Guild.Model
 			}
 			else if(_dictMyTerritories != null)
 			{
-				foreach(MyTerritoryInfo info in _dictMyTerritories.Values)
+				foreach(MyTerritoryInfo info in new List<MyTerritoryInfo>(_dictMyTerritories.Values))
 				{
 					if(info.TerritoryIsOccupied)
 					{
