@@ -31,14 +31,14 @@ namespace Zenlavio.Guild.View
         {
             lbTitle.text = Language.GetLanguageById(14440011);
             // The countdown must be set before InvokeRepeating, since the first tick runs
-            // immediately at time 0.
+            // one second after opening.
             _countDown = 5;
             RefreshEnemyInfo();
             lbCountDown.text = Language.GetLanguageById(14440012, _countDown);
             lbCountDownWord.text = Language.GetLanguageById(14440014);
-            // The first tick fires at once and decrements, so the label shows 5 only briefly, then
-            // 4, 3, 2, 1; at 0 the battle starts, about four seconds after opening.
-            InvokeRepeating("RefreshCountDown", 0f, 1f);
+            // The first tick fires after one second and decrements, so the label shows 5 for a full second, then
+            // 4, 3, 2, 1; at 0 the battle starts, about five seconds after opening.
+            InvokeRepeating("RefreshCountDown", 1f, 1f);
         }
 
         protected override void RegisterDelegates()
