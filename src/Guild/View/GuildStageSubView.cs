@@ -205,6 +205,9 @@ namespace Zenlavio.Guild.View
 
 		private void RefreshStageUI()
 		{
+			if (_info == null || !UINode.activeSelf) {
+				return;
+			}
 			ShowUI();
 			RefreshRewardReminder();
 			StartCoroutine(ShowModel());
