@@ -88,9 +88,9 @@ namespace Zenlavio.Guild.View
 			if (GuildProxy.instance.GuildSkillUnlocked(_skillId)) {
 
 
-				// Here the cost comes from _data, while SetData and RefreshSkillLevel use
+				// As in SetData and RefreshSkillLevel, the cost comes from
 				// _nextData.
-				lbLvUpCost.text = Language.GetLanguageById(14430007, _data.levelUpCost[0].count);
+				lbLvUpCost.text = Language.GetLanguageById(14430007, _nextData.levelUpCost[0].count);
 
 				goGuildSkillNotUnlocked.SetActive(false);
 				spSkillIcon.color = UIUtil.BTN_ENABLE_COLOR;
