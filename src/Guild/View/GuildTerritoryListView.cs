@@ -35,6 +35,7 @@ namespace Zenlavio.Guild.View
 		private MyTerritoryInfo _currentTerritoryInfo;
 		private byte _territoryMode = 0;
 	    private UICenterOnChild _centerOnChild;
+		private bool _retryingSelection = false;
 
         protected override void InitFixedObjects()
         {
@@ -242,8 +243,20 @@ namespace Zenlavio.Guild.View
 		{
 			if (_currentTerritoryInfo == null)
 			{
-				GuildController.instance.EnterMyTerritory();
-				RefreshTerritoryList();
+				if (!_retryingSelection)
+				{
+					_retryingSelection = true;
+					try
+					{
+						GuildController.instance.EnterMyTerritory();
+						RefreshTerritoryList();
+					}
+					finally
+					{
+						_retryingSelection = false;
+					}
+				}
+				return;
 			}
 			// The controller's chosen ID is updated before either sub view is shown.
 			GuildController.instance.ChosenTerritoryID = _currentTerritoryInfo.TerritoryID;
