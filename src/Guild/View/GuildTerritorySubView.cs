@@ -75,6 +75,7 @@ namespace Zenlavio.Guild.View
             // Stops any countdown still repeating for the previous territory. Otherwise two timers
             // would decrement the shared counter.
             CancelInvoke();
+            StopAllCoroutines();
             underSurrectionHintLabel.gameObject.SetActive(false);
             sendHelpMessageBtn.SetActive(false);
             _info = info;
