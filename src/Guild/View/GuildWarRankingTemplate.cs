@@ -24,8 +24,8 @@ namespace Zenlavio.Guild.View
             m_nameLabel.text = cr.playerGuild;
             m_guildLeaderLabel.text = GameBase.Language.Language.GetLanguageById(10161020, cr.playerName);
             // Rank 0 hides the sprite and shows the label, the same as ranks above 3.
-            m_rankSprite.gameObject.SetActive(cr.rank <= 3);
-            m_rankLabel.gameObject.SetActive(cr.rank > 3);
+            m_rankSprite.gameObject.SetActive(cr.rank > 0 && cr.rank <= 3);
+            m_rankLabel.gameObject.SetActive(!(cr.rank > 0 && cr.rank <= 3));
             this.m_photoSprite.atlas = UIMgr.instance.GetAtlas("guild_icon");
             this.m_photoSprite.spriteName = cr.photo.ToString();
 
