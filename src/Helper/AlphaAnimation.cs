@@ -43,9 +43,9 @@ namespace Zenlavio.Helper
 			_materialList = new List<Material>();
 			for (int i = 0, size = rendererArr.Length; i < size; i++)
 			{
-				// sharedMaterials are changed, so every object using the same material fades along
-				// with this one.
-				_materialList.AddRange(rendererArr[i].sharedMaterials);
+				// Per-renderer material instances are changed, so other objects using the same
+				// material are not affected.
+				_materialList.AddRange(rendererArr[i].materials);
 			}
 		}
 		
