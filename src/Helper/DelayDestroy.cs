@@ -29,9 +29,10 @@ namespace Zenlavio.Helper
 			}
 			else
 			{
-				// ?? on a Unity object skips Unity's overloaded null check, so a destroyed but not
-				// yet collected component may be returned.
-				var delayDestroy = host.GetComponent<DelayDestroy>() ?? host.AddComponent<DelayDestroy>();
+				// ?? on a Unity object skips Unity's overloaded null check, so the comparison is
+				// written out to treat a destroyed component as missing.
+				var existing = host.GetComponent<DelayDestroy>();
+				var delayDestroy = existing != null ? existing : host.AddComponent<DelayDestroy>();
 				delayDestroy.delayTime = delayTime;
 				delayDestroy.ignoreTimeScale = ignoreTimeScale;
 				delayDestroy.usingBattleResMgr = usingBattleResMgr;
