@@ -47,7 +47,7 @@ namespace Zenlavio.Helper
 
         /// <summary>
         /// With force false an existing scaler is left untouched; the public overload always
-        /// forces, so a new component is scaled twice by the same value.
+        /// forces. A new component is scaled once.
         /// </summary>
         private static void SetParticleSystemScale(GameObject go, float scale, bool force)
         {
@@ -59,7 +59,7 @@ namespace Zenlavio.Helper
                 psScaler.FindParticleSystem();
                 psScaler.SetScale(psScaler.scale);
             }
-            if (force)
+            else if (force)
             {
                 psScaler.scale = scale;
                 // Re-reading the systems here captures already scaled values as the new originals,
