@@ -11,7 +11,7 @@ namespace Zenlavio.Helper
         private Vector3 rawRotation;
 
         private float restTime;
-        private float shakeInterval = Random.Range(8.2f, 9.2f);
+        private float shakeInterval;
         private bool leftShaker = true;
         private bool firstRest;
 
@@ -49,6 +49,10 @@ namespace Zenlavio.Helper
                 host.transform.localRotation = Quaternion.Euler(rt.rawRotation);
                 Destroy(rt);
             }
+        }
+        private void Awake()
+        {
+            shakeInterval = Random.Range(8.2f, 9.2f);
         }
         private void Update()
         {
