@@ -184,10 +184,12 @@ namespace Zenlavio.Hero
         /// </summary>
         public static int CompareHeroInfoByStar(HeroInfo a, HeroInfo b)
         {
-            // Only a higher star on b is decided here. In every other case the comparison falls
+            // The higher star is decided first. When the stars are equal, the comparison falls
             // through to formation membership, and 0 is returned when both keys agree.
             if (b.StarLevel > a.StarLevel)
                 return 1;
+            else if (a.StarLevel > b.StarLevel)
+                return -1;
 
             //带兵数量
             int porvious = GameProxy.instance.GetFormation(ESortieHeroType.maze).Contains(a.data.id) ? 1 : 0;
@@ -443,7 +445,7 @@ namespace Zenlavio.Hero
             // The coefficient is 1 plus the support bonus; with no support bonus the values stay
             // unchanged.
             float supportAddition = ArrangeHeroUtil.GetSupportAddition(supportHeroList) + 1.0f; //修改的属性要乘以一个系数
-            for (int i = 0, iMax = heroList.Count; i < iMax; i++)
+            for (int i = 0, iMax = heroList == null ? 0 : heroList.Count; i < iMax; i++)
             {
                 List<uint> fateArr = new List<uint>(heroList[i].data.fateIDArr);
                 List<FateData> fatePerHero = new List<FateData>();
@@ -543,7 +545,7 @@ namespace Zenlavio.Hero
                     formationHero.Add(heroList[i].data.id);
                 }
             }
-            for (int i = 0, Max = heroList.Count; i < Max; i++)
+            for (int i = 0, Max = heroList == null ? 0 : heroList.Count; i < Max; i++)
             {
                 List<uint> fateArr = new List<uint>(heroList[i].data.fateIDArr);
                 PropertyData fateAddPropertyData = new PropertyData();
@@ -713,7 +715,7 @@ namespace Zenlavio.Hero
             pdPercent = new PropertyData();
 
             //未激活时概况界面不显示时装属性
-            if (!hi.isActivateFashion)
+            if (hi == null || !hi.isActivateFashion)
                 return;
 
             if (hi == null || hi.data == null)
@@ -729,7 +731,7 @@ namespace Zenlavio.Hero
             pdPercent = new PropertyData();
 
             //未解锁时藏品界面不显示时装属性
-            if (!hi.isActivateFashion)
+            if (hi == null || !hi.isActivateFashion)
                 return;
             if (hi == null || hi.data == null)
                 return;
@@ -892,7 +894,7 @@ namespace Zenlavio.Hero
         {
             // Returns the suits whose piece count is new or differs from prevSuit, so a caller can
             // show only the suits that changed. prevSuit must not be null.
-            Dictionary<uint, uint> heroSuit = GetHeroSuitInfo(hi.EquipNewList);
+            Dictionary<uint, uint> heroSuit = GetHeroSuitInfo(hi.EquipNewList) ?? new Dictionary<uint, uint>();
             Dictionary<uint, uint>.Enumerator heroEnumerator = heroSuit.GetEnumerator();
             Dictionary<uint, uint> newActivateSuitList = new Dictionary<uint, uint>();
             for (int i = 0, iMax = heroSuit.Count; i < iMax; i++)
