@@ -284,18 +284,17 @@ namespace Zenlavio.Hero.Model {
         public byte starMax;
         UInt32[] _upgradeStarGoldNumArr;
         /// <summary>
-        /// Star indexes the array from 0. An index equal to Length passes this check and throws
-        /// instead of returning MaxValue.
+        /// Star indexes the array from 0. An index equal to or past Length returns MaxValue.
         /// </summary>
         public UInt32 GetUpgradeStarSoulNumByStar(byte star) {
-            if (star > _upgradeStarSoulNumArr.Length) {
+            if (star >= _upgradeStarSoulNumArr.Length) {
                 return UInt32.MaxValue;
             }
             return _upgradeStarSoulNumArr[star];
         }
 
         public UInt32 GetUpgradeStarGoldNumByStar(byte star) {
-            if (star > _upgradeStarGoldNumArr.Length) {
+            if (star >= _upgradeStarGoldNumArr.Length) {
                 return UInt32.MaxValue;
             }
             return _upgradeStarGoldNumArr[star];
@@ -336,6 +335,9 @@ namespace Zenlavio.Hero.Model {
         public string startSkillIndexArrString {
             set {
                 UInt32[] indexArr = CSVUtil.GetArrayByString(value);
+                if (indexArr == null) {
+                    return;
+                }
                 int indexNum = indexArr.Length;
 
                 startSkillIdArr = new UInt32[indexNum];
@@ -349,8 +351,8 @@ namespace Zenlavio.Hero.Model {
         public UInt32[] startSkillIdArr;
 
         /// <summary>
-        /// An empty value leaves normalSkillIdArr as it was; the start and special setters have no
-        /// such check.
+        /// An empty value leaves normalSkillIdArr as it was; the start and special setters do the
+        /// same.
         /// </summary>
         [CSVElement("NormalRoutineID")]
         public string normalSkillIndexArrString {
@@ -375,6 +377,9 @@ namespace Zenlavio.Hero.Model {
         public string specialSkillIndexArrString {
             set {
                 UInt32[] indexArr = CSVUtil.GetArrayByString(value);
+                if (indexArr == null) {
+                    return;
+                }
                 int indexNum = indexArr.Length;
 
                 specialSkillIdArr = new UInt32[indexNum];
