@@ -823,8 +823,7 @@ namespace Zenlavio.Hero.Model
 
         /// <summary>
         /// Shallow copy: equip, the new-equipment list and the SkillInfo objects are shared with
-        /// the source. modifiedName, wingRate and the stored property data are not copied but
-        /// recomputed.
+        /// the source. The stored property data is not copied but recomputed.
         /// </summary>
         public HeroInfo Copy()
         {
@@ -842,6 +841,8 @@ namespace Zenlavio.Hero.Model
             // Set after data is assigned by the constructor, so the clamps apply against the same
             // template.
             hero.WingLv = this.WingLv;
+            hero.WingRate = this.WingRate;
+            hero.modifiedName = this.modifiedName;
 
             foreach(var value in this._skillDic)
             {
