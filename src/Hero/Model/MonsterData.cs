@@ -221,9 +221,9 @@ public class MonsterData
         if (!_monsterDataDic.ContainsKey((uint)bmd.monsterId))
             return null;
 
-        // The cached shared entry is changed in place, so the name, properties and skills from the
-        // battle override stay on for every later GetMonsterData(monsterId) until Clear is called.
-        MonsterData md = _monsterDataDic[(uint)bmd.monsterId];
+        // A copy of the cached entry is changed, so the name, properties and skills from the
+        // battle override do not reach later GetMonsterData(monsterId) calls.
+        MonsterData md = (MonsterData)_monsterDataDic[(uint)bmd.monsterId].MemberwiseClone();
         md.monsterNameWordId = (uint)bmd.monsterNameWordId;
         md.propertyData = PropertyData.PasePropertyDataFromString(bmd.propertyDataString);
         // The routine arrays were built from the old skillIdArr and are not rebuilt here.
