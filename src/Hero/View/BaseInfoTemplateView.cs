@@ -185,6 +185,7 @@ namespace Zenlavio.Hero.View
             }
             if (comboSkillList.Count > 0)
             {
+                combineObj.SetActive(true);
                 skillDescList[2].SetInfo(comboSkillList);
             }
             else
