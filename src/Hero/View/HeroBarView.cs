@@ -73,6 +73,7 @@ namespace Zenlavio.Hero.View
 
         private List<HeroInfo> _heroInfoList;
         private List<HeroAvatarView> _heroAvatarViewList;
+        private int _pendingSelectIndex = -1;
 		
 		/// <summary>
 		/// 添加英雄
@@ -80,10 +81,20 @@ namespace Zenlavio.Hero.View
 		/// <param name="heroInfo"></param>
 		private void AddHeroHandler(HeroInfo heroInfo)
 		{
-            // Only the data list is updated and re-sorted; no slot is created, so the two lists
-            // drift apart until Refresh rebuilds them. This also assumes InitHeroes already ran.
+            // The data list is updated and re-sorted, and a slot is inserted at the same index so
+            // the two lists stay aligned. This also assumes InitHeroes already ran.
             _heroInfoList.Add(heroInfo);
             _heroInfoList.Sort(HeroUtil.CompareHeroInfo);
+            int index = _heroInfoList.IndexOf(heroInfo);
+            GameObject avatarGo = Instantiate(avatarModel) as GameObject;
+            avatarGo.SetActive(true);
+            avatarGo.transform.SetParent(avatarParent.transform, false);
+            avatarGo.transform.SetSiblingIndex(index);
+            HeroAvatarView view = avatarGo.GetComponent<HeroAvatarView>();
+            avatarGo.GetComponent<UIToggle>().group = _toggleGroupIndex;
+            view.HeroInfo = heroInfo;
+            _heroAvatarViewList.Insert(index, view);
+            grid.Reposition();
 		}
 		/// <summary>
 		/// 移除英雄
@@ -141,8 +152,7 @@ namespace Zenlavio.Hero.View
             _heroAvatarViewList = new List<HeroAvatarView>();
             int currHeroCount = _heroInfoList.Count;
             // Only the first 10 slots are built now and the rest 0.6 s later, to spread the cost.
-            // A selected hero past index 10 is never matched, so the selection falls back to index
-            // 0.
+            // A selected hero past index 10 is selected when its slot is built later.
             if (currHeroCount > 10)//先渲染10个英雄，其余延迟执行
             {
                 for (int i = 0; i < 10; i++)
@@ -154,6 +164,13 @@ namespace Zenlavio.Hero.View
                     avatarGo.GetComponent<UIToggle>().group = _toggleGroupIndex;
                     view.HeroInfo = _heroInfoList[i];
                     _heroAvatarViewList.Add(view);
+                    if ((selectHero != null) && (selectHero.data.id == _heroInfoList[i].data.id))
+                    {
+                        selectIndex = i;
+                    }
+                }
+                for (int i = 10; i < currHeroCount; i++)
+                {
                     if ((selectHero != null) && (selectHero.data.id == _heroInfoList[i].data.id))
                     {
                         selectIndex = i;
@@ -182,7 +199,15 @@ namespace Zenlavio.Hero.View
             }
 			grid.Reposition();
 			scrollView.ResetPosition();
-            SelectIndex(selectIndex);
+            _pendingSelectIndex = -1;
+            if (selectIndex < _heroAvatarViewList.Count)
+            {
+                SelectIndex(selectIndex);
+            }
+            else
+            {
+                _pendingSelectIndex = selectIndex;
+            }
         }
 
         private void InitOtherHerosModels()
@@ -198,6 +223,10 @@ namespace Zenlavio.Hero.View
                 // cellWidth times its index; for example, with a width of 150, index 12 sits at x
                 // = 1800.
                 avatarGo.transform.localPosition = new Vector3(grid.cellWidth * i,0,0);
+                if (i == _pendingSelectIndex)
+                {
+                    avatarGo.GetComponent<UIToggle>().startsActive = true;
+                }
                 view.HeroInfo = _heroInfoList[i];
                 _heroAvatarViewList.Add(view);
             }
@@ -247,8 +276,7 @@ namespace Zenlavio.Hero.View
         /// <param name="selectHero"></param>
         public void Refresh(HeroInfo selectHero)
         {
-            // Clears all slots and rebuilds them in one pass, unlike InitHeroes. The toggle group
-            // is not set here.
+            // Clears all slots and rebuilds them in one pass, unlike InitHeroes.
             TransformUtil.ClearChildren(avatarParent.transform, true);
             _heroInfoList.Sort(HeroUtil.CompareHeroInfo);
             _heroAvatarViewList = new List<HeroAvatarView>();
@@ -258,6 +286,7 @@ namespace Zenlavio.Hero.View
                 avatarGo.SetActive(true);
                 avatarGo.transform.SetParent(avatarParent.transform, false);
                 HeroAvatarView view = avatarGo.GetComponent<HeroAvatarView>();
+                avatarGo.GetComponent<UIToggle>().group = _toggleGroupIndex;
                 view.HeroInfo = _heroInfoList[i];
                 _heroAvatarViewList.Add(view);
                 if (selectHero != null && selectHero.data.id == _heroInfoList[i].data.id)
