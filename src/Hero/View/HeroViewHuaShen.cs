@@ -160,14 +160,16 @@ namespace Zenlavio.Hero.View
 				                                                                UIUtil.GetPropertyNameByType (EPropertyType.MagDef),
 				                                                                (int)property2.GetProperty (EPropertyType.MagDef));
 
-			// Looks up the next row by the copy's guid, while the current row at 398 is looked up
-			// by data.id.
-			huaShenNextData = HuaShenData.GetHuaShenData ((uint)heroCopy.guid, heroCopy.HuaShenLevel);
+			// Looks up the next row by the copy's data.id, as the current row is looked up.
+			huaShenNextData = HuaShenData.GetHuaShenData (heroCopy.data.id, heroCopy.HuaShenLevel);
 			if (huaShenNextData != null) {
 				futureHuaShenLevel.text = GameBase.Language.Language.GetLanguageById (10100594, huaShenNextData.huaShenJieShu, huaShenNextData.huaShenLevel2);
 			}
 			else {
 				futureHuaShenLevel.text = string.Empty;
+				unlockQuality.text = string.Empty;
+				bottom.SetActive (false);
+				return;
 			}
 			//评即化神，只有星级增加的时候才提示
 			if ( huaShenNextData.heroStar > _heroInfo.StarLevel )
