@@ -146,6 +146,7 @@ namespace Zenlavio.Hero.View
                 ItemInfo itemInfo = ItemProxy.instance.GetItemInfo(res.subId);
                 if (itemInfo == null)
                 {
+                    this.canLevelUp = false;
                     ResSystemTips.ShowResTips(res, ResTipsType.Lack, null);
                 }
                 else
