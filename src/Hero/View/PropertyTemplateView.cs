@@ -24,7 +24,7 @@ namespace Zenlavio.Hero.View
 			// rebuilt text.
 			if (base.GetComponent<Collider>() != null)
 			{
-				UnityEngine.Object.Destroy(base.GetComponent<Collider>());
+				UnityEngine.Object.DestroyImmediate(base.GetComponent<Collider>());
 			}
 			this.content.text = string.Empty;
 			List<uint> list = new List<uint>(Zenlavio.Game.Model.GameData.GetGameData().propertyArr);
