@@ -32,6 +32,7 @@ namespace Zenlavio.Hero.View
 			int count = this.temList.Count;
 			while (i < count)
 			{
+				this.temList[i].transform.SetParent(null);
 				UnityEngine.Object.Destroy(this.temList[i].gameObject);
 				i++;
 			}
