@@ -41,6 +41,8 @@ namespace Zenlavio.HeroAwake.Model
         public void Init(List<uint> awakedList)
         {
             herosAwakeDic.Clear();
+            unAwakeHeroList.Clear();
+            awakeHeroList.Clear();
             // awakedHeroList keeps the caller's list itself, so a later awakening also adds to it.
             awakedHeroList = awakedList ?? new List<uint>();
             foreach (var item in HeroAwakeData.GetHeroAwakeDataDic())
@@ -48,8 +50,8 @@ namespace Zenlavio.HeroAwake.Model
                 if (awakedList == null)
                 {
                     herosAwakeDic.Add(item.Value.id, false);
-                    // unAwakeHeroList is not cleared here, and awakeHeroList is appended to, not
-                    // rebuilt. A second Init therefore duplicates entries.
+                    // unAwakeHeroList and awakeHeroList are cleared at the start of Init and
+                    // rebuilt here.
                     unAwakeHeroList.Add(item.Value.id);
                 }
                 else
