@@ -53,6 +53,7 @@ public class HeroButtonView : MonoBehaviour
         // The token count shows only for owned heroes; shard counts show for every hero that is
         // not a starting hero.
         m_lbHeroOrdersCount.gameObject.SetActive(isAlreadyHave);
+        m_lbHeroSoulCount.gameObject.SetActive(true);
 
         GameData gameData = GameData.GetGameData();
         // Starting heroes listed in createPlayerId hide both counts and return before any item
