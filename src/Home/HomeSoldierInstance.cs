@@ -120,7 +120,8 @@ namespace Zenlavio.Home
             }
 
             // The stuck check runs every sixth frame: if the position has not changed since the
-            // last check, the move fails.
+            // last check, the move fails unless it is a ground move (span zero) whose agent has
+            // reached the end of a complete path.
             _moveErrTime++;
 
             if (_moveErrTime > 5)
@@ -129,7 +130,17 @@ namespace Zenlavio.Home
                 // Compares exact positions, so any movement at all resets the stuck state.
                 if (_lastPos == _transform.localPosition)
                 {
-                    this._moveErr = true;
+                    // On a ground move a stopped agent at the end of a complete path counts as
+                    // arrived.
+                    if (_moveSpanSquare == 0 && !_navMeshAgent.pathPending && _navMeshAgent.pathStatus == NavMeshPathStatus.PathComplete
+                        && _navMeshAgent.remainingDistance <= _navMeshAgent.stoppingDistance)
+                    {
+                        _moveTarget = _transform.localPosition;
+                    }
+                    else
+                    {
+                        this._moveErr = true;
+                    }
                 }
                 else
                 {

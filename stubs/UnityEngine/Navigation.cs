@@ -6,6 +6,8 @@ namespace UnityEngine
         public Vector3 position { get; set; }
     }
 
+    public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+
     public static class NavMesh
     {
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
@@ -25,6 +27,10 @@ namespace UnityEngine
         public float acceleration { get; set; } = 8f;
         public float radius { get; set; } = 0.5f;
         public bool isStopped { get; set; }
+        public float stoppingDistance { get; set; }
+        // Every point is walkable and the path straight: it is found at once and always complete.
+        public bool pathPending { get { return false; } }
+        public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
         public Vector3 destination { get { return m_HasPath ? m_Destination : transform.position; } set { SetDestination(value); } }
         public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
         public bool SetDestination(Vector3 target)
