@@ -432,7 +432,7 @@ namespace Zenlavio.Home.Model
 			if (this._playerDic.TryGetValue(guid, out homeSoldierInstance))
 			{
 				this._playerDic.Remove(guid);
-				UnityEngine.Object.Destroy(homeSoldierInstance);
+				UnityEngine.Object.Destroy(homeSoldierInstance.gameObject);
 				return true;
 			}
 			return false;
