@@ -110,11 +110,11 @@ namespace Zenlavio.Item.Controller
 		private bool S2C_SaleEquipResult(INotification ntf)
 		{
 			LOBBY2CLIENT_SaleEquip_Ret lOBBY2CLIENT_SaleEquip_Ret = ntf.Body as LOBBY2CLIENT_SaleEquip_Ret;
-			// The equipment is removed locally even when the sale fails; only an error text is
-			// shown.
+			// When the sale fails only an error text is shown and the equipment is kept.
 			if (lOBBY2CLIENT_SaleEquip_Ret.ret != 0u)
 			{
 				Alert.FlyWordErr(Language.GetLanguageById(lOBBY2CLIENT_SaleEquip_Ret.ret, new object[0]));
+				return true;
 			}
 			EquipNewProxy.instance.SaleEquip(lOBBY2CLIENT_SaleEquip_Ret.equipId);
 			return true;
