@@ -46,11 +46,10 @@ namespace Zenlavio.Item
         {
             if (NewHandController.instance.SpeicificItemID>0)
             {
-                // b being the special item makes a sort after it; this is tested before a, so two
-                // equal special IDs give 1 rather than 0.
+                // b being the special item makes a sort after it; two equal special IDs give 0.
                 if (b.data.itemId == NewHandController.instance.SpeicificItemID)
                 {
-                    return 1;
+                    return a.data.itemId == NewHandController.instance.SpeicificItemID ? 0 : 1;
                 }
                 if (a.data.itemId == NewHandController.instance.SpeicificItemID)
                 {
