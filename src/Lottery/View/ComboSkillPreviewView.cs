@@ -44,6 +44,9 @@ namespace Zenlavio.Lottery.View
             {
                 //ComboSkill Item
                 prompt.text = string.Empty;
+                comboSkillTable.gameObject.SetActive(true);
+                ClearRows(comboSkillItemTable.transform, comboSkillItemViewPrefab.gameObject);
+                ClearRows(comboSkillHeroesGrid.transform, comboSkillHeroesItemViewPrefab.gameObject);
 
                 // The template child is enabled while it is cloned so the copies come out active,
                 // then disabled again so it never shows as an extra row.
@@ -71,6 +74,7 @@ namespace Zenlavio.Lottery.View
 
 
                 //ComboSkill Heroes Item
+                comboSkillHeroesItemViewPrefab.gameObject.SetActive(true);
                 for (int i = 0; i < comboSkillSum; i++)
                 {
                     // The same id list is looked up a second time, so the partner-hero rows line
@@ -92,6 +96,19 @@ namespace Zenlavio.Lottery.View
             {
                 comboSkillTable.gameObject.SetActive(false);
                 prompt.text = GameBase.Language.Language.GetLanguageById(139000505);
+            }
+        }
+
+        private void ClearRows(Transform parent, GameObject template)
+        {
+            for (int i = parent.childCount - 1; i >= 0; i--)
+            {
+                Transform child = parent.GetChild(i);
+                if (child.gameObject != template)
+                {
+                    child.parent = null;
+                    Destroy(child.gameObject);
+                }
             }
         }
     }
