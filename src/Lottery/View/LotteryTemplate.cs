@@ -123,6 +123,7 @@ namespace Zenlavio.Lottery.View
             // Guards against OnFinished running twice, since MyStart and SetTweenEvent can both
             // subscribe it to the same tween.
             if (_bIsFinish) { return; }
+            _bIsFinish = true;
             if (_reward.eGameResType == EGameResType.HERO)
             {
                 UIMgr.instance.Get<LotteryView>("ui/lottery/lottery_view").ShowModelInterface(_reward.subId, iIndex, _displayNewHeroEffect, _reward);
