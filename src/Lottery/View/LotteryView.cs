@@ -895,8 +895,10 @@ namespace Zenlavio.Lottery.View
                 }
                 else
                 {
-                    c2OnePriceSprite.atlas = GameResUtil.GetGameResAtlas(diamondGrd);
-                    c2OnePriceSprite.spriteName = GameResUtil.GetGameResIcon(diamondGrd);
+                    easySprite.atlas = GameResUtil.GetGameResAtlas(diamondGrd);
+                    easySprite.spriteName = GameResUtil.GetGameResIcon(diamondGrd);
+                    c1OnePriceSprite.atlas = GameResUtil.GetGameResAtlas(diamondGrd);
+                    c1OnePriceSprite.spriteName = GameResUtil.GetGameResIcon(diamondGrd);
                 }
             }
             else if (_recoverTime[0] == 0 && _easyLotteryTimes > 0)
