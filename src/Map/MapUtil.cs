@@ -121,8 +121,8 @@ namespace Zenlavio.Map{
 
         /// <summary>
         /// A map is unlocked only when its chapter's lock flag for that sub type is clear and the
-        /// map just before it in the proxy's list has at least one star. Any other sub type returns
-        /// false.
+        /// map just before it in the proxy's list has at least one star; the first map needs only
+        /// the chapter flag. Any other sub type returns false.
         /// </summary>
         public static bool IsMapUnclocked(MapInfo mapInfo) {
             bool result = false;
@@ -135,11 +135,10 @@ namespace Zenlavio.Map{
                         List<MapInfo> result_0_list = MapProxy.instance.GetMapInfoList(mapInfo.data.chapterID, EMapSubType.Normal);
 
                         int len = result_0_list.Count;
-                        // preIndex stays at 0 when the match is the first entry. So the first map
-                        // checks its own stars, and because the first map has 0 stars before it is
-                        // cleared, it reads as locked even when the chapter lock is clear. If
+                        // preIndex stays at -1 when the match is the first entry, so the first map
+                        // reads as unlocked whenever the chapter lock is clear. If
                         // mapID is not in the list, preIndex ends at the last index.
-                        int preIndex = 0;
+                        int preIndex = -1;
                         for (int i = 0; i < len; i++) {
                             if (result_0_list[i].data.mapID == mapInfo.data.mapID) {
                                 break;
@@ -147,8 +146,8 @@ namespace Zenlavio.Map{
                             preIndex = i;
                         }
 
-                        // An empty list throws here because index 0 is read with no count check.
-                        result = result_0_list[preIndex].m_uiStar != 0;
+                        // An empty list leaves preIndex at -1, so no index is read.
+                        result = preIndex < 0 || result_0_list[preIndex].m_uiStar != 0;
                     }
                     else {
                         result = false;
@@ -163,7 +162,7 @@ namespace Zenlavio.Map{
                         int len = result_1_list.Count;
                         // This uses the same predecessor lookup as the Normal case, including the
                         // first-map and not-found behaviour.
-                        int preIndex = 0;
+                        int preIndex = -1;
                         for (int i = 0; i < len; i++) {
                             if (result_1_list[i].data.mapID == mapInfo.data.mapID) {
                                 break;
@@ -171,7 +170,7 @@ namespace Zenlavio.Map{
                             preIndex = i;
                         }
 
-                        result = result_1_list[preIndex].m_uiStar != 0;
+                        result = preIndex < 0 || result_1_list[preIndex].m_uiStar != 0;
                     }
                     else {
                         result = false;
@@ -186,7 +185,7 @@ namespace Zenlavio.Map{
                         int len = result_2_list.Count;
                         // This uses the same predecessor lookup as the Normal case, including the
                         // first-map and not-found behaviour.
-                        int preIndex = 0;
+                        int preIndex = -1;
                         for (int i = 0; i < len; i++) {
                             if (result_2_list[i].data.mapID == mapInfo.data.mapID) {
                                 break;
@@ -194,7 +193,7 @@ namespace Zenlavio.Map{
                             preIndex = i;
                         }
 
-                        result = result_2_list[preIndex].m_uiStar != 0;
+                        result = preIndex < 0 || result_2_list[preIndex].m_uiStar != 0;
                     }
                     else {
                         result = false;
