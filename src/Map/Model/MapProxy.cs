@@ -669,9 +669,9 @@ namespace Zenlavio.Map.Model
 
         public UInt32 GetFirstOpenActivityID()
         {
-            // Starts at 1, so only open IDs below 1 can replace it. With no such activity the
+            // Tracks the lowest open ID. With no open activity the
             // result is 1.
-            UInt32 result = 1;
+            UInt32 result = UInt32.MaxValue;
             ActivityInfo activityInfo;
             foreach (var item in m_dictActivityInfo.Values)
             {
@@ -681,7 +681,7 @@ namespace Zenlavio.Map.Model
                     result = activityInfo.data.festivityID;
                 }
             }
-            return result;
+            return result == UInt32.MaxValue ? 1 : result;
         }
 
 		/// <summary>
