@@ -543,10 +543,10 @@ namespace Zenlavio.Map.View
 
                 headerIDPosition = ArrangeSupportHeroController.instance.AddTempSupportHero(heroId, _sortieHeroType);
                 // A negative position means no open slot; firstUnlocked is null when every slot is
-                // already unlocked, and the prompt would then fail.
+                // already unlocked, and the full-formation prompt is shown instead.
                 if (headerIDPosition < 0)
                 {
-                    string str = Language.GetLanguageById(13380207, firstUnlocked.playerLevel);
+                    string str = firstUnlocked != null ? Language.GetLanguageById(13380207, firstUnlocked.playerLevel) : Language.GetLanguageById(13380211);
                     Alert.FlyWordErr(str);
                     return;
                 }
