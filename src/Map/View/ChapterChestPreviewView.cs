@@ -174,7 +174,8 @@ namespace Zenlavio.Map.View
       }
       else
       {
-        MapController.instance.SendMsg_C2S_GetChapterRewardReq(this._chapterInfo.data.chapterID, this._chestIndex, this._mapSubType);
+        if (this._chapterInfo != null)
+          MapController.instance.SendMsg_C2S_GetChapterRewardReq(this._chapterInfo.data.chapterID, this._chestIndex, this._mapSubType);
         UIUtil.PlayCloseViewAni(this.core, this.gameObject, "RealClose", UIUtil.EViewAniType.FullScreenView);
       }
     }
