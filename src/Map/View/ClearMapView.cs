@@ -44,6 +44,7 @@ namespace Zenlavio.Map.View
         public float m_animDuration = 0.4F;
         private uint _prevLevel;
         private uint _prevExp;
+        private uint _runStartLevel;
         private bool _closing;
 
         private bool _clearing;
@@ -191,6 +192,7 @@ namespace Zenlavio.Map.View
             uint newLevel = GameProxy.instance.GetBaseRes(EBaseResType.Level);
             uint newExp = GameProxy.instance.GetBaseRes(EBaseResType.Exp);
 
+            StopAllCoroutines();
             StartCoroutine(SetPlayerLvAndExpCoroutine(newLevel, newExp));
         }
         /// <summary>
@@ -290,6 +292,7 @@ namespace Zenlavio.Map.View
             // Resyncs the animation start to the current server values before each run.
             _prevLevel = GameProxy.instance.GetBaseRes(EBaseResType.Level);
             _prevExp = GameProxy.instance.GetBaseRes(EBaseResType.Exp);
+            _runStartLevel = _prevLevel;
             if (m_currentClearTimes < m_targetClearTimes)
             {
                 ++m_currentClearTimes;
@@ -335,10 +338,10 @@ namespace Zenlavio.Map.View
         {
             bool ret = false;
             uint newLevel = GameProxy.instance.GetBaseRes(EBaseResType.Level);
-            // The level is compared with _prevLevel as it was reset by StartNextClear, so any gain
+            // The level is compared with _runStartLevel as it was set by StartNextClear, so any gain
             // during this run shows the popup once.
             _shouldShowLevelUpView = false;
-            if (_prevLevel < newLevel)
+            if (_runStartLevel < newLevel)
             {
                 _shouldShowLevelUpView = true;
             }
