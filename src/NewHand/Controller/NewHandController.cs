@@ -776,7 +776,8 @@ namespace Zenlavio.NewHand.Controller
             // win does not trigger it again.
             if (BattleProxy.instance.BattleStartInfo.mapData.mapID == 510020010 &&
                 BattleProxy.instance.BattleStartInfo.eMapSubType == EMapSubType.Normal &&
-                MapProxy.instance.CurrentBattleMapInfo.m_uiStar == 0)
+                MapProxy.instance.CurrentBattleMapInfo.m_uiStar == 0 &&
+                IsExsitStepName(FUNCTION_AUTO_SKILL_SPEED_UP))
             {
                 // Battle is paused so the player can follow the auto-skill and speed-up guide.
                 BattleProxy.instance.Pause = true;
