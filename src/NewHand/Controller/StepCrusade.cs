@@ -142,6 +142,13 @@ namespace Zenlavio.NewHand.Controller
                     NewHandController.instance.ExceptGameObject(shopTrans.gameObject);
                 });
             }
+            else
+            {
+                NewHandController.instance.SpeicificItemID = 125000070u;
+                NewHandController.instance.ShowMask(true);
+                Transform shopTrans = TransformUtil.FindChildAccurately(crusadeView.core.transform, "Btn_Shop");
+                NewHandController.instance.ExceptGameObject(shopTrans.gameObject);
+            }
         }
 
         protected override bool OpenShopView(INotification note)
