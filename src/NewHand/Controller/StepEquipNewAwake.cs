@@ -56,6 +56,7 @@ namespace Zenlavio.NewHand.Controller
             Facade.Instance.RemoveObserver(EquipNewView.PrefabPath, OpenedEquipNewStrengthenRefineView);
             RemoveObserverEquipNewStrengthenRefineViewChangeToggle();
             Facade.Instance.RemoveObserver(100683.ToString(), LOBBY2CLIENT_AWAKEEQUIP_RET_Handler);
+            RestoreGuideToggle();
         }
 
         private bool OpenedHeroView(INotification note)
@@ -121,6 +122,7 @@ namespace Zenlavio.NewHand.Controller
             }
             else if (note.Type == _close)
             {
+                RestoreGuideToggle();
                 NewHandController.instance.OpenNewHandView();
                 HeroView heroView = UIMgr.instance.Get<HeroView>(HeroView.PrefabPath);
                 NewHandController.instance.ExceptGameObject(heroView.closeBtn.gameObject);
@@ -136,11 +138,29 @@ namespace Zenlavio.NewHand.Controller
             GameObject goClone = equipNewStrengthenRefineView.toggleList[3].gameObject;
             // The real toggle is highlighted directly. Removing it from its group and adding a
             // handler that forces tab 3 keeps the tab switch working through the overlay.
-            goClone.GetComponent<UIToggle>().onChange.Add(new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate"));
-            goClone.GetComponent<UIToggle>().group = 0;
+            RestoreGuideToggle();
+            _guideToggle = goClone.GetComponent<UIToggle>();
+            _guideToggleGroup = _guideToggle.group;
+            _guideDelegate = new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate");
+            _guideToggle.onChange.Add(_guideDelegate);
+            _guideToggle.group = 0;
             NewHandController.instance.ExceptGameObject(goClone);
             //剧情提示
             NewHandController.instance.GuiderTalk(900001137u, new Vector3(0, -100, 0));
+        }
+
+        private UIToggle _guideToggle;
+        private int _guideToggleGroup;
+        private EventDelegate _guideDelegate;
+
+        private void RestoreGuideToggle()
+        {
+            if (_guideToggle != null)
+            {
+                _guideToggle.onChange.Remove(_guideDelegate);
+                _guideToggle.group = _guideToggleGroup;
+            }
+            _guideToggle = null;
         }
 
         private void EquipNewStrengthenRefineViewChangeToggleSimulate()
