@@ -55,6 +55,7 @@ namespace Zenlavio.NewHand.Controller
 
             Facade.Instance.RemoveObserver(HeroView.PrefabPath, OpenedHeroView);
             Facade.Instance.RemoveObserver(SelectItemView.PrefabPath, OpenedSelectItemView);
+            Facade.Instance.RemoveObserver(EquipNewStrengthenRefineView.PrefabPath, OpenedEquipNewStrengthenRefineView);
             Facade.Instance.RemoveObserver(EquipNewView.PrefabPath, OpenedEquipNewStrengthenRefineView);
 
             EquipNewProxy.instance.setEquipFitOutHandler -= this.SetEquipFitOutHandler;
