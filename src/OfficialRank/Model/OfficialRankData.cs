@@ -161,7 +161,7 @@ namespace Zenlavio.OfficialRank.Model
         /// </summary>
         public static string GetDegreeIconNameByIndex(byte index)
         {
-            if (_degreeIconName.ContainsKey(index))
+            if (_degreeIconName != null && _degreeIconName.ContainsKey(index))
             {
                 return _degreeIconName[index];
             }
@@ -170,7 +170,7 @@ namespace Zenlavio.OfficialRank.Model
 
         public static uint GetDegreeNameIDByIndex(byte index)
         {
-            if (_degreeNameLangID.ContainsKey(index))
+            if (_degreeNameLangID != null && _degreeNameLangID.ContainsKey(index))
             {
                 return _degreeNameLangID[index];
             }
