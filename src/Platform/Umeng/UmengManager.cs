@@ -6,22 +6,19 @@ namespace Zenlavio.Platform.Umeng
 	/// Keeps the analytics session open across scene loads and pairs each pause with a resume.
 	/// </summary>
 	public class UmengManager : MonoBehaviour {
-		private bool isPause = true;
 		void Start()
 		{
 			GameObject.DontDestroyOnLoad(transform.gameObject);
 			Analytics.onResume(Analytics.AppKey, Analytics.ChannelId);
 		}
 		
-		void OnApplicationPause ()
+		void OnApplicationPause (bool pauseStatus)
 		{
-			if(isPause) {
+			if(pauseStatus) {
 				Analytics.onPause();
 			} else {
 				Analytics.onResume(Analytics.AppKey, Analytics.ChannelId);
 			}
-			// Flips on every call, so pause and resume alternate.
-			isPause = !isPause;
 		}
 		
 		void OnApplicationQuit ()
