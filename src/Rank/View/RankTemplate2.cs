@@ -44,6 +44,7 @@ namespace Zenlavio.Rank.View
         private ClientRank m_cr;
         private ERankType m_type;
         private bool m_show = false;
+        private static RankTemplate2 s_shownRow;
         private EquipNewEffectManager effectManager;
 
         public List<Transform> effectList;
@@ -79,8 +80,8 @@ namespace Zenlavio.Rank.View
             m_lvHeroLabel.gameObject.SetActive(type == ERankType.ERankType_Hero);
             m_vipSprite.gameObject.SetActive(cr.vipLev > 0 && GameProxy.instance.ShowVip());
             // Ranks 1 to 3 use a medal sprite; any other rank uses the text label.
-            m_rankSprite.gameObject.SetActive(cr.rank <= 3);
-            m_rankLabel.gameObject.SetActive(cr.rank > 3);
+            m_rankSprite.gameObject.SetActive(cr.rank > 0 && cr.rank <= 3);
+            m_rankLabel.gameObject.SetActive(!(cr.rank > 0 && cr.rank <= 3));
             m_starSprite.gameObject.SetActive(type == ERankType.ERankType_CopyStars);
             for (int i = 0, cnt = m_starSpriteList.Count; i < cnt; i++)
             {
@@ -146,7 +147,7 @@ namespace Zenlavio.Rank.View
                 }
                 
                 // For hero rows the level text comes from instanceValue, not playerLev.
-                m_lvLabel.text = cr.instanceValue.ToString();
+                m_lvHeroLabel.text = cr.instanceValue.ToString();
 
             } else
             {
@@ -220,7 +221,15 @@ namespace Zenlavio.Rank.View
                 return;
             }
 
+            if (show && s_shownRow != null && s_shownRow != this)
+            {
+                s_shownRow.m_show = false;
+            }
             m_show = show;
+            if (show)
+            {
+                s_shownRow = this;
+            }
 
             // 请求玩家阵容信息
             if (m_type == ERankType.ERankType_FiveHeroEffect)
