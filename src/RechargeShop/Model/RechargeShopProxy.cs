@@ -292,7 +292,7 @@ namespace  Zenlavio.RechargeShop.Model
             }
 
             /// <summary>
-            /// Counts how many units can be bought before the cumulative price reaches what the
+            /// Counts how many units can be bought before the cumulative price exceeds what the
             /// player holds of the price resource. The result is never less than 1, even when
             /// nothing is affordable.
             /// </summary>
@@ -304,7 +304,7 @@ namespace  Zenlavio.RechargeShop.Model
 
                 // Each step prices buyCount units from scratch, so the cost of this loop grows
                 // with the square of the result.
-                while (GetCurrentPrice(shopInfo, buyCount) < currentMoney)
+                while (GetCurrentPrice(shopInfo, buyCount + 1) <= currentMoney && GetCurrentPrice(shopInfo, buyCount + 1) > GetCurrentPrice(shopInfo, buyCount))
                 {
                     buyCount++;
                 }
@@ -362,10 +362,9 @@ namespace  Zenlavio.RechargeShop.Model
                         List<RechargeShopGoodsInfo> goodsInfoList = instance.GetGoodsInfos(RechargeShopType.Gift);
 
                         uint vipLevel = GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.VipLevel);
-                        // Reads one Gift entry for each VIP level from 0 up to the current level,
-                        // all checked against the current level's limit. The list order comes from
-                        // the dictionary, and fewer entries than vipLevel+1 would throw.
-                        for (int i = 0, count = (int)vipLevel; i <= count; i++)
+                        // Checks every Gift entry against the current level's limit, so the
+                        // dictionary order does not matter.
+                        for (int i = 0, count = goodsInfoList.Count; i < count; i++)
                         {
                             //首先获取已经购买的次数
 
