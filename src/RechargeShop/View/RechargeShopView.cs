@@ -793,19 +793,19 @@ namespace Zenlavio.RechargeShop.View
 						// Switching the old toggle back on calls this handler again with the
 						// previous tab. That index equals the current one, so the second call
 						// returns at once.
-						m_toggleList[_currentTabSelectedIndex].value = true;
+						if (_currentTabSelectedIndex >= 0) m_toggleList[_currentTabSelectedIndex].value = true;
 						return;
 					}
                     break;
                 case 1:
 					if (!GameProxy.instance.FunctionIsOpen(FunctionType.RechargeItem)){
-						m_toggleList[_currentTabSelectedIndex].value = true;
+						if (_currentTabSelectedIndex >= 0) m_toggleList[_currentTabSelectedIndex].value = true;
 						return;
 					}
                     break;
                 case 2:
 					if (!GameProxy.instance.FunctionIsOpen(FunctionType.RechargeGift)) {
-						m_toggleList[_currentTabSelectedIndex].value = true;
+						if (_currentTabSelectedIndex >= 0) m_toggleList[_currentTabSelectedIndex].value = true;
 						return;
 					}
                     break;
