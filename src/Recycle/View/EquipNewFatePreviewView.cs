@@ -62,7 +62,17 @@ namespace Zenlavio.Recycle.View
             equipDesc.text = Language.GetLanguageById(_equipNewData.equipDes);
             title.text = Language.GetLanguageById(139000104);
 
-            // Rows are added without removing old ones, so each SetInfo call appends to the grid.
+            // Old rows are removed first, so each SetInfo call rebuilds the grid.
+            for (int c = grid.transform.childCount - 1; c >= 0; c--)
+            {
+                Transform child = grid.transform.GetChild(c);
+                if (child != chemistryDetailButtonPrefab.transform)
+                {
+                    child.parent = null;
+                    Destroy(child.gameObject);
+                }
+            }
+            chemistryDetailButtonPrefab.gameObject.SetActive(true);
             List<EquipFateData> fateList = new List<EquipFateData>(this._equipNewData.equipFateArray);
             for (int i = 0, len = fateList.Count; i < len; i++)
             {
