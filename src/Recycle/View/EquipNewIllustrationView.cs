@@ -92,6 +92,7 @@ namespace Zenlavio.Recycle.View
             }
             else
             {
+                toggleList[2].transform.localScale = Vector3.one;
                 fateView.EquipNewData = _eqiupNewData;
             }
 
