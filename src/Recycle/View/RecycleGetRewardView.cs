@@ -528,12 +528,11 @@ namespace Zenlavio.Recycle.View
                         }
                         tempList.AddRange(resList);
 
-                        // The loop runs once per HuaShen level and each pass looks up data at the
-                        // hero's current HuaShen level. The useResList from that lookup is
-                        // therefore added HuaShenLevel times.
-                        for (int k = 0, length2 = (int)heroInfo.HuaShenLevel; k < length2; k++)
+                        // The loop runs once per HuaShen level, from the hero's current HuaShen
+                        // level down to 1, and adds the useResList of each of those levels.
+                        for (var lv = heroInfo.HuaShenLevel; lv > 0; lv--)
                         {
-                            var huashenData = HuaShenData.GetHuaShenData(heroInfo.data.id, heroInfo.HuaShenLevel);
+                            var huashenData = HuaShenData.GetHuaShenData(heroInfo.data.id, lv);
                             var huaShenRes = new List<GameResData>();
                             for (int l = 0, length3 = huashenData.useResList.Count; l < length3; l++)  
                             {
@@ -669,9 +668,9 @@ namespace Zenlavio.Recycle.View
                                 resList.Add(res);
                             }
                             tempList.AddRange(resList);
-                            for (int k = 0, length2 = (int)heroInfo.HuaShenLevel; k < length2; k++)
+                            for (var lv = heroInfo.HuaShenLevel; lv > 0; lv--)
                             {
-                                var huashenData = HuaShenData.GetHuaShenData(heroInfo.data.id, heroInfo.HuaShenLevel);
+                                var huashenData = HuaShenData.GetHuaShenData(heroInfo.data.id, lv);
                                 var huaShenRes = new List<GameResData>();
                                 for (int l = 0, length3 = huashenData.useResList.Count; l < length3; l++)  
                                 {
