@@ -393,9 +393,9 @@ namespace Zenlavio.Recycle.View
             uint havePutInIndex = 0;
             uint tempIndex = 0;
             // Keeps occupied slots in place and fills the empty ones in order, taking candidates
-            // from the end of the list. Stops early when candidates run out, which leaves later
-            // slots, even occupied ones, out of the result.
-            while (tempDic.Count < soltList.Count)
+            // from the end of the list. Once candidates run out, remaining empty slots are left
+            // out of the result while later occupied ones are still kept.
+            while (havePutInIndex < soltList.Count)
             {
                 // Indexes havePutInDic directly, so it must hold keys 0..soltList.Count-1.
                 if (havePutInDic[havePutInIndex] != null)
@@ -406,7 +406,8 @@ namespace Zenlavio.Recycle.View
                 {
                     if (autoResDataList.Count <= tempIndex)
                     {
-                        break;
+                        havePutInIndex++;
+                        continue;
                     }
                     tempDic.Add(havePutInIndex, autoResDataList[autoResDataList.Count - 1 - (int)tempIndex]);
                     tempIndex++;
