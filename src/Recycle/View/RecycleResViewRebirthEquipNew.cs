@@ -50,8 +50,7 @@ namespace Zenlavio.Recycle.View
             base.InitUIWords();
             equipNewBaseInfo.text = string.Empty;
             resolveLabel.text = Language.GetLanguageById(10710014);
-            // The label shows rebirthEquipDiamonds, while ClickResolveHandler checks
-            // rebirthConsumption.
+            // The label shows rebirthEquipDiamonds, the same cost ClickResolveHandler checks.
             needResCount.text = GameData.GetGameData().rebirthEquipDiamonds.ToString();
             helpDesc.text = Language.GetLanguageById(10710063);
         }
@@ -127,7 +126,7 @@ namespace Zenlavio.Recycle.View
         /// </summary>
         public override void ClickResolveHandler()
         {
-            if (GameData.GetGameData().rebirthConsumption > GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond))
+            if (GameData.GetGameData().rebirthEquipDiamonds > GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond))
             {
                 Alert.FlyWordErr(Language.GetLanguageById(10181014));
                 return;
