@@ -164,7 +164,10 @@ namespace Zenlavio.Recycle.View
 			
 			// The selection of the tab being left is reset before switching, so picks never carry
 			// over between tabs.
-			RecycleProxy.instance.ResetRecycleResByType(contentsList[_currentSelectedIndex].recycleType, contentsList[_currentSelectedIndex].soltList.Count);
+			if (index != _currentSelectedIndex)
+			{
+				RecycleProxy.instance.ResetRecycleResByType(contentsList[_currentSelectedIndex].recycleType, contentsList[_currentSelectedIndex].soltList.Count);
+			}
 			contentsList[_currentSelectedIndex].gameObject.SetActive(false);
 			_currentSelectedIndex = index;
 			contentsList[_currentSelectedIndex].gameObject.SetActive(true);
