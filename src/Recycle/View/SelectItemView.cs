@@ -128,12 +128,16 @@ namespace Zenlavio.Recycle.View
 
 		public void SelectHandler(ulong id)
 		{
-			// With a limit of 1, a tap replaces the earlier pick and deselects nothing visually.
-			// The old card's select icon stays on.
+			// With a limit of 1, a tap replaces the earlier pick.
+			// The old card's select icon is turned off.
 			if (limitCount == 1) {
+				for (int i = 0, iMax = selectResList.Count; i < iMax; i++) {
+					selectResList[i].SetSelect(false);
+				}
 				selectResList.Clear();
 				if (templateDic[id].isEnough) {
 					selectResList.Add(templateDic[id]);
+					templateDic[id].SetSelect(true);
 				}
 				else {
 					Alert.FlyWordErr(Language.GetLanguageById(10710016));
