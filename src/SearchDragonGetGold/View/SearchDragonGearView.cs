@@ -40,6 +40,7 @@ namespace Zenlavio.SearchDragonGetGold.View
                     bigView.Scale = 35;
                 }
                 bigView.GameResData = data.needRes[0];
+                needResCount.gameObject.SetActive(true);
                 needResCount.text =Language.GetLanguageById(14900014, 
                                                              data.needRes[0].count,
                                                             GameResUtil.GetGameResCount(data.needRes[0]));
@@ -47,8 +48,8 @@ namespace Zenlavio.SearchDragonGetGold.View
             }
             else
             {
-                // The count label is hidden here but never shown again, so after reuse it stays
-                // hidden even for an event that has a cost.
+                // The count label is hidden here and shown again when Init runs for an event
+                // that has a cost.
                 needResCount.gameObject.SetActive(false);
 
             }
