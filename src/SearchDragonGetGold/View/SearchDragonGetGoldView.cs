@@ -324,8 +324,8 @@ namespace Zenlavio.SearchDragonGetGold.View
                 bossSprite.color = UIUtil.GrayColor;
             }
 
-            // xlData is dereferenced here with no null check, unlike the check above.
-            bgMain.mainTexture = ResMgr.instance.Load<Texture>("texture/" + xlData.mapicon_1);
+            // Without chapter data the default background is shown.
+            bgMain.mainTexture = ResMgr.instance.Load<Texture>("texture/" + (null != xlData ? xlData.mapicon_1 : DefaultIconName));
 
             ESearchDragonEventType type = ESearchDragonEventType.Null;
 
@@ -384,11 +384,14 @@ namespace Zenlavio.SearchDragonGetGold.View
             }
             uint progress = SearchDragonGetGoldProxy.instance.CurrSearchDragonProgress;
             // Example: a progress of 3 with a total of 12 gives 0.25, shown as 25.
-            float curValueProgress = progress * 1f / (maxProgress * 1f);
+            float curValueProgress = maxProgress > 0 ? progress * 1f / (maxProgress * 1f) : 0f;
             progressSlider.value = curValueProgress;
 
             progressValueTitile.text = Language.GetLanguageById(14900002, curValueProgress * 100.0f);
-            nameAndLevle.text = Language.GetLanguageById(14900006, Language.GetLanguageById(xlData.nameWordId), SearchDragonGetGoldProxy.instance.CurrSearchDragonStep);
+            if (null != xlData)
+            {
+                nameAndLevle.text = Language.GetLanguageById(14900006, Language.GetLanguageById(xlData.nameWordId), SearchDragonGetGoldProxy.instance.CurrSearchDragonStep);
+            }
         }
 
         /// <summary>
