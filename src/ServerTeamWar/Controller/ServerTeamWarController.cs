@@ -346,9 +346,10 @@ namespace Zenlavio.ServerTeamWar.Controller
             ServerTeamWarProxy.instance.RemoveMemberById(data.quitid, data.newleaderpos);
             // When the player who quit is the local player, whether by leaving or by being kicked,
             // the client leaves the team view. For anyone else, only the member list is refreshed.
-            // Note that _currentTeamId is not cleared on this path.
+            // For the local player, _currentTeamId is also cleared on this path.
             if (data.quitid == GameProxy.instance.PlayerInfo.charId)
             {
+                _currentTeamId = 0;
                 if (data.iskick)
                 {
                     Alert.ConfirmWithClose(string.Empty, GameBase.Language.Language.GetLanguageById(14830909), null);
@@ -694,9 +695,9 @@ namespace Zenlavio.ServerTeamWar.Controller
             int now = time.Hour * 100 + time.Minute;
             if (now >= gameData.ServerTeamWarOpenTime && now <= gameData.ServerTeamWarCloseTime)
                 return true;
-            // Insert(2, ":") turns 1430 into "14:30". It assumes a four-digit value; an hour below
-            // 10, such as 930, would print as "93:0".
-            Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(14830905, gameData.ServerTeamWarOpenTime.ToString().Insert(2, ":"), gameData.ServerTeamWarCloseTime.ToString().Insert(2, ":")));
+            // Insert(2, ":") turns 1430 into "14:30"; a value under 1000, such as 930, is padded to
+            // four digits first and gives "09:30".
+            Alert.FlyWordErr(GameBase.Language.Language.GetLanguageById(14830905, gameData.ServerTeamWarOpenTime.ToString("0000").Insert(2, ":"), gameData.ServerTeamWarCloseTime.ToString("0000").Insert(2, ":")));
             return false;
         }
 
