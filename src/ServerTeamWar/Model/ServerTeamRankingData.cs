@@ -22,11 +22,13 @@ namespace Zenlavio.ServerTeamWar.Model {
         }
 
         /// <summary>
-        /// Equal ranks never compare as 0, so their order after sorting is not fixed.
+        /// Equal ranks compare as 0; the sort is not stable, so their order after sorting is not fixed.
         /// </summary>
         private static int CustomSort(ServerTeamRankingData a, ServerTeamRankingData b) {
             if (a.rank > b.rank) {
                 return 1;
+            } else if (a.rank == b.rank) {
+                return 0;
             } else {
                 return -1;
             }
