@@ -54,7 +54,7 @@ namespace Zenlavio.ServerTeamWar.View {
                 player = ServerTeamWarProxy.instance.GetPlayerById(playerId);
                 heroData = HeroData.GetHeroData(heroId);
             }
-            if (heroData != null) {
+            if (heroData != null && player != null) {
                 texHeroModel.material = HeroUtil.LoadHeroBodyMat(heroData.halfBody);
                 texHeroModel.gameObject.SetActive(true);
                 _heroId = heroId;
