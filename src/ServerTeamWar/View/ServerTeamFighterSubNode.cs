@@ -62,14 +62,14 @@ namespace Zenlavio.ServerTeamWar.View
                 // pop-up does not carry over.
                 lbDamage.transform.localScale = tsDamage.from;
 
-                _fighterInfo.CurrentHp -= ServerTeamWarController.instance.CurrentTurnInfo.MyTeamFighterDamage;
+                _fighterInfo.CurrentHp = _fighterInfo.CurrentHp > ServerTeamWarController.instance.CurrentTurnInfo.MyTeamFighterDamage ? _fighterInfo.CurrentHp - ServerTeamWarController.instance.CurrentTurnInfo.MyTeamFighterDamage : 0u;
             }
             else
             {
                 lbDamage.text = Language.GetLanguageById(14833110u, ServerTeamWarController.instance.CurrentTurnInfo.OppTeamFighterDamage);
                 lbDamage.transform.localScale = tsDamage.from;
 
-                _fighterInfo.CurrentHp -= ServerTeamWarController.instance.CurrentTurnInfo.OppTeamFighterDamage;
+                _fighterInfo.CurrentHp = _fighterInfo.CurrentHp > ServerTeamWarController.instance.CurrentTurnInfo.OppTeamFighterDamage ? _fighterInfo.CurrentHp - ServerTeamWarController.instance.CurrentTurnInfo.OppTeamFighterDamage : 0u;
             }
 
             _fighterInfo.CurrentHp = (uint)Mathf.Max(0, _fighterInfo.CurrentHp);
