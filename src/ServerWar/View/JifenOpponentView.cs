@@ -69,6 +69,7 @@ namespace Zenlavio.ServerWar.View
                 }
                 else
                 {
+                    CancelInvoke("CreateModel");
                     gameObject.SetActive(false);
                     bornEffGo.SetActive(false);
                     msgGO.SetActive(false);
@@ -78,7 +79,7 @@ namespace Zenlavio.ServerWar.View
 
         /// <summary>
         /// Reads _data at call time, so a slot set to null before the delay runs would fail here;
-        /// setting null does not cancel the invoke.
+        /// setting null therefore cancels the pending invoke.
         /// </summary>
         void CreateModel()
         {
