@@ -32,6 +32,7 @@ namespace Zenlavio.ServerWar.View
             }
             else
             {
+                gameObject.SetActive(true);
                 _clientServerWarPlayer = clientServerWarPlayer;
                 _serverWarRankData = serverWarRankData;
                 
