@@ -61,8 +61,9 @@ namespace Zenlavio.SevendaysAward.View
                 baseResBigView.GameResData = rewardData.reward1List[j];
             }
             this.rewardGrid.Reposition();
-            // Each SetData starts another timer coroutine without stopping earlier ones, so
-            // several can update rankTimer at once.
+            // Each SetData stops earlier timer coroutines before starting a new one, so only
+            // one updates rankTimer at a time.
+            base.StopAllCoroutines();
             base.StartCoroutine(this.ShowTimer(curDay));
         }
 
