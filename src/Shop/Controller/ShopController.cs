@@ -250,15 +250,15 @@ namespace Zenlavio.Shop.Controller
                 }
             }
 
-            // Sold-out or already-sold goods sink; when both are sold out, a is still placed after
-            // b, so their relative order is not defined.
-            if (aGoodInfo.remainCanBuyNum == 0
-                || (aGoodInfo.sale == true))
+            // Sold-out or already-sold goods sink; when both are sold out, they keep the
+            // configured index order.
+            bool aSoldOut = aGoodInfo.remainCanBuyNum == 0 || (aGoodInfo.sale == true);
+            bool bSoldOut = bGoodInfo.remainCanBuyNum == 0 || (bGoodInfo.sale == true);
+            if (aSoldOut && !bSoldOut)
             {
                 return 1;
             }
-            else if (bGoodInfo.remainCanBuyNum == 0
-                     || (bGoodInfo.sale == true))
+            else if (bSoldOut && !aSoldOut)
             {
                 return -1;
             }
@@ -293,10 +293,9 @@ namespace Zenlavio.Shop.Controller
             }
             if (_currentShop != null)
             {
-                // The current shop is looked up again by shopType here while the loop above keys
-                // by shopID, so the current selection points at the newly stored object and not
-                // the stale one.
-                _currentShop = ShopProxy.instance.GetShop(_currentShop.data.shopType);
+                // The current shop is looked up again by shopID, as the loop above keys it, so
+                // the current selection points at the newly stored object and not the stale one.
+                _currentShop = ShopProxy.instance.GetShop(_currentShop.data.shopID);
                 _currentGoodsList = _currentShop.goodsList;
             }
             // Groups are rebuilt after all shops are stored so they see the whole new set before
