@@ -134,9 +134,8 @@ namespace Zenlavio.Shop.View
         public GoodListView goods;
 
         /// <summary>
-        /// Rebuilds one tab per non-null shop. The index in _tabs is what ClickShopTypeToggle
-        /// passes to SetCurrentShopByIndex, so a null entry in the list shifts every later tab's
-        /// index by one against the shop list.
+        /// Rebuilds one tab per non-null shop. ClickShopTypeToggle maps the index in _tabs back to
+        /// the shop list index, skipping null entries, before passing it to SetCurrentShopByIndex.
         /// </summary>
         private void InitTabs()
         {
@@ -162,9 +161,8 @@ namespace Zenlavio.Shop.View
                 UIToggle toggle = go.GetComponent<UIToggle>();
                 _tabs.Add(toggle);
 
-                // Selecting the first tab fires ClickShopTypeToggle, which loads that shop; if
-                // entry 0 is null, no tab is selected here.
-                if (i == 0)
+                // Selecting the first tab fires ClickShopTypeToggle, which loads that shop.
+                if (_tabs.Count == 1)
                 {
                     toggle.value = true;
                 }
@@ -207,6 +205,11 @@ namespace Zenlavio.Shop.View
 
         private void RefreshShopHandler()
         {
+            if (ShopController.instance.CurrentShop == null)
+            {
+                return;
+            }
+
             goods.RefreshAllGoods();
 
             UpdateRefreshData();
@@ -275,7 +278,7 @@ namespace Zenlavio.Shop.View
             StopCoroutine("RefreshTime");
 
             _currentSelectedIndex = _tabs.IndexOf(toggle);
-            ShopController.instance.SetCurrentShopByIndex(_currentSelectedIndex);
+            ShopController.instance.SetCurrentShopByIndex(GetShopIndexByTabIndex(_currentSelectedIndex));
 
             if (ShopController.instance.CurrentShop == null)
             {
@@ -299,12 +302,36 @@ namespace Zenlavio.Shop.View
             }
         }
 
+        private int GetShopIndexByTabIndex(int tabIndex)
+        {
+            List<ShopInfo> shopList = ShopController.instance.CurrentShopList;
+            int remaining = tabIndex;
+            for (int i = 0, count = shopList.Count; i < count; ++i)
+            {
+                if (shopList[i] == null)
+                {
+                    continue;
+                }
+                if (remaining == 0)
+                {
+                    return i;
+                }
+                --remaining;
+            }
+            return tabIndex;
+        }
+
         /// <summary>
         /// Updates the refresh counters, the free or paid cost, and whether a refresh card is shown
         /// in place of the currency icon.
         /// </summary>
         private void UpdateRefreshData()
         {
+            if (ShopController.instance.CurrentShop == null)
+            {
+                return;
+            }
+
             ShopData shopData = ShopController.instance.CurrentShop.data;
 
             if (shopData == null)
