@@ -65,9 +65,9 @@ namespace Zenlavio.SignIn.View
             }
             else
             {
-                if (resBigView != null)
+                if (resBigView != null && tweenScale == null)
                 {
-                    // Adds a fresh TweenScale each call; it pulses between 1.1 and 0.85 every
+                    // Adds a TweenScale once; it pulses between 1.1 and 0.85 every
                     // second and is only destroyed after today is signed.
                     tweenScale = resBigView.gameObject.AddComponent<TweenScale>();
                     tweenScale.from = new Vector3(1.1f, 1.1f, 1.1f);
@@ -127,9 +127,8 @@ namespace Zenlavio.SignIn.View
                     mask.gameObject.SetActive(false);
                 }
             }
-            // The state sprite is hidden for Normal-signed days in both branches above, so the VIP
-            // tick chosen earlier is only assigned, never shown.
-            if (Info.SignInType == Zenlavio.Game.EsignInType.Normal)
+            // The state sprite is hidden for days that are not yet signed.
+            if (Info.SignInType != Zenlavio.Game.EsignInType.Normal && Info.SignInType != Zenlavio.Game.EsignInType.Vip)
             {
                 signInState.gameObject.SetActive(false);
             }
