@@ -87,8 +87,8 @@ namespace Zenlavio.Story.View
             // The "continue" indicator stays hidden until the first line has finished typing.
             goTag.gameObject.SetActive(false);
             Initialize();
-            // Shows the first line right away. If Initialize failed, the list stays empty and
-            // nothing is shown.
+            // Shows the first line right away. If Initialize failed, nothing is shown and a tap
+            // closes the screen.
             CheckStoryDailog();
         }
 
@@ -141,7 +141,7 @@ namespace Zenlavio.Story.View
         {
             this.bClose = false;
             // When no story data exists, the method returns early. Speeds and timers then stay
-            // zero and the list stays empty.
+            // zero, the list is null and the line counts as finished.
             _curStoryData = StoryData.GetStoryData(_uiStoryId);
             if (_curStoryData != null)
             {
@@ -162,6 +162,8 @@ namespace Zenlavio.Story.View
             else
             {
                 MDebug.LogError("StoryView::Initialize is Failed... ID: = " + _uiStoryId);
+                _storyDialogList = null;
+                _bShowDialogFinish = true;
                 return;
             }
 
@@ -292,9 +294,8 @@ namespace Zenlavio.Story.View
                         case EStoryDirection.Left:
                             UITexture heroTexture = null;
                             // Reloads the portrait only when the body name changes. Otherwise the
-                            // existing child is reused. Contains is a substring test, not an
-                            // equality test.
-                            if (!_strLeftBody.Contains(tempHeroData.halfBody))
+                            // existing child is reused.
+                            if (_strLeftBody != tempHeroData.halfBody)
                             {
                                 TransformUtil.ClearChildren(goLeft.transform, true);
                                 GameObject go = HeroUtil.LoadHeroBodyB1(tempHeroData.halfBody);
@@ -346,7 +347,7 @@ namespace Zenlavio.Story.View
                         case EStoryDirection.Right:
                             UITexture heroTextureRight = null;
                             // Mirrors the left branch for the right side.
-                            if (!_strRightBody.Contains(tempHeroData.halfBody))
+                            if (_strRightBody != tempHeroData.halfBody)
                             {
                                 TransformUtil.ClearChildren(goRight.transform, true);
                                 GameObject goRightB = HeroUtil.LoadHeroBodyB1(tempHeroData.halfBody);
