@@ -124,7 +124,8 @@ namespace Zenlavio.StrongActivity.Model
         {
             // Subtracts the whole days elapsed since the start from the tier index, using uint
             // arithmetic. For example, tier 3 started 1 day ago gives 2.
-            uint day = curPayIndex - (uint)(GameProxy.instance.ServerTimeTicksSEC - startTime) / 86400;
+            uint elapsedDays = (uint)(GameProxy.instance.ServerTimeTicksSEC - startTime) / 86400;
+            uint day = elapsedDays < curPayIndex ? curPayIndex - elapsedDays : 0;
 
             // A uint is never below zero, so only exactly 0 yields the empty string.
             string name = day <= 0 ? string.Empty : Language.Language.GetLanguageById(137000131u, day);
