@@ -68,24 +68,26 @@ namespace Zenlavio.Stronger.View
 			float num = (float)playerEffect * 1f / (float)playerExpData.idealPower;
 			this.powerSlider.value = num;
 			string text = string.Empty;
+			// GetBeyondPrecent returns a percent, 0 to 100, so the tiers are percents too; 100 is
+			// in the top tier.
 			float beyondPrecent = StrongerProxy.instance.GetBeyondPrecent(num);
 			if (beyondPrecent >= 0f && beyondPrecent < 20f)
 			{
 				text = Language.GetLanguageById(14300019u, new object[0]);
 			}
-			else if (beyondPrecent >= 0.2f && beyondPrecent < 0.4f)
+			else if (beyondPrecent >= 20f && beyondPrecent < 40f)
 			{
 				text = Language.GetLanguageById(14300020u, new object[0]);
 			}
-			else if (beyondPrecent >= 0.4f && beyondPrecent < 0.6f)
+			else if (beyondPrecent >= 40f && beyondPrecent < 60f)
 			{
 				text = Language.GetLanguageById(14300021u, new object[0]);
 			}
-			else if (beyondPrecent >= 0.6f && beyondPrecent < 0.8f)
+			else if (beyondPrecent >= 60f && beyondPrecent < 80f)
 			{
 				text = Language.GetLanguageById(14300022u, new object[0]);
 			}
-			else if (beyondPrecent >= 0.8f && beyondPrecent < 1f)
+			else if (beyondPrecent >= 80f && beyondPrecent <= 100f)
 			{
 				text = Language.GetLanguageById(14300023u, new object[0]);
 			}
