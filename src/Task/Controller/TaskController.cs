@@ -169,6 +169,7 @@ namespace Zenlavio.Task.Controller
 					{
 						return Zenlavio.ServerWar.Controller.ServerWarController.instance.LOBBY2CLIENT_COMMIT_QUEST_RET_Handler(lOBBY2CLIENT_CommitQuestRet.questid);
 					}
+					return true;
 				}
 				Zenlavio.GetAward.Controller.GetAwardController.instance.SetTaskAward(lOBBY2CLIENT_CommitQuestRet.questid);
 				TaskProxy.instance.GetIsFinishEveryDayTask();
