@@ -659,7 +659,7 @@ namespace Zenlavio.TeamBattle.Model
 				}
 				GameResData gameResData2;
 				// Totals are keyed by sourceId only. A matching id with a different resource type
-				// goes to Add, which throws on the existing key.
+				// replaces the existing entry.
 				bool flag2 = this._rewardDic.TryGetValue(gameResData.subId, out gameResData2) &&
 				             gameResData2.eGameResType == gameResData.eGameResType;
 				if (flag2)
@@ -670,7 +670,7 @@ namespace Zenlavio.TeamBattle.Model
 				}
 				else
 				{
-					this._rewardDic.Add(gameResData.subId, gameResData);
+					this._rewardDic[gameResData.subId] = gameResData;
 				}
 				i++;
 			}
