@@ -84,11 +84,11 @@ namespace Zenlavio.TeamBattle
             List<UnityEngine.GameObject> openBoxEffects = BattleProxy.instance.BoxDownEffects;
             if (openBoxEffects != null)
             {
-                // count is read once, before the loop, while RemoveBoxDownEffect may shrink the
-                // list during it; i also advances after a removal, so the entry that slides into
+                // The list length is read on each pass, since RemoveBoxDownEffect may shrink the
+                // list during the loop; i also advances after a removal, so the entry that slides into
                 // the removed slot is not checked until the next frame.
-                int i = 0, count = openBoxEffects.Count;
-                while (i < count)
+                int i = 0;
+                while (i < openBoxEffects.Count)
                 {
                     UnityEngine.GameObject boxDown = openBoxEffects[i];
                     UnityEngine.ParticleSystem ps = boxDown.GetComponentInChildren<UnityEngine.ParticleSystem>();
