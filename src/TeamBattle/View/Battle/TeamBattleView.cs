@@ -363,8 +363,8 @@ namespace Zenlavio.TeamBattle.View.Battle
         }
 
         /// <summary>
-        /// Appends the given requesters without clearing, so a requester already listed gets a
-        /// second row while the dictionary keeps only the newest view.
+        /// Appends the given requesters without clearing; a requester already listed has the older
+        /// row destroyed and replaced by the newest view.
         /// </summary>
         void AddRequestHandler(Dictionary<ulong, TeamBattlePlayerInfo> requestDic)
         {
@@ -422,7 +422,7 @@ namespace Zenlavio.TeamBattle.View.Battle
         {
             if (_requesterDic.ContainsKey(key))
             {
-                RemoveRequesterViewFromDic(key);
+                RemoveRequesterFromList(key);
             }
             _requesterDic.Add(key, requesterTempView);
         }
