@@ -148,13 +148,16 @@ namespace Zenlavio.TeamBattle.View
         public void UpdateRoomFromList(TeamBattleRoomInfo teamRoomListInfo)
         {
             TeamRoomTempletView teamRoomView = null;
-            // The room must already be in the dictionary. If it is not, a null view is stored and
-            // SetData then throws.
-            if (teamBattleRoomViewDic.TryGetValue(teamRoomListInfo.leaderId, out teamRoomView))
+            // The room must already be in the dictionary. If it is not, the update is ignored.
+            if (teamBattleRoomViewDic != null && teamBattleRoomViewDic.TryGetValue(teamRoomListInfo.leaderId, out teamRoomView))
             {
                 teamBattleRoomViewDic.Remove(teamRoomListInfo.leaderId);
             }
-            // A room update before the first list arrives finds the dictionary still null.
+            // A room update before the first list arrives finds the dictionary still null and is ignored.
+            if (teamRoomView == null)
+            {
+                return;
+            }
             teamBattleRoomViewDic.Add(teamRoomListInfo.leaderId, teamRoomView);
             teamRoomView.SetData(teamRoomListInfo);
         }
