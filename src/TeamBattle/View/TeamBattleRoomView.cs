@@ -55,6 +55,7 @@ namespace Zenlavio.TeamBattle.View
         [HideInInspector]
         public UITexture texture_bg;
         private Dictionary<int, TeamMemberTempletView> _memberTempViewDic;
+        private List<int> _freeSlots = new List<int>();
 
         /// <summary>
         /// Start
@@ -104,6 +105,7 @@ namespace Zenlavio.TeamBattle.View
             // stay empty.
             List<ClientRaidTeamInfo> FriendList = TeamBattleProxy.instance.GetFriendList();
             _memberTempViewDic = new Dictionary<int, TeamMemberTempletView>();
+            _freeSlots.Clear();
             // One slot is made for each seat from the total count, whether filled or not.
             uint totalCount = TeamBattleProxy.instance.GetTotalCount();
             for(int i =0;i < totalCount;i++)
@@ -152,6 +154,7 @@ namespace Zenlavio.TeamBattle.View
                     if (tempView.charId == charId)
                     {
                         tempView.setMemberData(null);  
+                        if (!_freeSlots.Contains(key)) _freeSlots.Add(key);
                     }
                 }
             }
@@ -174,10 +177,18 @@ namespace Zenlavio.TeamBattle.View
         {
             List<ClientRaidTeamInfo> FriendList = TeamBattleProxy.instance.GetFriendList();
             TeamMemberTempletView tempView = null;
-            // The newest member goes into the slot at the last index of the current list, so the
+            // The newest member goes into the lowest slot freed by a leaver; if there is none, into
+            // the slot at the last index of the current list, so the
             // proxy list must already include them. An empty list gives index -1 and nothing
             // changes.
-            if(_memberTempViewDic.TryGetValue(FriendList.Count - 1, out tempView))
+            int slot = FriendList.Count - 1;
+            if (_freeSlots.Count > 0)
+            {
+                _freeSlots.Sort();
+                slot = _freeSlots[0];
+                _freeSlots.RemoveAt(0);
+            }
+            if(_memberTempViewDic.TryGetValue(slot, out tempView))
             {
                 tempView.setMemberData(playerInfo);
             }
