@@ -50,8 +50,9 @@ namespace Zenlavio.TeamBattle.View
             else
             {
                 urlContent = content;
-                // Ordinary lines keep the last chatSubType, so a view reused after a system line
-                // can fall into that line's branch.
+                // Ordinary lines carry no link, so the link state from any earlier line is cleared.
+                chatSubType = EChatSubType.Null;
+                _strArr = new string[0];
                 chatItemView.BbCode = false;
             }
 
