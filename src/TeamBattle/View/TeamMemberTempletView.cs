@@ -50,6 +50,7 @@ namespace Zenlavio.TeamBattle.View
 
                 // The model is built from the member's photo id only, so it shows appearance and
                 // not the member's real hero stats.
+                m_heroModelTransfrom.ClearChildren(true);
                 HeroInfo heroInfo = HeroInfo.GetMockInitHeroInfo(clientFriendInfo.crti.photo);
 
                 
