@@ -130,6 +130,10 @@ namespace Zenlavio.Tips.View
             Dictionary<EPropertyType, float> refineBasePercent = m_EquipData.refineBasePercent.GetPropertiesNotZero();      //精炼倍率值
             Dictionary<EPropertyType, float> refineAddPercent = m_EquipData.refineAddPercent.GetPropertiesNotZero();     //精炼倍率累加值
             UIUtil.GetPropertyValue(refineBaseValue, refineBasePercent, refineAddValue, refineAddPercent, out keyList, out valueList);
+            for (int i = 0; i < refineLabelList.Count; i++)
+            {
+                refineLabelList[i].text = string.Empty;
+            }
             // Only as many refinement entries as there are labels are shown (two). Any extras are
             // dropped without notice.
             for (int i = 0; i < keyList.Count; i++)
