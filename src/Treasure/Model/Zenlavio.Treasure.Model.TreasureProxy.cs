@@ -120,8 +120,7 @@ namespace Zenlavio.Treasure.Model
 
         /// <summary>
         /// Sorts by quality of the first treasure item, higher first, then by its subId ascending.
-        /// Equal subIds return -1 in both directions, so the comparer is not consistent for ties
-        /// and the order of such entries is unspecified.
+        /// Equal subIds return 0, so the relative order of such entries is unspecified.
         /// </summary>
         private int TreasureSortForColor(TreasureData a, TreasureData b)
         {
@@ -148,7 +147,7 @@ namespace Zenlavio.Treasure.Model
                 }
                 else
                 {
-                    return -1;
+                    return 0;
                 }
             }
         }
