@@ -221,8 +221,11 @@ namespace Zenlavio.Treasure.View
             m_gridTreasure.RemoveChild(temp.transform);
             Destroy(temp.gameObject);
             RemoveTempFromDic(treasureData.id);
-            // After a removal the default treasure from the last InitTreasureList is selected.
-            ClickTreasureBtnView(_defaultTreasureData);
+            // After a removal the default treasure from the last InitTreasureList is selected, if one was set.
+            if (_defaultTreasureData != null)
+            {
+                ClickTreasureBtnView(_defaultTreasureData);
+            }
         }
 
         public void ClickTreasureBtnView(TreasureData treasureData)
