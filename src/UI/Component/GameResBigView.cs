@@ -124,6 +124,8 @@ namespace Zenlavio.UI.Component
             set
             {
                 _gameResData = value;
+                _cachedTipsHeroInfo = null;
+                _cachedSkillInfo = null;
                 if (_gameResData == null)
                 {
                     SetGray();
@@ -213,13 +215,13 @@ namespace Zenlavio.UI.Component
                             }
                             break;
                         case EGameResType.EQUIP:
-                            // The cached equip is reused across assignments; once set it is never
-                            // cleared here, so a later data value with a different guid still
-                            // shows the first equip. The cast assumes equipment data is a
-                            // RecycleResData.
-                            if (equip == null)
+                            // Equipment data carrying another guid than the equip already set
+                            // refreshes equip from the proxy; other equipment data keeps it, so a
+                            // caller's own equip (another player's, not in the proxy) stays.
+                            RecycleResData equipResData = _gameResData as RecycleResData;
+                            if (equipResData != null && (equip == null || equip.Guid != equipResData.guid))
                             {
-                                equip = EquipNewProxy.instance.GetEquipInfo((_gameResData as RecycleResData).guid);
+                                equip = EquipNewProxy.instance.GetEquipInfo(equipResData.guid);
                             }
                             if (equip != null)
                             {
@@ -764,8 +766,7 @@ namespace Zenlavio.UI.Component
 
         /// <summary>
         /// Opens the tooltip matching the resource type; types not listed open nothing. Hero and
-        /// skill tooltips reuse one cached instance per view, built from the first subId seen, so a
-        /// later different subId still shows the first one.
+        /// skill tooltips reuse one cached instance per view, rebuilt after each data assignment.
         /// </summary>
         public void ClickPress()
         {
