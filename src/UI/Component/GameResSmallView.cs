@@ -56,6 +56,7 @@ namespace Zenlavio.UI.Component
                 }
                 icon.atlas = GameResUtil.GetGameResAtlas(_gameResData, false);
                 icon.spriteName = GameResUtil.GetGameResIcon(_gameResData, false);
+                icon.alpha = 1;
 
                 // Native size is applied for all types; only the default branch restores the
                 // original width, and it sets height to that width, producing a square icon.
