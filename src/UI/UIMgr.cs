@@ -194,7 +194,9 @@ namespace Zenlavio.UI
 		public BaseView GetTopUI(out bool hasChildView)
 		{
 			List<string> lstUiPath;
-			_layerDic.TryGetValue(GetMaxLayer(), out lstUiPath);
+			var topLayer = GetMaxLayer();
+			if (topLayer >= 100 && topLayer <= 699) topLayer = 100;
+			_layerDic.TryGetValue(topLayer, out lstUiPath);
 			hasChildView = false;
 			if (lstUiPath != null)
 			{
@@ -243,7 +245,9 @@ namespace Zenlavio.UI
 		public string GetTopUIPath()
 		{
 			List<string> lstUiPath;
-			_layerDic.TryGetValue(GetMaxLayer(), out lstUiPath);
+			var topLayer = GetMaxLayer();
+			if (topLayer >= 100 && topLayer <= 699) topLayer = 100;
+			_layerDic.TryGetValue(topLayer, out lstUiPath);
 			Debug.Log(lstUiPath);
 			if (lstUiPath != null)
 			{
@@ -310,11 +314,10 @@ namespace Zenlavio.UI
 		/// <returns>是否关闭了面板。false表示该次调用没有执行任何操作。</returns>
 		public bool CloseTopPanel()
 		{
-			// Closes the oldest screen in the stacked bucket, which is index 0, not the most
-			// recently added one.
+			// Closes the most recently added screen in the stacked bucket, which is the last index.
 			if (!_layerDic.ContainsKey(100)) return false;
 			if (_layerDic[100].Count <= 0) return false;
-			instance.Close(_layerDic[100][0]);
+			instance.Close(_layerDic[100][_layerDic[100].Count - 1]);
 			return true;
 		}
 
@@ -454,7 +457,7 @@ namespace Zenlavio.UI
 			List<string> lstLayerUi;
 			if (originalLayer >= 100 && originalLayer < 699)
 			{
-				if (_layerDic.TryGetValue(originalLayer, out lstLayerUi))
+				if (_layerDic.TryGetValue(100, out lstLayerUi))
 				{
 					lstLayerUi.Remove(uiPath);
 					lstLayerUi.Add(uiPath);
