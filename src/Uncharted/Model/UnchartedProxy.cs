@@ -94,10 +94,11 @@ namespace Zenlavio.Uncharted.Model
                 if (_historyRecordMaxChapter < sh.id)
                 {
                     _historyRecordMaxChapter = sh.id;
+                    _historyRecordMaxStage = 0;
                 }
 
-                // The record stage is the stage count in the highest chapter id; the list order
-                // decides whether an earlier chapter's count is replaced.
+                // The record stage is the stage count in the highest chapter id, whatever the
+                // list order.
                 if (_historyRecordMaxChapter == sh.id && _historyRecordMaxStage < sh.star.Count)
                 {
                     _historyRecordMaxStage = sh.star.Count;
