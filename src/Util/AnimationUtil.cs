@@ -8,6 +8,7 @@ namespace Zenlavio.Util
 		public static void PlayEasyInAnimation(Animation anim, Vector2 startPos, Vector2 endPos, Vector2 shakeOffset, float shakeTime, float length)
 		{
 			var ac = new AnimationClip();
+			ac.legacy = true;
 			// Three keys: start, overshoot by shakeOffset at shakeTime, and settle at endPos at
 			// length; shakeTime should lie between 0 and length.
 			ac.SetCurve(string.Empty, typeof(Transform), "localPosition.x", new AnimationCurve(new[] { new Keyframe(0, startPos.x), new Keyframe(shakeTime, endPos.x + shakeOffset.x), new Keyframe(length, endPos.x) }));

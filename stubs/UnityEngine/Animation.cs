@@ -38,6 +38,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationCurve> m_Curves = new Dictionary<string, AnimationCurve>();
         public AnimationClip() { }
+        public bool legacy { get; set; }
         public float length
         {
             get
