@@ -180,9 +180,9 @@ namespace Zenlavio.Util
 		
 		private static void SetToZeroHour (ref DateTime dt)
 		{
-			// Removes the time of day down to whole seconds, so any sub-second part remains.
-			long curSec = dt.Ticks / 10000000;
-			dt = dt.AddSeconds (-(curSec % (24 * 60 * 60)));
+			// Removes the whole time of day, including any sub-second part.
+			long curTicks = dt.Ticks % TimeSpan.TicksPerDay;
+			dt = dt.AddTicks (-curTicks);
 		}
 	}
 
