@@ -132,6 +132,8 @@ namespace Game.Tests
 				"tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickStronger", "wait StrongerView", "wait 10",
 				"tap StrongerItemView#8 GotoBtnClickHandler", "wait EquipNewSystemStrengView", "wait 5", "show"));
 			Assert.Contains("idealPowerLabel: Ideal power at level 1: 1000", o);
+			// 5750 power against the ideal 1000 beats all players, the top tier
+			Assert.Contains("beyondLabel: You beat 100% of players. Excellent!", o);
 			Assert.Contains("progressLabel: Blue heroes in formation: 0/5", o);
 			Assert.Contains("progressLabel: Train heroes to level 5: 1/5", o);
 			Assert.Contains("progressLabel: Break heroes through to level 1: 0/1", o);

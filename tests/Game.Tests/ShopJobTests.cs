@@ -432,9 +432,10 @@ namespace Game.Tests
 		}
 
 		// The eat event's meals are the stand-in's settings' windows, set around now (on the clock the client reads from the
-		// server: UTC and the zone's whole hours) for this run: with none open the start is refused; inside one, the round of taps
-		// gives its 50 stamina, once. A window can't hold now between 00:00 and 00:10 (the view writes a time under 10 as one
-		// digit and throws) nor end before the round does near midnight: then the test waits for 00:10.
+		// server: UTC and the zone's whole hours) for this run: with none open the start is refused, and the view writes the
+		// refused run's first window, 00:00-00:05, with its leading zeros; inside one, the round of taps gives its 50 stamina,
+		// once. Now can't be between 00:00 and 00:10 (that window) nor a window end before the round does near midnight: then
+		// the test waits for 00:10.
 		[Fact]
 		public void The_eat_event_gives_a_meal_s_stamina_inside_its_window_once_and_refuses_outside()
 		{
@@ -454,7 +455,8 @@ namespace Game.Tests
 				"tap ActivityEatView ClickStart", "wait 10", "show");
 			string shipped = "\"mealTimes\": [[1200, 1400], [1800, 2000], [2100, 2300]]";
 			GameRun.Reset();
-			string refused = PlayWith("settings.json", s => s.Replace(shipped, "\"mealTimes\": [" + closed + "]"), lines);
+			string refused = PlayWith("settings.json", s => s.Replace(shipped, "\"mealTimes\": [[0, 5], " + closed + "]"), lines);
+			Assert.Contains("m_labelTime: 00:00-00:05", refused);
 			Assert.Contains("No meal is being served now. Come back at meal time.", refused);
 			Assert.Contains("tiLiLabel: 100/100", GameRun.Last(refused, "ui/mainui/main_ui_view"));
 			GameRun.Reset();
