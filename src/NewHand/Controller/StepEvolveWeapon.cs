@@ -69,6 +69,7 @@ namespace Zenlavio.NewHand.Controller
             // handler. Otherwise callbacks reach a destroyed step.
             Facade.Instance.RemoveObserver(100681.ToString(), LOBBY2CLIENT_EVOLVEEQUIP_RET_Handler);
             this.RemoveObserverEquipNewStrengthenRefineViewChangeToggle();
+            this.RestoreGuideToggle();
         }
 
         //========================================================================================//
@@ -134,6 +135,7 @@ namespace Zenlavio.NewHand.Controller
             }
             else if (note.Type == ObServerType.Close)
             {
+                this.RestoreGuideToggle();
                 NewHandController.instance.OpenNewHandView();
 
                 HeroView heroView = UIMgr.instance.Get<HeroView>(HeroView.PrefabPath);
@@ -150,14 +152,32 @@ namespace Zenlavio.NewHand.Controller
             EquipNewStrengthenRefineView equipNewStrengthenRefineView = view.equipControlView;
             // The toggle is not cloned here, despite the name: the real tab at index 2 is
             // modified. Group 0 removes it from its radio group, and the added handler forces it
-            // on.
+            // on; RestoreGuideToggle undoes both when the view closes or the step ends.
             GameObject goClone = equipNewStrengthenRefineView.toggleList[2].gameObject;
-            goClone.GetComponent<UIToggle>().onChange.Add(new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate"));
-            goClone.GetComponent<UIToggle>().group = 0;
+            this.RestoreGuideToggle();
+            _guideToggle = goClone.GetComponent<UIToggle>();
+            _guideToggleGroup = _guideToggle.group;
+            _guideDelegate = new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate");
+            _guideToggle.onChange.Add(_guideDelegate);
+            _guideToggle.group = 0;
 
             NewHandController.instance.ExceptGameObject(goClone);
             // The y offset of -100 moves the guider text below the highlighted tab.
             NewHandController.instance.GuiderTalk(900001133, new Vector3(0, -100, 0));
+        }
+
+        private UIToggle _guideToggle;
+        private int _guideToggleGroup;
+        private EventDelegate _guideDelegate;
+
+        private void RestoreGuideToggle()
+        {
+            if (_guideToggle != null)
+            {
+                _guideToggle.onChange.Remove(_guideDelegate);
+                _guideToggle.group = _guideToggleGroup;
+            }
+            _guideToggle = null;
         }
 
         void EquipNewStrengthenRefineViewChangeToggleSimulate()
