@@ -149,6 +149,27 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
+		// 2-1 (map 510020010), fought with no stars by a character that has won chapter 1 (the stand-in's settings), is left through
+		// "Leave the battle?" once its auto skill and speed-up guide has ended, then fought again from the result, still with no
+		// stars: no guide stops it again, and its time runs on.
+		[Fact]
+		public void Stage_2_1_fought_again_after_its_guide_and_a_retreat_is_not_stopped()
+		{
+			GameRun.Reset();
+			string o = GameRun.WithFile("settings.json", s => s.Replace("\"level\": 1,", "\"level\": 1, \"stages\": { \"101\": 3, \"102\": 3, \"103\": 3, \"104\": 3, \"105\": 3 },"),
+				() => GameRun.Play(GameRun.Concat(GameRun.Create("vic"), "tap MainUIView ClickCopy", "wait SelectBattleTypeView", "wait 10",
+				"tap SelectBattleTypeView ClickFunction NormalCopymap", "wait 15", "tap SelectChapterView ClickChapterBtn m_T_ChapterBtn(Clone)#2", "wait 15",
+				"tap ChapterInfoView ClickFight", "wait BattleView", "wait 30", "wait BattleView", "wait 30", "tap BattleView ClickAutoSkillToggle autoSkillUIToggle",
+				"wait 5", "tap BattleView ClickChangeSpeed", "wait 5", "tap BattleView ClickExitBattle", "tap SelectView ClickConfirm", "wait BattleResultView",
+				"wait 30", GameRun.CloseFirstPay, "tap BattleResultView ClickBattleAgain", "wait BattleView", "wait 30", "wait BattleView", "wait 30", "show",
+				"wait 60", "show")));
+			Assert.DoesNotContain("Exception:", o);
+			Assert.Contains("StepAutoSkillAndSpeedUpInBattle", o);
+			string[] times = System.Text.RegularExpressions.Regex.Matches(o, @"leftTimeLabel: (\S+)").Select(m => m.Groups[1].Value).ToArray();
+			Assert.True(times.Length >= 2, o);
+			Assert.NotEqual(times[times.Length - 2], times[times.Length - 1]);
+		}
+
 		// J03: after ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.
 		[Fact]
 		public void A_player_met_at_home_after_a_battle_opens_their_profile()
