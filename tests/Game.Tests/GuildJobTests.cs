@@ -45,7 +45,7 @@ namespace Game.Tests
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(FoundGuild("gina", "Wolves"), "tap GuildView ClickGuildInfo", "wait GuildInfoView", "wait 60", "show",
-				"tap GuildMemberTemplate ClickOperation", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show"));
+				"tap GuildMemberTemplate ClickOperation", "wait SelectView", "tap SelectView ClickConfirm", "wait 30", "show", "wait 30", "show"));
 			Assert.Contains("ui/guild/guild_list_view GuildListView", o);
 			Assert.Contains("guildNameLabel: Wolves", o);
 			Assert.Contains("guildMemberCountLabel: Members: 1/30", o);
@@ -53,9 +53,12 @@ namespace Game.Tests
 			Assert.Contains("powerLabel: Power 5750", o);
 			// the guild coin is known from the login on
 			Assert.DoesNotContain("not exist eBaseResType", o);
-			string after = GameRun.Last(o, "ui/mainui/main_ui_view");
+			string late = GameRun.Last(o, "ui/mainui/main_ui_view");
+			string after = GameRun.Last(o.Substring(0, o.Length - late.Length), "ui/mainui/main_ui_view");
 			Assert.Contains("You left the guild.", after);
 			Assert.DoesNotContain("GuildView", after);
+			// the message flies once: a second one, queued behind it, would still show a second later
+			Assert.DoesNotContain("You left the guild.", late);
 		}
 
 		// A new player founds `guild` from the guild list.
@@ -376,7 +379,7 @@ namespace Game.Tests
 				"tap GuildChooseWarOpponentView ClickShowMembers 1", "wait GuildWarOpponentMemberView", "wait 10", "show",
 				"tap GuildWarOpponentMemberView ClickClose", "wait 5", "tap GuildWarOpponentListTemplate ClickConfirm", "wait SelectView",
 				"tap SelectView ClickConfirm", "wait 30", "show",
-				"tap GuildWarView ClickFight", "wait GuildGotOpponentMemberView", "show", "wait BattleView", "tap BattleView ClickChangeSpeed",
+				"tap GuildWarView ClickFight", "wait GuildGotOpponentMemberView", "show", "wait 20", "show", "wait BattleView", "tap BattleView ClickChangeSpeed",
 				"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait BattleResultView", "wait 60", "show",
 				"tap BattleResultView CloseHandler", "wait GuildWarView", "wait 30", "show"));
 			Assert.DoesNotContain("Exception:", o);
@@ -393,6 +396,8 @@ namespace Game.Tests
 			string matched = chosen.Substring(chosen.IndexOf("ui/guild/guild_got_opponent_member_view"));
 			Assert.Contains("lbName: Ann", matched);
 			Assert.Contains("lbPower: Power 5750", matched);
+			// the countdown still shows 5 two thirds of a second after it opens
+			Assert.Contains("lbCountDown: 5\n", matched.Split("ui/guild/guild_got_opponent_member_view GuildGotOpponentMemberView")[2]);
 			string after = GameRun.Last(matched, "ui/guild/guild_war_view");
 			Assert.Contains("ui/battle/battle_result_view", matched);
 			Assert.Contains("lbRemainTimes: Attacks left: 0", after);
