@@ -36,8 +36,8 @@ namespace Zenlavio.Rank.View
         {
             m_nameLabel.text = cr.playerGuild;
             m_guildLeaderLabel.text = Language.GetLanguageById(10161020, cr.playerName);
-            m_rankSprite.gameObject.SetActive(cr.rank <= 3);
-            m_rankLabel.gameObject.SetActive(cr.rank > 3);
+            m_rankSprite.gameObject.SetActive(cr.rank > 0 && cr.rank <= 3);
+            m_rankLabel.gameObject.SetActive(!(cr.rank > 0 && cr.rank <= 3));
 
             // Guild icons live in one atlas, keyed by the photo id as text.
             m_photoSprite.atlas = UIMgr.instance.GetAtlas("guild_icon");
