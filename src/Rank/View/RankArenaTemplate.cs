@@ -60,10 +60,9 @@ namespace Zenlavio.Rank.View
             m_guildLabel.text = Language.GetLanguageById(10161017, new object[] { guild });
             m_lvLabel.text = cr.playerLev.ToString();
             m_vipSprite.gameObject.SetActive(cr.vipLev > 0 && GameProxy.instance.ShowVip());
-            // Places 1-3 show a badge sprite, others a numbered label; place 0 shows the badge
-            // object without setting its sprite.
-            m_rankSprite.gameObject.SetActive(cr.rank <= 3);
-            m_rankLabel.gameObject.SetActive(cr.rank > 3);
+            // Places 1-3 show a badge sprite, others, place 0 included, a numbered label.
+            m_rankSprite.gameObject.SetActive(cr.rank > 0 && cr.rank <= 3);
+            m_rankLabel.gameObject.SetActive(!(cr.rank > 0 && cr.rank <= 3));
             UIUtil.SetHeroPhoto(m_photoSprite, cr.photo);
             if (cr.rank > 0 && cr.rank <= 3)
             {
