@@ -21,9 +21,9 @@ namespace Zenlavio.Uncharted.View
             m_guildLeaderLabel.text = Language.GetLanguageById(15007104, cr.playerGuild);
             m_nameLabel.text = cr.playerName;
 
-            // Ranks 1 to 3 show a sprite and a matching effect. Higher ranks show a text label.
-            m_rankSprite.gameObject.SetActive(cr.rank <= 3);
-            m_rankLabel.gameObject.SetActive(cr.rank > 3);
+            // Ranks 1 to 3 show a sprite and a matching effect. Other ranks, 0 included, show a text label.
+            m_rankSprite.gameObject.SetActive(cr.rank > 0 && cr.rank <= 3);
+            m_rankLabel.gameObject.SetActive(!(cr.rank > 0 && cr.rank <= 3));
             UIUtil.SetHeroPhoto(m_photoSprite, cr.photo);
 
             for (int i = 0, max = effectList.Count; i < max; i++)
@@ -31,8 +31,8 @@ namespace Zenlavio.Uncharted.View
                 effectList[i].gameObject.SetActive(false);
             }
 
-            // Rank 0 passes the sprite check above but falls into the text branch here, so this
-            // check keeps effectList from being read at index -1.
+            // Rank 0 falls into the text branch here, so this check also keeps effectList from being
+            // read at index -1.
             if (cr.rank > 0 && cr.rank <= 3)
             {
                 m_rankSprite.spriteName = "paihangbang_no" + cr.rank + "_icon";
