@@ -31,10 +31,9 @@ namespace Zenlavio.ServerTeamWar.View
             m_rankDescLabel.text = Language.GetLanguageById(14835010,
                 ServerTeamWarProxy.instance.GetWinRank(cr.battle_player.steamwin),
                 cr.battle_player.server_name);
-            // Ranks from 1 to 3 use the medal sprite, and higher ranks use the text label. Rank 0
-            // hides both, and the label text is still set.
-            m_rankingSprite.gameObject.SetActive(cr.honor_rank <= 3);
-            m_rankingLabel.gameObject.SetActive(cr.honor_rank > 3);
+            // Ranks from 1 to 3 use the medal sprite, and other ranks, 0 included, use the text label.
+            m_rankingSprite.gameObject.SetActive(cr.honor_rank > 0 && cr.honor_rank <= 3);
+            m_rankingLabel.gameObject.SetActive(!(cr.honor_rank > 0 && cr.honor_rank <= 3));
             UIUtil.SetHeroPhoto(m_photoSprite, cr.battle_player.photo);
 
             // All effects are hidden first, because a reused row may still show an effect from an
