@@ -417,17 +417,17 @@ namespace Game.Tests
 
 		static readonly string[] OpenActivities = { "tap MainUIView ClickActivity", "wait 20", "tap MainUIView ClickActivity", "wait ActivityView", "wait 10" };
 
-		// The double exp week shows its days, and its button opens the player's next campaign stage (a new player's, 1-1, still
-		// locked: the chapters).
+		// The double exp week shows its days, and its button opens the player's next campaign stage (a new player's, 1-1, the
+		// first of its chapter, open).
 		[Fact]
 		public void The_double_exp_week_shows_its_days_and_its_button_leads_to_the_campaign()
 		{
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("doubler"), OpenActivities), "tap ActivityView ClickTabToggleHandler m_toggleTemplate(Clone)#2 22",
-				"wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait SelectChapterView", "wait 10", "show"));
+				"wait 10", "show", "tap ActivityChallangeView ClickConfim", "wait ChapterInfoView", "wait 10", "show"));
 			Assert.Contains("m_labelTitle: Double Exp Week", o);
 			Assert.Contains("m_labelContent: Fight on from your next campaign stage.", o);
-			Assert.Contains("m_lbChapterName: The Border Road", GameRun.Last(o, "ui/map/select_chapter_view SelectChapterView"));
+			Assert.Contains("m_lbMapIdx: 1-1\n  m_lbMapName: Old Bridge", GameRun.Last(o, "ui/map/chapter_info_view ChapterInfoView"));
 			Assert.DoesNotContain("Exception:", o);
 		}
 
