@@ -33,11 +33,13 @@ namespace Zenlavio.ServerTeamWar.Model {
         }
 
         /// <summary>
-        /// Never returns 0, so rows with equal win counts keep no fixed order after sorting.
+        /// Equal win counts compare as 0; the sort is not stable, so their order after sorting is not fixed.
         /// </summary>
         private static int CustomSort(ServerTeamData a, ServerTeamData b) {
             if (a.winTimes > b.winTimes) {
                 return 1;
+            } else if (a.winTimes == b.winTimes) {
+                return 0;
             } else {
                 return -1;
             }
