@@ -36,6 +36,8 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Concat(GameRun.Create("tom"), OpenHero),
 				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
 				"tap HeroViewTrain Release", "wait 30", "show",
+				"tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickRank", "wait RankView", "wait 5", "tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show",
+				"tap RankView ClickClose", "wait 15", "tap MainUIView ClickHero", "wait 30",
 				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 20", "show", "wait 70", "show",
 				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroViewHuaShen ClickHuaShenHandler", "wait 90", "show",
 				"tap HeroView ClickToggleHandler toggleList_5", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
@@ -43,6 +45,8 @@ namespace Game.Tests
 			string trained = o.Substring(o.IndexOf("expContentLabel"));
 			Assert.Contains("expContentLabel: 200/300", trained);
 			Assert.Contains("lvLabel: 3", trained);
+			// the heroes' ranking shows the trained hero's level, not the player's
+			Assert.Contains("m_lvHeroLabel: 3", GameRun.Last(o, "ui/rank/rank_view RankView"));
 			// the main hero carries the character's name, as the main screen shows it
 			string name = Regex.Match(o, @"\n  label: \[FFFFFF\](\w+)\[-\]").Groups[1].Value;
 			string broken = GameRun.Last(o, "currHeroName: [FFFFFF]" + name);
@@ -206,12 +210,17 @@ namespace Game.Tests
 				"tap MainUIView ClickBag", "wait 30", "tap ItemBagView ClickMultiSelect", "wait 20",
 				"tap GetSelectAwardView ClickToggleHandler template(Clone)#4", "tap GetSelectAwardView ClickConfimHandler", "wait 30", "tap ItemBagView ClickClose", "wait 30",
 				"tap MainUIView ClickRecycleHandler", "wait 30",
-				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
+				"tap RecycleView ClickToggleHandler toggleList_1", "wait 10", "tap RecycleResViewHeroAndRecruitToken ClickOpenResBagHandler 2", "wait 20",
+				"tap SelectItemView SelectHandler 3", "tap SelectItemView CloseHandler", "wait 20", "tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10", "show",
+				"tap RecycleResViewHeroAndRecruitToken ClickRemoveHandler 0", "tap RecycleResViewHeroAndRecruitToken ClickRemoveHandler 2", "wait 10",
+				"tap RecycleResViewHeroAndRecruitToken ClickAutoAddHandler", "wait 10",
 				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show", "tap RecycleGetRewardView ClickConfimHandler", "wait 30", "show",
 				"tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 20", "tap SelectItemView SelectHandler 3", "tap SelectItemView SelectHandler 2001",
 				"tap SelectItemView CloseHandler", "wait 20", "tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 20", "show",
 				"tap RecycleGetRewardView ClickConfimHandler", "wait 40", "show", "tap RecycleResViewHeroAndRecruitToken ClickResolveHandler", "wait 10", "show"));
 			Assert.Contains("nameLabel: Recruit Token: Brina", o);
+			// Corvin, put in the third slot by hand, stays there when the auto-add puts the token in the first and leaves the second empty
+			Assert.Contains("nameLabel: Recruit Token: Brina\n  nameLabel: Corvin", o.Substring(0, o.IndexOf("ui/recycle/recycle_get_reward_view")).Replace("\r", ""));
 			string tokens = o.Substring(0, o.LastIndexOf("ui/recycle/recycle_get_reward_view"));
 			string award = GameRun.Last(tokens, "ui/get_award/get_award_view GetAwardView");
 			Assert.Contains("nameLabel: Hero Souls", award);
