@@ -99,16 +99,16 @@ namespace Zenlavio.GodWeapon.Controller {
 		public void SendPromoteWeaponRequest(GodWeaponInfo info)
 		{
 			GodWeaponData godWeaponData = info.GetNextLevelData();
-			var baseCost = godWeaponData.promoteBaseCost[0];
-			var costMaterial = godWeaponData.promoteItemCost[0];
+			var baseCost = godWeaponData.promoteBaseCost != null && godWeaponData.promoteBaseCost.Length > 0 ? godWeaponData.promoteBaseCost[0] : null;
+			var costMaterial = godWeaponData.promoteItemCost != null && godWeaponData.promoteItemCost.Length > 0 ? godWeaponData.promoteItemCost[0] : null;
 
-			if (Zenlavio.Game.GameResUtil.GetGameResCount(baseCost) < baseCost.count)
+			if (baseCost != null && Zenlavio.Game.GameResUtil.GetGameResCount(baseCost) < baseCost.count)
 			{
 				ResSystemTips.ResSystemTips.ShowResTips(baseCost.eGameResType, baseCost.subId,ResTipsType.Lack);
 				return;
 			}
 
-			if (Zenlavio.Game.GameResUtil.GetGameResCount(costMaterial) < costMaterial.count)
+			if (costMaterial != null && Zenlavio.Game.GameResUtil.GetGameResCount(costMaterial) < costMaterial.count)
 			{
 				ResSystemTips.ResSystemTips.ShowResTips(costMaterial.eGameResType, costMaterial.subId,ResTipsType.Lack);
 				return;
