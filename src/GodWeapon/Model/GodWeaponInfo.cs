@@ -52,11 +52,11 @@ namespace Zenlavio.GodWeapon.Model
             {
                 // Only the first entry of each cost list is kept. If a list is empty, the previous
                 // cost is kept.
-                if (data != null && data.promoteItemCost.Length > 0)
+                if (data != null && data.promoteItemCost != null && data.promoteItemCost.Length > 0)
                 {
                     promoteItemCost = data.promoteItemCost[0];
                 }
-                if (data != null && data.promoteBaseCost.Length > 0)
+                if (data != null && data.promoteBaseCost != null && data.promoteBaseCost.Length > 0)
                 {
                     promoteBaseCost = data.promoteBaseCost[0];
                 }
