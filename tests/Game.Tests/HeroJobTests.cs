@@ -39,6 +39,8 @@ namespace Game.Tests
 				"tap HeroView CloseHandler", "wait 30", "tap MainUIView ClickRank", "wait RankView", "wait 5", "tap RankView ClickToggle m_listToggleBtn_3", "wait 10", "show",
 				"tap RankView ClickClose", "wait 15", "tap MainUIView ClickHero", "wait 30",
 				"tap HeroView ClickToggleHandler toggleList_1", "wait 10", "tap HeroViewStrengthen ClickStrengthenHandler", "wait 20", "show", "wait 70", "show",
+				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 5", "tap HeroViewTrain Release",
+				"wait 5", "tap AccessWayView ClickClose", "wait 10", "show",
 				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroViewHuaShen ClickHuaShenHandler", "wait 90", "show",
 				"tap HeroView ClickToggleHandler toggleList_5", "wait 10", "tap HeroViewStar ClickStarHandler", "wait 30", "show",
 				"tap AccessWayView ClickClose", "wait 10", "tap HeroView OpenFashion", "tap HeroViewFashion ActivateFashionHandler", "wait 30", "show"));
@@ -54,6 +56,8 @@ namespace Game.Tests
 			// the break's gains, the base HP named apart from the HP
 			Assert.Contains(name + " broke through\\nHP +1000\\nBase HP +1000\\n", o);
 			Assert.Contains("currHuaShenLevel: Deification 1-1", o);
+			// the potions all used, a press on them again shows where to get them and its release asks the server for nothing
+			Assert.DoesNotContain("Not enough items.", o);
 			Assert.Contains("goldLabel: 700", GameRun.Last(o, "ui/mainui/main_ui_view MainUIView"));
 			Assert.Contains("ui/access_way/access_way_view AccessWayView", o);
 			Assert.Contains("activateBtnLabel: Take off", GameRun.Last(o, "ui/mainui/main_ui_view MainUIView"));
@@ -66,7 +70,7 @@ namespace Game.Tests
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("corv"), "tap MainUIView ClickBag", "wait 30",
 				"tap ItemBagView ClickItemBtn m_T_ItemBtn(Clone)#3", "wait 5", "tap ItemBagView ClickUse", "wait 30", "tap GetHeroView ClickClose", "wait 10",
 				"tap ItemBagView ClickClose", "wait 30", "tap MainUIView ClickHero", "wait 30", "tap HeroBarView ClickHeroAvatarHandler avatarModel(Clone)#2", "wait 30",
-				"tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
+				"tap HeroView ClickToggleHandler toggleList_4", "wait 10", "tap HeroView ClickToggleHandler toggleList_2", "wait 10", "tap HeroViewTrain ClickItem heroViewTrainItemTemplate(Clone)", "wait 90",
 				"tap HeroViewTrain Release", "wait 30", "tap HeroView ClickRecycleHeroRebirth", "wait 30", "tap RecycleView ClickToggleHandler toggleList_2", "wait 10",
 				"tap RecycleResViewRebirthView ClickOpenHeroResBagHandler", "wait 20", "tap SelectItemView SelectHandler 3", "wait 20",
 				"tap RecycleResViewRebirthView ClickResolveHandler", "wait 20", "tap RecycleGetRewardView ClickConfimHandler", "wait 20", "show", "wait 20",
@@ -83,6 +87,7 @@ namespace Game.Tests
 			Assert.Contains("goldLabel: 0", star);
 			Assert.Contains("resCount: 0/20 (not enough)", star);
 			Assert.Contains("nextForceGrow: Force growth 1.2", star);
+			// Corvin's deify tab opens though config/herohuashen has no row for him
 			Assert.DoesNotContain("Exception:", o);
 		}
 
