@@ -571,34 +571,34 @@ namespace Zenlavio.Map.View
 			bool copperChestGot = false;
 			bool silverChestGot = false;
 			bool goldChestGot = false;
-			int requespperChestRequiredStarCount = 0;
+			int requireCopperChestRequiredStarCount = 0;
 			int requireSilverChestRequiredStarCount = 0;
 			int requireGoldChestRequiredStarCount = 0;
 			if (m_eCurMapSubType == EMapSubType.Normal) {
 				copperChestGot = m_ChapterInfo.normalCopperChestGot;
 				silverChestGot = m_ChapterInfo.normalSilverChestGot;
 				goldChestGot = m_ChapterInfo.normalGoldChestGot;
-				requespperChestRequiredStarCount = m_ChapterInfo.data.normalCopperChestRequiredStarCount;
+				requireCopperChestRequiredStarCount = m_ChapterInfo.data.normalCopperChestRequiredStarCount;
 				requireSilverChestRequiredStarCount = m_ChapterInfo.data.normalSilverChestRequiredStarCount;
 				requireGoldChestRequiredStarCount = m_ChapterInfo.data.normalGoldChestRequiredStarCount;
 			} else if (m_eCurMapSubType == EMapSubType.Hard) {
 				copperChestGot = m_ChapterInfo.hardCopperChestGot;
 				silverChestGot = m_ChapterInfo.hardSilverChestGot;
 				goldChestGot = m_ChapterInfo.hardGoldChestGot;
-				requespperChestRequiredStarCount = m_ChapterInfo.data.hardCopperChestRequiredStarCount;
+				requireCopperChestRequiredStarCount = m_ChapterInfo.data.hardCopperChestRequiredStarCount;
 				requireSilverChestRequiredStarCount = m_ChapterInfo.data.hardSilverChestRequiredStarCount;
 				requireGoldChestRequiredStarCount = m_ChapterInfo.data.hardGoldChestRequiredStarCount;
 			} else if (m_eCurMapSubType == EMapSubType.Epic) {
 				copperChestGot = m_ChapterInfo.epicCopperChestGot;
 				silverChestGot = m_ChapterInfo.epicSilverChestGot;
 				goldChestGot = m_ChapterInfo.epicGoldChestGot;
-				requespperChestRequiredStarCount = m_ChapterInfo.data.epicCopperChestRequiredStarCount;
+				requireCopperChestRequiredStarCount = m_ChapterInfo.data.epicCopperChestRequiredStarCount;
 				requireSilverChestRequiredStarCount = m_ChapterInfo.data.epicSilverChestRequiredStarCount;
 				requireGoldChestRequiredStarCount = m_ChapterInfo.data.epicGoldChestRequiredStarCount;
 			}
 			if (copperChestGot) {
 				chests [0].Open ();
-			} else if (realAcquiredStarCount >= requespperChestRequiredStarCount) {
+			} else if (realAcquiredStarCount >= requireCopperChestRequiredStarCount) {
 				chests [0].CloseWithCanReceiveFX ();
 			}
 
