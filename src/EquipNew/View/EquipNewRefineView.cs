@@ -178,11 +178,11 @@ namespace Zenlavio.EquipNew.View
 
             List<string> names;
             List<string> values;
-            Dictionary<EPropertyType, float> curGead = _equip.ProperRefineAdd.GetPropertiesNotZero();
-            Dictionary<EPropertyType, float> valueGead = _equip.Data.refineAddValue.GetPropertiesNotZero();
+            Dictionary<EPropertyType, float> curAdd = _equip.ProperRefineAdd.GetPropertiesNotZero();
+            Dictionary<EPropertyType, float> valueAdd = _equip.Data.refineAddValue.GetPropertiesNotZero();
             Dictionary<EPropertyType, float> curPrecent = _equip.ProperRefinePercent.GetPropertiesNotZero();
             Dictionary<EPropertyType, float> precentPrecent = _equip.Data.refineAddPercent.GetPropertiesNotZero();
-            UIUtil.GetPropertyValue(curGead, curPrecent, valueGead, precentPrecent, out names, out values, false, 100000u);
+            UIUtil.GetPropertyValue(curAdd, curPrecent, valueAdd, precentPrecent, out names, out values, false, 100000u);
             for (int i = 0, max = names.Count; i < max; i++)
             {
                 if (i < refineLabelList.Count)
@@ -199,10 +199,10 @@ namespace Zenlavio.EquipNew.View
                 List<string> NextNames;
                 List<string> NextValues;
                 Dictionary<EPropertyType, float> next = curRefineValue.GetPropertiesNotZero();
-                Dictionary<EPropertyType, float> nextValueGead = _equip.Data.refineAddValue.GetPropertiesNotZero();
+                Dictionary<EPropertyType, float> nextValueAdd = _equip.Data.refineAddValue.GetPropertiesNotZero();
                 Dictionary<EPropertyType, float> nextprecent = curRefinePercent.GetPropertiesNotZero();
                 Dictionary<EPropertyType, float> precentEextPrecent = _equip.Data.refineAddPercent.GetPropertiesNotZero();
-                UIUtil.GetPropertyValue(next, nextprecent, nextValueGead, precentEextPrecent, out NextNames, out NextValues, false, 100000u);
+                UIUtil.GetPropertyValue(next, nextprecent, nextValueAdd, precentEextPrecent, out NextNames, out NextValues, false, 100000u);
                 for (int i = 0, max = NextNames.Count; i < max; i++)
                 {
                     if (i < refineNextLabelList.Count) {
