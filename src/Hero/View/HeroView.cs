@@ -680,13 +680,13 @@ namespace Zenlavio.Hero.View
             PropertyData tempOldPD = oldHeroInfo.HeroPD;
             PropertyData subPd = (tempNewPD - tempOldPD);
 
-            Dictionary<EPropertyType, float> tmpPpabd = subPd.GetPropertiesNotZero();
+            Dictionary<EPropertyType, float> propertyGain = subPd.GetPropertiesNotZero();
             Dictionary<EPropertyType, float> tempData = new Dictionary<EPropertyType, float>();
 
             List<string> keyStrListss;
             List<string> valueStrListss;
 
-            UIUtil.GetPropertyValue(tmpPpabd, tempData, null, null, out keyStrListss, out valueStrListss);
+            UIUtil.GetPropertyValue(propertyGain, tempData, null, null, out keyStrListss, out valueStrListss);
             
             strTemp = Language.GetLanguageById(10100585, CurrentHeroInfo.RealName, newLevel);
 
@@ -751,12 +751,12 @@ namespace Zenlavio.Hero.View
             PropertyData tempOldPD = oldHeroInfo.HeroPD;
             PropertyData subPd = (tempNewPD - tempOldPD);
 
-            Dictionary<EPropertyType, float> tmpPpabd = subPd.GetPropertiesNotZero();
+            Dictionary<EPropertyType, float> propertyGain = subPd.GetPropertiesNotZero();
             Dictionary<EPropertyType, float> tempData = new Dictionary<EPropertyType, float>();
 
             List<string> keyStrListss;
             List<string> valueStrListss;
-            UIUtil.GetPropertyValue(tmpPpabd, tempData, null, null, out keyStrListss, out valueStrListss);
+            UIUtil.GetPropertyValue(propertyGain, tempData, null, null, out keyStrListss, out valueStrListss);
 
             strTemp = Language.GetLanguageById(10100587, CurrentHeroInfo.RealName);
             strTemp = strTemp + "\n";
