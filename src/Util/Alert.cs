@@ -35,7 +35,7 @@ namespace Zenlavio.Util
 			}
 		}
 
-		private class TmpCls
+		private class PooledEffect
 		{
 			public GameObjectPool pool;
 			public GameObject go;
@@ -111,7 +111,7 @@ namespace Zenlavio.Util
 			var go = poolEffA.ExitPool();
 			var uiWithSprite = go.GetComponentInChildren<UILabelWithUISprite>();
 			var fxend = go.GetComponentInChildren<FxEventDispatcher>();
-			fxend.data = new TmpCls
+			fxend.data = new PooledEffect
 			{
 				go = go,
 				pool = poolEffA
@@ -139,7 +139,7 @@ namespace Zenlavio.Util
 			var go = poolEffB.ExitPool();
 			var lbl = go.GetComponentInChildren<UILabel>();
 			var fxend = go.GetComponentInChildren<FxEventDispatcher>();
-			fxend.data = new TmpCls
+			fxend.data = new PooledEffect
 			{
 				go = go,
 				pool = poolEffB
@@ -180,7 +180,7 @@ namespace Zenlavio.Util
 
 			var label = go.GetComponentInChildren<UILabel>();
 			var fxend = go.GetComponentInChildren<FxEventDispatcher>();
-			fxend.data = new TmpCls
+			fxend.data = new PooledEffect
 			{
 				go = go,
 				pool = poolEffC
@@ -232,7 +232,7 @@ namespace Zenlavio.Util
 			var go = poolEffD.ExitPool();
 			var lbl = go.GetComponentInChildren<UILabel>();
 			var fxend = go.GetComponentInChildren<FxEventDispatcher>();
-			fxend.data = new TmpCls
+			fxend.data = new PooledEffect
 			{
 				go = go,
 				pool = poolEffD
@@ -251,7 +251,7 @@ namespace Zenlavio.Util
 		private void ClearEff(FxEventDispatcher target)
 		{
 			target.onFxEndAction -= ClearEff;
-			var data = target.data as TmpCls;
+			var data = target.data as PooledEffect;
 			data.pool.EnterPool(data.go);
 			// Each finished effect pushes the host's close back, so it closes 20 seconds after the
 			// last one.

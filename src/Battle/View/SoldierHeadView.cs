@@ -77,7 +77,7 @@ namespace Zenlavio.Battle.View
             this.ShowLevelLabel(false);
             // Queue order in this list is the index into _effQueueDelayArr, so the two must stay
             // in step; each queue has its own 0.1 s spacing.
-            this._effQueueList = new List<Queue<TmpCls>>()
+            this._effQueueList = new List<Queue<QueuedEffect>>()
             {
                 _effAQueue,
                 _effBQueue,
@@ -437,83 +437,83 @@ namespace Zenlavio.Battle.View
         /// </summary>
         void PlayEffA(string msg)
         {
-            Queue<TmpCls> queue = this._effAQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolA;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effAQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolA;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
 
         void PlayEffB(string msg)
         {
-            Queue<TmpCls> queue = this._effBQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolB;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effBQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolB;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
 
         void PlayEffC(string msg)
         {
-            Queue<TmpCls> queue = this._effCQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolC;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effCQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolC;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
         
         void PlayEffD(string msg)
         {
-            Queue<TmpCls> queue = this._effDQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolD;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effDQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolD;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
 
         void PlayEffE(string msg)
         {
-            Queue<TmpCls> queue = this._effEQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolE;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effEQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolE;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
         
         void PlayEffF(string msg)
         {
-            Queue<TmpCls> queue = this._effFQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolF;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effFQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolF;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
 
         void PlayEffG(string msg)
         {
-            Queue<TmpCls> queue = this._effGQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolG;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effGQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolG;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
 
         void PlayEffH(string msg)
         {
-            Queue<TmpCls> queue = this._effHQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolH;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effHQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolH;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
 
         void PlayEffI(string msg)
         {
-            Queue<TmpCls> queue = this._effIQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolI;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effIQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolI;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
         
         /// <summary>
@@ -522,48 +522,48 @@ namespace Zenlavio.Battle.View
         /// </summary>
         void PlayEffJ(string msg, Color colorTop, Color colorBottom)
         {
-            Queue<TmpCls> queue = this._effJQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolJ;
-            tmpCls.msg = msg;
-            tmpCls.colorTop = colorTop;
-            tmpCls.colorBottom = colorBottom;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effJQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolJ;
+            queuedEffect.msg = msg;
+            queuedEffect.colorTop = colorTop;
+            queuedEffect.colorBottom = colorBottom;
+            queue.Enqueue(queuedEffect);
         }
         
         void PlayEffK(string msg)
         {
-            Queue<TmpCls> queue = this._effKQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolK;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effKQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolK;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
         
         void PlayEffL(string msg)
         {
-            Queue<TmpCls> queue = this._effLQueue;
-            TmpCls tmpCls = new TmpCls();
-            tmpCls.pool = BattleProxy.instance.poolL;
-            tmpCls.msg = msg;
-            queue.Enqueue(tmpCls);
+            Queue<QueuedEffect> queue = this._effLQueue;
+            QueuedEffect queuedEffect = new QueuedEffect();
+            queuedEffect.pool = BattleProxy.instance.poolL;
+            queuedEffect.msg = msg;
+            queue.Enqueue(queuedEffect);
         }
         
        
-        private Queue<TmpCls> _effAQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effBQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effCQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effDQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effEQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effFQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effGQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effHQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effIQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effJQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effKQueue = new Queue<TmpCls>();
-        private Queue<TmpCls> _effLQueue = new Queue<TmpCls>();
+        private Queue<QueuedEffect> _effAQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effBQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effCQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effDQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effEQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effFQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effGQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effHQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effIQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effJQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effKQueue = new Queue<QueuedEffect>();
+        private Queue<QueuedEffect> _effLQueue = new Queue<QueuedEffect>();
 
-        private List<Queue<TmpCls>> _effQueueList;
+        private List<Queue<QueuedEffect>> _effQueueList;
         private float[] _effQueueDelayArr;
         private int _effQueueListCount;
 
@@ -571,7 +571,7 @@ namespace Zenlavio.Battle.View
         /// One queued floating text: the pool it comes from, the object once shown, and the text
         /// and gradient colors.
         /// </summary>
-        private class TmpCls
+        private class QueuedEffect
         {
             public GameObjectPool pool;
             public GameObject go;
@@ -591,7 +591,7 @@ namespace Zenlavio.Battle.View
             int i = this._effQueueListCount;
             while (--i >= 0)
             {
-                Queue<TmpCls> queue = this._effQueueList[i];
+                Queue<QueuedEffect> queue = this._effQueueList[i];
                 // Each queue counts down on its own in unscaled time, so a burst into one queue is
                 // spread 0.1 s apart and does not hold up the others.
                 if (this._effQueueDelayArr[i] > 0f)
@@ -601,31 +601,31 @@ namespace Zenlavio.Battle.View
                 if (queue.Count > 0 && this._effQueueDelayArr[i] <= 0f)
                 {
                     this._effQueueDelayArr[i] = 0.1f;
-                    TmpCls deTmpCls = queue.Peek();
+                    QueuedEffect queuedEffect = queue.Peek();
                     queue.Dequeue();
-                    this.PlayEff(deTmpCls);
+                    this.PlayEff(queuedEffect);
                 }
             }
         }
 
-        void PlayEff(TmpCls tmpCls)
+        void PlayEff(QueuedEffect queuedEffect)
         {
-            GameObject go = tmpCls.pool.ExitPool();
+            GameObject go = queuedEffect.pool.ExitPool();
             go.transform.SetParent(this.flyRoot, false);
             // Turning it off and on restarts the effect on a reused pooled object.
             go.SetActive(false);
             go.SetActive(true);
             UILabel label = go.GetComponentInChildren<UILabel>();
             FxEventDispatcher fxEventDispatcher = go.GetComponentInChildren<FxEventDispatcher>();
-            tmpCls.go = go;
-            fxEventDispatcher.data = tmpCls;
+            queuedEffect.go = go;
+            fxEventDispatcher.data = queuedEffect;
             // The handler is removed again in ClearEff, so a reused object never calls it twice.
             fxEventDispatcher.onFxEndAction += this.ClearEff;
-            label.text = tmpCls.msg;
-            if (tmpCls.colorTop != Color.clear)
+            label.text = queuedEffect.msg;
+            if (queuedEffect.colorTop != Color.clear)
             {
-                label.gradientTop = tmpCls.colorTop;
-                label.gradientBottom = tmpCls.colorBottom;
+                label.gradientTop = queuedEffect.colorTop;
+                label.gradientBottom = queuedEffect.colorBottom;
             }
         }
 
@@ -635,8 +635,8 @@ namespace Zenlavio.Battle.View
         void ClearEff(FxEventDispatcher target)
         {
             target.onFxEndAction -= this.ClearEff;
-            TmpCls deTmpCls = target.data as TmpCls;
-            deTmpCls.pool.EnterPool(deTmpCls.go);
+            QueuedEffect queuedEffect = target.data as QueuedEffect;
+            queuedEffect.pool.EnterPool(queuedEffect.go);
         }
 
         #endregion
