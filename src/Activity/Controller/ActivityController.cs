@@ -218,9 +218,9 @@ namespace Zenlavio.Activity.Controller
             }
             for (int i = 0, iCount = ret.sources.Count; i < iCount; ++i)
             {
-                GameResData grata = new GameResData();
-                grata.SetGameResData(ret.sources[i]);
-                list.Add(grata);
+                GameResData gameResData = new GameResData();
+                gameResData.SetGameResData(ret.sources[i]);
+                list.Add(gameResData);
             }
 
             Zenlavio.GetAward.Controller.GetAwardController.instance.SetAwardList(list);

@@ -204,8 +204,8 @@ namespace Zenlavio.Activity.Model
         {
             for (int i = 0, count = m_clientActivityList.Count; i < count; i++)
             {
-                ClientActivity saction = m_clientActivityList[i];
-                if (saction.id == ca.id)
+                ClientActivity activity = m_clientActivityList[i];
+                if (activity.id == ca.id)
                 {
                     m_clientActivityList[i] = ca;
                     return;

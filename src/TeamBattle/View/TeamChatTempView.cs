@@ -97,10 +97,10 @@ namespace Zenlavio.TeamBattle.View
             {
                 //这里是系统消息
                 case EChatSubType.Team:
-                    ulong charodid = GameProxy.instance.PlayerInfo.charId;
+                    ulong charId = GameProxy.instance.PlayerInfo.charId;
                     // typeArr[1] holds the leader id; it is parsed with ulong.Parse, which throws
                     // on text that is not a number.
-                    TeamBattleController.instance.C2SOptRaidTeam(RaidTeamOpt.RTO_ENTER, charodid, ulong.Parse(typeArr[1]));
+                    TeamBattleController.instance.C2SOptRaidTeam(RaidTeamOpt.RTO_ENTER, charId, ulong.Parse(typeArr[1]));
                     break;
                 case EChatSubType.Reward:
                     // Reward links are ignored during the new-player guide.
