@@ -110,17 +110,17 @@ namespace Zenlavio.Stronger.View
 				list.Add(component);
 			}
 			StrongerItemView strongerItemView = null;
-			uint num2 = 0u;
-			uint num3 = 0u;
-			uint num4 = 0u;
-			uint num5 = 0u;
-			uint num6 = 0u;
-			uint num7 = 0u;
-			uint num8 = 0u;
-			uint num9 = 0u;
-			uint num10 = 0u;
-			uint num11 = 0u;
-			uint num12 = 0u;
+			uint starHeroCount = 0u;
+			uint heroLevelSum = 0u;
+			uint breakLevelSum = 0u;
+			uint talentQualitySum = 0u;
+			uint fateCount = 0u;
+			uint mainHeroStarLevel = 0u;
+			uint supportSlotCount = 0u;
+			uint qualityEquipCount = 0u;
+			uint equipStrengthenLevelSum = 0u;
+			uint equipRefineLevelSum = 0u;
+			uint fullSuitCount = 0u;
 			// Only heroes in the maze formation count toward the totals below. The same list is
 			// captured by the shortcut delegates to pick the weakest hero.
 			List<HeroInfo> heroesList = HeroProxy.instance.GetHeroesList(GameProxy.instance.GetFormation(ESortieHeroType.maze));
@@ -132,20 +132,20 @@ namespace Zenlavio.Stronger.View
 				// pair the same way.
 				if ((int)heroInfo.StarLevel >= (int)playerExpData.heroRequirements[0])
 				{
-					num2 += 1u;
+					starHeroCount += 1u;
 				}
-				num3 += heroInfo.level;
-				num4 += heroInfo.StrengthenLevel;
+				heroLevelSum += heroInfo.level;
+				breakLevelSum += heroInfo.StrengthenLevel;
 				if (heroInfo.equip != null)
 				{
 					for (int k = 0; k < heroInfo.equip.Count; k++)
 					{
 						// equipLimitArr is indexed by equip slot. A slot's quality counts only
 						// once the hero's level is strictly above that slot's limit.
-						uint num13 = GameData.GetGameData().equipLimitArr[k];
-						if (heroInfo.level > num13)
+						uint slotLevelLimit = GameData.GetGameData().equipLimitArr[k];
+						if (heroInfo.level > slotLevelLimit)
 						{
-							num5 += (uint)heroInfo.equip[k].data.quality;
+							talentQualitySum += (uint)heroInfo.equip[k].data.quality;
 						}
 					}
 				}
@@ -158,10 +158,10 @@ namespace Zenlavio.Stronger.View
 						// the minimum quality and index 1 the wanted count.
 						if ((int)equipNewInfo.Data.quality >= (int)playerExpData.equipsRequirements[0])
 						{
-							num9 += 1u;
+							qualityEquipCount += 1u;
 						}
-						num10 += equipNewInfo.EquipStrengthenLevel;
-						num11 += equipNewInfo.EquipRefine;
+						equipStrengthenLevelSum += equipNewInfo.EquipStrengthenLevel;
+						equipRefineLevelSum += equipNewInfo.EquipRefine;
 					}
 				}
 				if (heroInfo.ActivateSuitIdDic != null)
@@ -175,30 +175,30 @@ namespace Zenlavio.Stronger.View
 							// Only suit entries whose value is exactly 4 are counted.
 							if (current.Value == 4u)
 							{
-								num12 += 1u;
+								fullSuitCount += 1u;
 							}
 						}
 					}
 				}
 			}
 			List<HeroInfo> supportFormation = HeroProxy.instance.GetHeroesList(GameProxy.instance.GetSupportFormation(ESortieHeroType.maze));
-			Dictionary<uint, PropertyData> dictionary2;
-			Dictionary<uint, PropertyData> dictionary;
-			List<FateData> list2;
-			Dictionary<uint, List<FateData>> dictionary3;
-			List<FateData> list3;
-			// Only the fate list (list2) is used here. The other outputs are required by the
+			Dictionary<uint, PropertyData> heroFatePercentPropertyDic;
+			Dictionary<uint, PropertyData> heroFateAddPropertyDic;
+			List<FateData> fateDataList;
+			Dictionary<uint, List<FateData>> heroFateListDic;
+			List<FateData> heroFateDataList;
+			// Only the fate list (fateDataList) is used here. The other outputs are required by the
 			// signature.
-			HeroUtil.CalHeroFateDetail(heroesList, supportFormation, out dictionary, out dictionary2, out list2, out dictionary3, out list3);
-			num6 = (uint)list2.Count;
+			HeroUtil.CalHeroFateDetail(heroesList, supportFormation, out heroFateAddPropertyDic, out heroFatePercentPropertyDic, out fateDataList, out heroFateListDic, out heroFateDataList);
+			fateCount = (uint)fateDataList.Count;
 			// Support progress counts the support formation's slots, not the heroes returned for
 			// it.
-			num8 = (uint)GameProxy.instance.GetSupportFormation(ESortieHeroType.maze).Count;
+			supportSlotCount = (uint)GameProxy.instance.GetSupportFormation(ESortieHeroType.maze).Count;
 			uint mainHeroId = GameUtil.GetMainHeroId();
 			HeroInfo hero = HeroProxy.instance.GetHero(mainHeroId);
-			num7 = hero.StarLevel;
+			mainHeroStarLevel = hero.StarLevel;
 			// Progress of the row being built. Each block overwrites it before use.
-			float num14 = float.NaN;
+			float progress = float.NaN;
 			List<StrongerItemView> items = new List<StrongerItemView>();
 			if (GameProxy.instance.FunctionIsOpen(FunctionType.Hero, false))
 			{
@@ -208,14 +208,14 @@ namespace Zenlavio.Stronger.View
 				// Worked example: 3 qualifying heroes out of 5 wanted gives 0.6. Because 0.6 is
 				// not below 0.5, the tips label stays hidden. The same 0.5 threshold applies to
 				// every row.
-				num14 = (float)num2 * 1f / (float)playerExpData.heroRequirements[1];
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)starHeroCount * 1f / (float)playerExpData.heroRequirements[1];
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
                 strongerItemView.content = Language.GetLanguageById(14300007u, new object[]
 				{
 					GameUtil.GetColorNameByQuality((EQuality)playerExpData.heroRequirements[0]),
-					num2 + "/" + playerExpData.heroRequirements[1]
+					starHeroCount + "/" + playerExpData.heroRequirements[1]
 				});
 
                 // Each shortcut closes this view first and then opens the target window.
@@ -231,14 +231,14 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[1];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "11";
-				num14 = (float)num3 * 1f / (float)playerExpData.trainLevel;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)heroLevelSum * 1f / (float)playerExpData.trainLevel;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
                 strongerItemView.content = Language.GetLanguageById(14300008u, new object[]
 				{
 					playerExpData.trainLevel,
-					num3 + "/" + playerExpData.trainLevel
+					heroLevelSum + "/" + playerExpData.trainLevel
 				});
 
                 strongerItemView.gotoBtnClickAction = delegate
@@ -257,14 +257,14 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[2];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "15";
-				num14 = (float)num4 * 1f / (float)playerExpData.breakLevel;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)breakLevelSum * 1f / (float)playerExpData.breakLevel;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
                 strongerItemView.content = Language.GetLanguageById(14300009u, new object[]
 				{
 					playerExpData.breakLevel,
-					num4 + "/" + playerExpData.breakLevel
+					breakLevelSum + "/" + playerExpData.breakLevel
 				});
 
 				strongerItemView.gotoBtnClickAction = delegate
@@ -281,14 +281,14 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[3];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "12";
-				num14 = (float)num5 * 1f / (float)playerExpData.trainLevel;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)talentQualitySum * 1f / (float)playerExpData.trainLevel;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
                 strongerItemView.content = Language.GetLanguageById(14300010u, new object[]
 				{
 					playerExpData.trainLevel,
-					num5 + "/" + playerExpData.trainLevel
+					talentQualitySum + "/" + playerExpData.trainLevel
 				});
 
 				strongerItemView.gotoBtnClickAction = delegate
@@ -305,12 +305,12 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[4];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "18";
-				num14 = (float)num8 * 1f / (float)playerExpData.supportNum;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)supportSlotCount * 1f / (float)playerExpData.supportNum;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300011u, new object[]
 				{
-					num8 + "/" + playerExpData.supportNum
+					supportSlotCount + "/" + playerExpData.supportNum
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
@@ -324,12 +324,12 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[5];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "25";
-				num14 = (float)num6 * 1f / (float)playerExpData.fateNum;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)fateCount * 1f / (float)playerExpData.fateNum;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300012u, new object[]
 				{
-					num6 + "/" + playerExpData.fateNum
+					fateCount + "/" + playerExpData.fateNum
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
@@ -343,12 +343,12 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[6];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "15";
-				num14 = (float)num7 * 1f / (float)playerExpData.starLevel;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)mainHeroStarLevel * 1f / (float)playerExpData.starLevel;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300013u, new object[]
 				{
-					num7 + "/" + playerExpData.starLevel
+					mainHeroStarLevel + "/" + playerExpData.starLevel
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
@@ -362,13 +362,13 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[7];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "5";
-				num14 = (float)num9 * 1f / (float)playerExpData.equipsRequirements[1];
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)qualityEquipCount * 1f / (float)playerExpData.equipsRequirements[1];
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300014u, new object[]
 				{
 					GameUtil.GetColorNameByQuality((EQuality)playerExpData.equipsRequirements[0]),
-					num9 + "/" + playerExpData.equipsRequirements[1]
+					qualityEquipCount + "/" + playerExpData.equipsRequirements[1]
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
@@ -384,13 +384,13 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[8];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "17";
-				num14 = (float)num10 * 1f / (float)playerExpData.equipStrengthenLevel;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)equipStrengthenLevelSum * 1f / (float)playerExpData.equipStrengthenLevel;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300015u, new object[]
 				{
 					playerExpData.equipStrengthenLevel,
-					num10 + "/" + playerExpData.equipStrengthenLevel
+					equipStrengthenLevelSum + "/" + playerExpData.equipStrengthenLevel
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
@@ -411,13 +411,13 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[9];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "14";
-				num14 = (float)num11 * 1f / (float)playerExpData.equipRefineLevel;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)equipRefineLevelSum * 1f / (float)playerExpData.equipRefineLevel;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300016u, new object[]
 				{
 					playerExpData.equipRefineLevel,
-					num11 + "/" + playerExpData.equipRefineLevel
+					equipRefineLevelSum + "/" + playerExpData.equipRefineLevel
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
@@ -439,12 +439,12 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[10];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "17";
-				num14 = (float)num12 * 1f / (float)playerExpData.equipSuitNum;
-				strongerItemView.progress = num14;
-				strongerItemView.showTipsLabel = (num14 < 0.5f);
+				progress = (float)fullSuitCount * 1f / (float)playerExpData.equipSuitNum;
+				strongerItemView.progress = progress;
+				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300017u, new object[]
 				{
-					num12 + "/" + playerExpData.equipSuitNum
+					fullSuitCount + "/" + playerExpData.equipSuitNum
 				});
 				strongerItemView.gotoBtnClickAction = delegate
 				{
