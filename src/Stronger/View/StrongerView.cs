@@ -65,7 +65,7 @@ namespace Zenlavio.Stronger.View
 			// Power as a fraction of the level's ideal, not a percentage: 5000 power against an
 			// ideal of 10000 gives 0.5. The same value fills the slider and is passed to
 			// GetBeyondPrecent.
-			float num = (float)playerEffect * 1f / (float)playerExpData.idealPower;
+			float num = (float)playerEffect / (float)playerExpData.idealPower;
 			this.powerSlider.value = num;
 			string text = string.Empty;
 			// GetBeyondPrecent returns a percent, 0 to 100, so the tiers are percents too; 100 is
@@ -208,7 +208,7 @@ namespace Zenlavio.Stronger.View
 				// Worked example: 3 qualifying heroes out of 5 wanted gives 0.6. Because 0.6 is
 				// not below 0.5, the tips label stays hidden. The same 0.5 threshold applies to
 				// every row.
-				progress = (float)starHeroCount * 1f / (float)playerExpData.heroRequirements[1];
+				progress = (float)starHeroCount / (float)playerExpData.heroRequirements[1];
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
@@ -231,7 +231,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[1];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "11";
-				progress = (float)heroLevelSum * 1f / (float)playerExpData.trainLevel;
+				progress = (float)heroLevelSum / (float)playerExpData.trainLevel;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
@@ -257,7 +257,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[2];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "15";
-				progress = (float)breakLevelSum * 1f / (float)playerExpData.breakLevel;
+				progress = (float)breakLevelSum / (float)playerExpData.breakLevel;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
@@ -281,7 +281,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[3];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "12";
-				progress = (float)talentQualitySum * 1f / (float)playerExpData.trainLevel;
+				progress = (float)talentQualitySum / (float)playerExpData.trainLevel;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				 
@@ -305,7 +305,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[4];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "18";
-				progress = (float)supportSlotCount * 1f / (float)playerExpData.supportNum;
+				progress = (float)supportSlotCount / (float)playerExpData.supportNum;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300011u, new object[]
@@ -324,7 +324,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[5];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "25";
-				progress = (float)fateCount * 1f / (float)playerExpData.fateNum;
+				progress = (float)fateCount / (float)playerExpData.fateNum;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300012u, new object[]
@@ -343,7 +343,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[6];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "15";
-				progress = (float)mainHeroStarLevel * 1f / (float)playerExpData.starLevel;
+				progress = (float)mainHeroStarLevel / (float)playerExpData.starLevel;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300013u, new object[]
@@ -362,7 +362,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[7];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "5";
-				progress = (float)qualityEquipCount * 1f / (float)playerExpData.equipsRequirements[1];
+				progress = (float)qualityEquipCount / (float)playerExpData.equipsRequirements[1];
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300014u, new object[]
@@ -384,7 +384,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[8];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "17";
-				progress = (float)equipStrengthenLevelSum * 1f / (float)playerExpData.equipStrengthenLevel;
+				progress = (float)equipStrengthenLevelSum / (float)playerExpData.equipStrengthenLevel;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300015u, new object[]
@@ -411,7 +411,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[9];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "14";
-				progress = (float)equipRefineLevelSum * 1f / (float)playerExpData.equipRefineLevel;
+				progress = (float)equipRefineLevelSum / (float)playerExpData.equipRefineLevel;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300016u, new object[]
@@ -439,7 +439,7 @@ namespace Zenlavio.Stronger.View
 				strongerItemView = list[10];
 				strongerItemView.iconAtlas = UIMgr.instance.GetAtlas("task_1");
 				strongerItemView.iconSpriteName = "17";
-				progress = (float)fullSuitCount * 1f / (float)playerExpData.equipSuitNum;
+				progress = (float)fullSuitCount / (float)playerExpData.equipSuitNum;
 				strongerItemView.progress = progress;
 				strongerItemView.showTipsLabel = (progress < 0.5f);
 				strongerItemView.content = Language.GetLanguageById(14300017u, new object[]
