@@ -141,7 +141,7 @@ namespace Zenlavio.Arena.Controller
                     Alert.FlyWordErr(Language.GetLanguageById(13360017));
                     return;
                 }
-                RefreshData refreshData = RefreshData.GetRefreshData(16);
+                RefreshData refreshData = RefreshData.GetRefreshData((uint)ERefershType.ResetArena);
                 // The cost grows with how often the reset was already used today. With count 0 the
                 // first price entry is charged, with count 1 the second.
                 uint needTofIndex = refreshData.GetrefreshValueArrByIndex(refreshCount);
@@ -162,7 +162,7 @@ namespace Zenlavio.Arena.Controller
                     Alert.FlyWordErr(Language.GetLanguageById(13360017));
                     return;
                 }
-                RefreshData refreshData = RefreshData.GetRefreshData(15);
+                RefreshData refreshData = RefreshData.GetRefreshData((uint)ERefershType.ArenaCD);
                 uint needTofIndex = refreshData.GetrefreshValueArrByIndex(refreshCount);
                 uint diamond = GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond);
                 if (diamond < needTofIndex)

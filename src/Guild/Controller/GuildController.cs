@@ -376,7 +376,7 @@ namespace Zenlavio.Guild.Controller
 			{
 				// Row 20 of the refresh table holds the escalating purchase cost for guild battle
 				// attempts.
-				RefreshData rda = RefreshData.GetRefreshData(20);
+				RefreshData rda = RefreshData.GetRefreshData((uint)ERefershType.AttackGuildMapTimes);
 				uint num  =rda.GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.AttackGuildMapTimes));
 				Alert.ConfirmWithClose(string.Empty, Language.GetLanguageById(14419912, num), actionConfirm, null);
 				
@@ -415,7 +415,7 @@ namespace Zenlavio.Guild.Controller
 				// message instead of a purchase prompt.
 				if(num>0 && GameProxy.instance.GetBuyTimes(ERefershType.AttackGuildMapTimes)<num)
 				{
-					RefreshData rda = RefreshData.GetRefreshData(20);
+					RefreshData rda = RefreshData.GetRefreshData((uint)ERefershType.AttackGuildMapTimes);
 					uint nu  =rda.GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.AttackGuildMapTimes));
 					Alert.ConfirmWithClose(string.Empty, Language.GetLanguageById(14419912, nu), 
 					                       confirmAction, afterAction);

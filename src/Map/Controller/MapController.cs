@@ -656,7 +656,7 @@ namespace Zenlavio.Map.Controller
                     // The price comes from a refresh table indexed by how many times the player
                     // has already bought. For example, an index of 0 gives the first purchase
                     // price.
-                    grd.count = RefreshData.GetRefreshData(19).GetrefreshValueArrByIndex(GameProxy.instance.PlayerInfo.heroMapBuyCount); ;
+                    grd.count = RefreshData.GetRefreshData((uint)ERefershType.BuyMapTimes).GetrefreshValueArrByIndex(GameProxy.instance.PlayerInfo.heroMapBuyCount); ;
                     Alert.Confirm(titleStr, messageStr, grd, ClickConfirmBuyActivityMapCount);
                     break;
 
@@ -666,7 +666,7 @@ namespace Zenlavio.Map.Controller
                     GameResData grd1 = new GameResData();
                     grd1.eGameResType = EGameResType.RES;
                     grd1.subId = 104;
-                    grd1.count = RefreshData.GetRefreshData(31).GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.GodChallengeMapTimes));
+                    grd1.count = RefreshData.GetRefreshData((uint)ERefershType.GodChallengeMapTimes).GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.GodChallengeMapTimes));
                     Alert.Confirm(titleStr1, messageStr1, grd1, ClickConfirmBuyGodChallengeMapCount);
                     break;
 
@@ -737,7 +737,7 @@ namespace Zenlavio.Map.Controller
                     grd2.subId = 104;
                     // The reset price is indexed by how many times this stage has already been
                     // reset.
-                    grd2.count = RefreshData.GetRefreshData(9).GetrefreshValueArrByIndex(_targetMapInfo.m_uiResetTimes);
+                    grd2.count = RefreshData.GetRefreshData((uint)ERefershType.Hard).GetrefreshValueArrByIndex(_targetMapInfo.m_uiResetTimes);
                     Alert.Confirm(titleRefresh, messageRefresh, grd2, ClickConfimResetMap);
                     break;
 
@@ -769,7 +769,7 @@ namespace Zenlavio.Map.Controller
         {
             // The price is looked up again at confirm time with the same index as the prompt. The
             // request is sent only if the player's diamonds cover it.
-            uint curTimes = RefreshData.GetRefreshData(9).GetrefreshValueArrByIndex(_targetMapInfo.m_uiResetTimes);
+            uint curTimes = RefreshData.GetRefreshData((uint)ERefershType.Hard).GetrefreshValueArrByIndex(_targetMapInfo.m_uiResetTimes);
             if (curTimes > GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond))
             {
                 ResSystemTips.ResSystemTips.ShowResTips(EGameResType.RES, 104, ResTipsType.Lack);
@@ -794,7 +794,7 @@ namespace Zenlavio.Map.Controller
                 return;
             }
 
-            uint cost = RefreshData.GetRefreshData(19).GetrefreshValueArrByIndex(GameProxy.instance.PlayerInfo.heroMapBuyCount);
+            uint cost = RefreshData.GetRefreshData((uint)ERefershType.BuyMapTimes).GetrefreshValueArrByIndex(GameProxy.instance.PlayerInfo.heroMapBuyCount);
             if (cost > GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond))
             {
                 ResSystemTips.ResSystemTips.ShowResTips(EGameResType.RES, 104, ResTipsType.Lack);
@@ -824,7 +824,7 @@ namespace Zenlavio.Map.Controller
 
             // The price index is the GodChallenge purchase count, so the price rises with each
             // purchase the same way the prompt shows it.
-            uint cost = RefreshData.GetRefreshData(31).GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.GodChallengeMapTimes));
+            uint cost = RefreshData.GetRefreshData((uint)ERefershType.GodChallengeMapTimes).GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.GodChallengeMapTimes));
             if (cost > GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond))
             {
                 ResSystemTips.ResSystemTips.ShowResTips(EGameResType.RES, 104, ResTipsType.Lack);

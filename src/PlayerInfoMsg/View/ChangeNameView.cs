@@ -56,7 +56,7 @@ namespace Zenlavio.PlayerInfoMsg.View
 			//获得当前刷新次数
 			uint refreshedCount = Zenlavio.Game.Model.GameProxy.instance.GetRefreshCount(ERefershType.ChangeName);
 			//获得刷新数据表
-			RefreshData refreshData = RefreshData.GetRefreshData((uint)10);
+			RefreshData refreshData = RefreshData.GetRefreshData((uint)ERefershType.ChangeName);
 			//获得本次刷新需要花费的钻石数
 			uint costcount = refreshData.GetrefreshValueArrByIndex(refreshedCount);
 

@@ -160,7 +160,7 @@ namespace Zenlavio.ServerWar.Controller
 
             // Price comes from refresh table entry 33, indexed by how many times this has already
             // been bought, so each purchase can cost more than the last.
-            uint diamond = RefreshData.GetRefreshData(33)
+            uint diamond = RefreshData.GetRefreshData((uint)ERefershType.JifenChallengeTimes)
                 .GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.JifenChallengeTimes));
 
             if (diamond > GameProxy.instance.PlayerInfo.GetBaseRes(EBaseResType.Diamond))

@@ -339,48 +339,48 @@ namespace Zenlavio.Shop.Controller
             switch ((EShopType) shopType)
             {
                 case EShopType.GeneralShop:
-                    refreshData = RefreshData.GetRefreshData(0);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.GeneralShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.GeneralShop);
                     break;
                 case EShopType.RebelArmyShop:
-                    refreshData = RefreshData.GetRefreshData(1);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.BattleAchievementsShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.BattleAchievementsShop);
                     break;
                 case EShopType.BlackShop:
-                    refreshData = RefreshData.GetRefreshData(2);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.BlackShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.BlackShop);
                     break;
                 case EShopType.ArenaShop:
                 case EShopType.ArenaRankingShop:
-                    refreshData = RefreshData.GetRefreshData(3);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.SportsShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.SportsShop);
                     break;
 				case EShopType.CrusadeShop:
                 case EShopType.CrusadeSubShop:
                 case EShopType.CrusadeSubShop2:
                 case EShopType.CrusadeSubShop3:
-                    refreshData = RefreshData.GetRefreshData(5);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.CrusadeShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.CrusadeShop);
                     break;
                 case EShopType.GuildShop:
                 case EShopType.GuildSubShop:
-                    refreshData = RefreshData.GetRefreshData(4);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.GuildShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.GuildShop);
                     break;
                 case EShopType.InterplanetaryShop:
-                    refreshData = RefreshData.GetRefreshData(6);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.InterplanetaryShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.InterplanetaryShop);
                     break;
                 case EShopType.SpanServerShop:
-                    refreshData = RefreshData.GetRefreshData(47);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.SpanServerShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.SpanServerShop);
                     break;
                 case EShopType.SearchDragonShop:
-                    refreshData = RefreshData.GetRefreshData(48);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.SearchDragonShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.SearchDragonShop);
                     break;
                 case EShopType.UnchartedShop:
-                    refreshData = RefreshData.GetRefreshData(51);
+                    refreshData = RefreshData.GetRefreshData((uint)ERefershType.UnchartedShop);
                     refreshTimes = GameProxy.instance.GetRefreshCount(ERefershType.UnchartedShop);
                     break;
             }

@@ -378,7 +378,7 @@ namespace Zenlavio.Uncharted.Controller
             }
             else
             {
-                RefreshData refreshData = RefreshData.GetRefreshData(50);
+                RefreshData refreshData = RefreshData.GetRefreshData((uint)ERefershType.UnchartedOpenBoxTimes);
                 uint arrIndex = alreadyOpenTimes;
                 // This subtraction cannot underflow the uint, because the else branch already
                 // guarantees the count is at least the free count.

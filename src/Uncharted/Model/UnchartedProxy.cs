@@ -271,7 +271,7 @@ namespace Zenlavio.Uncharted.Model
                 GameData.GetGameData().unchartedFreeBattleTimes +
                 GameProxy.instance.GetBuyTimes(ERefershType.UnchartedBattleTimes))
             {
-                RefreshData data = RefreshData.GetRefreshData(49);
+                RefreshData data = RefreshData.GetRefreshData((uint)ERefershType.UnchartedBattleTimes);
                 costForNextTime = data.GetrefreshValueArrByIndex(
                     GameProxy.instance.GetBuyTimes(ERefershType.UnchartedBattleTimes));
             }
