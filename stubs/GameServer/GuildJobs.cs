@@ -1244,7 +1244,7 @@ namespace GameServer
 			{
 				GuildState g = GuildOf(conn.player);
 				Zenlavio.Vip.Model.VipData vip = conn.player == null ? null : Zenlavio.Vip.Model.VipData.GetVipData(conn.player.vipLevel);
-				Zenlavio.Refresh.Model.RefreshData prices = Zenlavio.Refresh.Model.RefreshData.GetRefreshData(20);
+				Zenlavio.Refresh.Model.RefreshData prices = Zenlavio.Refresh.Model.RefreshData.GetRefreshData((uint)ERefershType.AttackGuildMapTimes);
 				uint bought = g == null ? 0 : StageAttacksBought(g, conn.player.charId), price = prices == null ? 0 : prices.GetrefreshValueArrByIndex(bought), have = 0;
 				if (conn.player != null)
 					conn.player.coins.TryGetValue(CoinType.CoinType_Diamonds, out have);
