@@ -80,7 +80,7 @@ namespace Zenlavio.Activity.View
             {
                 GameResData gameResData = new GameResData();
                 gameResData.eGameResType = EGameResType.RES;
-                gameResData.subId = 104;
+                gameResData.subId = (uint)EBaseResType.Diamond;
                 gameResData.count = sourceCount;
 
                 // A new view is made on each SetData and the old one is not cleared, so calling

@@ -145,7 +145,7 @@ namespace Zenlavio.Crusade.View
 			// gets a plain confirm, and any other cost gets a priced confirm showing resource 104.
 			uint cost = rd.GetrefreshValueArrByIndex (GameProxy.instance.GetRefreshCount (ERefershType.Conquer));
 			GameResData data = new GameResData();
-			data.subId = 104;
+			data.subId = (uint)EBaseResType.Diamond;
 			data.eGameResType = EGameResType.RES;
 			data.count = cost;
 			

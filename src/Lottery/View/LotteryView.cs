@@ -191,7 +191,7 @@ namespace Zenlavio.Lottery.View
 
             diamondGrd = new GameResData();
             diamondGrd.eGameResType = EGameResType.RES;
-            diamondGrd.subId = 104;
+            diamondGrd.subId = (uint)EBaseResType.Diamond;
             easyButtonBg.material = ResMgr.instance.Load<Material>("texture/zhaohuan_putong_bg_m");
             normalButtonBg.material = ResMgr.instance.Load<Material>("texture/zhaohuan_yingxiong_bg_m");
             modelBottomBg.mainTexture = ResMgr.instance.Load<Texture>("texture/chouka_mofazhen");

@@ -196,7 +196,7 @@ namespace Zenlavio.Map.Controller
 
             GameResData expA = new GameResData();
             expA.eGameResType = EGameResType.RES;       // 经验统一为RES
-            expA.subId = 101;                           // res exp
+            expA.subId = (uint)EBaseResType.Exp;        // res exp
             expA.count = rewardExp;
             foreach (var item in rewardRes)
             {
@@ -652,7 +652,7 @@ namespace Zenlavio.Map.Controller
                     string messageStr = Language.GetLanguageById(10140006);
                     GameResData grd = new GameResData();
                     grd.eGameResType = EGameResType.RES;
-                    grd.subId = 104;
+                    grd.subId = (uint)EBaseResType.Diamond;
                     // The price comes from a refresh table indexed by how many times the player
                     // has already bought. For example, an index of 0 gives the first purchase
                     // price.
@@ -665,7 +665,7 @@ namespace Zenlavio.Map.Controller
                     string messageStr1 = Language.GetLanguageById(10140006);
                     GameResData grd1 = new GameResData();
                     grd1.eGameResType = EGameResType.RES;
-                    grd1.subId = 104;
+                    grd1.subId = (uint)EBaseResType.Diamond;
                     grd1.count = RefreshData.GetRefreshData((uint)ERefershType.GodChallengeMapTimes).GetrefreshValueArrByIndex(GameProxy.instance.GetBuyTimes(ERefershType.GodChallengeMapTimes));
                     Alert.Confirm(titleStr1, messageStr1, grd1, ClickConfirmBuyGodChallengeMapCount);
                     break;
@@ -725,7 +725,7 @@ namespace Zenlavio.Map.Controller
                     {
                         var grdR = new GameResData();
                         grdR.eGameResType = EGameResType.RES;
-                        grdR.subId = 110;
+                        grdR.subId = (uint)EBaseResType.VipLevel;
                         Zenlavio.ResSystemTips.ResSystemTips.ShowResTips(grdR, ResTipsType.Lack);
                         return;
                     }
@@ -734,7 +734,7 @@ namespace Zenlavio.Map.Controller
                     string messageRefresh = Language.GetLanguageById(10140006);
                     GameResData grd2 = new GameResData();
                     grd2.eGameResType = EGameResType.RES;
-                    grd2.subId = 104;
+                    grd2.subId = (uint)EBaseResType.Diamond;
                     // The reset price is indexed by how many times this stage has already been
                     // reset.
                     grd2.count = RefreshData.GetRefreshData((uint)ERefershType.Hard).GetrefreshValueArrByIndex(_targetMapInfo.m_uiResetTimes);

@@ -735,7 +735,7 @@ namespace Zenlavio.Map.View
 			if (!hasResetTimes ()) {
 				GameResData gameResData = new GameResData ();
 				gameResData.eGameResType = EGameResType.RES;
-				gameResData.subId = 110;
+				gameResData.subId = (uint)EBaseResType.VipLevel;
 				ResSystemTips.ResSystemTips.ShowResTips (gameResData, ResTipsType.Lack);
 				return;
 			}
@@ -746,7 +746,7 @@ namespace Zenlavio.Map.View
 			string ok = Language.GetLanguageById (10140006);
 			GameResData diamond = new GameResData ();
 			diamond.eGameResType = EGameResType.RES;
-			diamond.subId = 104;
+			diamond.subId = (uint)EBaseResType.Diamond;
 			// The cost is looked up by how many resets were already done, so each reset of the
 			// same map can cost a different amount.
 			diamond.count = Zenlavio.Refresh.Model.RefreshData.GetRefreshData (9).GetrefreshValueArrByIndex (m_MapInfo.m_uiResetTimes);
@@ -1206,7 +1206,7 @@ namespace Zenlavio.Map.View
 			// Create a new one to avoid screwing up the original data.
 			GameResData grdTemp = new GameResData ();
 			grdTemp.eGameResType = EGameResType.RES;
-			grdTemp.subId = 101;
+			grdTemp.subId = (uint)EBaseResType.Exp;
 			grdTemp.count = 0;
 			MapRewardData mrdCorresponding = MapRewardData.GetMapRewardData (m_MapInfo.data.mapRewardID);
 			// To see whether the map is got or not. mapInfo->star = 0 means we have NOT.
@@ -1244,7 +1244,7 @@ namespace Zenlavio.Map.View
 			// Create a new one to avoid screwing up the original data.
 			GameResData grdTemp = new GameResData ();
 			grdTemp.eGameResType = EGameResType.RES;
-			grdTemp.subId = 103;
+			grdTemp.subId = (uint)EBaseResType.Gold;
 			grdTemp.count = 0;
 			if (m_MapInfo.m_uiStar <= 0) {
 				if (mrdCorresponding.FdRewardResData != null && mrdCorresponding.FdRewardResData.Length > 0) {
