@@ -15,7 +15,7 @@ namespace Zenlavio.Util
 		{
 			// 621355968000000000 is the tick count of 1970-01-01 UTC; one tick is 100 ns, so
 			// dividing by 10,000,000 gives whole Unix seconds, truncated toward zero.
-			long currentTime = (time.ToUniversalTime ().Ticks - 621355968000000000L) / 10000000;
+			long currentTime = (time.ToUniversalTime ().Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
 			return currentTime;
 		}
 		
@@ -23,14 +23,14 @@ namespace Zenlavio.Util
 		{
 			// Same Unix-seconds result as CurrentTime(DateTime), but converts to UTC through
 			// TimeZoneInfo rather than ToUniversalTime.
-			long currentTimeAbs = (TimeZoneInfo.ConvertTimeToUtc (time).Ticks - 621355968000000000L) / 10000000;
+			long currentTimeAbs = (TimeZoneInfo.ConvertTimeToUtc (time).Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
 			return currentTimeAbs;
 		}
 
 		public static long CurrentTime ()
 		{
 			DateTime date = DateTime.Now;
-			long currentTime = (date.ToUniversalTime ().Ticks - 621355968000000000L) / 10000000;
+			long currentTime = (date.ToUniversalTime ().Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
 			return currentTime;
 		}
 
@@ -171,7 +171,7 @@ namespace Zenlavio.Util
 			DateTime serverTime = GameProxy.instance.ServerTime;
 			// Seconds since DateTime.MinValue; any whole number of days leaves the time of day
 			// unchanged, so the modulo gives seconds since midnight.
-			long curSec = serverTime.Ticks / 10000000;
+			long curSec = serverTime.Ticks / TimeSpan.TicksPerSecond;
 			var remainSec = curSec % (24 * 60 * 60);
 			// Seconds left until the next server midnight; exactly at midnight this is 86400,
 			// shown as 24:00:00.

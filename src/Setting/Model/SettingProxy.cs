@@ -104,7 +104,7 @@ namespace Zenlavio.Setting.Model
 			}
 			DateTime dateTime = new DateTime (now.Year, now.Month, now.Day, (int)clock, 0, 0);
 			// The tick difference is divided by 10,000,000 ticks per second to get seconds.
-			int delay = (int)((dateTime.Ticks - DateTime.Now.Ticks) / 10000000);
+			int delay = (int)((dateTime.Ticks - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond);
 			// All meal reminders follow the single switch stored in SettingKey[4].
 			int state = PlayerPrefs.GetInt(SettingView.SettingKey[4]);
 			if (state == 1) {
