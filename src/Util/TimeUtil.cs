@@ -15,23 +15,20 @@ namespace Zenlavio.Util
 		{
 			// 621355968000000000 is the tick count of 1970-01-01 UTC; one tick is 100 ns, so
 			// dividing by 10,000,000 gives whole Unix seconds, truncated toward zero.
-			long currentTime = (time.ToUniversalTime ().Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
-			return currentTime;
+			return (time.ToUniversalTime ().Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
 		}
 		
 		public static long CurrentTimeAbs (DateTime time)
 		{
 			// Same Unix-seconds result as CurrentTime(DateTime), but converts to UTC through
 			// TimeZoneInfo rather than ToUniversalTime.
-			long currentTimeAbs = (TimeZoneInfo.ConvertTimeToUtc (time).Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
-			return currentTimeAbs;
+			return (TimeZoneInfo.ConvertTimeToUtc (time).Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
 		}
 
 		public static long CurrentTime ()
 		{
 			DateTime date = DateTime.Now;
-			long currentTime = (date.ToUniversalTime ().Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
-			return currentTime;
+			return (date.ToUniversalTime ().Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond;
 		}
 
 		/// <summary>
@@ -44,8 +41,7 @@ namespace Zenlavio.Util
 			DateTime convertedTime = new DateTime (1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc); // used to convert Time
 	
 			// Example: seconds 0 with TimeZone 8 gives 1970-01-01 08:00.
-			DateTime formatedTime = convertedTime.AddSeconds (seconds + GameProxy.instance.TimeZone * 3600);
-			return formatedTime;
+			return convertedTime.AddSeconds (seconds + GameProxy.instance.TimeZone * 3600);
 
 		}
 		/// <summary>
