@@ -140,10 +140,10 @@ namespace Zenlavio.Activity.View
 				if (vipLevel > data.values[i]) {
 					continue;
 				}
-				uint got = i >= data.rewardGot.Count? 0 : data.rewardGot[(int)i];//表表示该项已经被领取
-				uint val = i >= data.values.Count? 0 : data.values[(int)i];
+				uint got = i >= data.rewardGot.Count? 0 : data.rewardGot[i];//表表示该项已经被领取
+				uint val = i >= data.values.Count? 0 : data.values[i];
 
-				ClientData clientData = new ClientData(data, (int)i);
+				ClientData clientData = new ClientData(data, i);
 
 				//1：满足领奖条件且未领取
 				//2：满足了领奖条件，但是已经领取

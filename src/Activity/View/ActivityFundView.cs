@@ -102,10 +102,10 @@ namespace Zenlavio.Activity.View
             List<ClientData> clientDatas2 = new List<ClientData>();
             for (int i = 0, iMax = data.values.Count; i < iMax; i++)
             {
-                uint got = i >= data.rewardGot.Count ? 0 : data.rewardGot[(int)i];//表表示该项是否已经被领取
-                uint val = i >= data.values.Count ? 0 : data.values[(int)i];
+                uint got = i >= data.rewardGot.Count ? 0 : data.rewardGot[i];//表表示该项是否已经被领取
+                uint val = i >= data.values.Count ? 0 : data.values[i];
 
-                ClientData clientData = new ClientData(data, (int)i);
+                ClientData clientData = new ClientData(data, i);
                 // Claimable rows go first. Unreached rows follow in order, and claimed rows are
                 // added at the end by the AddRange below.
                 if (data.value >= 1 && level >= val && got == 0)//1：满足领奖条件且未领取

@@ -273,7 +273,7 @@ namespace Zenlavio.Battle.View
             }
             ShowView();
             // stageIndex is zero-based. Example: index 0 of 3 shows "1/3".
-            stageProgressLabel.text = string.Format("{0}/{1}", ((int)stageIndex + 1), totalNum);
+            stageProgressLabel.text = string.Format("{0}/{1}", (stageIndex + 1), totalNum);
         }
         private void StageEndHandler(int stageIndex)
         {

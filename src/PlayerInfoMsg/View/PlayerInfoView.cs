@@ -178,7 +178,7 @@ namespace Zenlavio.PlayerInfoMsg.View
                 decadeSprite.gameObject.SetActive(true);
                 unitSprite.gameObject.SetActive(true);
                 decadeSprite.spriteName = UIUtil.GetBaseVipResIcon(1);
-                unitSprite.spriteName = UIUtil.GetBaseVipResIcon(level % (uint)10);
+                unitSprite.spriteName = UIUtil.GetBaseVipResIcon(level % 10);
                 return;
             }
 

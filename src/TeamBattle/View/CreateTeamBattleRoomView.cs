@@ -84,7 +84,7 @@ namespace Zenlavio.TeamBattle.View
             // Chooses between two texts for the level requirement depending on whether the
             // player's level meets it.
             uint languageIndex = playerLevel < needLevel ? 14500203u : 14500202u;
-            m_lbNeedLevel.text = Language.Language.GetLanguageById((uint)languageIndex,TBdata.needlv);
+            m_lbNeedLevel.text = Language.Language.GetLanguageById(languageIndex,TBdata.needlv);
             // The table's name field holds a numeric language id as text; uint.Parse throws if it
             // is not numeric.
             m_lbBattleName.text = Language.Language.GetLanguageById(uint.Parse(TBdata.name));
