@@ -181,7 +181,7 @@ namespace Zenlavio.Hero.View
 			}
 			// Luck fraction, e.g. WingRate 30 with luckyMax 120 gives 0.25. A luckyMax of 0 would
 			// divide by zero.
-			this.slider.value = (float)this._heroInfo.WingRate * 1f / (float)this.wd.luckyMax;
+			this.slider.value = (float)this._heroInfo.WingRate / (float)this.wd.luckyMax;
 			this.sliderLabel.text = Language.GetLanguageById(10100705u, new object[]
 			{
 				this._heroInfo.WingRate,
@@ -306,7 +306,7 @@ namespace Zenlavio.Hero.View
 					currValue -= Mathf.Abs(tempValue) * Time.deltaTime * this.sliderSpeed;
 					currValue = ((currValue < 0f) ? 0f : currValue);
 					yield return new WaitForEndOfFrame();
-					this.slider.value = ((float)this._heroInfo.WingRate - currValue) * 1f / (float)this.wd.luckyMax;
+					this.slider.value = ((float)this._heroInfo.WingRate - currValue) / (float)this.wd.luckyMax;
 				}
 			}
 			else
@@ -316,7 +316,7 @@ namespace Zenlavio.Hero.View
 					currValue += Mathf.Abs(tempValue) * Time.deltaTime * this.sliderSpeed;
 					currValue = ((currValue > 0f) ? 0f : currValue);
 					yield return new WaitForEndOfFrame();
-					this.slider.value = ((float)this._heroInfo.WingRate - currValue) * 1f / (float)this.wd.luckyMax;
+					this.slider.value = ((float)this._heroInfo.WingRate - currValue) / (float)this.wd.luckyMax;
 				}
 			}
 			// Reaching luckyMax swaps the "x/max" text for a separate message.
