@@ -13,8 +13,7 @@ namespace Zenlavio.TeamBattle.Model
 	{
 		private void Awake()
 		{
-			bool flag = TeamBattleProxy.instance != null;
-			if (flag)
+			if (TeamBattleProxy.instance != null)
 			{
 				throw new Exception("TeamBattleProxy must be singleton");
 			}
@@ -47,8 +46,7 @@ namespace Zenlavio.TeamBattle.Model
 		{
 			this._battleStartNT = needTime;
 			this._battleStartST = GameProxy.instance.ServerTimeTicksSEC;
-			bool flag = this.battleTimerStartHandler != null;
-			if (flag)
+			if (this.battleTimerStartHandler != null)
 			{
 				this.battleTimerStartHandler();
 			}
@@ -62,9 +60,8 @@ namespace Zenlavio.TeamBattle.Model
 		{
 			int num = (int)(GameProxy.instance.ServerTimeTicksSEC - this._battleStartST);
 			int num2 = (int)this._battleStartNT - num;
-			bool flag = num2 > 0;
 			int result;
-			if (flag)
+			if (num2 > 0)
 			{
 				result = num2;
 			}
@@ -80,8 +77,7 @@ namespace Zenlavio.TeamBattle.Model
 			// needTime is in seconds and is scaled by 10,000,000 to match the 100 ns tick clock,
 			// so 30 seconds becomes 300,000,000 ticks.
 			this._killBossNT = (long)((ulong)teamArmy.needTime * 10000000UL);
-			bool flag = addServerInterval;
-			if (flag)
+			if (addServerInterval)
 			{
 				// The server interval is the gap between the time the server reports as left
 				// (endTime minus now) and the full needTime. For example, with needTime 30 s and
@@ -121,8 +117,7 @@ namespace Zenlavio.TeamBattle.Model
 			this._killBossNT -= num;
 			// The result is clamped to 1 rather than 0, because GetBossHpScale treats a snapshot
 			// of 0 as "no data" and would show an empty bar.
-			bool flag = this._killBossNT <= 0L;
-			if (flag)
+			if (this._killBossNT <= 0L)
 			{
 				this._killBossNT = 1L;
 			}
@@ -136,16 +131,14 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public float GetBossHpScale()
 		{
-			bool flag = !this._showHpBar;
 			float result;
-			if (flag)
+			if (!this._showHpBar)
 			{
 				result = 1f;
 			}
 			else
 			{
-				bool flag2 = this._tempKillBossNT == 0L;
-				if (flag2)
+				if (this._tempKillBossNT == 0L)
 				{
 					result = 0f;
 				}
@@ -165,8 +158,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public bool BattleTimerStop()
 		{
-			bool flag = this.battleTimerStopHandler != null;
-			if (flag)
+			if (this.battleTimerStopHandler != null)
 			{
 				this.battleTimerStopHandler();
 			}
@@ -185,8 +177,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public void CreateMyTeamRoom()
 		{
-			bool flag = this.createRoomHandler != null;
-			if (flag)
+			if (this.createRoomHandler != null)
 			{
 				this.createRoomHandler(this._teamMemberDic);
 			}
@@ -207,8 +198,7 @@ namespace Zenlavio.TeamBattle.Model
 				this.AddRequesterToDic(teamBattlePlayerInfo);
 				i++;
 			}
-			bool flag = this.addRequestHanler != null;
-			if (flag)
+			if (this.addRequestHanler != null)
 			{
 				this.addRequestHanler(this._requestDic);
 			}
@@ -220,8 +210,7 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public bool AddRequesterToDic(TeamBattlePlayerInfo requestPlayer)
 		{
-			bool flag = this._requestDic.ContainsKey(requestPlayer.crti.charId);
-			if (flag)
+			if (this._requestDic.ContainsKey(requestPlayer.crti.charId))
 			{
 				this.RemoveRequesterToDic(requestPlayer.crti.charId);
 			}
@@ -232,9 +221,8 @@ namespace Zenlavio.TeamBattle.Model
 		public bool RemoveRequesterToDic(ulong key)
 		{
 			TeamBattlePlayerInfo teamBattlePlayerInfo;
-			bool flag = this._requestDic.TryGetValue(key, out teamBattlePlayerInfo);
 			bool result;
-			if (flag)
+			if (this._requestDic.TryGetValue(key, out teamBattlePlayerInfo))
 			{
 				this._requestDic.Remove(key);
 				result = true;
@@ -252,24 +240,20 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public bool AddMemberToRoom(ulong key, TeamBattlePlayerInfo teamBattleMemberInfo)
 		{
-			bool flag = this._teamMemberDic.ContainsKey(key);
-			if (flag)
+			if (this._teamMemberDic.ContainsKey(key))
 			{
 				this.RemoveMemberFromRoom(key);
 			}
 			this._teamMemberDic.Add(key, teamBattleMemberInfo);
-			bool flag2 = this.addMemberHandler != null;
-			if (flag2)
+			if (this.addMemberHandler != null)
 			{
 				this.addMemberHandler(teamBattleMemberInfo);
 			}
-			bool flag3 = this.addTeamBattlePlayerInfoHandler != null;
-			if (flag3)
+			if (this.addTeamBattlePlayerInfoHandler != null)
 			{
 				this.addTeamBattlePlayerInfoHandler(teamBattleMemberInfo);
 			}
-			bool flag4 = this.addTeamChatHandler != null;
-			if (flag4)
+			if (this.addTeamChatHandler != null)
 			{
 				string text = Language.GetLanguageById(14500303U, new object[]
 				{
@@ -283,12 +267,10 @@ namespace Zenlavio.TeamBattle.Model
 		public bool RemoveMemberFromRoom(ulong key)
 		{
 			TeamBattlePlayerInfo teamBattlePlayerInfo;
-			bool flag = this._teamMemberDic.TryGetValue(key, out teamBattlePlayerInfo);
 			bool result;
-			if (flag)
+			if (this._teamMemberDic.TryGetValue(key, out teamBattlePlayerInfo))
 			{
-				bool flag2 = this.addTeamChatHandler != null;
-				if (flag2)
+				if (this.addTeamChatHandler != null)
 				{
 					string text = Language.GetLanguageById(14500304U, new object[]
 					{
@@ -297,13 +279,11 @@ namespace Zenlavio.TeamBattle.Model
 					this.addTeamChatHandler(text, false);
 				}
 				this._teamMemberDic.Remove(key);
-				bool flag3 = this.removeMemberHandler != null;
-				if (flag3)
+				if (this.removeMemberHandler != null)
 				{
 					this.removeMemberHandler(key);
 				}
-				bool flag4 = this.removeTeamBattlePlayerInfoHandler != null;
-				if (flag4)
+				if (this.removeTeamBattlePlayerInfoHandler != null)
 				{
 					this.removeTeamBattlePlayerInfoHandler(key);
 				}
@@ -329,16 +309,14 @@ namespace Zenlavio.TeamBattle.Model
 			while (i < count)
 			{
 				TeamBattleRoomInfo teamBattleRoomInfo = new TeamBattleRoomInfo(roomList[i]);
-				bool flag = this._teamRoomDic.ContainsKey(teamBattleRoomInfo.leaderId);
-				if (flag)
+				if (this._teamRoomDic.ContainsKey(teamBattleRoomInfo.leaderId))
 				{
 					this.RemoveRoomFromList(teamBattleRoomInfo.leaderId);
 				}
 				this._teamRoomDic.Add(teamBattleRoomInfo.leaderId, teamBattleRoomInfo);
 				i++;
 			}
-			bool flag2 = this.addRoomListHandler != null;
-			if (flag2)
+			if (this.addRoomListHandler != null)
 			{
 				this.addRoomListHandler(this._teamRoomDic);
 			}
@@ -348,9 +326,8 @@ namespace Zenlavio.TeamBattle.Model
 		public bool RemoveRoomFromList(ulong key)
 		{
 			TeamBattleRoomInfo teamBattleRoomInfo;
-			bool flag = this._teamRoomDic.TryGetValue(key, out teamBattleRoomInfo);
 			bool result;
-			if (flag)
+			if (this._teamRoomDic.TryGetValue(key, out teamBattleRoomInfo))
 			{
 				this._teamRoomDic.Remove(key);
 				result = true;
@@ -368,13 +345,11 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public bool TeamCancel()
 		{
-			bool flag = this.disposeTeamBattleHandler != null;
-			if (flag)
+			if (this.disposeTeamBattleHandler != null)
 			{
 				this.disposeTeamBattleHandler();
 			}
-			bool flag2 = this.disposeRoomHandler != null;
-			if (flag2)
+			if (this.disposeRoomHandler != null)
 			{
 				this.disposeRoomHandler();
 			}
@@ -386,8 +361,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public bool CreateBattleRoom(ClientRaidTeamArmy teamArmy)
 		{
-			bool flag = this.createTeamBattleHandler != null;
-			if (flag)
+			if (this.createTeamBattleHandler != null)
 			{
 				this.createTeamBattleHandler(teamArmy);
 			}
@@ -396,8 +370,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public bool ResetBattleData(ClientRaidTeamArmy teamArmy)
 		{
-			bool flag = this.changeTeamBattleMonsterHandler != null;
-			if (flag)
+			if (this.changeTeamBattleMonsterHandler != null)
 			{
 				this.changeTeamBattleMonsterHandler(teamArmy.monsterIndex, teamArmy.maxhealth, teamArmy.needTime,
 					(ushort)teamArmy.count);
@@ -407,8 +380,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public void ShowUnableToGetRewards()
 		{
-			bool flag = this.addTeamChatHandler != null;
-			if (flag)
+			if (this.addTeamChatHandler != null)
 			{
 				string languageById = Language.GetLanguageById(14500308U, new object[0]);
 				this.addTeamChatHandler(languageById, false);
@@ -442,8 +414,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public void ResetHPBar()
 		{
-			bool flag = this.addHeroHpBarHandler != null;
-			if (flag)
+			if (this.addHeroHpBarHandler != null)
 			{
 				this.addHeroHpBarHandler();
 			}
@@ -452,8 +423,7 @@ namespace Zenlavio.TeamBattle.Model
 		public bool RemoveHeroHpBar()
 		{
 			this._showHpBar = false;
-			bool flag = this.removeHeroHpBarHandler != null;
-			if (flag)
+			if (this.removeHeroHpBarHandler != null)
 			{
 				this.removeHeroHpBarHandler();
 			}
@@ -498,11 +468,9 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public bool GetClearBtnVisible(ulong charid)
 		{
-			bool flag =
-				charid != this.myTeamRoomInfo.leaderId &&
-				GameProxy.instance.PlayerInfo.charId == this.myTeamRoomInfo.leaderId;
 			bool result;
-			if (flag)
+			if (charid != this.myTeamRoomInfo.leaderId &&
+				GameProxy.instance.PlayerInfo.charId == this.myTeamRoomInfo.leaderId)
 			{
 				result = true;
 			}
@@ -540,9 +508,8 @@ namespace Zenlavio.TeamBattle.Model
 
 		public int GetFriendCount()
 		{
-			bool flag = this._teamMemberDic != null;
 			int count;
-			if (flag)
+			if (this._teamMemberDic != null)
 			{
 				count = this._teamMemberDic.Count;
 			}
@@ -558,9 +525,8 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public ulong GetLeaderId()
 		{
-			bool flag = this.myTeamRoomInfo != null;
 			ulong result;
-			if (flag)
+			if (this.myTeamRoomInfo != null)
 			{
 				result = this.myTeamRoomInfo.leaderId;
 			}
@@ -589,8 +555,7 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public void ShowBoxReward()
 		{
-			bool flag = this._boxRewardList.Count > 0;
-			if (flag)
+			if (this._boxRewardList.Count > 0)
 			{
 				this.SetTeamBattleReward(this._boxRewardList[0], 14500310U);
 				this._boxRewardList.RemoveAt(0);
@@ -599,9 +564,8 @@ namespace Zenlavio.TeamBattle.Model
 
 		public List<GameResData> GetShowBoxRewardList()
 		{
-			bool flag = this._boxRewardList.Count > 0;
 			List<GameResData> result;
-			if (flag)
+			if (this._boxRewardList.Count > 0)
 			{
 				List<GameResData> list = GameResUtil.ParseGameResDataList(this._boxRewardList[0], null);
 				result = list;
@@ -618,16 +582,14 @@ namespace Zenlavio.TeamBattle.Model
 		/// </summary>
 		public bool SetTeamBattleReward(List<ClientSource> sourceList, uint languageId)
 		{
-			bool flag = sourceList.Count == 0;
 			bool result;
-			if (flag)
+			if (sourceList.Count == 0)
 			{
 				result = false;
 			}
 			else
 			{
-				bool flag2 = this.addTeamChatHandler != null;
-				if (flag2)
+				if (this.addTeamChatHandler != null)
 				{
 					this.addTeamChatHandler(Language.GetLanguageById(languageId, new object[0]), false);
 					// The header line is posted first and then the coloured item line. The second
@@ -652,17 +614,15 @@ namespace Zenlavio.TeamBattle.Model
 				gameResData.subId = clientSource.sourceId;
 				gameResData.count = sourceNum;
 				gameResData.eGameResType = (EGameResType)clientSource.sourceType;
-				bool flag = this.addRewardHandler != null;
-				if (flag)
+				if (this.addRewardHandler != null)
 				{
 					this.addRewardHandler(gameResData);
 				}
 				GameResData gameResData2;
 				// Totals are keyed by sourceId only. A matching id with a different resource type
 				// replaces the existing entry.
-				bool flag2 = this._rewardDic.TryGetValue(gameResData.subId, out gameResData2) &&
-				             gameResData2.eGameResType == gameResData.eGameResType;
-				if (flag2)
+				if (this._rewardDic.TryGetValue(gameResData.subId, out gameResData2) &&
+				    gameResData2.eGameResType == gameResData.eGameResType)
 				{
 					// This mutates the stored GameResData in place. The first object passed to
 					// addRewardHandler is the same instance, so its count grows with later merges.
@@ -709,14 +669,12 @@ namespace Zenlavio.TeamBattle.Model
 		public void SetRoomHandler(ClientRaidTeamArmy clientRaidTeamArmy)
 		{
 			TeamBattleRoomInfo teamBattleRoomInfo = new TeamBattleRoomInfo(clientRaidTeamArmy);
-			bool flag = this._teamRoomDic.ContainsKey(teamBattleRoomInfo.leaderId);
-			if (flag)
+			if (this._teamRoomDic.ContainsKey(teamBattleRoomInfo.leaderId))
 			{
 				this.RemoveRoomFromList(teamBattleRoomInfo.leaderId);
 			}
 			this._teamRoomDic.Add(teamBattleRoomInfo.leaderId, teamBattleRoomInfo);
-			bool flag2 = this.updateRoomHandler != null;
-			if (flag2)
+			if (this.updateRoomHandler != null)
 			{
 				this.updateRoomHandler(teamBattleRoomInfo);
 			}
@@ -724,8 +682,7 @@ namespace Zenlavio.TeamBattle.Model
 
 		public void ResetRewardData()
 		{
-			bool flag = this._rewardDic != null;
-			if (flag)
+			if (this._rewardDic != null)
 			{
 				this._rewardDic.Clear();
 			}
@@ -733,9 +690,8 @@ namespace Zenlavio.TeamBattle.Model
 
 		public Dictionary<uint, GameResData> GetRewardDic()
 		{
-			bool flag = this._rewardDic != null;
 			Dictionary<uint, GameResData> result;
-			if (flag)
+			if (this._rewardDic != null)
 			{
 				result = this._rewardDic;
 			}
@@ -748,9 +704,8 @@ namespace Zenlavio.TeamBattle.Model
 
 		public int GetBoxRewardNumber()
 		{
-			bool flag = this._boxRewardList != null;
 			int count;
-			if (flag)
+			if (this._boxRewardList != null)
 			{
 				count = this._boxRewardList.Count;
 			}

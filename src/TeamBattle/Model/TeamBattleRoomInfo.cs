@@ -35,8 +35,7 @@ namespace Zenlavio.TeamBattle.Model
 			while (i < count)
 			{
 				// leaderName stays null when the leader isn't among the players.
-				bool flag = this.leaderId == clientRaidTeamArmy.player[i].charId;
-				if (flag)
+				if (this.leaderId == clientRaidTeamArmy.player[i].charId)
 				{
 					this.leaderName = clientRaidTeamArmy.player[i].charName;
 				}
@@ -57,8 +56,7 @@ namespace Zenlavio.TeamBattle.Model
 			int count = clientRaidTeamArmy.applyPlayer.Count;
 			while (i < count)
 			{
-				bool flag = clientRaidTeamArmy.applyPlayer[i].charId == charId;
-				if (flag)
+				if (clientRaidTeamArmy.applyPlayer[i].charId == charId)
 				{
 					this.appleType = ApplyType.Waiting;
 					break;
