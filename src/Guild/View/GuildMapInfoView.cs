@@ -284,8 +284,7 @@ namespace Zenlavio.Guild.View
 
         private bool hasResetTimes()
         {
-            bool has = false;
-            return has;
+            return false;
         }
 
         //******************
