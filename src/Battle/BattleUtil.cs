@@ -986,8 +986,7 @@ namespace Zenlavio.Battle
             HeroUtil.GetPropertyByType(type, add, percent, out addAdd, out addPercent);
             // Flat bonuses are added before the percent; for example, (100 + 20) × (1 + 50/100) =
             // 180.
-            float finalValue = (heroValue + addAdd) * (1 + addPercent / 100);
-            return finalValue;
+            return (heroValue + addAdd) * (1 + addPercent / 100);
         }
 
         /// <summary>
@@ -1042,8 +1041,7 @@ namespace Zenlavio.Battle
             PropertyData final = md.propertyData + addPdValue;
             PropertyData finalP = addPdPercent;
 
-            PropertyData addition = final + final * finalP / 100f;
-            return addition;
+            return final + final * finalP / 100f;
         }
 
         /// <summary>

@@ -375,8 +375,7 @@ namespace Zenlavio.Chat
             if (!IsChatFileName(resUploaderObj.FileName)) return null;
             string path = GameBase.ResMgr.ResUtil.GetLocalChatPath() + resUploaderObj.FileName;
             if (!File.Exists(path)) return null;
-            byte[] resultBytes = File.ReadAllBytes(path);
-            return resultBytes;
+            return File.ReadAllBytes(path);
         }
 
         #endregion

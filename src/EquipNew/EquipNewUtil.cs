@@ -15,8 +15,7 @@ namespace Zenlavio.EquipNew {
         /// <returns></returns>
         public static uint EquipNewStrengLimit() {
             PlayerExpData _currLevelData = PlayerExpData.GetPlayerExpData(GameProxy.instance.GetBaseRes(EBaseResType.Level));
-            uint level = _currLevelData.strengthenLimit;
-            return level;
+            return _currLevelData.strengthenLimit;
         }
 
         /// <summary>

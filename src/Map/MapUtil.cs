@@ -100,8 +100,7 @@ namespace Zenlavio.Map{
         private static Texture LoadTexture(string folderName, string name)
         {
             // The resource path is "folder/name".
-            Texture tex = ResMgr.instance.Load<Texture>(string.Format("{0}/{1}", folderName, name));
-            return tex;
+            return ResMgr.instance.Load<Texture>(string.Format("{0}/{1}", folderName, name));
         }
         #endregion
 

@@ -75,8 +75,7 @@ namespace Zenlavio.Platform
         }
         public static SdkChannelData GetSdkChannelData()
         {
-            SdkChannelData data = GetSdkChannelData(GameProxy.instance.baseConfigVO.sdkSignGuid);
-            return data;
+            return GetSdkChannelData(GameProxy.instance.baseConfigVO.sdkSignGuid);
         }
         public static void Clear()
         {

@@ -91,8 +91,7 @@ namespace Zenlavio.Platform
             string jsonStr = MiniJSON.Json.Serialize(jsonDic);
 
             
-            string resStr = _mainActivityObject.Call<string>("unityGetData", jsonStr); 
-            return resStr;
+            return _mainActivityObject.Call<string>("unityGetData", jsonStr);
         }
 
         public Rect GetTouchScreenKeyboardArea()

@@ -65,8 +65,7 @@ namespace Zenlavio.Util
 			
 			Ray ray = UICamera.currentCamera.ScreenPointToRay (value);
 			// Only colliders on the layer named NGUI count as a hit.
-			bool result = Physics.Raycast (ray, float.PositiveInfinity, 1 << LayerMask.NameToLayer ("NGUI"));
-			return result;
+			return Physics.Raycast (ray, float.PositiveInfinity, 1 << LayerMask.NameToLayer ("NGUI"));
 		}
 		
 		public static List<Transform> FindChildrenAccurately (Transform transform, string name)

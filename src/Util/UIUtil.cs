@@ -1029,8 +1029,7 @@ namespace Zenlavio.Util
 
         public static string GetFatePrompt(FateData fate, HeroData heroData)
         {
-            string result = Language.GetLanguageById(10100565, Language.GetLanguageById(heroData.heroNameWordsId), Language.GetLanguageById(fate.desUIWordID)) + "\n";
-            return result;
+            return Language.GetLanguageById(10100565, Language.GetLanguageById(heroData.heroNameWordsId), Language.GetLanguageById(fate.desUIWordID)) + "\n";
         }
 
         /// <summary>

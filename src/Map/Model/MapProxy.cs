@@ -477,8 +477,7 @@ namespace Zenlavio.Map.Model
 			{
 				throw new Exception("MapProxy's activity info dict is null.");
 			}
-			List<ActivityInfo> listResult = new List<ActivityInfo>( m_dictActivityInfo.Values );
-			return listResult;
+			return new List<ActivityInfo>( m_dictActivityInfo.Values );
 		}
 
 		/// <summary>

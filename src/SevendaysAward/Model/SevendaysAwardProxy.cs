@@ -537,8 +537,7 @@ namespace Zenlavio.SevendaysAward.Model
 			long serverTime = GameProxy.instance.ServerTimeTicksSEC;
 			// Remaining seconds decrease from the value received at the last rank push. An unknown
 			// day starts from 0 and therefore goes negative.
-			long remainingTime = time - (serverTime - _getRankServerTime);
-			return remainingTime;
+			return time - (serverTime - _getRankServerTime);
 		}
 
 		/// <summary>

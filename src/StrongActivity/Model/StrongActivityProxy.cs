@@ -128,8 +128,7 @@ namespace Zenlavio.StrongActivity.Model
             uint day = elapsedDays < curPayIndex ? curPayIndex - elapsedDays : 0;
 
             // A uint is never below zero, so only exactly 0 yields the empty string.
-            string name = day <= 0 ? string.Empty : Language.Language.GetLanguageById(137000131u, day);
-            return name;
+            return day <= 0 ? string.Empty : Language.Language.GetLanguageById(137000131u, day);
         }
 
         /// <summary>
