@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J32 arena, J33 cross-server war and J34 cross-server team war, from the program's start against the stand-in server.
+	// The arena, the cross-server war and the cross-server team war, from the program's start against the stand-in server.
 	public class ArenaJobTests
 	{
 		static string[] FromHub(string account, params string[] lines)
@@ -88,7 +88,7 @@ namespace Game.Tests
 			Assert.Contains("m_resultTipLabel: Victory", ben[3]);
 		}
 
-		// J32: a hero combined from souls joins the defence line-up, which the server keeps: the arena opened again shows both heroes.
+		// A hero combined from souls joins the defence line-up, which the server keeps: the arena opened again shows both heroes.
 		[Fact]
 		public void A_hero_added_to_the_defence_line_up_is_still_there_when_the_arena_opens_again()
 		{
@@ -179,7 +179,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", runs[1]);
 		}
 
-		// J33: ann and ben join the score war while it runs (ann, created first, placed above ben at equal score); then, the
+		// In the cross-server war, ann and ben join the score war while it runs (ann, created first, placed above ben at equal score); then, the
 		// championship set as running from today 0:00 to tomorrow 23:00 (the score war after it), ben challenges ann, the one
 		// placed above him, and the fight is fought to its result, whose score and honour the server credits; its Rewards list the
 		// places' rewards.
@@ -220,7 +220,7 @@ namespace Game.Tests
 			Assert.Contains("count: 1100\n  nameLabel: Gold\n  count: 110000\n  labelServer: S1\n  labelName: Bryn\n  labelRank: 2", rewards);
 		}
 
-		// J34: ann trains her hero to level 3; her team starts its fight and waits for an opponent; ben's team, started later, meets it
+		// In the cross-server team war, ann trains her hero to level 3; her team starts its fight and waits for an opponent; ben's team, started later, meets it
 		// (kept by the server while ann is gone): ann (300) puts out ben (100) and three guards and falls with the fourth in five rounds,
 		// and her team wins. ben has the honour of a lost fight, which the main view shows; ann, at her next login, one of the day's
 		// rewarded fights used and her win counted, which the title reads (config/yuanmen's second title at one win), as her row of ben's ranking does;
@@ -271,7 +271,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception:", o[2]);
 		}
 
-		// J34: a team of one (its leader) starts its fight and waits for an opponent; a player online meanwhile (who finds the leader Online
+		// In the cross-server team war, a team of one (its leader) starts its fight and waits for an opponent; a player online meanwhile (who finds the leader Online
 		// among her friend suggestions) joins it from the search, which takes the team out of the queue. The leader sees the honour ranking and leaves the team after the confirmation.
 		[Fact]
 		public void A_team_is_created_its_leader_sees_the_honour_ranking_and_leaves_it()

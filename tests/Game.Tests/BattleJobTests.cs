@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J22 battle hub, J23 campaign stages, J24 challenge copies, J27 crusade, J28 uncharted, J29 dragon hunt and J30 world boss,
-	// J31 team battle and J58 treasure raid, from the main screen.
+	// The battle hub, campaign stages, challenge copies, crusade, uncharted, dragon hunt and world boss,
+	// team battle and treasure raid, from the main screen.
 	public class BattleJobTests
 	{
 		static string[] FromHub(string account, params string[] lines)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J15 equipment bag (browsing, combining fragments, selling), J18 recruiting (gold and diamond boxes), J19 god weapons, J20 official rank and J21 "get stronger", from the program's start against the stand-in server.
+	// The equipment bag (browsing, combining fragments, selling), recruiting (gold and diamond boxes), god weapons, official rank and "get stronger", from the program's start against the stand-in server.
 	public class EquipJobTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J40-J45, the guild jobs, from the program's start against the stand-in server.
+	// The guild jobs, from the program's start against the stand-in server.
 	public class GuildJobTests
 	{
 		static string[] FoundGuild(string account, string guild)

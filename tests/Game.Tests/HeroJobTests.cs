@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J10 heroes, J11 hero wings, J12 hero awakening, J13 formation, J14 new equipment, J16 item bag, J17 recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
+	// Heroes, hero wings, hero awakening, formation, new equipment, item bag, recycle (the bag's and the recycle screen's), from the program's start against the stand-in server.
 	public class HeroJobTests
 	{
 		static readonly string[] OpenHero = { "tap MainUIView ClickHero", "wait 30" };

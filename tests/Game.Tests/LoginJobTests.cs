@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J01 login and J02 character creation, from the program's start against the stand-in server.
+	// Login and character creation, from the program's start against the stand-in server.
 	public class LoginJobTests
 	{
 		[Fact]

@@ -9,7 +9,7 @@ using ZXing;
 
 namespace Game.Tests
 {
-	// The misc jobs (J60 help dialog, J07 share window, J59 how to obtain), from the program's start against the stand-in server.
+	// The misc jobs (help dialog, share window, how to obtain), from the program's start against the stand-in server.
 	public class MiscJobTests
 	{
 		[Fact]

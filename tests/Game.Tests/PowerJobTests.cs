@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Power (J36's power tabs and the main screen's power): the server sends the team power and ranks the characters by it.
+	// Power (the leaderboards' power tabs and the main screen's power): the server sends the team power and ranks the characters by it.
 	public class PowerJobTests
 	{
 		// ann (Bryn, hero 1) and ben (Cassia, hero 2) each have their starting hero in the line-up: ann's main screen shows its power

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The shop jobs (J47 shops and refreshes, J49 quick-buy, J53 activity center and its share reward, J52 discount offer, J51 recharge activity, J50 first recharge, J48 recharge shop, J55 seven-day event, J56 tasks and score chests), from the program's start against the stand-in server.
+	// The shop jobs (shops and refreshes, quick-buy, activity center and its share reward, discount offer, recharge activity, first recharge, recharge shop, seven-day event, tasks and score chests), from the program's start against the stand-in server.
 	public class ShopJobTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Social jobs (J39 mail, J37 friends, J38 chat, J36 leaderboards, J46 notices), from the program's start against the stand-in server.
+	// Social jobs (mail, friends, chat, leaderboards, notices), from the program's start against the stand-in server.
 	public class SocialJobTests
 	{
 		[Fact]

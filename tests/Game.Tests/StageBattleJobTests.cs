@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// J25 battle and result, J23 campaign stages: a stage fought frame by frame to its result, reported to the server.
+	// Battle and result, campaign stages: a stage fought frame by frame to its result, reported to the server.
 	public class StageBattleJobTests
 	{
 		static string[] StageLines(string account, params string[] lines)
@@ -27,7 +27,7 @@ namespace Game.Tests
 			"wait BattleResultView", "wait 60", "show",
 			"tap BattleResultView CloseHandler", "wait LevelupView", "wait 70", "tap LevelupView CloseHandler", "wait ChapterInfoView", "wait 30", "show");
 
-		// J25 and J26: the story that 1-1's map row names plays before its first fight.
+		// The story that 1-1's map row names plays before its first fight.
 		[Fact]
 		public void A_won_stage_brings_three_stars_gold_and_exp()
 		{
@@ -96,7 +96,7 @@ namespace Game.Tests
 			Assert.True(o.IndexOf("diamondLabel: 80", confirm) > confirm, o);
 		}
 
-		// J09: the first clears of 1-1 and 1-2 bring 300 exp, past level 2's 300 (config/playerexp). J23: 1-3 to 1-5 won, the
+		// The first clears of 1-1 and 1-2 bring 300 exp, past level 2's 300 (config/playerexp). Then 1-3 to 1-5 won, the
 		// chapter cleared (its clear mark played),
 		// the elite tab opens, and the elite stage won counts against the day's elite tries; so does the epic stage won against the
 		// epic tries, still counted at the next login.
@@ -170,7 +170,7 @@ namespace Game.Tests
 			Assert.NotEqual(times[times.Length - 2], times[times.Length - 1]);
 		}
 
-		// J03: after ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.
+		// After ben's first fight the home scene shows ann's character (Bryn); tapping it opens her profile.
 		[Fact]
 		public void A_player_met_at_home_after_a_battle_opens_their_profile()
 		{
@@ -189,7 +189,7 @@ namespace Game.Tests
 			Assert.Contains("m_powerLabel: Power: 5750", profile);
 		}
 
-		// J08: with the tutorial switched on (config/global's UseNewHand 1, beside the program for this play), a new account fights the
+		// With the tutorial switched on (config/global's UseNewHand 1, beside the program for this play), a new account fights the
 		// opening battle: the first hero whose anger fills is pressed and released on the battlefield for its great skill, the raider
 		// captain's great skill comes with its story, and the guide's drag from slot 0 to slot 5 joins Elsa and Rook's combo, which
 		// ends the battle; the character is created and the guide goes on on the main screen through its steps (the draw of Daria,
