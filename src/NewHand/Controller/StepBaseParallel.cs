@@ -30,6 +30,31 @@ namespace Zenlavio.NewHand.Controller
 
 		protected abstract void OpenedMainUIView(MainUIView mainUIView);
 
+		// A view's real tab that a guide takes out of its toggle group and forces on, kept until it is given back.
+		private UIToggle _guideToggle;
+		private int _guideToggleGroup;
+		private EventDelegate _guideDelegate;
+
+		protected void TakeGuideToggle(UIToggle toggle, EventDelegate forceOn)
+		{
+			RestoreGuideToggle();
+			_guideToggle = toggle;
+			_guideToggleGroup = toggle.group;
+			_guideDelegate = forceOn;
+			toggle.onChange.Add(forceOn);
+			toggle.group = 0;
+		}
+
+		protected void RestoreGuideToggle()
+		{
+			if (_guideToggle != null)
+			{
+				_guideToggle.onChange.Remove(_guideDelegate);
+				_guideToggle.group = _guideToggleGroup;
+			}
+			_guideToggle = null;
+		}
+
 		protected StepBaseParallel ()
 		{
 		}

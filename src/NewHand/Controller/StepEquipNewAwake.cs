@@ -138,29 +138,10 @@ namespace Zenlavio.NewHand.Controller
             GameObject goClone = equipNewStrengthenRefineView.toggleList[3].gameObject;
             // The real toggle is highlighted directly. Removing it from its group and adding a
             // handler that forces tab 3 keeps the tab switch working through the overlay.
-            RestoreGuideToggle();
-            _guideToggle = goClone.GetComponent<UIToggle>();
-            _guideToggleGroup = _guideToggle.group;
-            _guideDelegate = new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate");
-            _guideToggle.onChange.Add(_guideDelegate);
-            _guideToggle.group = 0;
+            TakeGuideToggle(goClone.GetComponent<UIToggle>(), new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate"));
             NewHandController.instance.ExceptGameObject(goClone);
             //剧情提示
             NewHandController.instance.GuiderTalk(900001137u, new Vector3(0, -100, 0));
-        }
-
-        private UIToggle _guideToggle;
-        private int _guideToggleGroup;
-        private EventDelegate _guideDelegate;
-
-        private void RestoreGuideToggle()
-        {
-            if (_guideToggle != null)
-            {
-                _guideToggle.onChange.Remove(_guideDelegate);
-                _guideToggle.group = _guideToggleGroup;
-            }
-            _guideToggle = null;
         }
 
         private void EquipNewStrengthenRefineViewChangeToggleSimulate()

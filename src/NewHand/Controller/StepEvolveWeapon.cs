@@ -154,30 +154,11 @@ namespace Zenlavio.NewHand.Controller
             // modified. Group 0 removes it from its radio group, and the added handler forces it
             // on; RestoreGuideToggle undoes both when the view closes or the step ends.
             GameObject goClone = equipNewStrengthenRefineView.toggleList[2].gameObject;
-            this.RestoreGuideToggle();
-            _guideToggle = goClone.GetComponent<UIToggle>();
-            _guideToggleGroup = _guideToggle.group;
-            _guideDelegate = new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate");
-            _guideToggle.onChange.Add(_guideDelegate);
-            _guideToggle.group = 0;
+            TakeGuideToggle(goClone.GetComponent<UIToggle>(), new EventDelegate(this, "EquipNewStrengthenRefineViewChangeToggleSimulate"));
 
             NewHandController.instance.ExceptGameObject(goClone);
             // The y offset of -100 moves the guider text below the highlighted tab.
             NewHandController.instance.GuiderTalk(900001133, new Vector3(0, -100, 0));
-        }
-
-        private UIToggle _guideToggle;
-        private int _guideToggleGroup;
-        private EventDelegate _guideDelegate;
-
-        private void RestoreGuideToggle()
-        {
-            if (_guideToggle != null)
-            {
-                _guideToggle.onChange.Remove(_guideDelegate);
-                _guideToggle.group = _guideToggleGroup;
-            }
-            _guideToggle = null;
         }
 
         void EquipNewStrengthenRefineViewChangeToggleSimulate()
