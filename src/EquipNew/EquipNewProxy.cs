@@ -276,7 +276,7 @@ namespace Zenlavio.EquipNew
         }
 
         /// <summary>
-        /// RemoveEquip already invokes removeEquipHandler, so a sale notifies listeners twice.
+        /// RemoveEquip notifies removeEquipHandler, once per sale.
         /// </summary>
         public void SaleEquip(ulong equipGuid)
         {
@@ -287,10 +287,6 @@ namespace Zenlavio.EquipNew
             }
 
             RemoveEquip(equip);
-            if (removeEquipHandler != null)
-            {
-                removeEquipHandler(equipGuid, equip);
-            }
         }
 
         /// <summary>
