@@ -60,11 +60,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment()
+		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment_a_refined_sword_with_its_refined_attack()
 		{
 			GameRun.Reset();
-			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip",
-				"wait EquipBagView", "wait 10", "show", "tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show")));
+			// the sword worn, refined once (10 attack, 2 a level) and taken off again before the bag opens
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickHero", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "tap SelectItemView SelectHandler 1", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1",
+				"wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "tap EquipNewView UnfixEquipHandler", "wait 20", "tap HeroView CloseHandler", "wait 30",
+				"tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show", "tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show",
+				"tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5", "show")));
 			Assert.Contains("m_lbTitle: Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
@@ -77,6 +82,8 @@ namespace Game.Tests
 			string equipment = GameRun.Last(o, "ui/equip/equip_bag_view EquipBagView");
 			Assert.Contains("nameLabel: Iron Sword", equipment);
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
+			Assert.Contains("equipName: Iron Sword+0", equipment);
+			Assert.Contains("refineProperty_1: Attack +12", equipment);
 		}
 
 		[Fact]

@@ -159,12 +159,12 @@ namespace Zenlavio.Item.View
             valueStrList = new List<string>();
             percentStrList = new List<string>();
 
-            // Refine values come only from the config's base and per-level tables, not from the
-            // equip's current refine level.
-            Dictionary<EPropertyType, float> levelRefineAddData = _equip.Data.refineBaseValue.GetPropertiesNotZero();
+            // As for strengthening, the current values are the equip's refine add and percent at its
+            // refine level. The upgrade values come from the config's per-level add and percent.
+            Dictionary<EPropertyType, float> levelRefineAddData = _equip.ProperRefineAdd.GetPropertiesNotZero();
             Dictionary<EPropertyType, float> upRefineAddData = _equip.Data.refineAddValue.GetPropertiesNotZero();
 
-            Dictionary<EPropertyType, float> levelRefinePercentData = _equip.Data.refineBasePercent.GetPropertiesNotZero();
+            Dictionary<EPropertyType, float> levelRefinePercentData = _equip.ProperRefinePercent.GetPropertiesNotZero();
             Dictionary<EPropertyType, float> upRefinePercentData = _equip.Data.refineAddPercent.GetPropertiesNotZero();
 
             UIUtil.GetPropertyValue(levelRefineAddData, levelRefinePercentData, upRefineAddData, upRefinePercentData, out valueStrList, out percentStrList, false);
