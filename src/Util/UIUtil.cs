@@ -838,13 +838,14 @@ namespace Zenlavio.Util
         }
 
         /// <summary>
-        /// The prefix table is read with level - 1, so level 1 uses the first entry. Levels of 0 or
-        /// less, and levels not below the table length, return an empty string.
+        /// The prefix table is read with level - 1, so level 1 uses the first entry and the table
+        /// length the last. Levels of 0 or less, and levels above the table length, return an
+        /// empty string.
         /// </summary>
         public static string GetHeroPrefixByStrengthenLevel(int level)
         {
             uint[] arrPrefix = GameData.GetGameData().heroNamePrefixArr;
-            if (level <= 0 || level >= arrPrefix.Length)
+            if (level <= 0 || level > arrPrefix.Length)
             {
                 return string.Empty;
             }

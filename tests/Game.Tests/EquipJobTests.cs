@@ -1,5 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using Zenlavio.Game.Model;
+using Zenlavio.Util;
 
 namespace Game.Tests
 {
@@ -84,6 +86,22 @@ namespace Game.Tests
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
 			Assert.Contains("equipName: Iron Sword+0", equipment);
 			Assert.Contains("refineProperty_1: Attack +12", equipment);
+		}
+
+		// In process: a hero's name prefix by strengthen level reaches the prefix table's last entry at the table's length.
+		[Fact]
+		public void The_strengthen_prefix_at_the_tables_length_is_its_last_entry()
+		{
+			InProcess.Ready();
+			GameData data = GameData.GetGameData();
+			uint[] kept = data.heroNamePrefixArr;
+			data.heroNamePrefixArr = new uint[] { 10410005, 10410006 };
+			try
+			{
+				Assert.Equal(GameBase.Language.Language.GetLanguageById(10410006), UIUtil.GetHeroPrefixByStrengthenLevel(2));
+				Assert.Equal(string.Empty, UIUtil.GetHeroPrefixByStrengthenLevel(3));
+			}
+			finally { data.heroNamePrefixArr = kept; }
 		}
 
 		[Fact]
