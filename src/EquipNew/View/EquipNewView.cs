@@ -354,9 +354,9 @@ namespace Zenlavio.EquipNew.View
             {
                 suitTitle_6.text = Language.GetLanguageById(10410046, Language.GetLanguageById(10410007)) + Language.GetLanguageById(10410047, str6);
             }
-            // haveNum 0 or 1: no tier active; 2: only the 2-piece tier; 3: 2-piece active while 4
-            // and 6 stay inactive (the haveNum < 4 branch still marks the 6-piece inactive); 4 or
-            // more: all tiers use the active text.
+            // haveNum 0 or 1: no tier active; 2: only the 2-piece tier; 3: the 2- and 4-piece tiers,
+            // the 6-piece inactive; 4 or more: all tiers active. These are the tiers the hero's stats
+            // add (HeroUtil.GetTotalSuitProperData: pieces - 1 tiers, capped by quality as above).
             if (haveNum < 2)
             {
                 if (string.IsNullOrEmpty(str2))
