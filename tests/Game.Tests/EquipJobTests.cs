@@ -48,9 +48,12 @@ namespace Game.Tests
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("thor"), "tap MainUIView ClickGodWeapon", "wait 30", "show",
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30",
+				"tap GodWeaponListView PressIcon goItemTemplate(Clone)", "wait 5", "show", "tap GodWeaponListView ReleaseIcon",
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show", "tap GodWeaponListView ClickClose", "wait 30",
 				"tap MainUIView ClickHero", "wait 30", "show"));
 			Assert.Contains("lbCount: Godstones 3/1", o);
+			// held at level 1, the weapon's details ask level 2's price, as the list does
+			Assert.Contains("lbPrice: 200\n", o);
 			// the hero's 1018 HP and the weapon's 100
 			Assert.Contains("heroPropertyList_0: 1118", GameRun.Last(o, "ui/hero/hero_view HeroView"));
 			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");

@@ -103,25 +103,26 @@ namespace Zenlavio.GodWeapon.View
                 lbReachedMaxHint.gameObject.SetActive(false);
                 lbLevelUpWord.gameObject.SetActive(true);
 
-                // The costs come from the current level's row, since that row holds the price of
-                // the next level.
-                if (info.PromoteItemCost != null)
+                // The costs come from the next level's row, as the list, the red dot and the
+                // request's check read them.
+                GodWeaponData data = info.GetNextLevelData();
+                if (data != null && data.promoteItemCost != null)
                 {
-                    lbCount.text = Language.GetLanguageById(14820017, GameResUtil.GetGameResName(info.PromoteItemCost),
-                        GameResUtil.GetGameResCount(info.PromoteItemCost, true), info.PromoteItemCost.count);
+                    lbCount.text = Language.GetLanguageById(14820017, GameResUtil.GetGameResName(data.promoteItemCost[0]),
+                        GameResUtil.GetGameResCount(data.promoteItemCost[0], true), data.promoteItemCost[0].count);
                 }
                 else
                 {
                     lbCount.text = string.Empty;
                 }
 
-                if (info.PromoteBaseCost != null)
+                if (data != null && data.promoteBaseCost != null)
                 {
                     spPriceIcon.gameObject.SetActive(true);
-                    spPriceIcon.atlas = GameResUtil.GetGameResAtlas(info.PromoteBaseCost, false);
-                    spPriceIcon.spriteName = GameResUtil.GetGameResIcon(info.PromoteBaseCost, false);
+                    spPriceIcon.atlas = GameResUtil.GetGameResAtlas(data.promoteBaseCost[0], false);
+                    spPriceIcon.spriteName = GameResUtil.GetGameResIcon(data.promoteBaseCost[0], false);
 
-                    lbPrice.text = info.PromoteBaseCost.count.ToString();
+                    lbPrice.text = data.promoteBaseCost[0].count.ToString();
                 }
                 else
                 {
@@ -131,7 +132,6 @@ namespace Zenlavio.GodWeapon.View
                     lbPrice.text = string.Empty;
                 }
 
-                GodWeaponData data = info.GetNextLevelData();
                 if (data != null)
                 {
                     lbNextProp.text = Language.GetLanguageById(14820015,
