@@ -1,5 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using Zenlavio.Game.Model;
+using Zenlavio.Util;
 
 namespace Game.Tests
 {
@@ -46,9 +48,12 @@ namespace Game.Tests
 			GameRun.Reset();
 			string o = GameRun.Play(GameRun.Concat(GameRun.Create("thor"), "tap MainUIView ClickGodWeapon", "wait 30", "show",
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30",
+				"tap GodWeaponListView PressIcon goItemTemplate(Clone)", "wait 5", "show", "tap GodWeaponListView ReleaseIcon",
 				"tap GodWeaponListView ClickShowPromotePanel goItemTemplate(Clone)", "wait 30", "show", "tap GodWeaponListView ClickClose", "wait 30",
 				"tap MainUIView ClickHero", "wait 30", "show"));
 			Assert.Contains("lbCount: Godstones 3/1", o);
+			// held at level 1, the weapon's details ask level 2's price, as the list does
+			Assert.Contains("lbPrice: 200\n", o);
 			// the hero's 1018 HP and the weapon's 100
 			Assert.Contains("heroPropertyList_0: 1118", GameRun.Last(o, "ui/hero/hero_view HeroView"));
 			string[] shows = o.Split("ui/mainui/main_ui_view MainUIView");
@@ -60,11 +65,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment()
+		public void The_equipment_bag_opens_with_its_fragment_and_equipment_tabs_and_lists_the_equipment_a_refined_sword_with_its_refined_attack()
 		{
 			GameRun.Reset();
-			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickEquip",
-				"wait EquipBagView", "wait 10", "show", "tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show")));
+			// the sword worn, refined once (10 attack, 2 a level) and taken off again before the bag opens
+			string o = GameRun.WithFile("settings.json", GameRun.Sword, () => GameRun.Play(GameRun.Concat(GameRun.Create("bagger"), "tap MainUIView ClickHero", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon HaveBag null", "wait 20", "tap SelectItemView SelectHandler 1", "wait 30",
+				"tap HeroViewNewEquip ClickEquipSoltHandler Weapon Have heroEquipList_0", "wait 20", "tap EquipNewStrengthenRefineView ClickToggleHandler toggleList_1",
+				"wait 5", "tap EquipNewRefineView RefineHandler", "wait 80", "tap EquipNewView UnfixEquipHandler", "wait 20", "tap HeroView CloseHandler", "wait 30",
+				"tap MainUIView ClickEquip", "wait EquipBagView", "wait 10", "show", "tap EquipBagView ClickTag m_listToggle_1", "wait 10", "show",
+				"tap EquipBagView OpenEquipInfoView template(Clone)#2", "wait 5", "show")));
 			Assert.Contains("m_lbTitle: Bag", o);
 			Assert.Contains("m_listToggle_0: Fragments", o);
 			Assert.Contains("m_listToggle_1: Equipment", o);
@@ -77,6 +87,24 @@ namespace Game.Tests
 			string equipment = GameRun.Last(o, "ui/equip/equip_bag_view EquipBagView");
 			Assert.Contains("nameLabel: Iron Sword", equipment);
 			Assert.Contains("nameLabel: Iron Helmet", equipment);
+			Assert.Contains("equipName: Iron Sword+0", equipment);
+			Assert.Contains("refineProperty_1: Attack +12", equipment);
+		}
+
+		// In process: a hero's name prefix by strengthen level reaches the prefix table's last entry at the table's length.
+		[Fact]
+		public void The_strengthen_prefix_at_the_tables_length_is_its_last_entry()
+		{
+			InProcess.Ready();
+			GameData data = GameData.GetGameData();
+			uint[] kept = data.heroNamePrefixArr;
+			data.heroNamePrefixArr = new uint[] { 10410005, 10410006 };
+			try
+			{
+				Assert.Equal(GameBase.Language.Language.GetLanguageById(10410006), UIUtil.GetHeroPrefixByStrengthenLevel(2));
+				Assert.Equal(string.Empty, UIUtil.GetHeroPrefixByStrengthenLevel(3));
+			}
+			finally { data.heroNamePrefixArr = kept; }
 		}
 
 		[Fact]
