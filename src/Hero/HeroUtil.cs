@@ -456,14 +456,10 @@ namespace Zenlavio.Hero
                     FateData fateData = FateData.GetFateData(fateArr[j]);
                     if (CheckActivateFate(fateData, heroList[i], formationHero))
                     {
-                        fatePropertyAdd += fateData._propertyFateAdd;
-                        fatePropertyPercent += fateData._propertyFatePercent;
-                        // The running total is multiplied by the coefficient each time a fate
-                        // activates, so earlier fates are scaled again by each later one. With a
-                        // coefficient of 1.1 and two fates of 10 each, the result is (10 × 1.1 +
-                        // 10) × 1.1 = 23.1.
-                        fatePropertyAdd = fatePropertyAdd * supportAddition;
-                        fatePropertyPercent = fatePropertyPercent * supportAddition;
+                        // Each active fate's bonus is scaled by the coefficient once: with a
+                        // coefficient of 1.1 and two fates of 10 each, the result is 22.
+                        fatePropertyAdd += fateData._propertyFateAdd * supportAddition;
+                        fatePropertyPercent += fateData._propertyFatePercent * supportAddition;
 
                         // fateDataList is shared across heroes and holds each active fate once.
                         // fatePerHero is per hero, and heroFateDataList keeps only the active hero
