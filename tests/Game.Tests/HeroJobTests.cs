@@ -1,5 +1,18 @@
+using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
+using Zenlavio.EquipNew;
+using Zenlavio.Game.Model;
+using Zenlavio.GodWeapon.Model;
+using Zenlavio.Guild.Model;
+using Zenlavio.Hero.Model;
+using Zenlavio.Item.Model;
+using Zenlavio.Map.Model;
+using Zenlavio.OfficialRank.Model;
+using Zenlavio.Protocol;
+using Zenlavio.Uncharted.Model;
 
 namespace Game.Tests
 {
@@ -105,6 +118,41 @@ namespace Game.Tests
 			Assert.Contains("currWingName: [00DE4C]Storm Wings Lv2[-]", after);
 			Assert.Contains("goldLabel: 900", after);
 			Assert.Contains("Already at the highest level.", after);
+		}
+
+		// The server's hero update, in process: a hero it did not have is announced once, and a changed level reaches the
+		// handlers with the hero's stats already worked out for it.
+		[Fact]
+		public void A_hero_update_announces_a_new_hero_once_and_a_level_up_with_its_new_stats()
+		{
+			InProcess.Ready();
+			// the proxies that a hero's stats and the map's refresh read
+			foreach (Type t in new[] { typeof(HeroProxy), typeof(MapProxy), typeof(OfficialRankProxy), typeof(GodWeaponProxy), typeof(GuildProxy), typeof(EquipNewProxy), typeof(ItemProxy), typeof(UnchartedProxy) })
+				if (t.GetField("instance").GetValue(null) == null) new GameObject(t.Name).AddComponent(t);
+			MapProxy.instance.ParsePlayerAllMapInfo(new List<ClientInstanceEvaluation>());
+			HeroProxy heroes = HeroProxy.instance;
+			int added = 0;
+			PropertyData seen = null;
+			HeroProxy.AddHeroHandler add = h => added++;
+			HeroProxy.SetLevelHandler level = (guid, oldLevel, newLevel, old) => seen = heroes.GetHero(guid).HeroPD;
+			PlayerInfo player = GameProxy.instance.PlayerInfo;
+			GameProxy.instance.PlayerInfo = new PlayerInfo();
+			heroes.addHeroHandler += add;
+			heroes.setLevelHandler += level;
+			try
+			{
+				heroes.UpdateHero(new HeroInfo(24, 1, 0));
+				heroes.UpdateHero(new HeroInfo(24, 2, 0));
+			}
+			finally
+			{
+				heroes.addHeroHandler -= add;
+				heroes.setLevelHandler -= level;
+				GameProxy.instance.PlayerInfo = player;
+			}
+			Assert.Equal(1, added);
+			// the level-up's handler reads the stats worked out for level 2, not the empty ones the server's hero comes with
+			Assert.Equal(heroes.GetHero(24).HeroPD.baseHp, seen.baseHp);
 		}
 
 		[Fact]

@@ -375,6 +375,9 @@ namespace Zenlavio.Hero.Model
                 // it; after the assignment the dictionary holds only the new object.
                 HeroInfo oldHeroInfo = this.GetHero(heroInfo.guid).Copy();
                 _heroDic[heroInfo.guid] = heroInfo;
+                // Derived properties are recomputed for the incoming object before any handler
+                // fires, as the other setters do.
+                this.SetHeroPropertyData(heroInfo.guid);
 
                 if (oldHeroInfo.exp != heroInfo.exp && setExpHandler != null)
                 {
@@ -401,21 +404,12 @@ namespace Zenlavio.Hero.Model
                 {
                     setLevelHandler(guid, oldHeroInfo.level, heroInfo.level, oldHeroInfo);
                 }
-
-                // Derived properties are recomputed for the incoming object after every handler
-                // has already fired.
-                this.SetHeroPropertyData(heroInfo.guid);
             }
             else
             {
-                // For a new guid, AddHero already raises addHeroHandler, and the call below raises
-                // it a second time for the same hero.
+                // For a new guid, AddHero raises addHeroHandler.
                 this.AddHero(heroInfo);
                 isFix = true;
-                if (addHeroHandler != null)
-                {
-                    addHeroHandler(heroInfo);
-                }
             }
 
             if(isFix)
