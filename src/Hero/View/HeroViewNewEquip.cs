@@ -145,8 +145,9 @@ namespace Zenlavio.Hero.View
 
         private void AddEquipHandler(EquipNewInfo equip)
         {
-            // Any added item triggers a full redraw, whatever hero it belongs to.
-            if (equip != null)
+            // Any added item triggers a full redraw, whatever hero it belongs to, once a hero is
+            // set.
+            if (equip != null && CurrentHeroInfo != null)
             {
                 CurrentHeroInfo = CurrentHeroInfo;
             }
@@ -154,8 +155,8 @@ namespace Zenlavio.Hero.View
 
         void FitOutEquipHandler(ulong heroID, EquipNewInfo equip)
         {
-            // Events for other heroes are ignored; with no hero set, the refresh still runs.
-            if (CurrentHeroInfo != null && CurrentHeroInfo.guid != heroID) return;
+            // Events for other heroes, or with no hero set, are ignored.
+            if (CurrentHeroInfo == null || CurrentHeroInfo.guid != heroID) return;
             CurrentHeroInfo = CurrentHeroInfo;
         }
 
@@ -166,28 +167,32 @@ namespace Zenlavio.Hero.View
         /// <param name="equip">装备信息</param>
         void UnEquipHandler(ulong heroID, EquipNewInfo equip)
         {
-            if (CurrentHeroInfo != null && CurrentHeroInfo.guid != heroID) return;
+            if (CurrentHeroInfo == null || CurrentHeroInfo.guid != heroID) return;
             // Suit info is recomputed before the redraw so set bonuses drop the removed item.
             CurrentHeroInfo.SetSuitInfo();
             CurrentHeroInfo = CurrentHeroInfo;
         }
 
         /// <summary>
-        /// Strengthen, refine and evolve events redraw without checking which hero owns the item.
+        /// Strengthen, refine and evolve events redraw without checking which hero owns the item,
+        /// once a hero is set.
         /// </summary>
         void EquipStrengLevelHandler(ulong equipID, uint oldLevel, uint newLevel, uint count,uint critCount)
         {
+            if (CurrentHeroInfo == null) return;
             CurrentHeroInfo = CurrentHeroInfo;
         }
 
         void RefineLevelHandler(ulong equipID, uint oldLevel, uint newLevel)
         {
+            if (CurrentHeroInfo == null) return;
             CurrentHeroInfo = CurrentHeroInfo;
         }
 
 
         void EvolvedHandler(ulong equipID,EquipNewData oldData,EquipNewData newData)
         {
+            if (CurrentHeroInfo == null) return;
             CurrentHeroInfo = CurrentHeroInfo;
         }
 
