@@ -97,8 +97,8 @@ namespace Zenlavio.UI.Component
             supportLabel.text = string.Empty;
             if (GameProxy.instance.GetFormation(ESortieHeroType.maze).Contains(hd.id))
             {
-                // Formation and support marks only use the maze formations, and both only appear
-                // when IsShowFormation is set.
+                // Formation and support marks only use the maze formations, each shown when its
+                // flag (IsShowFormation, IsShowSupport) is set.
                 formationIcon.gameObject.SetActive(_isShowFormation);
             }
             if (GameProxy.instance.GetSupportFormation(ESortieHeroType.maze).Contains(hd.id))
@@ -106,7 +106,7 @@ namespace Zenlavio.UI.Component
                 // The support label is only switched on here and never switched off in this
                 // method, so an earlier call's visibility can remain. Its text is cleared above,
                 // though.
-                supportLabel.gameObject.SetActive(_isShowFormation);
+                supportLabel.gameObject.SetActive(_isShowSupport);
                 supportLabel.text = Language.GetLanguageById(10170206);
             }
             
@@ -114,7 +114,7 @@ namespace Zenlavio.UI.Component
 
         /// <summary>
         /// Enemy heroes always show their level. The support text is always filled in, and it is
-        /// shown whenever the formation flag is on.
+        /// shown whenever the support flag is on.
         /// </summary>
         public void SetInfo( ClientBattleHero enemy)
         {
@@ -129,7 +129,7 @@ namespace Zenlavio.UI.Component
             }
             formationIcon.gameObject.SetActive(_isShowFormation);
 
-            supportLabel.gameObject.SetActive(_isShowFormation);
+            supportLabel.gameObject.SetActive(_isShowSupport);
             supportLabel.text = Language.GetLanguageById(10170206);
         }
 
