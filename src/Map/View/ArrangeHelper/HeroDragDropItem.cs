@@ -36,16 +36,16 @@ namespace Zenlavio.Map.View.ArrangeHelper
             base.OnDragDropRelease(surface);
             mTrans.localPosition = Vector3.zero;
             HeroDragDropContainer dragTo = mParent.GetComponent<HeroDragDropContainer>();
-            // Dropping back onto the same seat is treated as a removal: the seat is cleared and
-            // the model returned to its slot.
+            // Dropping back onto the same seat leaves the lineup as it was; dropping on the
+            // remove area (seat -1) clears the seat. Either way the model returns to its slot.
             if (dragTo.seatIndex == dragFrom.seatIndex)
             {
-                abstractHeroDragDropOwner.RemoveHeroSeat(dragFrom.seatIndex);
                 tempTransform.SetParent(dragFrom.transform, false);
                 tempTransform.transform.localScale = Vector3.one;
             }
             else if (dragTo.seatIndex == -1)
             {
+                abstractHeroDragDropOwner.RemoveHeroSeat(dragFrom.seatIndex);
                 tempTransform.SetParent(dragFrom.transform, false);
                 tempTransform.transform.localScale = Vector3.one;
             }
