@@ -73,8 +73,8 @@ namespace Game.Tests
 			Assert.DoesNotContain("That player is not your friend.", ann);
 		}
 
-		// ben adds ann by her id (after a wrong one), and dan's Doran adds ben by his; ann accepts and gives energy, then blocks and unblocks Doran; ben collects
-		// it, declines Doran's request, ends the friendship, and challenges the first suggested player to a duel.
+		// ben adds ann by her id (after a wrong one), and dan's Doran adds ben by his; ann, logged out and in again, accepts and gives energy, then blocks and
+		// unblocks Doran; ben collects it, declines Doran's request, ends the friendship, and challenges the first suggested player to a duel.
 		[Fact]
 		public void A_friend_added_by_id_accepts_gives_energy_that_is_collected_is_removed_and_dueled()
 		{
@@ -84,7 +84,8 @@ namespace Game.Tests
 					"tap FriendView ClickConfim", "wait 5", "show", "type FriendView m_inputLabel " + AccountId("ann"), "tap FriendView ClickConfim", "wait 5", "show"),
 				GameRun.Concat(GameRun.Login("dan"), GameRun.Enter, "wait CreateView", "wait 10", "type CreateView defPlayerName Doran", "tap CreateView ClickCreateHandler", "wait MainUIView",
 					GameRun.CloseFirstPay, "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "type FriendView m_inputLabel " + AccountId("ben"), "tap FriendView ClickConfim", "wait 5"),
-				GameRun.Concat(Enter("ann"), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
+				GameRun.Concat(GameRun.Concat(GameRun.Concat(Enter("ann"), "tap MainUIView ClickSettings", "wait SettingView", "wait 2", "tap SettingView ClickLogout"),
+					Enter("ann")), "tap MainUIView ClickSocial", "wait FriendView", "wait 5", "tap FriendView AppalyFriendTabClick", "wait 5",
 					"tap FriendInfoTemplate ClickAgree", "wait 5", "tap FriendView FriendTabClick", "wait 5", "tap FriendInfoTemplate ClickGiveSuperEnergy", "wait 5", "show",
 					"tap FriendView ClickRecommandFriend", "wait 5", "tap FriendInfoTemplate ClickPhoto", "wait FriendInfoView", "tap FriendInfoView ClickBlack", "wait 5",
 					"tap FriendView BlackFriendTabClick", "wait 5", "show", "tap FriendInfoTemplate ClickRemove", "wait 5", "show"),
@@ -95,6 +96,8 @@ namespace Game.Tests
 					"tap BattleView ClickAutoSkillToggle autoSkillUIToggle", "wait 1200", "wait BattleResultView", "wait 30", "show"));
 			Assert.Contains("label: [FFFFFF]There is no such player.[-]", o[1]);
 			Assert.Contains("label: [FFFFFF]Friend request sent.[-]", o[1]);
+			// ann's replies after her logout reach only the new game's friend controller: no null friend added, nothing thrown
+			Assert.DoesNotContain("Exception:", o[3]);
 			Assert.Contains("m_nameLabel: Cassia", o[3]);
 			Assert.Contains("m_giveSuperEnergyLabel: Given", o[3]);
 			string[] ann = o[3].Split("ui/friend/friend_view FriendView");

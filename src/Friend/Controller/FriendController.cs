@@ -71,7 +71,7 @@ namespace Zenlavio.Friend.Controller
             RegisterProtocol();
         }
 
-        void onDestroy()
+        void OnDestroy()
         {
             UnregisterProtocol();
         }
