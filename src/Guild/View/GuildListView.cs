@@ -87,10 +87,10 @@ namespace Zenlavio.Guild.View
             TransformUtil.ClearChildren(gridGuilds.transform, true);
 
             List<Protocol.ClientGuildInfo> guilds = GuildController.instance.GuildsList;
-            // The list is sorted in place, so the controller's own list also takes this order.
-            guilds.Sort(GuildController.CustomSortGuildList);
             if (guilds != null)
             {
+                // The list is sorted in place, so the controller's own list also takes this order.
+                guilds.Sort(GuildController.CustomSortGuildList);
                 for (int i = 0, length = guilds.Count; i < length; ++i)
                 {
                     CloneGuildTemplate(guilds[i]);
