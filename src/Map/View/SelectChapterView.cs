@@ -277,7 +277,7 @@ namespace Zenlavio.Map.View
             GameData gameData = Zenlavio.Game.Model.GameData.GetGameData();
             for (int i = 0; i < count; i++)
             {
-                if (!flag)
+                if (!flag && !this.m_dictChapterBtn.ContainsKey(chapterInfoList[i].data.chapterID))
                 {
                     break;
                 }
@@ -316,10 +316,10 @@ namespace Zenlavio.Map.View
                 {
                     num++;
                 }
-                // Once three locked chapters are listed, flag turns false. Every later chapter
-                // within maxChapterID has its existing button hidden, or a new one created and
-                // then hidden, and the loop then stops. So the list shows all unlocked chapters
-                // plus at most three locked ones.
+                // Once three locked chapters are listed, flag turns false. Later chapters that
+                // kept a button from an earlier pass have it rebound and hidden; the loop stops at
+                // the first chapter without one. So the list shows all unlocked chapters plus at
+                // most three locked ones.
                 if (num >= 3)
                 {
                     flag = false;
