@@ -7,11 +7,9 @@ namespace Zenlavio.Story.Model
 	{
 		public StoryData data;
 
-		/// <summary>
-		/// Only data is filled in; id keeps its default of 0 unless set by the caller.
-		/// </summary>
 		public StoryInfo(uint id)
 		{
+			this.id = id;
 			data = StoryData.GetStoryData(id);
 		}
 
