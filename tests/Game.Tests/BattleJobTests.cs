@@ -1,6 +1,10 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using Zenlavio.Game.Model;
+using Zenlavio.Util;
 
 namespace Game.Tests
 {
@@ -524,6 +528,20 @@ namespace Game.Tests
 			Assert.Matches(@"m_lbFreeWarTimer: Truce ends in (01:00:00|59:5\d)", o);
 			Assert.Contains("contentLabel: Raiding ends your truce. Raid anyway?", GameRun.Last(o, "ui/alert/select_view"));
 			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// In process, config/global's immunities each from its own column: PhysicalImmunity lessens physical damage, MagicImmunity skill damage.
+		[Fact]
+		public void The_global_table_reads_each_immunity_from_its_own_column()
+		{
+			// a copy of the table under its own name: config/global itself is kept loaded by the engine's stand-in
+			string copy = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "global_battle_rules.csv");
+			File.WriteAllText(copy, GameRun.WithGlobal(() => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "config", "global.csv")),
+				"PhysicalImmunity", "0.2", "MagicImmunity", "0.7"));
+			GameData data;
+			try { data = CSVUtil.ParseClass<GameData>("config/global_battle_rules"); }
+			finally { File.Delete(copy); }
+			Assert.Equal((0.2f, 0.7f), (data.battlePhyReduceParam, data.battleMagReduceParam));
 		}
 	}
 }

@@ -127,10 +127,10 @@ namespace Zenlavio.Game.Model
         [CSVElement("BattleFindWeightX")]
         public float BattleFindWeightX;
 
-        [CSVElement("MagicImmunity")]
+        [CSVElement("PhysicalImmunity")]
         public float battlePhyReduceParam;//物理免疫减免
 
-        [CSVElement("PhysicalImmunity")]
+        [CSVElement("MagicImmunity")]
         public float battleMagReduceParam;//魔法免疫减免
 
         [CSVElement("PlayerLvLimit")]
