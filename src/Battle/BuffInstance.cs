@@ -86,11 +86,15 @@ namespace Zenlavio.Battle
 		}
 
 		/// <summary>
-		/// 将自身的buff效果加到传入的，挂在武将身上的buff上面
+		/// 将自身的buff效果加到传入的，挂在武将身上的buff上面: one more layer (the buff's effect at
+		/// its skill level) goes to the passed effect and to this buff's own, so removing the buff
+		/// takes every layer off again.
 		/// </summary>
-		public void AddBuffEffect()
+		public void AddBuffEffect(Zenlavio.Battle.Model.BuffEffect buffEffect)
 		{
-			_buffEffect.AddBuffEffect(_buffEffect);
+			Zenlavio.Battle.Model.BuffEffect layer = new Zenlavio.Battle.Model.BuffEffect(_buffData.buffResultList, _skillLevel);
+			buffEffect.AddBuffEffect(layer);
+			_buffEffect.AddBuffEffect(layer);
 		}
 
 		private void Update()

@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
+using Zenlavio.Battle;
+using Zenlavio.Battle.Model;
 using Zenlavio.Game.Model;
 using Zenlavio.Util;
 
@@ -542,6 +545,25 @@ namespace Game.Tests
 			try { data = CSVUtil.ParseClass<GameData>("config/global_battle_rules"); }
 			finally { File.Delete(copy); }
 			Assert.Equal((0.2f, 0.7f), (data.battlePhyReduceParam, data.battleMagReduceParam));
+		}
+
+		// A stacking buff given again adds one more layer of its effect to the soldier and to itself, and its removal takes them all off.
+		[Fact]
+		public void A_stacking_buff_given_again_adds_one_layer_to_the_soldier_and_to_itself()
+		{
+			// inactive, so that no frame of the other in-process tests runs it
+			GameObject go = new GameObject("buff");
+			go.SetActive(false);
+			BuffInstance buff = go.AddComponent<BuffInstance>();
+			buff.InitData(new BuffData { buffResultListString = "30;10;5" }, 2);
+			BuffEffect soldier = new BuffEffect();
+			soldier.AddBuffEffect(buff.BuffEffect);
+			buff.AddBuffEffect(soldier);
+			buff.AddBuffEffect(soldier);
+			Assert.Equal(60, soldier.GetBuffResultByType(EBuffResultType.magAtkHurt));
+			Assert.Equal(60, buff.BuffEffect.GetBuffResultByType(EBuffResultType.magAtkHurt));
+			soldier.RemoveBuffEffect(buff.BuffEffect);
+			Assert.Equal(0, soldier.GetBuffResultByType(EBuffResultType.magAtkHurt));
 		}
 	}
 }

@@ -2000,10 +2000,9 @@ namespace Zenlavio.Battle.Soldier
                 oldBuffInstance.ResetTime();
                 if (oldBuffInstance.BuffData.isBuffAdd)
                 {
-                    // Added before the instance grows, so the soldier gains what the instance
-                    // gains and RemoveBuff takes every layer off again.
-                    _buffEffect.AddBuffEffect(oldBuffInstance.BuffEffect);
-                    oldBuffInstance.AddBuffEffect();
+                    // One layer to the soldier and to the instance, so RemoveBuff takes every
+                    // layer off again.
+                    oldBuffInstance.AddBuffEffect(_buffEffect);
 
                     PropertyData stackValue = PropertyData.CalProperty(buffData.pdBaseValue, buffData.pdAddValue, skillLevel);
                     PropertyData stackPercent = PropertyData.CalProperty(buffData.pdBasePercent, buffData.pdAddPercent, skillLevel);
