@@ -7,6 +7,7 @@ using Xunit;
 using Zenlavio.Battle;
 using Zenlavio.Battle.Model;
 using Zenlavio.Game.Model;
+using Zenlavio.Hero.Model;
 using Zenlavio.Util;
 
 namespace Game.Tests
@@ -564,6 +565,18 @@ namespace Game.Tests
 			Assert.Equal(60, buff.BuffEffect.GetBuffResultByType(EBuffResultType.magAtkHurt));
 			soldier.RemoveBuffEffect(buff.BuffEffect);
 			Assert.Equal(0, soldier.GetBuffResultByType(EBuffResultType.magAtkHurt));
+		}
+
+		// A monster given its skills by the battle (config/monster 10001: 1001 opens and is its routine, 1002 its special) uses the new
+		// skills at the same places, and the table's row keeps its own.
+		[Fact]
+		public void A_monster_given_new_skills_by_the_battle_uses_them_in_its_routines()
+		{
+			MonsterData md = MonsterData.GetMonsterData(new BattleMonsterData(10001) { skillIdString = "2001;1|2002;3" });
+			Assert.Equal(new uint[] { 2001 }, md.startSkillIdArr);
+			Assert.Equal(new uint[] { 2001 }, md.normalSkillIdArr);
+			Assert.Equal(new uint[] { 2002 }, md.specialSkillIdArr);
+			Assert.Equal(new uint[] { 1002 }, MonsterData.GetMonsterData(10001u).specialSkillIdArr);
 		}
 	}
 }

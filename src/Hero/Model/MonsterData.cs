@@ -226,10 +226,14 @@ public class MonsterData
         MonsterData md = (MonsterData)_monsterDataDic[(uint)bmd.monsterId].MemberwiseClone();
         md.monsterNameWordId = (uint)bmd.monsterNameWordId;
         md.propertyData = PropertyData.PasePropertyDataFromString(bmd.propertyDataString);
-        // The routine arrays were built from the old skillIdArr and are not rebuilt here.
+        // The routine arrays are rebuilt from the new skills, each entry at its old skill's index.
         if(!string.IsNullOrEmpty(bmd.skillIdString))
         {
+            uint[] oldSkillIdArr = md.skillIdArr;
             md.SkillIDString     = bmd.skillIdString;
+            md.startSkillIdArr   = Array.ConvertAll(md.startSkillIdArr, id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)]);
+            md.normalSkillIdArr  = Array.ConvertAll(md.normalSkillIdArr, id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)]);
+            md.specialSkillIdArr = Array.ConvertAll(md.specialSkillIdArr, id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)]);
         }
 
         return md;
