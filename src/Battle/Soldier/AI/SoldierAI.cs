@@ -550,7 +550,8 @@ namespace Zenlavio.Battle.Soldier.AI
                     ret.Add(workList[workList.Count - 1]);
                     break;
                 case ESkillReceiverFilter2.MagAtkMax:
-                    // Both MagAtk cases sort with SoldierComparePhyAtk.
+                    // Units have one attack stat, basePhyAtk, which CalMagHurt also scales from,
+                    // so both MagAtk cases sort with SoldierComparePhyAtk.
                     workList.Sort(BattleUtil.SoldierComparePhyAtk);
                     ret.Add(workList[0]);
                     break;
