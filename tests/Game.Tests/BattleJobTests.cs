@@ -1,6 +1,14 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
+using Zenlavio.Battle;
+using Zenlavio.Battle.Model;
+using Zenlavio.Game.Model;
+using Zenlavio.Hero.Model;
+using Zenlavio.Util;
 
 namespace Game.Tests
 {
@@ -524,6 +532,51 @@ namespace Game.Tests
 			Assert.Matches(@"m_lbFreeWarTimer: Truce ends in (01:00:00|59:5\d)", o);
 			Assert.Contains("contentLabel: Raiding ends your truce. Raid anyway?", GameRun.Last(o, "ui/alert/select_view"));
 			Assert.DoesNotContain("Exception:", o);
+		}
+
+		// In process, config/global's immunities each from its own column: PhysicalImmunity lessens physical damage, MagicImmunity skill damage.
+		[Fact]
+		public void The_global_table_reads_each_immunity_from_its_own_column()
+		{
+			// a copy of the table under its own name: config/global itself is kept loaded by the engine's stand-in
+			string copy = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "global_battle_rules.csv");
+			File.WriteAllText(copy, GameRun.WithGlobal(() => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "config", "global.csv")),
+				"PhysicalImmunity", "0.2", "MagicImmunity", "0.7"));
+			GameData data;
+			try { data = CSVUtil.ParseClass<GameData>("config/global_battle_rules"); }
+			finally { File.Delete(copy); }
+			Assert.Equal((0.2f, 0.7f), (data.battlePhyReduceParam, data.battleMagReduceParam));
+		}
+
+		// A stacking buff given again adds one more layer of its effect to the soldier and to itself, and its removal takes them all off.
+		[Fact]
+		public void A_stacking_buff_given_again_adds_one_layer_to_the_soldier_and_to_itself()
+		{
+			// inactive, so that no frame of the other in-process tests runs it
+			GameObject go = new GameObject("buff");
+			go.SetActive(false);
+			BuffInstance buff = go.AddComponent<BuffInstance>();
+			buff.InitData(new BuffData { buffResultListString = "30;10;5" }, 2);
+			BuffEffect soldier = new BuffEffect();
+			soldier.AddBuffEffect(buff.BuffEffect);
+			buff.AddBuffEffect(soldier);
+			buff.AddBuffEffect(soldier);
+			Assert.Equal(60, soldier.GetBuffResultByType(EBuffResultType.magAtkHurt));
+			Assert.Equal(60, buff.BuffEffect.GetBuffResultByType(EBuffResultType.magAtkHurt));
+			soldier.RemoveBuffEffect(buff.BuffEffect);
+			Assert.Equal(0, soldier.GetBuffResultByType(EBuffResultType.magAtkHurt));
+		}
+
+		// A monster given its skills by the battle (config/monster 10001: 1001 opens and is its routine, 1002 its special) uses the new
+		// skills at the same places, and the table's row keeps its own.
+		[Fact]
+		public void A_monster_given_new_skills_by_the_battle_uses_them_in_its_routines()
+		{
+			MonsterData md = MonsterData.GetMonsterData(new BattleMonsterData(10001) { skillIdString = "2001;1|2002;3" });
+			Assert.Equal(new uint[] { 2001 }, md.startSkillIdArr);
+			Assert.Equal(new uint[] { 2001 }, md.normalSkillIdArr);
+			Assert.Equal(new uint[] { 2002 }, md.specialSkillIdArr);
+			Assert.Equal(new uint[] { 1002 }, MonsterData.GetMonsterData(10001u).specialSkillIdArr);
 		}
 	}
 }
