@@ -231,9 +231,10 @@ public class MonsterData
         {
             uint[] oldSkillIdArr = md.skillIdArr;
             md.SkillIDString     = bmd.skillIdString;
-            md.startSkillIdArr   = Array.ConvertAll(md.startSkillIdArr, id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)]);
-            md.normalSkillIdArr  = Array.ConvertAll(md.normalSkillIdArr, id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)]);
-            md.specialSkillIdArr = Array.ConvertAll(md.specialSkillIdArr, id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)]);
+            Converter<uint, uint> toNewSkill = id => md.skillIdArr[Array.IndexOf(oldSkillIdArr, id)];
+            md.startSkillIdArr   = Array.ConvertAll(md.startSkillIdArr, toNewSkill);
+            md.normalSkillIdArr  = Array.ConvertAll(md.normalSkillIdArr, toNewSkill);
+            md.specialSkillIdArr = Array.ConvertAll(md.specialSkillIdArr, toNewSkill);
         }
 
         return md;
