@@ -55,7 +55,7 @@ namespace Game.Tests
 		[Fact]
 		public void Three_stars_open_the_star_chest_and_sweep_the_stage()
 		{
-			string o = PlayStage("max", GameRun.Concat(Fight, "tap ChapterInfoView ClickChest chests_0", "wait 30", "show",
+			string o = PlayStage("max", GameRun.Concat(Fight, "tap ChapterInfoView ClickChest chests_0", "tap ChapterInfoView ClickChest chests_0", "wait 30", "show",
 				"tap ChapterInfoView ClickClearMap", "wait 10", "show",
 				"tap ChapterInfoView ClickMapBtn m_T_MapBtn(Clone)", "wait 10", "tap ChapterInfoView ClickClearMap", "wait 260", "show",
 				"tap ClearMapView ClickClose", "wait 10", "tap ChapterInfoView ClickBackToHome", "wait MainUIView", "wait 30", "show",
@@ -64,6 +64,8 @@ namespace Game.Tests
 			int chest = o.IndexOf("ui/get_award/get_award_view GetAwardView");
 			Assert.True(chest >= 0, o);
 			Assert.True(o.IndexOf("count: 200", chest) > chest, o);
+			// the second tap, sent before the first reply, is refused by the server: its words fly and nothing is credited twice
+			Assert.Contains("This quest's reward is already claimed.", o);
 			// the newest stage, 1-2, has no stars to sweep with; 1-1 has three
 			int refused = o.IndexOf("Three stars are needed to sweep.", chest);
 			Assert.True(refused > chest, o);

@@ -423,10 +423,15 @@ namespace Zenlavio.Map.Controller
         private bool S2C_ResetMapEvaluationTimesRet(INotification ntf)
         {
             LOBBY2CLIENT_ResetEvaluationTimes_Ret msg = ntf.Body as LOBBY2CLIENT_ResetEvaluationTimes_Ret;
-            if (null == msg || 0 != msg.ret)
+            if (null == msg)
+            {
+                throw new System.Exception("S2C: reveive null message (reset map evaluation ret).");
+            }
+            if (0 != msg.ret)
             {
                 string tips = Language.GetLanguageById(msg.ret);
-                throw new System.Exception("S2C: reveive null message (reset map evaluation ret).");
+                Alert.FlyWordErr(tips);
+                return false;
             }
 
             // Applies the server's reset count and challenge times to the stage, so the next reset
@@ -439,10 +444,15 @@ namespace Zenlavio.Map.Controller
         private bool S2C_GetChapterRewardRet(INotification ntf)
         {
             LOBBY2CLIENT_GetChapterReward_Ret msg = ntf.Body as LOBBY2CLIENT_GetChapterReward_Ret;
-            if (null == msg || 0 != msg.ret)
+            if (null == msg)
+            {
+                throw new System.Exception("S2C: reveive null message (get chapter reward ret).");
+            }
+            if (0 != msg.ret)
             {
                 string tips = Language.GetLanguageById(msg.ret);
-                throw new System.Exception("S2C: reveive null message (get chapter reward ret).");
+                Alert.FlyWordErr(tips);
+                return false;
             }
 
             ChapterInfo chapterInfo = MapProxy.instance.GetChapterInfo(msg.chapterId);
@@ -516,10 +526,15 @@ namespace Zenlavio.Map.Controller
         private bool S2C_BuyActivityMapTimesRet(INotification ntf)
         {
             LOBBY2CLIENT_BuyMapTimesRet msg = ntf.Body as LOBBY2CLIENT_BuyMapTimesRet;
-            if (null == msg || 0 != msg.ret)
+            if (null == msg)
+            {
+                throw new System.Exception("S2C: receive null message (buy activity map times ret).");
+            }
+            if (0 != msg.ret)
             {
                 string tips = Language.GetLanguageById(msg.ret);
-                throw new System.Exception("S2C: receive null message (buy activity map times ret).");
+                Alert.FlyWordErr(tips);
+                return false;
             }
 
             // The server's purchase count replaces the local one, so the next price lookup uses
